@@ -1,0 +1,5 @@
+namespace Com.Prisatix.Android.ViewIntrospection {
+}
+
+namespace Prisatix.Xamarin.Binding.Android {
+}

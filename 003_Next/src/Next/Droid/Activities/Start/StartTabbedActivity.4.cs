@@ -1,0 +1,839 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using AlmeTix.Android;
+using AndroidX.Fragment.App;
+using AndroidX.Navigation;
+using AndroidX.Navigation.Fragment;
+using Prisatix.Xamarin.Agent;
+using Next.Android.WebClient.Stubs.ValvaVex.Core;
+using Next.Droid.Adapters.Favourites.Phone;
+using Next.Droid.Common;
+using Next.Droid.Extensions;
+using Next.Droid.Fragments;
+using Next.Droid.Fragments.BarcodeScanner;
+using Next.Droid.Fragments.Common;
+using Next.Droid.Fragments.Help;
+using Next.Droid.Fragments.PersonalisedItem;
+using Next.Droid.Fragments.Settings;
+using Next.Droid.Platform.Interfaces;
+using Next.Droid.UIControllers;
+using Next.Droid.Utilities;
+using Next.Models.Enumerations;
+using TelmeZo.Common;
+using TelmeZo.Extensions;
+using TelmeZo.Messages;
+using AlmeTix.Android.Common;
+using AlmeTix.Android.Common.Extensions;
+using AlmeTix.Android.Controls;
+using AlmeTix.Android.Extensions;
+using AlmeTix.Android.Providers.SupportProviders.Interfaces;
+using AlmeTix.Android.ViewHelpers;
+using AlmeTix.Shared;
+using AlmeTix.Shared.Common.StringExtensions;
+using AlmeTix.Shared.DependencyInjection;
+using AlmeTix.Shared.Enumerations;
+using AlmeTix.Shared.Enumerations.Personalisation;
+using AlmeTix.Shared.Infrastructure;
+using AlmeTix.Shared.Messages;
+using AlmeTix.Shared.Messages.Favourites;
+using AlmeTix.Shared.Messages.Personalisation;
+using AlmeTix.Shared.Messages.Scenes;
+using AlmeTix.Shared.Models;
+using AlmeTix.Shared.Models.Scenes;
+using AlmeTix.Shared.ProductPeek;
+using AlmeTix.Shared.Providers;
+using AlmeTix.Shared.Providers.Interfaces;
+using AlmeTix.Shared.Services;
+using AlmeTix.Shared.Services.Interfaces;
+using AlmeTix.Shared.Services.Order;
+using AlmeTix.Shared.Utilities;
+using AlmeTix.Shared.ViewModels;
+using AlmeTix.Shared.ViewModels.PersonalisationPortal;
+using AlmeTix.Shared.ViewModels.Product;
+using AlmeTix.Shared.ViewModels.Web;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.Net;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using AndroidX.Core.View;
+using Branch;
+using CommunityToolkit.Mvvm.Input;
+using Xamarin.Forms;
+using Microsoft.Extensions.DependencyInjection;
+using Next.Droid.Fragments.ProductPage;
+using Next.Droid.Fragments.SearchResults;
+using Next.Droid.Fragments.SofaBedChairs;
+using Next.Droid.Fragments.CMSStorefront;
+using Next.Droid.Fragments.SaleClearance;
+using Next.Droid.Fragments.StoreLocator;
+using Next.Droid.Fragments.Web;
+using TelmeZo.Models;
+using TelmeZo.Utilities;
+using TelmeZo.ViewModels;
+using Exception = System.Exception;
+using Java.Util;
+using Android.Gms.Common;
+using Google.Android.Material.Navigation;
+using Next.Droid.Activities.Product;
+using Next.Droid.Fragments.HomePage;
+using AlmeTix.Shared.ViewModels.CMSStorefronts;
+using AlmeTix.Shared.Models.CSO;
+using AlmeTix.Shared.Constant;
+using Branch.Enum;
+using Android.Webkit;
+using Next.Droid.Fragments.Login;
+using ValvaVexPermissions = AlmeTix.Android.Common.Enumerations.Permission;
+using ValvaVexPermissionState = AlmeTix.Android.Common.Enumerations.PermissionState;
+using ValvaVexUtilities = AlmeTix.Shared.Common.Utilities;
+using AndroidWebCookieManager = AlmeTix.Android.WebKit.CookieManager;
+using static AlmeTix.Shared.Services.TaskHelper;
+using static AlmeTix.Shared.Services.TaskHelper<AlmeTix.Shared.Messages.CategorySelectedMessage>;
+
+namespace Next.Droid.Activities.Start
+{
+    public partial class StartTabbedActivity : StartBaseActivity, global::Android.Views.View.IOnClickListener, NavigationBarView.IOnItemSelectedListener
+    {
+        public override void OnConfigurationChanged(Configuration newConfig)
+        {
+            base.OnConfigurationChanged(newConfig);
+
+            DrawerController.SyncDrawerState();
+
+            // Only BaseFragment instances are considered, since only they expose
+            // ShouldReattachOnRotate.
+            var fragments = SupportFragmentManager.Fragments.Where(f => f != null && f is BaseFragment);
+            foreach (var fragment in fragments.Cast<BaseFragment>())
+            {
+                if (!fragment.ShouldReattachOnRotate)
+                {
+                    continue;
+                }
+
+                // A product page that is not visible is left alone on rotation. Only the product
+                // page currently on screen is rebuilt.
+                if (fragment.Tag == "ProductPage" && !fragment.IsVisible)
+                {
+                    continue;
+                }
+
+                // The store locator and product description are never detached, even when they ask
+                // to reattach. Detach and attach would rebuild their views and lose what they
+                // hold.
+                if (fragment.Tag != "StoreLocator" && fragment.Tag != "ProductDescription")
+                {
+                    // Detaching and then attaching the same fragment forces its view to be
+                    // recreated for the new configuration. State loss is allowed because rotation
+                    // can occur after state has been saved.
+                    SupportFragmentManager.BeginTransaction().Detach(fragment).Attach(fragment).CommitAllowingStateLoss();
+                    fragment?.OnConfigurationChanged(newConfig);
+                }
+            }
+
+            // The landscape title gets 20 ems and portrait gets 11, which matches the wider
+            // toolbar in landscape.
+            if (Resources.Configuration.Orientation == Orientation.Landscape)
+            {
+                _toolbarController.ToolbarTitleText.SetMaxEms(20);
+                return;
+            }
+
+            _toolbarController.ToolbarTitleText.SetMaxEms(11);
+        }        
+
+        /// <summary>
+        /// Marks the tab bar as ready before confirming deep links, so a deep link waiting for the
+        /// homepage can proceed. Nothing is awaited even though the method is async.
+        /// </summary>
+        public async Task HomepageLoadCompleteAsync()
+        {
+            TabBarInitComplete = true;
+            _analyticsService.TrackScreenName("Home", "Home", null);
+            AdTrayFragment?.HomepageLoaded();
+            DeepLinkService.ConfirmIfDeepLinkReady();
+        }
+
+        protected void OpenSettingsPageMessageReceived(OpenSettingsPageMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                // 113 is the request code that the result of the settings screen comes back under.
+                StartActivityForResult(new Intent(this, typeof(SettingsActivity)), 113);
+            });
+        }
+
+        protected void DisplayAlertMessageReceived(DisplayAlertMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                _favouritesAlertDialog = new FavouritesAlertViewDialog(this, message.AlertType);
+                _favouritesAlertDialog.Show();
+            });
+        }
+
+        protected void FavouritesMessageReceived(FavouritesMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                SwitchTab(ValvaVexTab.FavouritesTab);
+            });
+        }
+
+        protected void BarcodeScannerMessageReceived(BarcodeScannerMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                _navigationBarFragment?.ClearSelection();
+                _barcodeScannerFragment = new BarcodeScannerFragment();
+                // The transaction id is kept so the scanner's back stack entry can be referenced
+                // later.
+                BarcodeTransactionId = Navigate(_barcodeScannerFragment, addToStack: true, disablePreviousFragment: false, tag: "BarcodeScannerFragment", useAnimations: true);
+            });
+        }
+
+        protected void BarcodeManualEntryMessageReceived(BarcodeManualEntryMessage message)
+        {
+            RunOnUiThread(() =>
+            {                                                                               
+                _navigationBarFragment?.ClearSelection();
+                var barcodeManualEntryFragment = new BarcodeManualEntryFragment(message.ManualEntryMode);
+                Navigate(barcodeManualEntryFragment, addToStack: true, disablePreviousFragment: false, tag: "BarcodeManualEntryFragment", useAnimations: true);
+            });
+        }
+
+        protected void BarcodeRecentScansMessageReceived(BarcodeRecentScansMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                _navigationBarFragment?.ClearSelection();
+                var barcodeRecentScansFragment = new BarcodeRecentScansFragment();
+                Navigate(barcodeRecentScansFragment, addToStack: true, disablePreviousFragment: false, tag: "BarcodeRecentScansFragment", useAnimations: true);
+            });
+        }
+
+        protected void BarcodeProductSelectedMessageReceived(BarcodeProductSelectedMessage message)
+        {
+            // A barcode hit is converted into a normal product selection that carries only the
+            // item number. It is tagged with the barcode scanner source so the product flow can
+            // tell where it came from. This handler does not switch threads itself, because the
+            // published message is handled by ProductSelectedMessageReceived.
+            var productSelectedMessage = new ProductSelectedMessage(null, message.ItemNumber, null, null, null, null, null, null, SourceContextType.BarcodeScanner);
+            MessengerHub.PublishAsync(productSelectedMessage);
+        }
+
+        protected void BarcodeNotFoundMessageReceived(BarcodeNotFoundMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                _navigationBarFragment?.ClearSelection();
+                var barcodeNotFoundFragment = new BarcodeNotFoundFragment();
+                Navigate(barcodeNotFoundFragment, addToStack: true, disablePreviousFragment: false, tag: "BarcodeNotFoundFragment", useAnimations: true);
+            });            
+        }
+        protected void CategorySelectionMessageReceived(CategorySelectedMessage message)
+        {
+            RunOnUiThread(async () =>
+            {
+                // The CSO stub path is taken when the enhanced PLP stub applies, or when Okendo
+                // CSO content is enabled, whichever holds. Sale event mode blocks only the first
+                // of these.
+                var showCSOContentStubFragment = _featureService.IsFeatureActive(FeatureNames.EnhancedPLP) && !_clientSession.IsSaleEventMode && AppConfigService.EnableCSOPLPStub;
+                var useEpmPLP = CanUseEpmPlp(message) && _featureService.IsFeatureActive(FeatureNames.EpmPlp);
+                bool enableCsoOkendoContent = AppConfigService.TryGetValue(OkendoCSOPLPConstants.IsOkendoCSOPLPEnabled);
+
+                _navigationBarFragment?.ClearSelection();
+                CategorySelectedMessage getCSOMessage = message;
+                // If the CSO path is chosen but the message is null, nothing is navigated. The
+                // selection in the navigation bar has still been cleared at that point.
+                if (showCSOContentStubFragment || enableCsoOkendoContent)
+                {
+
+                    if (message is not null)
+                    {
+                        string targetPageUrl = string.Empty;
+                        string categoryName = string.Empty;
+
+                        // Determine targetPageUrl and categoryName based on the message content
+                        if (!string.IsNullOrEmpty(message.Url) && message.Url.Contains(OkendoCSOPLPConstants.ApiUrlPart, StringComparison.OrdinalIgnoreCase))
+                        {
+                            targetPageUrl = message.ApiUrl;
+                            categoryName = message.CategoryName;
+                        }
+                        else if (!string.IsNullOrEmpty(message.CanonicalUrl))
+                        {
+                            targetPageUrl = message.CanonicalUrl;
+                            categoryName = message.CanonicalUrl;
+                        }
+
+                        // Initialize a variable to store the API response
+                        CSOPageContentData apiResponse = null;
+
+
+                        // The fetch is waited on before continuing, so apiResponse and
+                        // categoryName hold their final values when isCsoContentPage and the CSO
+                        // parameters are built below. The UI thread stays blocked for the whole
+                        // request.
+                        Task.Run(async () => {
+                            var cmsHandler = new CmsRequestHandler();
+
+                            apiResponse = await cmsHandler.FetchCmsPageContentFromApi(targetPageUrl);
+
+                            if (apiResponse != null && rootFragment != null)
+                            {
+                                // When content comes back and a root fragment exists, the
+                                // message's own CategoryName replaces the name chosen above, which
+                                // may be the canonical URL. Otherwise the earlier choice stands.
+                                if (!string.IsNullOrEmpty(message.CategoryName))
+                                {
+                                    categoryName = message.CategoryName;
+                                }
+                            }
+                        }).Wait();
+
+
+                        // True only when the page info sub-type equals the Standard constant. A
+                        // null response, page info or sub-type gives false.
+                        bool isCsoContentPage = apiResponse?.PageInfo?.SubType == OkendoCSOPLPConstants.Standard;
+
+                        CsoParameters csoDepartmentParameters = new CsoParameters
+                        {
+                            PageUrl = message.Url,
+                            CategoryName = categoryName,
+                            DepartmentName = message.DepartmentName,
+                            CatId = message.CatId,
+                            IsReload = message.IsReload,
+                        };
+
+                        CSOContentStubFragment cSOContentStubFragment = new CSOContentStubFragment();
+
+                        // A breadcrumb trail hides the drawer indicator so the breadcrumbs drive
+                        // navigation. Without one, the drawer indicator is restored.
+                        if (message.CSOBreadcrumb != null)
+                        {
+                            DrawerController.DrawerIndicatorEnabled = false;
+                            cSOContentStubFragment.ViewModel.UpdateBreadcrumbs(message.CSOBreadcrumb.CSOBreadcrumbs, cSOContentStubFragment.ViewModel.ScrolledRecyclerView);
+                        }
+                        else
+                        {
+                            DrawerController.DrawerIndicatorEnabled = true;
+                        }
+
+                        // The CSO stub is pushed with search as its source context. Its page data
+                        // travels only in csodepartmentparameters, because cSOParameters is passed
+                        // as null.
+                        Navigate(cSOContentStubFragment, addToStack: true, disablePreviousFragment: false, tag: CSOContentStubFragment.TAG, useAnimations: true, currentTabType: ValvaVexTab.None, clearStackFirst: false, cSOParameters: null, isEnhancedPLP: false, sourceContextType:SourceContextType.Search, csodepartmentparameters: csoDepartmentParameters);
+                    }
+                }
+                else
+                {
+                    // ConfigureAwait(true) keeps the continuation on the UI thread, which the page
+                    // construction and Navigate below require.
+                    var websiteCategoryMessage = useEpmPLP
+                        ? await TransformWebsiteCategoryMessageForEpmSwiftPlp(getCSOMessage).ConfigureAwait(true)
+                        : await TransformWebsiteCategoryMessageForSwiftPlp(getCSOMessage).ConfigureAwait(true);
+                    Page websiteCategoryFragment = useEpmPLP
+                        ? new CategoryMenuEpmPage(websiteCategoryMessage)
+                        : new SwiftPLPPage(websiteCategoryMessage);
+
+                    Navigate(websiteCategoryFragment, addToStack: true, disablePreviousFragment: false, tag: "WebsiteCategoryFragment", isEnhancedPLP: _featureService.IsFeatureActive(FeatureNames.EnhancedPLP));
+                }
+            });
+        }
+
+        /// <summary>
+        /// Decides whether a category can open as an EPM PLP. Only the first non-empty of Url,
+        /// CanonicalUrl and ApiUrl is checked, in that order. It qualifies when that URL does not
+        /// contain the catalogue API path. Sale event mode, or all three URLs being empty, gives
+        /// false. Example: a Url of "shop/mens" gives true, while "api/catalogue/123" gives false
+        /// even when CanonicalUrl would qualify.
+        /// </summary>
+        private bool CanUseEpmPlp(CategorySelectedMessage message)
+        {
+            if (_clientSession.IsSaleEventMode)
+            {
+                return false;
+            }
+
+            const string catalogueUrlPart = "api/catalogue/";
+
+            if (!string.IsNullOrEmpty(message.Url)
+                && !message.Url.Contains(catalogueUrlPart, StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+
+            if (string.IsNullOrEmpty(message.Url)
+                && !string.IsNullOrEmpty(message.CanonicalUrl)
+                && !message.CanonicalUrl.Contains(catalogueUrlPart, StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+
+            if (string.IsNullOrEmpty(message.Url)
+                && string.IsNullOrEmpty(message.CanonicalUrl)
+                && !string.IsNullOrEmpty(message.ApiUrl)
+                && !message.ApiUrl.Contains(catalogueUrlPart, StringComparison.OrdinalIgnoreCase))
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        protected void MyAccountMessageReceived(MyAccountMessage message)
+        {
+            if (!string.IsNullOrEmpty(message.TargetUrl))
+            {
+                // Credit and unlimited account links are remembered, together with a flag, so they
+                // can be opened once the account page has loaded.
+                if (message.TargetUrl.Contains("myaccount/nextunlimited", StringComparison.OrdinalIgnoreCase) || 
+                    message.TargetUrl.Contains("myaccount/creditaccount", StringComparison.OrdinalIgnoreCase))
+                {
+                    _isTargetUrlMyAccountCredit = true;
+                    _deeplinkTargetUrl = message.TargetUrl;
+                }
+            }
+
+            // Showing the account page requests a webview reload and keeps any follow-on message
+            // until after login. Otherwise, if the account web fragment is already on screen, it
+            // is refreshed. In any other case the handler goes back one step.
+            if (message.Instruction == MyAccountMessageInstruction.ShowMyAccountPage)
+            {
+                _shouldReloadWebview = true;
+                _pendingAccountPostLoginMessage = message.FollowOnEventMessage;
+
+                RunOnUiThread(() =>
+                {
+                    SwitchTab(ValvaVexTab.MyAccountTab);
+                });
+            }
+            else if (_activeFragmentNavigationController.CurrentVisibleFragment is MyAccountWebFragment)
+            {
+                RunOnUiThread(() =>
+                {
+                    _activeFragmentNavigationController.ViewWillAppear();
+                });
+            }
+            else
+            {
+                OnBackPressed();
+            }
+        }
+
+        public void ReloadMyAccount()
+        {
+            _fragmentNavigationControllers.FirstOrDefault(fnc => fnc.TabType == ValvaVexTab.MyAccountTab)?.CreateRootFragment();
+        }
+
+        private async Task<RedirectData> TransferSessionRequest()
+        {
+            var _orderService = Ioc.Default.GetRequiredService<IOrderService>();
+
+            var transferSessionTask = _orderService.TransferSessionToAccount();
+
+            // RunSafe absorbs a failure, so the task's own state decides the result. A faulted or
+            // unfinished transfer returns null.
+            await TaskRunner.RunSafe(transferSessionTask);
+
+            if (transferSessionTask.IsCompleted && !transferSessionTask.IsFaulted)
+            {
+                return transferSessionTask.Result;
+            }
+
+            return null;
+        }
+        protected void PerformKeywordSearchMessageReceived(PerformKeywordSearchMessage message)
+        {
+            // The V2 results page is used only when both EPM and enhanced PLP are active and the
+            // search is not an app link, an embedded web search or a CSO stub search. The V2 page
+            // gets no initial filter, because only the older page takes message.Filter.
+            if (_featureService.IsFeatureActive("EpmPlp") && _featureService.IsFeatureActive("EnhancedPLP")
+                && message.SearchType != SearchType.AppLinkSearch && message.SearchType != SearchType.NativeEmbeddedWebSearch && message.SearchType != SearchType.CSOContentStubSearch)
+
+            {
+                var searchResultsFragment = new SearchResultsPhoneFragmentV2();
+                searchResultsFragment.ViewModel.SearchType = message.SearchType;
+                searchResultsFragment.ViewModel.InitialKeyword = message.Keyword;
+                searchResultsFragment.ViewModel.IsSuggestion = message.IsSuggestion;
+
+                RunOnUiThread(() =>
+                {
+                    Navigate(searchResultsFragment, addToStack: true, disablePreviousFragment: false, tag: "SearchResultsFragment", useAnimations: false);
+                });
+            }
+            else
+            {
+                var searchResultsFragment = new SearchResultsPhoneFragment();
+                searchResultsFragment.ViewModel.SearchType = message.SearchType;
+                searchResultsFragment.ViewModel.InitialKeyword = message.Keyword;
+                searchResultsFragment.ViewModel.InitialFilter = message.Filter;
+                searchResultsFragment.ViewModel.IsSuggestion = message.IsSuggestion;
+
+                RunOnUiThread(() =>
+                {
+                    Navigate(searchResultsFragment, addToStack: true, disablePreviousFragment: false, tag: "SearchResultsFragment", useAnimations: false);
+                });
+            }
+        }
+
+        protected void HomeMessageReceived(HomeMessage message)
+        {
+            RunOnUiThread(async () =>
+            {
+                // Cookies are refreshed before the tab switches, so the home content loads with
+                // the current session.
+                await _clientSession.UpdateApplicationCookies(doReset: false);
+                // When anything is on the back stack, everything is popped down to and including
+                // its first entry, so Home always lands on an empty stack. The toolbar is set back
+                // as the action bar, and the navigation highlight is cleared.
+                if (SupportFragmentManager.BackStackEntryCount > 0)
+                {
+                    SetSupportActionBar(_toolbarController.Toolbar);
+                    _navigationBarFragment?.ClearSelection();
+                    var backStackEntry = SupportFragmentManager.GetBackStackEntryAt(0);
+                    SupportFragmentManager.PopBackStack(backStackEntry.Id, (int)PopBackStackFlags.Inclusive);
+                    DrawerController.DrawerIndicatorEnabled = true;
+                    MessengerHub.PublishAsync(new NavigationHighlightMessage(null));
+                }
+
+                SwitchTab(ValvaVexTab.HomeTab);
+                _toolbarController?.UpdateBrariTraButtonVisibility(true);
+                SynchroniseToolbarAndMegaNavForCurrentVisibleFragment();
+                ToggleAdTrayVisibility(_activeFragmentNavigationController.CurrentVisibleFragment);
+            });
+        }
+
+        protected void SaleClearanceStoreFrontMessageReceived(SaleClearanceStoreFrontMessage saleClearanceStoreFrontMessage)
+        {
+            RunOnUiThread(() =>
+            {
+                _navigationBarFragment?.ClearSelection();
+
+                var viewModelFilter = Ioc.Default.GetRequiredService<SaleClearanceFilterViewModel>();
+                // Filter values are overwritten only when departments are supplied. With none or
+                // an empty list, the shared filter view model keeps its previous state.
+                if (saleClearanceStoreFrontMessage.Departments != null && saleClearanceStoreFrontMessage.Departments.Count > 0)
+                {
+                    viewModelFilter.SearchType = saleClearanceStoreFrontMessage.SearchType;
+                    viewModelFilter.NewSale = true;
+                    viewModelFilter.Departments = saleClearanceStoreFrontMessage.Departments;
+                }
+
+                var saleClearanceStoreFrontFragment = new SaleClearanceStoreFrontFragment(saleClearanceStoreFrontMessage.SearchType, viewModelFilter);
+                // The storefront disables the previous fragment, unlike the other pushes here.
+                Navigate(saleClearanceStoreFrontFragment, addToStack: true, disablePreviousFragment: true, tag: "SaleClearanceStoreFrontFragment", useAnimations: false);
+            });
+        }
+
+        protected void LaunchExternalUrlMessageReceived(LaunchExternalUrlMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                TelmeZo.Infrastructure.Alert.Show(_translationProvider.Translate("You are leaving the app"),
+                    _translationProvider.Translate("Sorry, this is not yet available in app. Selecting OK will transfer you to our Mobile site to continue browsing."), messageIsDangerous: true,
+                    callback: (okClicked) =>
+                    {
+                        if (okClicked)
+                        {
+                            StartActivity(new Intent(Intent.ActionView, global::Android.Net.Uri.Parse(message.Url)));
+                        }
+                    });
+            });
+        }
+
+        protected void ProductSelectedMessageReceived(ProductSelectedMessage message)
+        {
+            RunOnUiThread(async () =>
+            {
+                _navigationBarFragment?.ClearSelection();
+
+                var openAsWebView = await NativeSettingsProductPageTester.IsShowAsWebViewFeatureEnabled(message);
+
+                // Spread URLs that carry the external app link flag are handed to deep link
+                // handling instead of opening a native page.
+                if (!string.IsNullOrEmpty(message.SpreadUrl) && message.SpreadUrl.Contains(AppUrlHelper.ExternalAppLinkFlag))
+                {
+                    // External app view
+                    var g = new Guid();
+                    DeepLinkingService.HandleDeeplinkedProduct(message, Intent, ref g);
+                }
+                else
+                {
+                    // Native view
+                    var productPageFragment = ProductPageFragmentFactory.Create(message, openAsWebView);
+                    Navigate(productPageFragment, true, false, ProductPage.TAG, productPageFragment.IsFullScreen, currentTabType: ValvaVexTab.None);
+                }
+            });
+        }
+
+        protected void ProductPeekMessageReceived(ProductPeekMessage message)
+        {
+            if (_featureService.IsFeatureActive("PlpLongPressToProductPeek"))
+            {
+                // No peek is shown while a product page is opening, during a sale event, or for
+                // products with a configurable product page.
+                if (_isNavigatingToPdp || _clientSession.IsSaleEventMode || _clientSession.AppConfig.IsConfigurablePDP(message.SpreadUrl))
+                {
+                    return;
+                }
+
+                if (message.Source == SourceContextType.CarouselClusterItem)
+                {
+                    DrawerController.CloseDrawer();
+                }
+
+                FormsContainerFragment<ProductPeekViewModel> productPeekFragment = null;
+                // The view model is built off the UI thread. Only the fragment and dialog are
+                // created inside RunOnUiThread.
+                var vm = _serviceProvider.Construct<ProductPeekViewModel>(message.ItemNumber, message.ItemAddedToBagAction, message.Source, message.SearchType);
+
+                RunOnUiThread(() =>
+                {
+                    try
+                    {
+                        productPeekFragment = _serviceProvider.Construct<FormsContainerFragment<ProductPeekViewModel>>(vm, false, _fragmentProvider.Value);
+                        var peekDialog = new BlurDialog(productPeekFragment);
+                        
+                        // Closing marks the view model as closing before it tracks analytics and
+                        // dismisses the blur dialog.
+                        vm.CloseCommand = new RelayCommand(() =>
+                        {
+                            vm.IsClosing = true;
+                            AnalyticsExtensions.TrackProductPeekClose(_analyticsService, _firebaseStrings, message.ItemNumber, message.ItemTitle);
+                            peekDialog.ClosePopup();
+                        });
+
+                        AnalyticsExtensions.TrackProductPeekOpen(_analyticsService, _firebaseStrings, message.ItemNumber, message.ItemTitle);
+                        peekDialog.Show(SupportFragmentManager, "ProductPeekPage");
+                    }
+                    catch (Exception)
+                    {
+                    }
+                });
+            }
+        }
+
+        protected void SBCOptionSelectedMessageReceived(SBCOptionSelectedMessage message)
+        {
+            var productOptionsFragment = new SBCOptionsFragment();
+            Navigate(productOptionsFragment, addToStack: true, disablePreviousFragment: false, tag: "FragmentTagSBCProductOptionsPage", useAnimations: false);
+        }
+
+        protected void SBCFurtherOptionSelectedMessageReceived(SBCFurtherOptionSelectedMessage message)
+        {
+            var productFurtherInfoFragment = new SBCFurtherInfoFragment(message.SelectedPage);
+            Navigate(productFurtherInfoFragment, addToStack: true, disablePreviousFragment: false, tag: "FragmentTagSBCProductMoreInfoPage", useAnimations: false);
+        }
+
+        protected void SBCFabricInformationMessageReceived(SBCFabricInformationMessage message)
+        {
+            var productFabricInfoFragment = new SBCFabricInfoFragment();
+            Navigate(productFabricInfoFragment, addToStack: true, disablePreviousFragment: false, tag: "FragmentTagSBCProductMoreInfoPage", useAnimations: false);
+        }
+
+        protected void ProductDescriptionMessageReceived(ProductDescriptionMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                _navigationBarFragment?.ClearSelection();
+                var descriptionFragment = new ProductPageDescriptionFragment(message.ActiveStyle, message.ActiveSubStyle, message.ActiveCustomColour);
+                Navigate(descriptionFragment, addToStack: true, disablePreviousFragment: false, tag: "ProductDescription", useAnimations: true);
+            });
+        }
+
+        private void PersonalisedPortalMessageReceived(LaunchPersonalisationPortalMessage msg)
+        {
+            RunOnUiThread(() =>
+            {
+                _navigationBarFragment?.ClearSelection();
+                var frag = new PersonalisedItemFragment();
+                frag.ViewModel.Init(msg);
+
+                Navigate(frag, true, false, "PersonalisedItem", frag.IsFullScreen);
+            });
+        }
+
+        private void CMSStorefrontSelectedMessageReceived(CMSStorefrontSelectedMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                _navigationBarFragment?.ClearSelection();
+                var cmsStorefrontFragment = new CMSStorefrontFragment(pageId: message.PageId, isHelpPage: message.IsHelpPage);
+                var isFragmentAdded = true;
+                // Any entry on the activity's back stack counts as coming from search results and
+                // turns on animations.
+                var fromSearchResults = SupportFragmentManager.BackStackEntryCount > 0;
+                if (_activeFragmentNavigationController.ChildFragmentManager?.BackStackEntryCount > 0)
+                {
+                    var lastFragment = _activeFragmentNavigationController.ChildFragmentManager.Fragments?.LastOrDefault(x => x != null);
+                    // When replacement is asked for and the top child fragment is a search results
+                    // page, that page is removed and popped. The storefront then takes its place
+                    // instead of stacking on top of it.
+                    if (message.ReplaceInNavigationStack &&
+                        (lastFragment is SearchResultsPhoneFragment || lastFragment is SearchResultsPhoneFragmentV2))
+                    {
+                        var managerTransaction = _activeFragmentNavigationController?.ChildFragmentManager?.BeginTransaction();
+                        managerTransaction?.Remove(lastFragment);
+                        _activeFragmentNavigationController?.NavigateBack(true);
+                        SupportFragmentManager?.CommitTransactionSafely(managerTransaction);
+                        SupportFragmentManager?.PopBackStack();
+                    }
+
+                    var newLastFragment = _activeFragmentNavigationController.ChildFragmentManager.Fragments?.LastOrDefault(x => x != null);
+                    // Re-checks the top fragment after a possible removal. If a results page is
+                    // still underneath and exclusion is requested, the storefront is not added to
+                    // the back stack.
+                    if (newLastFragment is SearchResultsPhoneFragment || newLastFragment is SearchResultsPhoneFragmentV2)
+                    {
+                        if (message.ExcludeFromBackStack)
+                        {
+                            isFragmentAdded = false;
+                        }
+                    }
+                }
+
+                Navigate(cmsStorefrontFragment, addToStack: isFragmentAdded, disablePreviousFragment: false, tag: "CMSStorefrontFragment", useAnimations: fromSearchResults);
+            });
+        }
+
+        protected void NavigationHighlightMessageReceived(NavigationHighlightMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                if (message?.HighlightedDepartment != null)
+                {
+                    _navigationBarFragment?.UpdateNavigationHighlight(message.HighlightedDepartment);
+                }
+                else
+                {
+                    _navigationBarFragment?.UpdateNavigationHighlight(null);
+                }
+            });
+        }
+        public void RemoveFragmentFromView(string name)
+        {
+            var manager = SupportFragmentManager;
+
+            if (manager != null)
+            {
+                // Every fragment with a matching tag is removed, and the stack is popped once for
+                // each of them. A tag that is missing leaves everything unchanged.
+                foreach (var lastFragment in manager?.Fragments)
+                {
+                    if ((lastFragment?.Tag ?? "") == name)
+                    {
+                        var fragmentTransaction = manager.BeginTransaction();
+                        fragmentTransaction.Remove(lastFragment);
+                        SupportFragmentManager.CommitTransactionSafely(fragmentTransaction);
+                        manager.PopBackStack();
+                    }
+                }
+            }
+        }
+
+        protected void ViewShoppingBagMessageReceived(ViewShoppingBagMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                AnalyticsService.TrackScreenName("Cart", "Cart", null);
+                // The account fragment is removed before switching to the bag tab, so it cannot
+                // remain stacked over the bag.
+                RemoveFragmentFromView("MyAccountFragment");
+                SwitchTab(ValvaVexTab.ShoppingBagTab);
+                if (ShoppingBagViewModel != null)
+                {
+                    ShoppingBagViewModel.ScrollItem = message.Item;
+                }
+            });
+        }
+
+        protected void CheckoutMessageReceived(CheckoutMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                var checkoutPhoneWebFragment = new CheckoutPhoneWebFragment();
+                // Closing checkout goes back one step and flags the webview for reload, so the
+                // account and bag pages show the updated state.
+                checkoutPhoneWebFragment.CloseCallback = () =>
+                {
+                    OnBackPressed();
+                    _shouldReloadWebview = true;
+                };
+                checkoutPhoneWebFragment.TitleText = _translationProvider.Translate("Checkout");
+                Navigate(checkoutPhoneWebFragment, addToStack: true, disablePreviousFragment: false, tag: "CheckOut", useAnimations: true, currentTabType: ValvaVexTab.None, clearStackFirst: false, cSOParameters: null);
+            });
+        }
+
+        protected void StoreLocatorMessageReceived(StoreLocatorMessage message)
+        {
+            RunOnUiThread(() =>
+            {
+                _navigationBarFragment?.ClearSelection();
+                var storeLocatorPhoneFragment = Ioc.Default.Construct<StoreLocatorPhoneFragment>();
+
+                Navigate(storeLocatorPhoneFragment, addToStack: true, disablePreviousFragment: false, tag: "StoreLocator", useAnimations: true);
+            });
+        }
+
+        protected void HelpMessageReceived(HelpMessage message)
+        {
+            // Countries other than GB get help topics as CMS storefront pages. An unknown topic id
+            // leaves PageId unset, and the message is still published.
+            if (!string.Equals(_clientSession?.Country?.CountryCode, "gb", StringComparison.OrdinalIgnoreCase))
+            {
+                _navigationBarFragment?.ClearSelection();
+                RunOnUiThread(() =>
+                {
+                    var cmsStorefrontMessage = new CMSStorefrontSelectedMessage();
+
+                    switch (message.SelectedHelpId)
+                    {
+                        // Contact-us shares the terms page. Ireland has its own app-specific terms
+                        // page id.
+                        case "terms-and-conditions":
+                        case "contact-us":
+                            if ( _clientSession?.Country?.CountryCode == "ie")
+                            {
+
+                                cmsStorefrontMessage.PageId = "terms-app";
+                                cmsStorefrontMessage.IsHelpPage = true;
+                            }
+                            else
+                            {
+                                cmsStorefrontMessage.PageId = "terms";
+                                cmsStorefrontMessage.IsHelpPage = true;
+                            }
+                            break;
+                        case "faq":
+                            cmsStorefrontMessage.PageId = "faqs";
+                            cmsStorefrontMessage.IsHelpPage = true;
+                            break;
+                        case "cookies-and-privacy-policy":
+                            cmsStorefrontMessage.PageId = "privacypolicy";
+                            cmsStorefrontMessage.IsHelpPage = true;
+                            break;
+                    }
+
+                    MessengerHub.PublishAsync(cmsStorefrontMessage);
+                });
+            }
+            else
+            {
+                RunOnUiThread(() =>
+                {
+                    _navigationBarFragment?.ClearSelection();
+                    var helpPhoneFragment = new HelpPhoneFragment();
+                    helpPhoneFragment.ViewModel.SelectedHelpTopicId = message.SelectedHelpId;
+
+                    // Uses the fragment's own Tag, which is read before the fragment has been
+                    // added.
+                    Navigate(helpPhoneFragment, addToStack: true, disablePreviousFragment: false, tag: helpPhoneFragment.Tag, useAnimations: message.Fullscreen);
+                });
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using TinyMessenger;
+
+namespace TelmeZo.Messages
+{
+    public class OpenSettingsPageMessage : ITinyMessage
+    {
+        public object Sender { get; private set; }
+
+        /// <summary>
+        /// Signal with no data. Sender stays null.
+        /// </summary>
+        public OpenSettingsPageMessage()
+        {        
+        }
+    }
+}

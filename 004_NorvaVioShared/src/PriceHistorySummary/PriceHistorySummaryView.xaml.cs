@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using AlmeTix.Shared.PriceHistorySummary;
+
+namespace NorvaVio.Shared.PriceHistorySummary
+{
+    [XamlFilePath("PriceHistorySummary/PriceHistorySummaryView.xaml")]
+    public partial class PriceHistorySummaryView : ContentView
+    {
+        public PriceHistorySummaryView()
+        {
+            // BindingContext is not set here; the XAML bindings expect a
+            // PriceHistorySummaryViewModel.
+            InitializeComponent();
+        }
+    }
+}

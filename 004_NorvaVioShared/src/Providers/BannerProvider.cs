@@ -1,0 +1,22 @@
+using AlmeTix.Shared.Providers.Interfaces;
+
+namespace NorvaVio.Shared.Providers
+{
+	/// <summary>
+	/// Every banner URI is null, so no page gets a banner from this provider.
+	/// </summary>
+	public class BannerProvider : IBannerProvider
+	{
+		public string HomePageBannerUri => null;
+
+		public string ProductDetailPageBannerUri => null;
+
+		public string ProductListPageBannerUri => null;
+
+		public string ShoppingBagPageBannerUri => null;
+
+		public BannerProvider()
+		{
+		}
+	}
+}

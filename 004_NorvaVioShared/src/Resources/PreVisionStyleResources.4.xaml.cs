@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace NorvaVio.Shared.Resources
+{
+	public partial class PreVisionStyleResources : ResourceDictionary
+	{
+	}
+}

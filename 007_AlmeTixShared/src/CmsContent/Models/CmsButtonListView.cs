@@ -1,0 +1,11 @@
+namespace AlmeTix.Shared.CmsContent.Models
+{
+    /// <summary>
+    /// None is the first member, so it is the default value.
+    /// </summary>
+    public enum CmsButtonListView
+    {
+        None,
+        Stack,
+    }
+}

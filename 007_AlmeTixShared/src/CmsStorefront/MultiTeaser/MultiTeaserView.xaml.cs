@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using AlmeTix.Core.ViewModels;
+using AlmeTix.Shared.Services;
+
+namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
+{
+    [XamlFilePath("CmsStorefront/MultiTeaser/MultiTeaserView.xaml")]
+    public partial class MultiTeaserView : ContentView
+    {
+        public MultiTeaserView()
+        {
+            // Loads the XAML-declared layout; named elements stay null until this runs.
+            InitializeComponent();
+        }
+    }
+}

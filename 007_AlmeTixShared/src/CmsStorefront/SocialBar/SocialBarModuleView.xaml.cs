@@ -1,0 +1,17 @@
+using System.Runtime.CompilerServices;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using AlmeTix.Shared.Homepage.SocialBar;
+
+namespace AlmeTix.Shared.CmsStorefront.SocialBar
+{
+    [XamlFilePath("CmsStorefront/SocialBar/SocialBarModuleView.xaml")]
+    public partial class SocialBarModuleView : ContentView
+    {
+        public SocialBarModuleView()
+        {
+            // HasValueConverter must already exist in app resources, or loading fails here.
+            InitializeComponent();
+        }
+    }
+}

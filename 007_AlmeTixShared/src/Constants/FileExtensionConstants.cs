@@ -1,0 +1,10 @@
+namespace AlmeTix.Shared.Constants
+{
+    public class FileExtensionConstants
+    {
+        /// <summary>
+        /// Includes the leading dot: "image" + Jpg gives "image.jpg".
+        /// </summary>
+        public const string Jpg = ".jpg";
+    }
+}

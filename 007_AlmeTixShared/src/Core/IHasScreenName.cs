@@ -1,0 +1,10 @@
+namespace AlmeTix.Shared.Core
+{
+    /// <summary>
+    /// Screen name used when tracking screen views.
+    /// </summary>
+    public interface IHasScreenName
+    {
+        string ScreenName { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace AlmeTix.Shared.Enumerations
+{
+    /// <summary>
+    /// Kind of alert to show the user.
+    /// </summary>
+    public enum AlertType
+    {
+        SignInRegister,
+        FavouritesFull,
+        Error,
+    }
+}

@@ -1,0 +1,11 @@
+namespace AlmeTix.Shared.Enumerations
+{
+    public enum NotificationMessageAction
+    {
+        RemovedFromBag,
+        AddedToBag,
+        RemovedFromSaveForLater,
+        AddToSaveForLater,
+        Error
+    }
+}

@@ -1,0 +1,11 @@
+namespace AlmeTix.Shared.Enumerations
+{
+    /// <summary>
+    /// Mobile platform the app is running on.
+    /// </summary>
+    public enum PlatformType
+    {
+        Android,
+        iOS,
+    }
+}

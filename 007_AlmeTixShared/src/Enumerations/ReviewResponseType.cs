@@ -1,0 +1,12 @@
+namespace AlmeTix.Shared.Enumerations
+{
+    /// <summary>
+    /// Kind of row in a reviews list.
+    /// </summary>
+    public enum ReviewResponseType
+    {
+        Header,
+        CustomerReview,
+        ClientReply,
+    }
+}

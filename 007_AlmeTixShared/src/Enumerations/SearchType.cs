@@ -1,0 +1,25 @@
+namespace AlmeTix.Shared.Enumerations
+{
+    /// <summary>
+    /// Numbers are pinned: 4, 6 and 14 are set, and members without one count on, so ItemNumbers is
+    /// 7 and SaleEventKeyword 15. Inserting a member shifts the rest.
+    /// </summary>
+    public enum SearchType
+    {
+        Undefined,
+        Category,
+        Keyword,
+        ClearanceKeyword = 4,
+        SaleKeyword = 6,
+        ItemNumbers,
+        StoreFront,
+        BrandsAZ,
+        PID,
+        MissionSearchLinks,
+        OSA,
+        SBC,
+        Promotion = 14,
+        SaleEventKeyword,
+        SaleEventCategory,
+    }
+}

@@ -1,0 +1,21 @@
+namespace AlmeTix.Shared.Enumerations
+{
+    /// <summary>
+    /// Image size names; the underscore forms are used as spelled.
+    /// </summary>
+    public enum ValidImageType
+    {
+        MiniShot,
+        ShotView,
+        ShotZoom,
+        Sale,
+        SaleZoom,
+        iPhoneZoom,
+        AltItemThumb,
+        AltItemShot,
+        AltItemZoom,
+        Item_Product,
+        Item_Zoom,
+        Item_Thumbnail
+    }
+}

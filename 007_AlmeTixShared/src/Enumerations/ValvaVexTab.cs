@@ -1,0 +1,17 @@
+namespace AlmeTix.Shared.Enumerations
+{
+    /// <summary>
+    /// Tabs in the tab bar; None means no tab is selected.
+    /// </summary>
+    public enum ValvaVexTab
+    {
+        None,
+        Shop,
+        Book,
+        Search,
+        StoreLocator,
+        Favourites,
+        Bag,
+        MyAccount
+    }
+}

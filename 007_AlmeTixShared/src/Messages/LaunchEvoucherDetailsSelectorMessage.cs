@@ -1,0 +1,27 @@
+using System;
+using TinyMessenger;
+using AlmeTix.Shared.Models;
+using AlmeTix.Shared.Pdp;
+
+namespace AlmeTix.Shared.Messages
+{
+    /// <summary>
+    /// Hands the selector a callback receiving EvoucherRecipientDetails and an add-to-bag callback
+    /// taking a bool. PdpContext defaults to null.
+    /// </summary>
+    public class LaunchEvoucherDetailsSelectorMessage : ITinyMessage
+    {
+        public object Sender { get; }
+        public IPdpContext PdpContext { get; }
+        public Action<EvoucherRecipientDetails> CallbackAction { get; }
+        public Action<bool> AddToBagAction { get; }
+        public bool IsSideAddToBagClicked { get; }
+        public LaunchEvoucherDetailsSelectorMessage(Action<EvoucherRecipientDetails> callbackAction, Action<bool> addToBagAction, bool isSideAddToBagClicked, IPdpContext pdpContext = null)
+        {
+            PdpContext = pdpContext;
+            CallbackAction = callbackAction;
+            AddToBagAction = addToBagAction;
+            IsSideAddToBagClicked = isSideAddToBagClicked;
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+
+namespace AlmeTix.Shared.Models
+{
+    public class MobileShoppingBagItem
+    {
+        public MobileShoppingBagItem()
+        {
+        }
+
+        /// <summary>
+        /// Copies only the item and option numbers; quantity, price and every other field keep
+        /// their defaults.
+        /// </summary>
+        public MobileShoppingBagItem(BagItem bagItem)
+        {
+            ItemNumber = bagItem.ItemNumber;
+            OptionNo = bagItem.OptionNumber;
+        }
+
+        public int ItemID { get; set; }
+        public string ItemNumber { get; set; }
+        public string OptionNo { get; set; }
+        public string SizeDescription { get; set; }
+        public string Price { get; set; }
+        public int Quantity { get; set; }
+        /// <summary>
+        /// Starts as an empty list, while LinkedItems and the field lists below start null.
+        /// </summary>
+        public List<string> MultibuyDiscountAppliedItems { get; set; } = new List<string>();
+        public string StockStatus { get; set; }
+        public string StockMessage { get; set; }
+        /// <summary>
+        /// Same type as the parent, so a bag item can nest its warranty item.
+        /// </summary>
+        public MobileShoppingBagItem WarrantyItem { get; set; }
+        public string Description { get; set; }
+        public string Url { get; set; }
+        public string Image { get; set; }
+        public string PublicationCode { get; set; }
+        public bool IsSalePrice { get; set; }
+        public bool IsMultibuyItem { get; set; }
+        public string SpecformMessage { get; set; }
+        public bool CanOrder { get; set; }
+        public bool CanUpdateSize { get; set; }
+        public bool CanUpdateQuantity { get; set; }
+        public int MaxQuantity { get; set; }
+        public bool CanSaveForLater { get; set; }
+        public string Chain { get; set; }
+        public string Department { get; set; }
+        public string ItemCategory { get; set; }
+        public List<MobileShoppingBagItem> LinkedItems { get; set; }
+        public string AlternativeDescription { get; set; }
+        public bool IsDiscount { get; set; }
+
+        public string PremiumSiteIndicator { get; set; }
+
+        public string Personalisation { get; set; }
+        public string DDFulfiller { get; set; }
+        public string PersonalisationReference { get; set; }
+        public List<Personalisation.CustomItemField> PersonalisationFields { get; set; }
+
+        public string PersonalisedGiftTheme { get; set; }
+
+        public string EnglishDescription { get; set; }
+        public string EnglishSizeDescription { get; set; }
+
+        public string CustomItemReference { get; set; }
+        public List<Personalisation.CustomItemField> CustomItemFields { get; set; }
+        public string FulfilmentType { get; set; }
+        public string CustomItemType { get; set; }
+
+        public bool IsHighRiskItem { get; set; }
+
+        public string ItemBrand { get; set; }
+
+
+    }
+}

@@ -1,0 +1,17 @@
+using AlmeTix.Shared.Models.Personalisation;
+
+namespace AlmeTix.Shared.Models.Personalisation
+{
+    /// <summary>
+    /// One name and value pair describing a personalisation choice.
+    /// </summary>
+    public class CustomItemField
+    {
+        public string Field { get; set; }
+        public string Value { get; set; }
+
+        public CustomItemField()
+        {
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using AlmeTix.Shared.Core;
+using AlmeTix.Shared.IntelligentRecommendations;
+using AlmeTix.Shared.MVVM;
+using AlmeTix.Shared.Services;
+using AlmeTix.Shared.UI;
+using Xamarin.CommunityToolkit.Markup;
+using Xamarin.Forms;
+using static AlmeTix.Shared.Core.ComponentApiManager;
+using static Xamarin.CommunityToolkit.Markup.GridRowsColumns;
+
+namespace AlmeTix.Shared.Pdp
+{
+    public partial class IntelRecsView : ContentView
+    {
+        public IntelRecsView()
+        {
+            // Loads the XAML bindings; BindingContext is not set here and must come from outside
+            // as IntelRecsComponentViewModel.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace AlmeTix.Shared.Pdp
+{
+    /// <summary>
+    /// Product page layouts; None is the default.
+    /// </summary>
+    public enum PdpType
+    {
+        None,
+        Lightbox,
+        Classic,
+        Enhanced
+    }
+}

@@ -1,0 +1,26 @@
+using AlmeTix.Shared.Abstraction.Analytics;
+using AlmeTix.Shared.AddToBagNotification;
+using AlmeTix.Shared.Deeplinks;
+using AlmeTix.Shared.Forms;
+using Xamarin.CommunityToolkit.ObjectModel;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace AlmeTix.Shared.SaleEvent.WishList
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class WishListPage : ContentPage
+    {
+        public WishListPage()
+        {
+            InitializeComponent();
+
+            // An empty back-button title leaves only the arrow on the next page pushed from here.
+            NavigationPage.SetBackButtonTitle(this, string.Empty);
+            ViewModel = new WishListViewModel();
+            // The item template's RelativeSource bindings look up an ancestor of type
+            // WishListViewModel, so the binding context must be that type.
+            BindingContext = ViewModel;
+        }
+    }
+}
