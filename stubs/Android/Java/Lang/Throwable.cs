@@ -21,6 +21,10 @@ namespace Java.Lang
         }
 
         public IntPtr Handle { get; protected set; }
+
+        public void Dispose()
+        {
+        }
     }
 
     public partial class Exception : Throwable
