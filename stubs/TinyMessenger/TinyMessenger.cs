@@ -44,7 +44,7 @@ namespace TinyMessenger
         TinyMessageSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction, Func<TMessage, bool> messageFilter) where TMessage : class, ITinyMessage;
         void Unsubscribe<TMessage>(TinyMessageSubscriptionToken subscriptionToken) where TMessage : class, ITinyMessage;
         void Publish<TMessage>(TMessage message) where TMessage : class, ITinyMessage;
-        void PublishAsync<TMessage>(TMessage message) where TMessage : class, ITinyMessage;
+        Task PublishAsync<TMessage>(TMessage message) where TMessage : class, ITinyMessage;
     }
 
     public sealed class TinyMessengerHub : ITinyMessengerHub
@@ -112,10 +112,11 @@ namespace TinyMessenger
             }
         }
 
-        public void PublishAsync<TMessage>(TMessage message) where TMessage : class, ITinyMessage
+        // Delivers on a worker thread; the task completes once every subscriber has been called.
+        public Task PublishAsync<TMessage>(TMessage message) where TMessage : class, ITinyMessage
         {
             if (message == null) throw new ArgumentNullException(nameof(message));
-            Task.Run(() => Publish(message));
+            return Task.Run(() => Publish(message));
         }
     }
 }
