@@ -2,11 +2,14 @@
 // .NET exceptions.
 using System;
 using Android.Runtime;
+using Java.Interop;
 
 namespace Java.Lang
 {
-    public partial class Throwable : System.Exception, IJavaObject
+    public partial class Throwable : System.Exception, IJavaObject, IJavaPeerable
     {
+        static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Throwable", typeof(Throwable));
+
         public Throwable()
         {
         }
@@ -21,6 +24,19 @@ namespace Java.Lang
         }
 
         public IntPtr Handle { get; protected set; }
+
+        public virtual JniPeerMembers JniPeerMembers => _members;
+
+        public JniObjectReference PeerReference => new JniObjectReference(Handle);
+
+        protected virtual IntPtr ThresholdClass => IntPtr.Zero;
+
+        protected virtual Type ThresholdType => typeof(Throwable);
+
+        protected void SetHandle(IntPtr value, JniHandleOwnership transfer)
+        {
+            Handle = value;
+        }
 
         public void Dispose()
         {
