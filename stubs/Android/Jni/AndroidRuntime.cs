@@ -38,7 +38,9 @@ namespace Android.Runtime
         public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) { }
         public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => default;
         public static int CallIntMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => default;
+        public static int CallIntMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => default;
         public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => IntPtr.Zero;
+        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => IntPtr.Zero;
 
         public static IntPtr StartCreateInstance(string jniClassName, string constructorSignature, params JValue[] constructorParameters) => IntPtr.Zero;
         public static void FinishCreateInstance(IntPtr instance, string constructorSignature, params JValue[] constructorParameters) { }
@@ -100,6 +102,18 @@ namespace Android.Runtime
     public class InputStreamAdapter
     {
         public static IntPtr ToLocalJniHandle(System.IO.Stream value) => IntPtr.Zero;
+    }
+
+    /// <summary>A java.io.InputStream read as a .NET stream.</summary>
+    public class InputStreamInvoker
+    {
+        public static System.IO.Stream FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
+    }
+
+    /// <summary>A java.io.OutputStream written as a .NET stream.</summary>
+    public class OutputStreamInvoker
+    {
+        public static System.IO.Stream FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
     }
 
     /// <summary>Maps Java class names to managed types, one converter per registered package.</summary>

@@ -100,6 +100,7 @@ namespace Java.Interop
 
         public void InvokeAbstractVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
         public int InvokeAbstractInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
+        public long InvokeAbstractInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
         public JniObjectReference InvokeAbstractObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
     }
 
@@ -108,6 +109,7 @@ namespace Java.Interop
         public void InvokeVoidMethod(string encodedMember, JniArgumentValue* parameters) { }
         public bool InvokeBooleanMethod(string encodedMember, JniArgumentValue* parameters) => default;
         public int InvokeInt32Method(string encodedMember, JniArgumentValue* parameters) => default;
+        public long InvokeInt64Method(string encodedMember, JniArgumentValue* parameters) => default;
         public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters) => default;
     }
 

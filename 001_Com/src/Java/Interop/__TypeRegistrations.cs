@@ -97,7 +97,7 @@ namespace Java.Interop {
 					"com/prisatix/android/agent/CustomSegment:Prisatix.Xamarin.Binding.Android.CustomSegment",
 					"com/prisatix/android/agent/DTXActionImpl:Prisatix.Xamarin.Binding.Android.DTXActionImpl",
 					"com/prisatix/android/agent/DTXAutoAction:Prisatix.Xamarin.Binding.Android.DTXAutoAction",
-					"com/prisatix/android/agent/Prisatix:Prisatix.Xamarin.Binding.Android.Prisatix",
+					"com/prisatix/android/agent/Prisatix:Prisatix.Xamarin.Binding.Android.PrisatixAgent",
 					"com/prisatix/android/agent/ErrorSegment:Prisatix.Xamarin.Binding.Android.ErrorSegment",
 					"com/prisatix/android/agent/EventType:Prisatix.Xamarin.Binding.Android.EventType",
 					"com/prisatix/android/agent/Global:Prisatix.Xamarin.Binding.Android.Global",

@@ -1,6 +1,6 @@
 using System;
 using System.Net.Http;
-using AgentBinding = global::Prisatix.Xamarin.Binding.Android.Prisatix;
+using AgentBinding = global::Prisatix.Xamarin.Binding.Android.PrisatixAgent;
 
 namespace Prisatix.Xamarin
 {

@@ -3,3 +3,6 @@ namespace Com.Prisatix.Android.ViewIntrospection {
 
 namespace Prisatix.Xamarin.Binding.Android {
 }
+
+namespace Com.Prisatix.Android.DispatcherManager {
+}

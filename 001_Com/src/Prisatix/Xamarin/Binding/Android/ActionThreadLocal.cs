@@ -46,7 +46,7 @@ namespace Prisatix.Xamarin.Binding.Android {
 		static readonly JniPeerMembers _members = new XAPeerMembers ("com/prisatix/android/agent/ActionThreadLocal", typeof (ActionThreadLocal));
 
 		[global::Android.Runtime.Register (".ctor", "()V", "")]
-		public ActionThreadLocal () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe ActionThreadLocal () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A handle already set means the peer is bound, and creating another Java instance
 			// would leave it orphaned.
@@ -63,7 +63,7 @@ namespace Prisatix.Xamarin.Binding.Android {
 			}
 		}
 
-		public static DTXActionImpl CurrentAction {
+		public static unsafe DTXActionImpl CurrentAction {
 			[global::Android.Runtime.Register ("getCurrentAction", "()Lcom/prisatix/android/agent/DTXActionImpl;", "")]
 			get {
 				// TransferLocalRef hands the returned local reference to the wrapper. When no
@@ -73,7 +73,7 @@ namespace Prisatix.Xamarin.Binding.Android {
 		}
 
 		[global::Android.Runtime.Register ("closeAll", "()V", "")]
-		public static void CloseAll ()
+		public static unsafe void CloseAll ()
 		{
 			_members.StaticMethods.InvokeVoidMethod ("closeAll.()V", null);
 		}

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 
 using Android.Runtime;
+using Java.Interop;
 
 namespace Com.Prisatix.Android.Lifecycle.Appstart {
 	/// <summary>

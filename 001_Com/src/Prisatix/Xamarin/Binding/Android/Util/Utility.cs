@@ -420,7 +420,7 @@ namespace Prisatix.Xamarin.Binding.Android.Util {
 				__args [1] = new JniArgumentValue (native_logMessage);
 				// A null Throwable is passed to Java as a null reference, and the message is
 				// logged without a cause.
-				__args [2] = new JniArgumentValue (e == null ? IntPtr.Zero : ((global::Java.Lang.Object) e).Handle);
+				__args [2] = new JniArgumentValue (e == null ? IntPtr.Zero : ((global::Java.Lang.Throwable) e).Handle);
 				_members.StaticMethods.InvokeVoidMethod ("zlogD.(Ljava/lang/String;Ljava/lang/String;Ljava/lang/Throwable;)V", __args);
 			} finally {
 				JNIEnv.DeleteLocalRef (native_logTag);
@@ -458,7 +458,7 @@ namespace Prisatix.Xamarin.Binding.Android.Util {
 				var __args = stackalloc JniArgumentValue [3];
 				__args [0] = new JniArgumentValue (native_logTag);
 				__args [1] = new JniArgumentValue (native_logMessage);
-				__args [2] = new JniArgumentValue (e == null ? IntPtr.Zero : ((global::Java.Lang.Object) e).Handle);
+				__args [2] = new JniArgumentValue (e == null ? IntPtr.Zero : ((global::Java.Lang.Throwable) e).Handle);
 				_members.StaticMethods.InvokeVoidMethod ("zlogE.(Ljava/lang/String;Ljava/lang/String;Ljava/lang/Throwable;)V", __args);
 			} finally {
 				JNIEnv.DeleteLocalRef (native_logTag);

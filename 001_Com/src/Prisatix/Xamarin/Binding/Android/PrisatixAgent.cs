@@ -6,11 +6,12 @@ namespace Prisatix.Xamarin.Binding.Android {
 
 	/// <summary>
 	/// The agent's entry point: every member is a static Java call on
-	/// com/prisatix/android/agent/Prisatix.
+	/// com/prisatix/android/agent/Prisatix. Bound as PrisatixAgent: a type named Prisatix here would
+	/// hide the Prisatix root namespace from the other files of this namespace.
 	/// </summary>
 	[global::Android.Runtime.Register ("com/prisatix/android/agent/Prisatix", DoNotGenerateAcw=true)]
-	public sealed class Prisatix : global::Java.Lang.Object {
-		static readonly JniPeerMembers _members = new XAPeerMembers ("com/prisatix/android/agent/Prisatix", typeof (Prisatix));
+	public sealed class PrisatixAgent : global::Java.Lang.Object {
+		static readonly JniPeerMembers _members = new XAPeerMembers ("com/prisatix/android/agent/Prisatix", typeof (PrisatixAgent));
 
 		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 		[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Never)]
@@ -30,7 +31,7 @@ namespace Prisatix.Xamarin.Binding.Android {
 			get { return _members.ManagedPeerType; }
 		}
 
-		internal Prisatix (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
+		internal PrisatixAgent (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
 		}
 
