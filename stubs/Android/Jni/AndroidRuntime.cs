@@ -72,6 +72,12 @@ namespace Android.Runtime
     }
 
     /// <summary>java.util.List as a .NET list.</summary>
+    public class JavaList : ArrayList
+    {
+        public static IntPtr ToLocalJniHandle(IList items) => IntPtr.Zero;
+    }
+
+    /// <summary>java.util.List as a .NET list.</summary>
     public class JavaList<T> : List<T>
     {
         public static IList<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;

@@ -144,6 +144,37 @@ namespace Java.Interop
         }
     }
 
+    /// <summary>
+    /// Keeps one listener implementor per event source: the first handler creates it and sets it
+    /// as the Java listener, the last one removed unsets and disposes it.
+    /// </summary>
+    public static class EventHelper
+    {
+        public static void AddEventHandler<TInterface, TImplementor>(ref WeakReference implementor, Func<TImplementor> creator, Action<TInterface> setListener, Action<TImplementor> add)
+            where TImplementor : Java.Lang.Object, TInterface
+        {
+            if (!(implementor?.Target is TImplementor impl)) {
+                impl = creator();
+                implementor = new WeakReference(impl, true);
+                setListener(impl);
+            }
+            add(impl);
+        }
+
+        public static void RemoveEventHandler<TInterface, TImplementor>(ref WeakReference implementor, Func<TImplementor, bool> empty, Action<TInterface> unsetListener, Action<TImplementor> remove)
+            where TImplementor : Java.Lang.Object, TInterface
+        {
+            if (!(implementor?.Target is TImplementor impl))
+                return;
+            remove(impl);
+            if (empty(impl)) {
+                unsetListener(impl);
+                impl.Dispose();
+                implementor = null;
+            }
+        }
+    }
+
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Constructor, AllowMultiple = false)]
     public sealed class JavaTypeParametersAttribute : Attribute
     {
