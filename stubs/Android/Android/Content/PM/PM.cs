@@ -1,0 +1,72 @@
+// Stand-in for Mono.Android's Android.Content.PM: package manager, package info and the manifest enums.
+using System;
+using System.Collections.Generic;
+
+namespace Android.Content.PM
+{
+    public enum Permission { Denied = -1, Granted = 0 }
+    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, User = 2, Behind = 3, Sensor = 4, Nosensor = 5, SensorLandscape = 6, SensorPortrait = 7, FullSensor = 10, Locked = 14, FullUser = 13 }
+    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
+    [Flags] public enum ConfigChanges { Mcc = 1, Mnc = 2, Locale = 4, Touchscreen = 8, Keyboard = 16, KeyboardHidden = 32, Navigation = 64, Orientation = 128, ScreenLayout = 256, UiMode = 512, ScreenSize = 1024, SmallestScreenSize = 2048, Density = 4096, LayoutDirection = 8192, FontScale = 1073741824 }
+    [Flags] public enum PackageInfoFlags { Activities = 1, MetaData = 128, Signatures = 64, SigningCertificates = 134217728 }
+
+    public class PackageItemInfo : Java.Lang.Object
+    {
+        public string PackageName { get; set; }
+        public string Name { get; set; }
+        public Android.OS.Bundle MetaData { get; set; } = new Android.OS.Bundle();
+    }
+
+    public class ApplicationInfo : PackageItemInfo
+    {
+        public int Flags { get; set; }
+        public string DataDir { get; set; }
+        public int TargetSdkVersion { get; set; } = 33;
+    }
+
+    public class PackageInfo : Java.Lang.Object
+    {
+        public string PackageName { get; set; }
+        public string VersionName { get; set; }
+        public int VersionCode { get; set; }
+        public long LongVersionCode { get; set; }
+        public long FirstInstallTime { get; set; }
+        public long LastUpdateTime { get; set; }
+        public ApplicationInfo ApplicationInfo { get; set; }
+    }
+
+    public class ResolveInfo : Java.Lang.Object
+    {
+        public ActivityInfo ActivityInfo { get; set; }
+    }
+
+    public class ActivityInfo : PackageItemInfo { }
+
+    public class PackageManager : Java.Lang.Object
+    {
+        public const string FeatureCamera = "android.hardware.camera", FeatureTelephony = "android.hardware.telephony", FeatureNfc = "android.hardware.nfc";
+        public static string VersionName { get; set; } = "1.0";
+        public static int VersionCode { get; set; } = 1;
+        public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();
+        public static readonly HashSet<string> InstalledPackages = new HashSet<string>();
+
+        public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => GetPackageInfo(packageName, (int)flags);
+        public PackageInfo GetPackageInfo(string packageName, int flags)
+        {
+            if (packageName != Android.App.Application.PackageNameValue && !InstalledPackages.Contains(packageName)) throw new NameNotFoundException(packageName);
+            return new PackageInfo { PackageName = packageName, VersionName = VersionName, VersionCode = VersionCode, LongVersionCode = VersionCode, ApplicationInfo = new ApplicationInfo { PackageName = packageName } };
+        }
+        public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => GetPackageInfo(packageName, flags).ApplicationInfo;
+        public Permission CheckPermission(string permName, string packageName) => GrantedPermissions.Contains(permName) ? Permission.Granted : Permission.Denied;
+        public bool HasSystemFeature(string name) => false;
+        public Intent GetLaunchIntentForPackage(string packageName) => InstalledPackages.Contains(packageName) ? new Intent(Intent.ActionMain).SetPackage(packageName) : null;
+        public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) => new List<ResolveInfo>();
+        public ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags) => null;
+
+        public class NameNotFoundException : Java.Lang.Exception
+        {
+            public NameNotFoundException() { }
+            public NameNotFoundException(string name) : base(name) { }
+        }
+    }
+}

@@ -1,0 +1,289 @@
+// Stand-in for Mono.Android's Android.Webkit: a WebView with settings, history and client callbacks (no page engine: scripts answer "null"), and a real cookie store.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Android.Content;
+using Android.Graphics;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Webkit
+{
+    public enum CacheModes { Default = -1, Normal = 0, CacheElseNetwork = 1, NoCache = 2, CacheOnly = 3 }
+    public enum MixedContentHandling { AlwaysAllow = 0, NeverAllow = 1, CompatibilityMode = 2 }
+    public enum ClientError { Unknown = -1, HostLookup = -2, Connect = -6, Timeout = -8 }
+
+    public interface IValueCallback : IJavaObject { void OnReceiveValue(Java.Lang.Object value); }
+    public interface IWebResourceRequest : IJavaObject
+    {
+        Android.Net.Uri Url { get; }
+        string Method { get; }
+        IDictionary<string, string> RequestHeaders { get; }
+        bool IsForMainFrame { get; }
+        bool HasGesture { get; }
+        bool IsRedirect { get; }
+    }
+
+    public class WebResourceRequest : Java.Lang.Object, IWebResourceRequest
+    {
+        public WebResourceRequest(string url, bool mainFrame = true, bool gesture = false) { Url = Android.Net.Uri.Parse(url); IsForMainFrame = mainFrame; HasGesture = gesture; }
+        public Android.Net.Uri Url { get; }
+        public string Method { get; set; } = "GET";
+        public IDictionary<string, string> RequestHeaders { get; } = new Dictionary<string, string>();
+        public bool IsForMainFrame { get; }
+        public bool HasGesture { get; }
+        public bool IsRedirect { get; set; }
+    }
+
+    public class WebResourceResponse : Java.Lang.Object
+    {
+        public WebResourceResponse(string mimeType, string encoding, Stream data) { MimeType = mimeType; Encoding = encoding; Data = data; }
+        public WebResourceResponse(string mimeType, string encoding, int statusCode, string reasonPhrase, IDictionary<string, string> headers, Stream data) : this(mimeType, encoding, data) { StatusCode = statusCode; ReasonPhrase = reasonPhrase; ResponseHeaders = headers; }
+        public string MimeType { get; set; }
+        public string Encoding { get; set; }
+        public Stream Data { get; set; }
+        public int StatusCode { get; set; } = 200;
+        public string ReasonPhrase { get; set; } = "OK";
+        public IDictionary<string, string> ResponseHeaders { get; set; }
+    }
+
+    public class WebResourceError : Java.Lang.Object
+    {
+        public WebResourceError(ClientError code, string description) { ErrorCode = code; DescriptionFormatted = new Java.Lang.String(description); }
+        public ClientError ErrorCode { get; }
+        public Java.Lang.ICharSequence DescriptionFormatted { get; }
+        public string Description => DescriptionFormatted?.ToString();
+    }
+
+    public class SslError : Java.Lang.Object { public string Url { get; set; } public int PrimaryError { get; set; } }
+    public class SslErrorHandler : Java.Lang.Object { public bool Proceeded { get; private set; } public void Proceed() => Proceeded = true; public void Cancel() => Proceeded = false; }
+    public class JsResult : Java.Lang.Object { public bool? Confirmed { get; private set; } public void Confirm() => Confirmed = true; public void Cancel() => Confirmed = false; }
+    public class PermissionRequest : Java.Lang.Object
+    {
+        public string[] GetResources() => new string[0];
+        public void Grant(string[] resources) { }
+        public void Deny() { }
+    }
+
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class JavascriptInterfaceAttribute : Attribute { }
+
+    public class WebSettings : Java.Lang.Object
+    {
+        public bool JavaScriptEnabled { get; set; }
+        public bool DomStorageEnabled { get; set; }
+        public bool DatabaseEnabled { get; set; }
+        public bool LoadWithOverviewMode { get; set; }
+        public bool UseWideViewPort { get; set; }
+        public bool BuiltInZoomControls { get; set; }
+        public bool DisplayZoomControls { get; set; } = true;
+        public bool LoadsImagesAutomatically { get; set; } = true;
+        public bool AllowFileAccess { get; set; }
+        public bool AllowContentAccess { get; set; } = true;
+        public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
+        public bool MediaPlaybackRequiresUserGesture { get; set; } = true;
+        public bool SupportZoom { get; private set; } = true;
+        public bool SupportMultipleWindows { get; private set; }
+        public bool AppCacheEnabled { get; private set; }
+        public CacheModes CacheMode { get; set; } = CacheModes.Default;
+        public MixedContentHandling MixedContentMode { get; set; } = MixedContentHandling.NeverAllow;
+        public int TextZoom { get; set; } = 100;
+        public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 13) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Mobile Safari/537.36";
+        public void SetSupportZoom(bool support) => SupportZoom = support;
+        public void SetSupportMultipleWindows(bool support) => SupportMultipleWindows = support;
+        public void SetAppCacheEnabled(bool flag) => AppCacheEnabled = flag;
+        public void SetGeolocationEnabled(bool flag) { }
+        public void SetRenderPriority(RenderPriority priority) { }
+        public enum RenderPriority { Normal, High, Low }
+    }
+
+    public class WebViewClient : Java.Lang.Object
+    {
+        public WebViewClient() { }
+        protected WebViewClient(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
+        public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) => ShouldOverrideUrlLoading(view, request.Url.ToString());
+        public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
+        public virtual void OnPageFinished(WebView view, string url) { }
+        public virtual void OnLoadResource(WebView view, string url) { }
+        public virtual void OnPageCommitVisible(WebView view, string url) { }
+        public virtual WebResourceResponse ShouldInterceptRequest(WebView view, IWebResourceRequest request) => null;
+        public virtual WebResourceResponse ShouldInterceptRequest(WebView view, string url) => null;
+        public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error) { }
+        public virtual void OnReceivedError(WebView view, ClientError errorCode, string description, string failingUrl) { }
+        public virtual void OnReceivedHttpError(WebView view, IWebResourceRequest request, WebResourceResponse errorResponse) { }
+        public virtual void OnReceivedSslError(WebView view, SslErrorHandler handler, SslError error) => handler.Cancel();
+        public virtual void DoUpdateVisitedHistory(WebView view, string url, bool isReload) { }
+    }
+
+    public class WebChromeClient : Java.Lang.Object
+    {
+        public WebChromeClient() { }
+        protected WebChromeClient(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public virtual void OnProgressChanged(WebView view, int newProgress) { }
+        public virtual void OnReceivedTitle(WebView view, string title) { }
+        public virtual bool OnJsAlert(WebView view, string url, string message, JsResult result) => false;
+        public virtual bool OnJsConfirm(WebView view, string url, string message, JsResult result) => false;
+        public virtual bool OnShowFileChooser(WebView webView, IValueCallback filePathCallback, FileChooserParams fileChooserParams) => false;
+        public virtual void OnPermissionRequest(PermissionRequest request) => request.Deny();
+        public virtual bool OnCreateWindow(WebView view, bool isDialog, bool isUserGesture, Android.OS.Message resultMsg) => false;
+        public virtual void OnCloseWindow(WebView window) { }
+        public virtual bool OnConsoleMessage(ConsoleMessage consoleMessage) => false;
+        public virtual void OnShowCustomView(View view, ICustomViewCallback callback) { }
+        public virtual void OnHideCustomView() { }
+        public interface ICustomViewCallback : IJavaObject { void OnCustomViewHidden(); }
+
+        public abstract class FileChooserParams : Java.Lang.Object
+        {
+            public abstract string[] GetAcceptTypes();
+            public abstract bool IsCaptureEnabled { get; }
+            public abstract Intent CreateIntent();
+            public static Android.Net.Uri[] ParseResult(int resultCode, Intent data) => resultCode == -1 && data?.Data != null ? new[] { data.Data } : null;
+        }
+    }
+
+    public class ConsoleMessage : Java.Lang.Object { public string Message() => null; }
+
+    public class WebView : Android.Widget.AbsoluteLayout
+    {
+        readonly List<string> history = new List<string>();
+        int index = -1;
+        public WebView(Context context) : base(context) { }
+        public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public WebView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { }
+        protected WebView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public static bool WebContentsDebuggingEnabled { get; private set; }
+        public static void SetWebContentsDebuggingEnabled(bool enabled) => WebContentsDebuggingEnabled = enabled;
+        public WebSettings Settings { get; } = new WebSettings();
+        public WebViewClient WebViewClient { get; private set; } = new WebViewClient();
+        public WebChromeClient WebChromeClient { get; private set; }
+        public void SetWebViewClient(WebViewClient client) => WebViewClient = client ?? new WebViewClient();
+        public void SetWebChromeClient(WebChromeClient client) => WebChromeClient = client;
+        public string Url => index >= 0 ? history[index] : null;
+        public string OriginalUrl => Url;
+        public string Title { get; private set; }
+        public int Progress { get; private set; }
+        public string LoadedData { get; private set; }
+        public IDictionary<string, string> LastHeaders { get; private set; }
+        public Dictionary<string, Java.Lang.Object> JavascriptInterfaces { get; } = new Dictionary<string, Java.Lang.Object>();
+        public List<string> EvaluatedScripts { get; } = new List<string>();
+        public bool CanGoBack() => index > 0;
+        public bool CanGoForward() => index < history.Count - 1;
+        public void GoBack() { if (CanGoBack()) { index--; Load(history[index], false); } }
+        public void GoForward() { if (CanGoForward()) { index++; Load(history[index], false); } }
+        public void LoadUrl(string url) => LoadUrl(url, null);
+        public void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders)
+        {
+            LastHeaders = additionalHttpHeaders;
+            if (url != null && url.StartsWith("javascript:")) { EvaluatedScripts.Add(url.Substring(11)); return; }
+            if (index < history.Count - 1) history.RemoveRange(index + 1, history.Count - index - 1);
+            history.Add(url); index = history.Count - 1;
+            Load(url, true);
+        }
+        public void LoadData(string data, string mimeType, string encoding) => LoadDataWithBaseURL(null, data, mimeType, encoding, null);
+        public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
+        {
+            LoadedData = data;
+            history.Add(baseUrl ?? "about:blank"); index = history.Count - 1;
+            Load(Url, true);
+        }
+        public void NavigateTo(string url, bool userGesture = true)
+        {
+            var request = new WebResourceRequest(url, true, userGesture);
+            if (!WebViewClient.ShouldOverrideUrlLoading(this, request)) LoadUrl(url);
+        }
+        void Load(string url, bool fresh)
+        {
+            Post(() =>
+            {
+                Progress = 0;
+                WebViewClient.OnPageStarted(this, url, null);
+                Progress = 100;
+                WebChromeClient?.OnProgressChanged(this, 100);
+                WebViewClient.DoUpdateVisitedHistory(this, url, !fresh);
+                WebViewClient.OnPageFinished(this, url);
+            });
+        }
+        public void Reload() { if (Url != null) Load(Url, false); }
+        public void StopLoading() { }
+        public void ClearHistory() { if (index >= 0) { var cur = history[index]; history.Clear(); history.Add(cur); index = 0; } }
+        public void ClearCache(bool includeDiskFiles) { }
+        public void ClearFormData() { }
+        public void ClearSslPreferences() { }
+        public void EvaluateJavascript(string script, IValueCallback resultCallback) { EvaluatedScripts.Add(script); if (resultCallback != null) Post(() => resultCallback.OnReceiveValue(new Java.Lang.String("null"))); }
+        public void AddJavascriptInterface(Java.Lang.Object obj, string interfaceName) => JavascriptInterfaces[interfaceName] = obj;
+        public void RemoveJavascriptInterface(string interfaceName) => JavascriptInterfaces.Remove(interfaceName);
+        public void SetInitialScale(int scaleInPercent) { }
+        public void OnPause() { }
+        public void OnResume() { }
+        public void Destroy() { history.Clear(); index = -1; }
+        public void SetDownloadListener(IDownloadListener listener) => DownloadListener = listener;
+        public IDownloadListener DownloadListener { get; private set; }
+        public HitTestResult GetHitTestResult() => new HitTestResult();
+        public class HitTestResult : Java.Lang.Object { public HitTestResultType Type => HitTestResultType.UnknownType; public string Extra => null; }
+    }
+
+    public enum HitTestResultType { UnknownType = 0, SrcAnchorType = 7, ImageType = 5 }
+    public interface IDownloadListener : IJavaObject { void OnDownloadStart(string url, string userAgent, string contentDisposition, string mimetype, long contentLength); }
+
+    public class CookieManager : Java.Lang.Object
+    {
+        readonly Dictionary<string, Dictionary<string, string>> cookies = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+        public static CookieManager Instance { get; } = new CookieManager();
+        public bool AcceptCookie { get; private set; } = true;
+        public void SetAcceptCookie(bool accept) => AcceptCookie = accept;
+        public void SetAcceptThirdPartyCookies(WebView webview, bool accept) { }
+        static string Host(string url) => System.Uri.TryCreate(url, UriKind.Absolute, out var u) ? u.Host : url;
+        public void SetCookie(string url, string value) => SetCookie(url, value, null);
+        public void SetCookie(string url, string value, IValueCallback callback)
+        {
+            var parts = value.Split(';');
+            var nv = parts[0].Split(new[] { '=' }, 2);
+            var host = Host(url);
+            foreach (var p in parts.Skip(1)) { var a = p.Trim().Split(new[] { '=' }, 2); if (a[0].Equals("domain", StringComparison.OrdinalIgnoreCase) && a.Length > 1) host = a[1].TrimStart('.'); }
+            var expired = parts.Skip(1).Any(p => p.Trim().StartsWith("expires=", StringComparison.OrdinalIgnoreCase) && DateTime.TryParse(p.Trim().Substring(8), out var d) && d < DateTime.UtcNow)
+                || parts.Skip(1).Any(p => p.Trim().Equals("max-age=0", StringComparison.OrdinalIgnoreCase));
+            lock (cookies)
+            {
+                if (!cookies.TryGetValue(host, out var c)) cookies[host] = c = new Dictionary<string, string>();
+                if (expired) c.Remove(nv[0].Trim()); else c[nv[0].Trim()] = nv.Length > 1 ? nv[1].Trim() : "";
+            }
+            callback?.OnReceiveValue(new Java.Lang.Boolean(true));
+        }
+        public string GetCookie(string url)
+        {
+            var host = Host(url);
+            lock (cookies)
+            {
+                var all = cookies.Where(kv => host.Equals(kv.Key, StringComparison.OrdinalIgnoreCase) || host.EndsWith("." + kv.Key, StringComparison.OrdinalIgnoreCase)).SelectMany(kv => kv.Value).Select(kv => kv.Key + "=" + kv.Value).ToList();
+                return all.Count == 0 ? null : string.Join("; ", all);
+            }
+        }
+        public bool HasCookies() { lock (cookies) return cookies.Values.Any(c => c.Count > 0); }
+        public void RemoveAllCookies(IValueCallback callback) { lock (cookies) cookies.Clear(); callback?.OnReceiveValue(new Java.Lang.Boolean(true)); }
+        public void RemoveAllCookie() { lock (cookies) cookies.Clear(); }
+        public void RemoveSessionCookies(IValueCallback callback) => callback?.OnReceiveValue(new Java.Lang.Boolean(true));
+        public void RemoveSessionCookie() { }
+        public void RemoveExpiredCookie() { }
+        public void Flush() { }
+    }
+
+    public static class URLUtil
+    {
+        public static bool IsValidUrl(string url) => System.Uri.TryCreate(url, UriKind.Absolute, out _);
+        public static bool IsNetworkUrl(string url) => url != null && (url.StartsWith("http://") || url.StartsWith("https://"));
+        public static string GuessFileName(string url, string contentDisposition, string mimeType) => System.IO.Path.GetFileName(new System.Uri(url).AbsolutePath);
+    }
+}
+
+namespace Android.Widget
+{
+    public class AbsoluteLayout : Android.Views.ViewGroup
+    {
+        public AbsoluteLayout(Context context) : base(context) { }
+        public AbsoluteLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected AbsoluteLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+}

@@ -1,0 +1,167 @@
+// Stand-in for Mono.Android's Java.Lang types (CharSequence, String, Runnable, Thread, boxes, exceptions) as plain .NET.
+using System;
+using System.Collections.Generic;
+using Android.Runtime;
+
+namespace Java.Lang
+{
+    public partial class Object
+    {
+        public Class Class => Class.FromType(GetType());
+        public static implicit operator Object(string s) => s == null ? null : new String(s);
+        public static implicit operator Object(int v) => new Integer(v);
+        public static implicit operator Object(bool v) => new Boolean(v);
+        public static explicit operator string(Object o) => o?.ToString();
+        public static explicit operator int(Object o) => o is Integer i ? i.IntValue() : Convert.ToInt32(o?.ToString());
+        public static explicit operator bool(Object o) => o is Boolean b ? b.BooleanValue() : bool.Parse(o?.ToString());
+    }
+
+    public interface ICharSequence : IJavaObject, IEnumerable<char>
+    {
+        char CharAt(int index);
+        int Length();
+        ICharSequence SubSequenceFormatted(int start, int end);
+        string ToString();
+    }
+
+    public static class CharSequenceExtensions
+    {
+        public static string SubSequence(this ICharSequence s, int start, int end) => s.ToString().Substring(start, end - start);
+    }
+
+    public sealed class String : Object, ICharSequence, IComparable
+    {
+        readonly string value;
+        public String() : this("") { }
+        public String(string value) { this.value = value ?? ""; }
+        public char CharAt(int index) => value[index];
+        public int Length() => value.Length;
+        public ICharSequence SubSequenceFormatted(int start, int end) => new String(value.Substring(start, end - start));
+        public override string ToString() => value;
+        public override bool Equals(object obj) => obj is String s ? s.value == value : obj is string t && t == value;
+        public override int GetHashCode() => value.GetHashCode();
+        public int CompareTo(object obj) => string.CompareOrdinal(value, obj?.ToString());
+        public IEnumerator<char> GetEnumerator() => value.GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+        public static implicit operator String(string s) => s == null ? null : new String(s);
+    }
+
+    public interface IRunnable : IJavaObject
+    {
+        void Run();
+    }
+
+    public class Runnable : Object, IRunnable
+    {
+        readonly Action action;
+        public Runnable() { }
+        public Runnable(Action handler) { action = handler; }
+        public virtual void Run() => action?.Invoke();
+    }
+
+    public class Thread : Object
+    {
+        public interface IUncaughtExceptionHandler : IJavaObject
+        {
+            void UncaughtException(Thread t, Throwable e);
+        }
+        public static IUncaughtExceptionHandler DefaultUncaughtExceptionHandler { get; set; }
+        readonly Action action;
+        public Thread() { }
+        public Thread(Action action) { this.action = action; }
+        public Thread(IRunnable runnable) { action = runnable.Run; }
+        public virtual void Run() => action?.Invoke();
+        public void Start() => new System.Threading.Thread(Run) { IsBackground = true }.Start();
+        public static void Sleep(long ms) => System.Threading.Thread.Sleep((int)ms);
+        public static Thread CurrentThread() => new Thread();
+    }
+
+    public class Class : Object
+    {
+        public Type Type { get; }
+        Class(Type t) { Type = t; }
+        public static Class FromType(Type t) => new Class(t);
+        public static Class ForName(string name)
+        {
+            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (var t in a.GetTypes())
+                    if (string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase) || RegisteredName(t) == name.Replace('.', '/'))
+                        return new Class(t);
+            throw new ClassNotFoundException(name);
+        }
+        static string RegisteredName(Type t) => ((RegisterAttribute)Attribute.GetCustomAttribute(t, typeof(RegisterAttribute), false))?.Name;
+        public string Name => RegisteredName(Type)?.Replace('/', '.') ?? Type.FullName;
+        public string SimpleName => Type.Name;
+        public ClassLoader ClassLoader => new ClassLoader();
+        public override string ToString() => "class " + Name;
+    }
+
+    public class ClassLoader : Object { }
+
+    public sealed class Integer : Object
+    {
+        readonly int v;
+        public Integer(int value) { v = value; }
+        public int IntValue() => v;
+        public static Integer ValueOf(int value) => new Integer(value);
+        public static int ParseInt(string s) => int.Parse(s);
+        public override string ToString() => v.ToString();
+        public override bool Equals(object o) => o is Integer i && i.v == v;
+        public override int GetHashCode() => v;
+    }
+
+    public sealed class Boolean : Object
+    {
+        readonly bool v;
+        public Boolean(bool value) { v = value; }
+        public bool BooleanValue() => v;
+        public override string ToString() => v ? "true" : "false";
+        public override bool Equals(object o) => o is Boolean b && b.v == v;
+        public override int GetHashCode() => v ? 1 : 0;
+    }
+
+    public static class JavaSystem
+    {
+        public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        public static void Exit(int status) => Environment.Exit(status);
+        public static string GetProperty(string key) => null;
+    }
+
+    public static class Math
+    {
+        public static double Abs(double a) => System.Math.Abs(a);
+        public static double Max(double a, double b) => System.Math.Max(a, b);
+        public static double Min(double a, double b) => System.Math.Min(a, b);
+    }
+
+    public class RuntimeException : Exception
+    {
+        public RuntimeException() { }
+        public RuntimeException(string message) : base(message) { }
+    }
+
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException() { }
+        public IllegalArgumentException(string message) : base(message) { }
+    }
+
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException() { }
+        public IllegalStateException(string message) : base(message) { }
+    }
+
+    public class ClassNotFoundException : Exception
+    {
+        public ClassNotFoundException(string message) : base(message) { }
+    }
+}
+
+namespace Java.Lang
+{
+    public class IndexOutOfBoundsException : RuntimeException
+    {
+        public IndexOutOfBoundsException(string message) : base(message) { }
+    }
+}
