@@ -48,3 +48,11 @@ namespace Xamarin.CommunityToolkit.Markup
         }
     }
 }
+
+namespace Xamarin.CommunityToolkit.Markup
+{
+    // Imported by the app with "using static"; none of its row/column helpers are called.
+    public static class GridRowsColumns
+    {
+    }
+}
