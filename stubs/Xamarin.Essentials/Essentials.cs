@@ -115,22 +115,9 @@ namespace Xamarin.Essentials
         public static bool operator !=(DevicePlatform left, DevicePlatform right) => !left.Equals(right);
     }
 
-    public readonly struct DeviceIdiom : IEquatable<DeviceIdiom>
-    {
-        private readonly string _name;
-        private DeviceIdiom(string name) { _name = name; }
-
-        public static DeviceIdiom Phone { get; } = new DeviceIdiom("Phone");
-        public static DeviceIdiom Tablet { get; } = new DeviceIdiom("Tablet");
-        public static DeviceIdiom Unknown { get; } = new DeviceIdiom("Unknown");
-
-        public bool Equals(DeviceIdiom other) => string.Equals(_name, other._name);
-        public override bool Equals(object obj) => obj is DeviceIdiom other && Equals(other);
-        public override int GetHashCode() => _name?.GetHashCode() ?? 0;
-        public override string ToString() => _name ?? string.Empty;
-        public static bool operator ==(DeviceIdiom left, DeviceIdiom right) => left.Equals(right);
-        public static bool operator !=(DeviceIdiom left, DeviceIdiom right) => !left.Equals(right);
-    }
+    // An enum here (a struct of named values in the library): the app also matches it as a constant,
+    // "DeviceInfo.Idiom is DeviceIdiom.Tablet".
+    public enum DeviceIdiom { Unknown, Phone, Tablet }
 
     public static class DeviceInfo
     {
