@@ -34,6 +34,17 @@ namespace Android.App
         IDialogInterfaceOnCancelListener cancelListener;
         public void SetOnDismissListener(IDialogInterfaceOnDismissListener l) => dismissListener = l;
         public void SetOnCancelListener(IDialogInterfaceOnCancelListener l) => cancelListener = l;
+        IDialogInterfaceOnKeyListener keyListener;
+        public void SetOnKeyListener(IDialogInterfaceOnKeyListener l) => keyListener = l;
+        public bool DispatchKeyEvent(KeyEvent e)
+        {
+            if (keyListener?.OnKey(this, e.KeyCode, e) == true) return true;
+            var a = new DialogKeyEventArgs(false, e.KeyCode, e);
+            KeyPress?.Invoke(this, a);
+            if (a.Handled) return true;
+            if (e.KeyCode == Keycode.Back && e.Action == KeyEventActions.Up) { OnBackPressed(); return true; }
+            return false;
+        }
         public virtual void SetContentView(View view) { var c = (ViewGroup)Window.FindViewById(Android.Resource.Id.Content); c.RemoveAllViews(); c.AddView(view); }
         public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.From(Context).Inflate(layoutResID, null));
         public View FindViewById(int id) => Window.FindViewById(id);

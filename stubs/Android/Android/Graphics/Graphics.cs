@@ -139,6 +139,9 @@ namespace Android.Graphics
         public void SetRect(int l, int t, int r, int b) => Rect.Set(l, t, r, b);
         public void SetRoundRect(int l, int t, int r, int b, float radius) { Rect.Set(l, t, r, b); Radius = radius; }
         public void SetRoundRect(Rect rect, float radius) => SetRoundRect(rect.Left, rect.Top, rect.Right, rect.Bottom, radius);
+        public Path Path { get; private set; }
+        public void SetPath(Path path) => Path = path;
+        public void SetConvexPath(Path path) => Path = path;
         public void SetOval(int l, int t, int r, int b) { Rect.Set(l, t, r, b); Radius = Math.Min(r - l, b - t) / 2f; }
     }
 
@@ -229,6 +232,8 @@ namespace Android.Graphics
         public void RLineTo(float dx, float dy) { var p = Points.Count > 0 ? Points[Points.Count - 1] : new PointF(); Add(p.X + dx, p.Y + dy); }
         public void ArcTo(RectF oval, float startAngle, float sweepAngle) { Add(oval.Left, oval.Top); Add(oval.Right, oval.Bottom); }
         public void ArcTo(RectF oval, float startAngle, float sweepAngle, bool forceMoveTo) => ArcTo(oval, startAngle, sweepAngle);
+        public void AddArc(RectF oval, float startAngle, float sweepAngle) => ArcTo(oval, startAngle, sweepAngle);
+        public void AddArc(float l, float t, float r, float b, float startAngle, float sweepAngle) => ArcTo(new RectF(l, t, r, b), startAngle, sweepAngle);
         public void AddRect(RectF r, Direction dir) { Add(r.Left, r.Top); Add(r.Right, r.Bottom); }
         public void AddRect(float l, float t, float r, float b, Direction dir) => AddRect(new RectF(l, t, r, b), dir);
         public void AddRoundRect(RectF r, float rx, float ry, Direction dir) => AddRect(r, dir);
@@ -281,6 +286,9 @@ namespace Android.Graphics
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
         public void ClearShadowLayer() { }
         public float MeasureText(string text) => (text?.Length ?? 0) * TextSize * 0.55f * (1 + LetterSpacing);
+        public float MeasureText(string text, int start, int end) => MeasureText(text.Substring(start, end - start));
+        public float MeasureText(Java.Lang.ICharSequence text, int start, int end) => MeasureText(text.ToString(), start, end);
+        public float MeasureText(char[] text, int index, int count) => MeasureText(new string(text, index, count));
         public void GetTextBounds(string text, int start, int end, Rect bounds) => bounds.Set(0, (int)-Ascent(), (int)MeasureText(text.Substring(start, end - start)), (int)Descent());
         public float Ascent() => -TextSize * 0.93f;
         public float Descent() => TextSize * 0.24f;

@@ -199,10 +199,12 @@ namespace Android.Text
         public int LinkColor { get; set; }
         public int BgColor { get; set; }
         public float Density { get; set; } = 3f;
+        public int[] DrawableState { get; set; }
     }
 
     public class Layout : Java.Lang.Object
     {
+        public void Draw(Canvas c) { }
         public int LineCount => 0;
         public int GetLineTop(int line) => 0;
         public int GetLineBottom(int line) => 0;

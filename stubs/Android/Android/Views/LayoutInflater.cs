@@ -18,6 +18,7 @@ namespace Android.Views
 
         protected LayoutInflater(Context context) { Context = context; }
         public static LayoutInflater From(Context context) => new LayoutInflater(context);
+        public static LayoutInflater FromContext(Context context) => new LayoutInflater(context);
         public Context Context { get; }
         public virtual LayoutInflater CloneInContext(Context newContext) => new LayoutInflater(newContext);
 

@@ -307,6 +307,18 @@ namespace Android.Views
         public void RequestApplyInsets() { }
         public void BringToFront() { if (parent is ViewGroup g) { g.RemoveView(this); g.AddView(this); } }
         public void SetWillNotDraw(bool willNotDraw) { }
+        public void SetScrollIndicators(int indicators) { }
+        public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
+        public int[] GetDrawableState()
+        {
+            var s = new List<int>();
+            if (Enabled) s.Add(Android.Resource.Attribute.StateEnabled);
+            if (Pressed) s.Add(Android.Resource.Attribute.StatePressed);
+            if (Selected) s.Add(Android.Resource.Attribute.StateSelected);
+            if (focused) s.Add(Android.Resource.Attribute.StateFocused);
+            if (this is Widget.ICheckable c && c.Checked) s.Add(Android.Resource.Attribute.StateChecked);
+            return s.ToArray();
+        }
         public virtual void SetX(float x) => X = x;
         public virtual void SetY(float y) => Y = y;
 
@@ -377,6 +389,9 @@ namespace Android.Views
         public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener l) { }
         public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener l) { }
         public interface IOnGlobalLayoutListener : IJavaObject { void OnGlobalLayout(); }
+        public interface IOnScrollChangedListener : IJavaObject { void OnScrollChanged(); }
+        public void AddOnScrollChangedListener(IOnScrollChangedListener l) => ScrollChanged += (s, e) => l.OnScrollChanged();
+        public void RemoveOnScrollChangedListener(IOnScrollChangedListener l) { }
         public class PreDrawEventArgs : EventArgs { public bool Handled { get; set; } = true; }
         public class GlobalFocusChangeEventArgs : EventArgs { public View OldFocus { get; set; } public View NewFocus { get; set; } }
     }

@@ -168,6 +168,7 @@ namespace Android.Views
         public SoftInput SoftInputMode { get; set; }
         public GravityFlags Gravity { get; set; }
         public float DimAmount { get; set; }
+        public int BlurBehindRadius { get; set; }
         public float Alpha { get; set; } = 1f;
         public int X { get; set; }
         public int Y { get; set; }

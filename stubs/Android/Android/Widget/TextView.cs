@@ -118,7 +118,12 @@ namespace Android.Widget
         public MatchOptions AutoLinkMask { get; set; }
         public PaintFlags PaintFlags { get => (PaintFlags)Paint.Flags; set => Paint.Flags = (Paint.PaintFlags)value; }
         public TextPaint Paint { get; } = new TextPaint();
-        public Layout Layout => null;
+        Layout layout;
+        public Layout Layout => layout ??= new Layout();
+        public int CompoundPaddingLeft => PaddingLeft;
+        public int CompoundPaddingTop => PaddingTop;
+        public int CompoundPaddingRight => PaddingRight;
+        public int CompoundPaddingBottom => PaddingBottom;
         public int CompoundDrawablePadding { get; set; }
         public Drawable[] GetCompoundDrawables() => compound;
         Drawable[] compound = new Drawable[4];

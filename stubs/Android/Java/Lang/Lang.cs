@@ -165,3 +165,12 @@ namespace Java.Lang
         public IndexOutOfBoundsException(string message) : base(message) { }
     }
 }
+
+namespace Java.Lang
+{
+    public class UnsupportedOperationException : RuntimeException
+    {
+        public UnsupportedOperationException() { }
+        public UnsupportedOperationException(string message) : base(message) { }
+    }
+}

@@ -187,6 +187,7 @@ namespace Android.Graphics.Drawables.Shapes
         public float Height { get; private set; }
         public void Resize(float width, float height) { Width = width; Height = height; }
         public virtual void Draw(Canvas canvas, Paint paint) { }
+        public virtual void GetOutline(Outline outline) => outline.SetRect(0, 0, (int)Width, (int)Height);
     }
     public class RectShape : Shape { }
     public class OvalShape : RectShape { }
