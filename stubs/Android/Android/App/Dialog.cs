@@ -222,8 +222,21 @@ namespace Android.App
         public void Cancel(PendingIntent operation) { }
     }
 
+    public enum NotificationImportance { Unspecified = -1000, None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
+
+    public class NotificationChannel : Java.Lang.Object
+    {
+        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
+        public string Id { get; }
+        public string Name { get; }
+        public NotificationImportance Importance { get; set; }
+    }
+
     public class NotificationManager : Java.Lang.Object
     {
+        static readonly List<NotificationChannel> channels = new List<NotificationChannel>();
+        public IList<NotificationChannel> NotificationChannels { get { lock (channels) return channels.ToArray(); } }
+        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) { channels.RemoveAll(c => c.Id == channel.Id); channels.Add(channel); } }
         public bool AreNotificationsEnabled() => true;
         public void Cancel(int id) { }
         public void CancelAll() { }

@@ -41,6 +41,13 @@ namespace Android.Content
         public virtual Java.IO.File CacheDir => Dir("cache");
         Java.IO.File Dir(string name) { var d = Path.Combine(DataDirectory, name); Directory.CreateDirectory(d); return new Java.IO.File(d); }
 
+        public virtual Context CreateConfigurationContext(Configuration overrideConfiguration) => new ConfigurationContext(this, new Resources(overrideConfiguration));
+        sealed class ConfigurationContext : ContextWrapper
+        {
+            readonly Resources resources;
+            public ConfigurationContext(Context b, Resources r) : base(b) { resources = r; }
+            public override Resources Resources => resources;
+        }
         public string GetString(int resId) => Resources.GetString(resId);
         public string GetString(int resId, params Java.Lang.Object[] args) => Resources.GetString(resId, args);
         public Java.Lang.ICharSequence GetText(int resId) => new Java.Lang.String(GetString(resId));
@@ -161,6 +168,8 @@ namespace Android.Content
         public bool GetBooleanExtra(string name, bool def) => Extras == null ? def : Extras.GetBoolean(name, def);
         public double GetDoubleExtra(string name, double def) => Extras == null ? def : Extras.GetDouble(name, def);
         public string[] GetStringArrayExtra(string name) => Extras?.GetStringArray(name);
+        public IList<string> GetStringArrayListExtra(string name) => Extras?.GetStringArrayList(name);
+        public Intent PutStringArrayListExtra(string name, IList<string> value) { E.PutStringArrayList(name, value); return this; }
         public Bundle GetBundleExtra(string name) => Extras?.GetBundle(name);
         public void RemoveExtra(string name) => Extras?.Remove(name);
         public ComponentName ResolveActivity(PackageManager pm) => Component;

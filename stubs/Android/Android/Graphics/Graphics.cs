@@ -118,6 +118,7 @@ namespace Android.Graphics
         public float X { get; set; }
         public float Y { get; set; }
         public void Set(float x, float y) { X = x; Y = y; }
+        public void Set(PointF p) => Set(p.X, p.Y);
         public float Length() => (float)Math.Sqrt(X * X + Y * Y);
     }
 
@@ -200,6 +201,7 @@ namespace Android.Graphics
         public bool PostTranslate(float dx, float dy) { Post(new float[] { 1, 0, dx, 0, 1, dy, 0, 0, 1 }); return true; }
         public bool PostScale(float sx, float sy) { Post(new float[] { sx, 0, 0, 0, sy, 0, 0, 0, 1 }); return true; }
         public bool PostScale(float sx, float sy, float px, float py) { PostTranslate(-px, -py); PostScale(sx, sy); return PostTranslate(px, py); }
+        public bool PreScale(float sx, float sy) { var o = m; m = new float[] { sx, 0, 0, 0, sy, 0, 0, 0, 1 }; Post(o); return true; }
         public bool PostRotate(float degrees) { double a = degrees * Math.PI / 180; float c = (float)Math.Cos(a), s = (float)Math.Sin(a); Post(new float[] { c, -s, 0, s, c, 0, 0, 0, 1 }); return true; }
         public void SetTranslate(float dx, float dy) { Reset(); PostTranslate(dx, dy); }
         public void SetScale(float sx, float sy) { Reset(); PostScale(sx, sy); }
@@ -310,6 +312,7 @@ namespace Android.Graphics
         public Config GetConfig { get; }
         public int ByteCount => pixels.Length * 4;
         public bool IsRecycled { get; private set; }
+        public bool IsMutable { get; private set; } = true;
         public int Density { get; set; } = 480;
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(width, height, config);
         public static Bitmap CreateBitmap(Bitmap src) => CreateBitmap(src, 0, 0, src.Width, src.Height);

@@ -114,6 +114,23 @@ namespace Android.Views.InputMethods
         public Android.Text.InputTypes InputType { get; set; }
     }
 
+    public interface IInputConnection : IJavaObject
+    {
+        bool SendKeyEvent(KeyEvent e);
+        bool CommitText(Java.Lang.ICharSequence text, int newCursorPosition);
+        bool DeleteSurroundingText(int beforeLength, int afterLength);
+    }
+
+    public class InputConnectionWrapper : Java.Lang.Object, IInputConnection
+    {
+        IInputConnection target;
+        public InputConnectionWrapper(IInputConnection target, bool mutable) { this.target = target; }
+        public void SetTarget(IInputConnection target) => this.target = target;
+        public virtual bool SendKeyEvent(KeyEvent e) => target?.SendKeyEvent(e) ?? false;
+        public virtual bool CommitText(Java.Lang.ICharSequence text, int newCursorPosition) => target?.CommitText(text, newCursorPosition) ?? false;
+        public virtual bool DeleteSurroundingText(int beforeLength, int afterLength) => target?.DeleteSurroundingText(beforeLength, afterLength) ?? false;
+    }
+
     public class InputMethodManager : Java.Lang.Object
     {
         public static bool KeyboardShown { get; private set; }

@@ -16,6 +16,7 @@ namespace Android.Views
     public enum LayerType { None = 0, Software = 1, Hardware = 2 }
     public enum TextAlignment { Inherit = 0, Gravity = 1, TextStart = 2, TextEnd = 3, Center = 4, ViewStart = 5, ViewEnd = 6 }
     public enum LayoutDirection { Ltr = 0, Rtl = 1, Inherit = 2, Locale = 3 }
+    public enum TextDirection { Inherit = 0, FirstStrong = 1, AnyRtl = 2, Ltr = 3, Rtl = 4, Locale = 5 }
     public enum FocusSearchDirection { Up = 33, Down = 130, Left = 17, Right = 66, Forward = 2, Backward = 1 }
     public enum FeedbackConstants { LongPress = 0, VirtualKey = 1, KeyboardTap = 3, ContextClick = 6 }
     public enum ScrollbarStyles { InsideOverlay = 0 }
@@ -115,6 +116,9 @@ namespace Android.Views
         public virtual bool CanScrollHorizontally(int direction) => false;
         public virtual Drawable Background { get; set; }
         public Drawable Foreground { get; set; }
+        public Rect ClipBounds { get; set; }
+        public bool SaveEnabled { get; set; } = true;
+        public TextDirection TextDirection { get; set; }
         public virtual void SetBackground(Drawable background) => Background = background;
         public void SetBackgroundDrawable(Drawable background) => Background = background;
         public virtual void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
@@ -133,7 +137,6 @@ namespace Android.Views
         public virtual bool PerformAccessibilityAction(Accessibility.Action action, Bundle arguments) => action == Accessibility.Action.Click && PerformClick();
         public virtual void SendAccessibilityEvent(Accessibility.EventTypes eventType) { }
         public virtual void AnnounceForAccessibility(Java.Lang.ICharSequence text) { }
-        public void AnnounceForAccessibility(string text) { }
         public string TransitionName { get; set; }
         public virtual bool ClipToOutline { get; set; }
         public ViewOutlineProvider OutlineProvider { get; set; }
@@ -308,6 +311,9 @@ namespace Android.Views
         public void BringToFront() { if (parent is ViewGroup g) { g.RemoveView(this); g.AddView(this); } }
         public void SetWillNotDraw(bool willNotDraw) { }
         public void SetScrollIndicators(int indicators) { }
+        public float GetX() => X;
+        public float GetY() => Y;
+        public virtual InputMethods.IInputConnection OnCreateInputConnection(InputMethods.EditorInfo outAttrs) => null;
         public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
         public int[] GetDrawableState()
         {

@@ -79,6 +79,8 @@ namespace Android.Views
         IMenuItem SetIcon(Drawable icon);
         IMenuItem SetActionView(View view);
         IMenuItem SetShowAsActionFlags(ShowAsAction actionEnum);
+        IMenuItem SetContentDescription(Java.Lang.ICharSequence contentDescription);
+        Java.Lang.ICharSequence ContentDescriptionFormatted { get; }
     }
 
     public interface IMenu : IJavaObject
@@ -129,6 +131,8 @@ namespace Android.Views
         public IMenuItem SetIcon(Drawable icon) { Icon = icon; return this; }
         public IMenuItem SetActionView(View view) { ActionView = view; return this; }
         public IMenuItem SetShowAsActionFlags(ShowAsAction actionEnum) => this;
+        public Java.Lang.ICharSequence ContentDescriptionFormatted { get; private set; }
+        public IMenuItem SetContentDescription(Java.Lang.ICharSequence contentDescription) { ContentDescriptionFormatted = contentDescription; return this; }
     }
 
     public class MenuInflater : Java.Lang.Object

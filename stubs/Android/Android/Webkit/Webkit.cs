@@ -90,6 +90,7 @@ namespace Android.Webkit
         public CacheModes CacheMode { get; set; } = CacheModes.Default;
         public MixedContentHandling MixedContentMode { get; set; } = MixedContentHandling.NeverAllow;
         public int TextZoom { get; set; } = 100;
+        public string DefaultTextEncodingName { get; set; } = "UTF-8";
         public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 13) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Mobile Safari/537.36";
         public void SetSupportZoom(bool support) => SupportZoom = support;
         public void SetSupportMultipleWindows(bool support) => SupportMultipleWindows = support;
@@ -144,6 +145,23 @@ namespace Android.Webkit
         }
     }
 
+    public class WebBackForwardList : Java.Lang.Object
+    {
+        readonly string[] urls;
+        internal WebBackForwardList(string[] urls, int index) { this.urls = urls; CurrentIndex = index; }
+        public int CurrentIndex { get; }
+        public int Size => urls.Length;
+        public WebHistoryItem CurrentItem => CurrentIndex >= 0 ? GetItemAtIndex(CurrentIndex) : null;
+        public WebHistoryItem GetItemAtIndex(int index) => new WebHistoryItem(urls[index]);
+    }
+
+    public class WebHistoryItem : Java.Lang.Object
+    {
+        internal WebHistoryItem(string url) { Url = url; }
+        public string Url { get; }
+        public string OriginalUrl => Url;
+    }
+
     public class ConsoleMessage : Java.Lang.Object { public string Message() => null; }
 
     public class WebView : Android.Widget.AbsoluteLayout
@@ -169,6 +187,7 @@ namespace Android.Webkit
         public IDictionary<string, string> LastHeaders { get; private set; }
         public Dictionary<string, Java.Lang.Object> JavascriptInterfaces { get; } = new Dictionary<string, Java.Lang.Object>();
         public List<string> EvaluatedScripts { get; } = new List<string>();
+        public WebBackForwardList CopyBackForwardList() => new WebBackForwardList(history.ToArray(), index);
         public bool CanGoBack() => index > 0;
         public bool CanGoForward() => index < history.Count - 1;
         public void GoBack() { if (CanGoBack()) { index--; Load(history[index], false); } }

@@ -61,12 +61,14 @@ namespace Android.Widget
     {
         protected readonly Context context;
         protected readonly int resource;
+        readonly System.Collections.IList objects;
         public ArrayAdapter(Context context, int resource) { this.context = context; this.resource = resource; }
+        public ArrayAdapter(Context context, int resource, System.Collections.IList objects) : this(context, resource) { this.objects = objects; }
         public Context Context => context;
         public int DropDownViewResource { get; private set; }
         public void SetDropDownViewResource(int resource) => DropDownViewResource = resource;
-        public override int Count => 0;
-        public override Java.Lang.Object GetItem(int position) => null;
+        public override int Count => objects?.Count ?? 0;
+        public override Java.Lang.Object GetItem(int position) => objects?[position] is object o ? o as Java.Lang.Object ?? new Java.Lang.String(o.ToString()) : null;
         public override long GetItemId(int position) => position;
         protected virtual string TextOf(int position) => GetItem(position)?.ToString();
         public override View GetView(int position, View convertView, ViewGroup parent) => Bind(position, convertView, parent, resource);

@@ -186,6 +186,37 @@ namespace Android.Widget
         public void SetSelection(int index) => Select(index, index);
         public void SetSelection(int start, int stop) => Select(start, stop);
         public void SelectAll() => Select(0, Text.Length);
+        public override IInputConnection OnCreateInputConnection(EditorInfo outAttrs)
+        {
+            if (outAttrs != null) { outAttrs.ImeOptions = ImeOptions; outAttrs.InputType = InputType; }
+            return new EditableConnection(this);
+        }
+        sealed class EditableConnection : Java.Lang.Object, IInputConnection
+        {
+            readonly EditText t;
+            public EditableConnection(EditText t) { this.t = t; }
+            public bool CommitText(Java.Lang.ICharSequence text, int newCursorPosition)
+            {
+                int s = Math.Min(t.SelectionStart, t.SelectionEnd), e = Math.Max(t.SelectionStart, t.SelectionEnd);
+                t.Text = t.Text.Substring(0, s) + text + t.Text.Substring(e);
+                t.SetSelection(s + text.Length());
+                return true;
+            }
+            public bool DeleteSurroundingText(int before, int after)
+            {
+                int c = t.SelectionStart, s = Math.Max(0, c - before), e = Math.Min(t.Text.Length, c + after);
+                t.Text = t.Text.Remove(s, e - s);
+                t.SetSelection(s);
+                return true;
+            }
+            public bool SendKeyEvent(KeyEvent e)
+            {
+                if (e.Action != KeyEventActions.Down) return true;
+                if (e.KeyCode == Keycode.Del) return t.SelectionStart > 0 && DeleteSurroundingText(1, 0);
+                if (e.KeyCode == Keycode.Enter) return t.OnEditorAction(t.ImeOptions == ImeAction.Unspecified ? ImeAction.Done : t.ImeOptions);
+                return false;
+            }
+        }
         public string Error { get; set; }
         public void SetError(string error, Drawable icon) => Error = error;
     }

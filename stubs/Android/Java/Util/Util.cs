@@ -93,6 +93,8 @@ namespace Java.IO
         public string Parent => System.IO.Path.GetDirectoryName(Path);
         public bool Exists() => System.IO.File.Exists(Path) || Directory.Exists(Path);
         public bool IsDirectory => Directory.Exists(Path);
+        public bool IsFile => System.IO.File.Exists(Path);
+        public string[] List() => Directory.Exists(Path) ? Directory.GetFileSystemEntries(Path).Select(System.IO.Path.GetFileName).ToArray() : null;
         public long Length() => System.IO.File.Exists(Path) ? new FileInfo(Path).Length : 0;
         public bool Delete() { if (System.IO.File.Exists(Path)) { System.IO.File.Delete(Path); return true; } if (Directory.Exists(Path)) { Directory.Delete(Path); return true; } return false; }
         public bool Mkdirs() { Directory.CreateDirectory(Path); return true; }

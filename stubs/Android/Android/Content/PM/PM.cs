@@ -44,7 +44,7 @@ namespace Android.Content.PM
 
     public class PackageManager : Java.Lang.Object
     {
-        public const string FeatureCamera = "android.hardware.camera", FeatureTelephony = "android.hardware.telephony", FeatureNfc = "android.hardware.nfc";
+        public const string FeatureCamera = "android.hardware.camera", FeatureCameraFlash = "android.hardware.camera.flash", FeatureTelephony = "android.hardware.telephony", FeatureNfc = "android.hardware.nfc";
         public static string VersionName { get; set; } = "1.0";
         public static int VersionCode { get; set; } = 1;
         public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();

@@ -28,6 +28,8 @@ namespace Android.Content.Res
         public int SmallestScreenWidthDp { get; set; } = 360;
         public int DensityDpi { get; set; } = 480;
         public void SetLocale(Java.Util.Locale locale) => Locale = locale;
+        public Android.Views.LayoutDirection LayoutDirection { get; private set; }
+        public void SetLayoutDirection(Java.Util.Locale locale) => LayoutDirection = locale != null && new System.Globalization.CultureInfo(locale.Language).TextInfo.IsRightToLeft ? Android.Views.LayoutDirection.Rtl : Android.Views.LayoutDirection.Ltr;
     }
 
     public class Resources : Java.Lang.Object
@@ -129,6 +131,8 @@ namespace Android.Content.Res
             return string.Format(CultureInfo.InvariantCulture, net, args);
         }
 
+        public Resources() { }
+        public Resources(Configuration config) { Configuration = new Configuration(config); }
         public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics();
         public Configuration Configuration { get; private set; } = new Configuration();
         public void UpdateConfiguration(Configuration config, DisplayMetrics metrics) => Configuration = config;
