@@ -289,6 +289,15 @@ namespace Android.Webkit
         public void Flush() { }
     }
 
+    public class CookieSyncManager : Java.Lang.Object
+    {
+        public static CookieSyncManager Instance { get; } = new CookieSyncManager();
+        public static CookieSyncManager CreateInstance(Context context) => Instance;
+        public void Sync() => CookieManager.Instance.Flush();
+        public void StartSync() { }
+        public void StopSync() { }
+    }
+
     public static class URLUtil
     {
         public static bool IsValidUrl(string url) => System.Uri.TryCreate(url, UriKind.Absolute, out _);

@@ -40,7 +40,7 @@ namespace Java.Lang
         public override string ToString() => value;
         public override bool Equals(object obj) => obj is String s ? s.value == value : obj is string t && t == value;
         public override int GetHashCode() => value.GetHashCode();
-        public int CompareTo(object obj) => string.CompareOrdinal(value, obj?.ToString());
+        public int CompareTo(Object obj) => string.CompareOrdinal(value, obj?.ToString());
         public IEnumerator<char> GetEnumerator() => value.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         public static implicit operator String(string s) => s == null ? null : new String(s);
@@ -172,5 +172,53 @@ namespace Java.Lang
     {
         public UnsupportedOperationException() { }
         public UnsupportedOperationException(string message) : base(message) { }
+    }
+}
+
+namespace Java.Lang
+{
+    public interface IComparable : IJavaObject
+    {
+        int CompareTo(Object o);
+    }
+
+    public sealed class StringBuilder : Object, ICharSequence
+    {
+        readonly System.Text.StringBuilder b = new System.Text.StringBuilder();
+        public StringBuilder() { }
+        public StringBuilder(string s) { b.Append(s); }
+        public StringBuilder(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public StringBuilder Append(string s) { b.Append(s); return this; }
+        public StringBuilder Append(Object o) { b.Append(o); return this; }
+        public char CharAt(int index) => b[index];
+        public int Length() => b.Length;
+        public ICharSequence SubSequenceFormatted(int start, int end) => new String(b.ToString(start, end - start));
+        public override string ToString() => b.ToString();
+        public IEnumerator<char> GetEnumerator() => b.ToString().GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public sealed class Long : Object
+    {
+        readonly long v;
+        public Long(long value) { v = value; }
+        public Long(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public long LongValue() => v;
+        public static Long ValueOf(long value) => new Long(value);
+        public override string ToString() => v.ToString();
+        public override bool Equals(object o) => o is Long l && l.v == v;
+        public override int GetHashCode() => v.GetHashCode();
+    }
+}
+
+namespace Java.Lang.Ref
+{
+    public class WeakReference : Java.Lang.Object
+    {
+        readonly System.WeakReference<Java.Lang.Object> target;
+        public WeakReference(Java.Lang.Object referent) { target = new System.WeakReference<Java.Lang.Object>(referent); }
+        public WeakReference(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public Java.Lang.Object Get() => target != null && target.TryGetTarget(out var t) ? t : null;
+        public void Clear() => target?.SetTarget(null);
     }
 }

@@ -79,6 +79,41 @@ namespace Java.Util.Concurrent
     }
 }
 
+namespace Java.Util.Concurrent
+{
+    public interface IExecutor : IJavaObject { void Execute(Java.Lang.IRunnable command); }
+    public interface IExecutorService : IExecutor { void Shutdown(); }
+    public interface IScheduledExecutorService : IExecutorService { }
+}
+
+namespace Java.Util.Concurrent.Atomic
+{
+    public class AtomicBoolean : Java.Lang.Object
+    {
+        int v;
+        public AtomicBoolean() { }
+        public AtomicBoolean(bool value) { v = value ? 1 : 0; }
+        public AtomicBoolean(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public bool Get() => System.Threading.Volatile.Read(ref v) != 0;
+        public void Set(bool value) => System.Threading.Volatile.Write(ref v, value ? 1 : 0);
+        public bool CompareAndSet(bool expect, bool update) => System.Threading.Interlocked.CompareExchange(ref v, update ? 1 : 0, expect ? 1 : 0) == (expect ? 1 : 0);
+    }
+}
+
+namespace Org.Json
+{
+    public class JSONObject : Java.Lang.Object
+    {
+        readonly Dictionary<string, object> map = new Dictionary<string, object>();
+        public JSONObject() { }
+        public JSONObject(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public JSONObject Put(string name, Java.Lang.Object value) { map[name] = value; return this; }
+        public Java.Lang.Object Opt(string name) => map.TryGetValue(name, out var v) ? v as Java.Lang.Object : null;
+        public bool Has(string name) => map.ContainsKey(name);
+        public int Length() => map.Count;
+    }
+}
+
 namespace Java.IO
 {
     public class File : Java.Lang.Object
@@ -132,6 +167,7 @@ namespace Java.Net
     {
         readonly string spec;
         internal URLConnection(string spec) { this.spec = spec; }
+        protected URLConnection(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public Stream InputStream
         {
             get
@@ -142,6 +178,11 @@ namespace Java.Net
                 return new MemoryStream(r.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult());
             }
         }
+    }
+
+    public abstract class HttpURLConnection : URLConnection
+    {
+        protected HttpURLConnection(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
     }
 
     public class MalformedURLException : Java.IO.IOException { public MalformedURLException(string message) : base(message) { } }
