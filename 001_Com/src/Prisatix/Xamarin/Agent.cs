@@ -18,7 +18,7 @@ namespace Prisatix.Xamarin
 
         public IRootAction EnterAction(string actionName)
         {
-            return new RootAction(actionName);
+            return new RootAction(AgentBinding.EnterAction(actionName));
         }
 
         public void IdentifyUser(string userId)
@@ -45,26 +45,26 @@ namespace Prisatix.Xamarin
         }
 
         /// <summary>
-        /// An action and the values reported on it, until it is left.
+        /// An action the Java agent entered; without the agent there is no Java action and the
+        /// calls have nothing to reach.
         /// </summary>
         sealed class RootAction : IRootAction
         {
-            readonly string actionName;
-            readonly System.Collections.Generic.Dictionary<string, string> values = new System.Collections.Generic.Dictionary<string, string>();
+            readonly global::Prisatix.Xamarin.Binding.Android.IDTXAction action;
 
-            public RootAction(string actionName)
+            public RootAction(global::Prisatix.Xamarin.Binding.Android.IDTXAction action)
             {
-                this.actionName = actionName;
+                this.action = action;
             }
 
             public void ReportValue(string valueName, string value)
             {
-                values[valueName] = value;
+                action?.ReportValue(valueName, value);
             }
 
             public void LeaveAction()
             {
-                values.Clear();
+                action?.LeaveAction();
             }
         }
     }

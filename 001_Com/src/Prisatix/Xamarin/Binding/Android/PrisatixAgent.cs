@@ -35,6 +35,21 @@ namespace Prisatix.Xamarin.Binding.Android {
 		{
 		}
 
+		[global::Android.Runtime.Register ("enterAction", "(Ljava/lang/String;)Lcom/prisatix/android/agent/DTXAction;", "")]
+		public static unsafe global::Prisatix.Xamarin.Binding.Android.IDTXAction EnterAction (string actionName)
+		{
+			const string __id = "enterAction.(Ljava/lang/String;)Lcom/prisatix/android/agent/DTXAction;";
+			IntPtr native_actionName = JNIEnv.NewString (actionName);
+			try {
+				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
+				__args [0] = new JniArgumentValue (native_actionName);
+				var __rm = _members.StaticMethods.InvokeObjectMethod (__id, __args);
+				return global::Java.Lang.Object.GetObject<global::Prisatix.Xamarin.Binding.Android.IDTXAction> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+			} finally {
+				JNIEnv.DeleteLocalRef (native_actionName);
+			}
+		}
+
 		[global::Android.Runtime.Register ("identifyUser", "(Ljava/lang/String;)V", "")]
 		public static unsafe void IdentifyUser (string userId)
 		{
