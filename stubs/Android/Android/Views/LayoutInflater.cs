@@ -61,7 +61,7 @@ namespace Android.Views
                 {
                     var layout = (string)c.Attribute("layout");
                     var v = Inflate(Resources.IdOf("layout", layout.Substring(layout.IndexOf('/') + 1)), parent, false);
-                    if (c.Attribute(AndroidNs + "id") is XAttribute id) v.Id = ResolveId(id.Value);
+                    if (c.Attribute(AndroidNs + "id") is XAttribute id) SetId(v, id.Value);
                     if (c.Attribute(AndroidNs + "layout_width") != null) v.LayoutParameters = parent.GenerateLayoutParams(Attrs(c));
                     if (v != parent) parent.AddView(v, v.LayoutParameters);
                 }
@@ -103,12 +103,18 @@ namespace Android.Views
             return id != 0 ? id : View.GenerateViewId();
         }
 
+        static void SetId(View v, string value)
+        {
+            v.Id = ResolveId(value);
+            if (!value.StartsWith("@android:")) v.IdName = value.Substring(value.IndexOf('/') + 1);
+        }
+
         static string Str(View v, string value) => value != null && value.StartsWith("@string/") ? Resources.Unescape(Resources.Lookup("string", value.Substring(8))?.Value ?? "") : value;
 
         static void Apply(View v, IAttributeSet a)
         {
             string A(string n) => a.GetAttributeValue(null, n);
-            if (A("id") is string id) v.Id = ResolveId(id);
+            if (A("id") is string id) SetId(v, id);
             switch (A("visibility")) { case "gone": v.Visibility = ViewStates.Gone; break; case "invisible": v.Visibility = ViewStates.Invisible; break; }
             if (A("tag") is string tag) v.Tag = Str(v, tag);
             if (A("contentDescription") is string cd) v.ContentDescription = Str(v, cd);

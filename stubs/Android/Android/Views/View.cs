@@ -55,7 +55,9 @@ namespace Android.Views
         public Context Context { get; }
         internal IAttributeSet Attributes { get; }
         public Resources Resources => Context?.Resources ?? Resources.System;
-        public virtual int Id { get; set; } = -1;
+        int id = -1;
+        public virtual int Id { get => id; set { id = value; IdName = null; } }
+        internal string IdName { get; set; }
         public virtual ViewStates Visibility { get => visibility; set { if (visibility != value) { visibility = value; OnVisibilityChanged(this, value); RequestLayout(); } } }
         public virtual Java.Lang.Object Tag { get; set; }
         public Java.Lang.Object GetTag(int key) => tags.TryGetValue(key, out var v) ? v : null;
@@ -223,9 +225,11 @@ namespace Android.Views
         }
         protected virtual void OnFocusChanged(bool gainFocus, FocusSearchDirection direction, Rect previouslyFocusedRect) { }
 
-        public View FindViewById(int id) => FindViewTraversal(id);
-        public T FindViewById<T>(int id) where T : View => FindViewTraversal(id) as T;
-        protected internal virtual View FindViewTraversal(int id) => id == Id ? this : null;
+        public View FindViewById(int id) => FindViewTraversal(id, IdNameOf(id));
+        public T FindViewById<T>(int id) where T : View => FindViewById(id) as T;
+        static string IdNameOf(int id) => Resources.TryGetName(id, out var kind, out var name) && kind == "Id" ? name : null;
+        internal bool Matches(int id, string name) => name != null && IdName != null ? name == IdName : id == Id;
+        internal virtual View FindViewTraversal(int id, string name) => Matches(id, name) ? this : null;
         public View FindViewWithTag(Java.Lang.Object tag) => FindViewWithTagTraversal(tag);
         internal virtual View FindViewWithTagTraversal(Java.Lang.Object tag) => tag != null && tag.Equals(Tag) ? this : null;
 

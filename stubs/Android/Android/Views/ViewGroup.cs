@@ -67,10 +67,10 @@ namespace Android.Views
         public virtual LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new MarginLayoutParams(Context, attrs);
         protected virtual bool CheckLayoutParams(LayoutParams p) => p != null;
 
-        protected internal override View FindViewTraversal(int id)
+        internal override View FindViewTraversal(int id, string name)
         {
-            if (id == Id) return this;
-            foreach (var c in children) { var v = c.FindViewTraversal(id); if (v != null) return v; }
+            if (Matches(id, name)) return this;
+            foreach (var c in children) { var v = c.FindViewTraversal(id, name); if (v != null) return v; }
             return null;
         }
         internal override View FindViewWithTagTraversal(Java.Lang.Object tag)

@@ -38,23 +38,49 @@ namespace Android.Content.Res
         public static List<string> SearchPaths { get; } = new List<string> { Path.Combine(AppContext.BaseDirectory, "Resources") };
         static readonly List<Type> classes = new List<Type>();
         static Dictionary<string, XElement> values;
+        static string valuesFor;
+        static readonly Dictionary<Assembly, Type> byAssembly = new Dictionary<Assembly, Type>();
+        static readonly Dictionary<Type, Dictionary<int, (string kind, string name)>> names = new Dictionary<Type, Dictionary<int, (string, string)>>();
+        static int registered;
+        static bool scanned;
 
-        public static void RegisterResourceClass(Type resource) { lock (classes) if (!classes.Contains(resource)) { classes.Add(resource); values = null; } }
-
-        static IEnumerable<Type> Classes()
+        public static void RegisterResourceClass(Type resource)
         {
             lock (classes)
             {
-                if (classes.Count == 0)
-                    foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                    {
-                        if (a.IsDynamic) continue;
-                        Type[] ts;
-                        try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException e) { ts = e.Types.Where(t => t != null).ToArray(); }
-                        foreach (var t in ts) if (t.Name == "Resource" && t.GetNestedType("Id") != null && t != typeof(Android.Resource)) classes.Add(t);
-                    }
-                return classes.Concat(new[] { typeof(Android.Resource) }).ToArray();
+                if (classes.Remove(resource)) registered--;
+                classes.Insert(registered++, resource);
+                byAssembly.TryAdd(resource.Assembly, resource);
             }
+        }
+
+        static void Discover(Assembly a)
+        {
+            if (a.IsDynamic || a == typeof(Resources).Assembly) return;
+            Type[] ts;
+            try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException e) { ts = e.Types.Where(t => t != null).ToArray(); }
+            lock (classes)
+                foreach (var t in ts)
+                    if (t.Name == "Resource" && t.IsClass && t.GetNestedType("Id") != null && !classes.Contains(t)) { classes.Add(t); byAssembly.TryAdd(a, t); }
+        }
+
+        // The Resource classes, the one of the calling code's assembly first: each project numbers its own resources.
+        static Type[] Classes()
+        {
+            if (!scanned)
+            {
+                scanned = true;
+                AppDomain.CurrentDomain.AssemblyLoad += (s, e) => Discover(e.LoadedAssembly);
+                foreach (var a in AppDomain.CurrentDomain.GetAssemblies()) Discover(a);
+            }
+            Type caller = null;
+            foreach (var f in new System.Diagnostics.StackTrace(2, false).GetFrames())
+            {
+                var asm = f.GetMethod()?.DeclaringType?.Assembly;
+                if (asm != null && asm != typeof(Resources).Assembly) lock (classes) if (byAssembly.TryGetValue(asm, out caller)) break;
+            }
+            lock (classes)
+                return (caller == null ? classes : new[] { caller }.Concat(classes.Where(c => c != caller))).Concat(new[] { typeof(Android.Resource) }).ToArray();
         }
 
         public static string KindName(string kind) => kind switch
@@ -63,12 +89,23 @@ namespace Android.Content.Res
             _ => char.ToUpperInvariant(kind[0]) + kind.Substring(1),
         };
 
+        static Dictionary<int, (string kind, string name)> Names(Type t)
+        {
+            lock (names)
+            {
+                if (names.TryGetValue(t, out var d)) return d;
+                d = new Dictionary<int, (string, string)>();
+                foreach (var n in t.GetNestedTypes())
+                    foreach (var f in n.GetFields(BindingFlags.Public | BindingFlags.Static))
+                        if (f.FieldType == typeof(int)) d.TryAdd((int)f.GetValue(null), (n.Name, f.Name));
+                return names[t] = d;
+            }
+        }
+
         public static bool TryGetName(int id, out string kind, out string name)
         {
             foreach (var t in Classes())
-                foreach (var n in t.GetNestedTypes())
-                    foreach (var f in n.GetFields(BindingFlags.Public | BindingFlags.Static))
-                        if (f.FieldType == typeof(int) && (int)f.GetValue(null) == id) { kind = n.Name; name = f.Name; return true; }
+                if (Names(t).TryGetValue(id, out var r)) { kind = r.kind; name = r.name; return true; }
             kind = name = null;
             return false;
         }
@@ -97,7 +134,7 @@ namespace Android.Content.Res
 
         static XElement Value(string kind, string name)
         {
-            if (values == null)
+            if (values == null || valuesFor != string.Join(";", SearchPaths))
             {
                 var v = new Dictionary<string, XElement>(StringComparer.OrdinalIgnoreCase);
                 foreach (var dir in SearchPaths.AsEnumerable().Reverse())
@@ -109,6 +146,7 @@ namespace Android.Content.Res
                                 v[k + "/" + (string)e.Attribute("name")] = e;
                             }
                 values = v;
+                valuesFor = string.Join(";", SearchPaths);
             }
             return values.TryGetValue(kind + "/" + name, out var x) ? x : null;
         }
