@@ -97,6 +97,11 @@ namespace Android.Views
 
     public interface ISubMenu : IMenu { }
 
+    public static class MenuItemExtensions
+    {
+        public static IMenuItem SetContentDescription(this IMenuItem item, string contentDescription) => item.SetContentDescription(contentDescription == null ? null : new Java.Lang.String(contentDescription));
+    }
+
     public class Menu : Java.Lang.Object, IMenu
     {
         readonly List<IMenuItem> items = new List<IMenuItem>();

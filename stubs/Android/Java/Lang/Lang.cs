@@ -93,6 +93,12 @@ namespace Java.Lang
         public string Name => RegisteredName(Type)?.Replace('/', '.') ?? Type.FullName;
         public string SimpleName => Type.Name;
         public ClassLoader ClassLoader => new ClassLoader();
+        public Reflect.Field GetDeclaredField(string name)
+        {
+            const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.IgnoreCase;
+            var m = (System.Reflection.MemberInfo)Type.GetField(name, all) ?? Type.GetProperty(name.Replace("_", ""), all);
+            return m != null ? new Reflect.Field(m) : throw new NoSuchFieldException(name);
+        }
         public override string ToString() => "class " + Name;
     }
 
@@ -220,5 +226,54 @@ namespace Java.Lang.Ref
         public WeakReference(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public Java.Lang.Object Get() => target != null && target.TryGetTarget(out var t) ? t : null;
         public void Clear() => target?.SetTarget(null);
+    }
+}
+
+namespace Java.Lang
+{
+    public partial class Object
+    {
+        public static implicit operator Object(Object[] value) => value == null ? null : new ArrayObject(value);
+        sealed class ArrayObject : Object
+        {
+            public ArrayObject(Object[] items) { Items = items; }
+            public Object[] Items { get; }
+        }
+    }
+
+    public class ReflectiveOperationException : Exception { public ReflectiveOperationException(string message) : base(message) { } }
+    public class NoSuchFieldException : ReflectiveOperationException { public NoSuchFieldException(string message) : base(message) { } }
+}
+
+namespace Java.Lang.Reflect
+{
+    public interface IInvocationHandler : IJavaObject
+    {
+        Java.Lang.Object Invoke(Java.Lang.Object proxy, Method method, Java.Lang.Object[] args);
+    }
+
+    public sealed class Method : Java.Lang.Object
+    {
+        internal Method(System.Reflection.MethodInfo m) { Info = m; }
+        public System.Reflection.MethodInfo Info { get; }
+        public string Name => Info.Name;
+    }
+
+    public sealed class Field : Java.Lang.Object
+    {
+        readonly System.Reflection.MemberInfo m;
+        internal Field(System.Reflection.MemberInfo m) { this.m = m; }
+        public string Name => m.Name;
+        public bool Accessible { get; set; }
+        public Java.Lang.Object Get(Java.Lang.Object obj) => (m is System.Reflection.FieldInfo f ? f.GetValue(obj) : ((System.Reflection.PropertyInfo)m).GetValue(obj)) as Java.Lang.Object;
+        public void Set(Java.Lang.Object obj, Java.Lang.Object value)
+        {
+            if (m is System.Reflection.FieldInfo f) f.SetValue(obj, value); else ((System.Reflection.PropertyInfo)m).SetValue(obj, value);
+        }
+    }
+
+    public static class Proxy
+    {
+        public static Java.Lang.Object NewProxyInstance(ClassLoader loader, Class[] interfaces, IInvocationHandler h) => (Java.Lang.Object)h;
     }
 }
