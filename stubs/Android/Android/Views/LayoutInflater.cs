@@ -79,7 +79,7 @@ namespace Android.Views
             {
                 if (ViewTypes.TryGetValue(tag, out var t)) return t;
                 var javaName = tag.Replace('.', '/');
-                var candidates = tag.Contains('.') ? new[] { tag } : new[] { "Android.Widget." + tag, "Android.Views." + tag, "Android.Webkit." + tag };
+                var candidates = tag.Contains('.') ? new[] { tag, tag.StartsWith("com.") ? tag.Substring(4) : tag } : new[] { "Android.Widget." + tag, "Android.Views." + tag, "Android.Webkit." + tag };
                 foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
                 {
                     if (a.IsDynamic) continue;

@@ -185,13 +185,18 @@ namespace Android.Content.Res
         public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
         public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
         public int GetColor(int id) => GetColor(id, null);
-        public int GetColor(int id, Theme theme) => ParseColor(ValueOf(id, "color").Value);
+        public int GetColor(int id, Theme theme) => id == Android.Resource.Color.Transparent ? 0 : id == Android.Resource.Color.White ? -1 : id == Android.Resource.Color.Black ? unchecked((int)0xff000000) : ParseColor(ValueOf(id, "color").Value);
         public ColorStateList GetColorStateList(int id) => ColorStateList.ValueOf(new Graphics.Color(GetColor(id)));
         public Drawable GetDrawable(int id) => GetDrawable(id, null);
         public Drawable GetDrawable(int id, Theme theme)
         {
-            if (TryGetName(id, out var kind, out var name) && kind == "Color") return new ColorDrawable(new Graphics.Color(GetColor(id)));
-            return new Drawable { ResourceId = id, ResourceName = name };
+            if (!TryGetName(id, out var kind, out var name)) throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
+            if (kind == "Color") return new ColorDrawable(new Graphics.Color(GetColor(id)));
+            var file = FindFile(kind.ToLowerInvariant(), name);
+            var d = file != null && !file.EndsWith(".xml") && Graphics.BitmapFactory.DecodeFile(file) is Graphics.Bitmap b ? new BitmapDrawable(this, b) : new Drawable();
+            d.ResourceId = id;
+            d.ResourceName = name;
+            return d;
         }
         public int GetIdentifier(string name, string defType, string defPackage) => IdOf(defType, name);
         public string GetResourceEntryName(int id) => TryGetName(id, out _, out var n) ? n : throw new NotFoundException(id.ToString());
