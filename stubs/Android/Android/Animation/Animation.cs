@@ -22,7 +22,6 @@ namespace Android.Animation
         public Java.Lang.Object Target { get; protected set; }
         public void AddListener(IAnimatorListener listener) => listeners.Add(listener);
         public void RemoveListener(IAnimatorListener listener) => listeners.Remove(listener);
-        public void RemoveAllListeners() => listeners.Clear();
         public event EventHandler AnimationStart;
         public event EventHandler AnimationEnd;
         public event EventHandler AnimationCancel;
@@ -81,11 +80,8 @@ namespace Android.Animation
         public float AnimatedFraction { get; private set; }
         public static ValueAnimator OfFloat(params float[] values) => new ValueAnimator { floats = values };
         public static ValueAnimator OfInt(params int[] values) => new ValueAnimator { ints = values };
-        public void SetFloatValues(params float[] values) { floats = values; ints = null; }
-        public void SetIntValues(params int[] values) { ints = values; floats = null; }
         public new ValueAnimator SetDuration(long duration) { Duration = duration; return this; }
         public void AddUpdateListener(IAnimatorUpdateListener listener) => updateListeners.Add(listener);
-        public void RemoveAllUpdateListeners() => updateListeners.Clear();
         public event EventHandler<AnimatorUpdateEventArgs> Update;
         protected override void Run()
         {
@@ -120,9 +116,6 @@ namespace Android.Animation
     public sealed class AnimatorSet : Animator
     {
         readonly List<Animator> children = new List<Animator>();
-        public IList<Animator> ChildAnimations => children;
-        public void PlayTogether(params Animator[] items) => children.AddRange(items);
-        public void PlaySequentially(params Animator[] items) => children.AddRange(items);
         public Builder Play(Animator anim) { children.Add(anim); return new Builder(this); }
         public new AnimatorSet SetDuration(long duration) { Duration = duration; foreach (var c in children) c.Duration = duration; return this; }
         protected override void Run() { foreach (var c in children) c.Start(); }
@@ -140,8 +133,6 @@ namespace Android.Animation
     public class LayoutTransition : Java.Lang.Object
     {
         public const int Appearing = 2, Disappearing = 3, ChangeAppearing = 0, ChangeDisappearing = 1, Changing = 4;
-        public void EnableTransitionType(int transitionType) { }
-        public void DisableTransitionType(int transitionType) { }
         public void SetDuration(long duration) { }
     }
 }

@@ -24,12 +24,10 @@ namespace Android.App
         public override string PackageName => PackageNameValue;
         public override Context ApplicationContext => this;
         public virtual void OnCreate() { }
-        public virtual void OnTerminate() { }
         public virtual void OnLowMemory() { }
         public virtual void OnTrimMemory(TrimMemory level) { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
         public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (callbacks) callbacks.Add(callback); }
-        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (callbacks) callbacks.Remove(callback); }
         internal void Dispatch(Action<IActivityLifecycleCallbacks> a) { IActivityLifecycleCallbacks[] cs; lock (callbacks) cs = callbacks.ToArray(); foreach (var c in cs) a(c); }
 
         public interface IActivityLifecycleCallbacks : IJavaObject
@@ -64,10 +62,7 @@ namespace Android.App
         public ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
         public bool IsFinishing { get; private set; }
         public bool IsDestroyed { get; private set; }
-        public bool IsChangingConfigurations => false;
-        public bool IsTaskRoot => true;
         public Activity Parent => null;
-        public ComponentName CallingActivity { get; set; }
         public Result ResultCode { get; private set; } = Result.Canceled;
         public Intent ResultData { get; private set; }
         public string Title { get => TitleFormatted?.ToString(); set => TitleFormatted = value == null ? null : new Java.Lang.String(value); }
@@ -95,7 +90,6 @@ namespace Android.App
             content.AddView(view, @params);
             OnContentChanged();
         }
-        public virtual void AddContentView(View view, ViewGroup.LayoutParams @params) => ((ViewGroup)Window.FindViewById(Android.Resource.Id.Content)).AddView(view, @params);
         public virtual void OnContentChanged() { }
         public virtual View FindViewById(int id) => Window.FindViewById(id);
         public virtual T FindViewById<T>(int id) where T : View => Window.FindViewById<T>(id);
@@ -122,11 +116,8 @@ namespace Android.App
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
         public virtual void OnLowMemory() { }
         public virtual void OnTrimMemory(TrimMemory level) { }
-        public virtual void OnWindowFocusChanged(bool hasFocus) { }
         public virtual void OnAttachedToWindow() { }
         public virtual void OnUserInteraction() { }
-        public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
-        public virtual bool OnPrepareOptionsMenu(IMenu menu) => true;
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) { if (keyCode == Keycode.Back) { OnBackPressed(); return true; } return false; }
         public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) => false;
@@ -153,10 +144,7 @@ namespace Android.App
         public void PerformActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, resultCode, data);
 
         public virtual void Finish() { if (IsFinishing) return; IsFinishing = true; Finished?.Invoke(this, ResultCode, ResultData); }
-        public void FinishAffinity() => Finish();
-        public void FinishAndRemoveTask() => Finish();
         public virtual void Recreate() { }
-        public bool MoveTaskToBack(bool nonRoot) => true;
         public void SetResult(Result resultCode) => ResultCode = resultCode;
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
                 public virtual void StartActivityForResult(Intent intent, int requestCode) { ActivityForResult?.Invoke(this, intent, requestCode); StartActivity(intent); }
@@ -169,8 +157,6 @@ namespace Android.App
             new Handler(Looper.MainLooper).Post(() => OnRequestPermissionsResult(requestCode, permissions, results));
         }
         public bool ShouldShowRequestPermissionRationale(string permission) => false;
-        public void InvalidateOptionsMenu() { }
-        public bool RequestWindowFeature(WindowFeatures featureId) => Window.RequestFeature(featureId);
         public override Java.Lang.Object GetSystemService(string name) => name == WindowService ? (Java.Lang.Object)WindowManager : base.GetSystemService(name);
     }
 
@@ -188,13 +174,10 @@ namespace Android.App
         public bool NoHistory { get; set; }
         public bool Exported { get; set; }
         public bool ExcludeFromRecents { get; set; }
-        public bool AlwaysRetainTaskState { get; set; }
         public bool HardwareAccelerated { get; set; }
-        public string TaskAffinity { get; set; }
         public LaunchMode LaunchMode { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
         public ConfigChanges ConfigurationChanges { get; set; }
-        public SoftInput WindowSoftInputMode { get; set; }
         public Type ParentActivity { get; set; }
     }
 
@@ -205,12 +188,7 @@ namespace Android.App
         public string Icon { get; set; }
         public string RoundIcon { get; set; }
         public string Theme { get; set; }
-        public bool AllowBackup { get; set; }
-        public bool Debuggable { get; set; }
-        public bool LargeHeap { get; set; }
         public bool HardwareAccelerated { get; set; }
-        public bool UsesCleartextTraffic { get; set; }
-        public string NetworkSecurityConfig { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
@@ -237,7 +215,6 @@ namespace Android.App
         public UsesPermissionAttribute() { }
         public UsesPermissionAttribute(string name) { Name = name; }
         public string Name { get; set; }
-        public int MaxSdkVersion { get; set; }
     }
 }
 

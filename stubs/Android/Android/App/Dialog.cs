@@ -25,7 +25,6 @@ namespace Android.App
         public Window Window => window ??= new Window(Context);
         public bool IsShowing { get; private set; }
         public bool Cancelable { get; private set; } = true;
-        public Activity OwnerActivity { get; set; }
         public event EventHandler DismissEvent;
         public event EventHandler CancelEvent;
         public event EventHandler ShowEvent;
@@ -53,7 +52,6 @@ namespace Android.App
         public virtual void SetTitle(int titleId) => Title = Context.GetString(titleId);
         public string Title { get; protected set; }
         public void SetCancelable(bool flag) => Cancelable = flag;
-        public void SetCanceledOnTouchOutside(bool cancel) { }
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
         protected virtual void OnStop() { }
@@ -211,7 +209,6 @@ namespace Android.App
         PendingIntent(Intent intent) { Intent = intent; }
         public Intent Intent { get; }
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(intent);
-        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(intent);
         public void Send() => Application.Context.StartActivity(Intent);
     }
 
@@ -236,9 +233,7 @@ namespace Android.App
     {
         static readonly List<NotificationChannel> channels = new List<NotificationChannel>();
         public IList<NotificationChannel> NotificationChannels { get { lock (channels) return channels.ToArray(); } }
-        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) { channels.RemoveAll(c => c.Id == channel.Id); channels.Add(channel); } }
         public bool AreNotificationsEnabled() => true;
         public void Cancel(int id) { }
-        public void CancelAll() { }
     }
 }

@@ -38,7 +38,6 @@ namespace Android.Content
         public virtual AssetManager Assets => new AssetManager();
         public virtual ContentResolver ContentResolver => new ContentResolver();
         public virtual Java.IO.File FilesDir => Dir("files");
-        public virtual Java.IO.File CacheDir => Dir("cache");
         Java.IO.File Dir(string name) { var d = Path.Combine(DataDirectory, name); Directory.CreateDirectory(d); return new Java.IO.File(d); }
 
         public virtual Context CreateConfigurationContext(Configuration overrideConfiguration) => new ConfigurationContext(this, new Resources(overrideConfiguration));
@@ -94,13 +93,10 @@ namespace Android.Content
         }
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { lock (receivers) receivers.Add((receiver, filter)); return null; }
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, ActivityFlags flags) => RegisterReceiver(receiver, filter);
-        public virtual void UnregisterReceiver(BroadcastReceiver receiver) { lock (receivers) receivers.RemoveAll(x => x.Item1 == receiver); }
-        public virtual ComponentName StartService(Intent service) => null;
         public Permission CheckSelfPermission(string permission) => PackageManager.CheckPermission(permission, PackageName);
         public virtual Java.IO.File GetFileStreamPath(string name) => new Java.IO.File(Path.Combine(FilesDir.AbsolutePath, name));
         public virtual Stream OpenFileOutput(string name, FileCreationMode mode) => new FileStream(GetFileStreamPath(name).AbsolutePath, mode == FileCreationMode.Append ? FileMode.Append : FileMode.Create);
         public virtual Stream OpenFileInput(string name) => File.OpenRead(GetFileStreamPath(name).AbsolutePath);
-        public virtual bool DeleteFile(string name) { var f = GetFileStreamPath(name).AbsolutePath; var e = File.Exists(f); File.Delete(f); return e; }
     }
 
     public class ContextWrapper : Context
@@ -142,7 +138,6 @@ namespace Android.Content
         public Bundle Extras { get; private set; }
         Bundle E => Extras ??= new Bundle();
 
-        public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetType(string type) { Type = type; return this; }
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
@@ -151,7 +146,6 @@ namespace Android.Content
         public void RemoveFlags(ActivityFlags flags) => Flags &= ~flags;
         public Intent AddCategory(string category) { Categories.Add(category); return this; }
         public Intent SetPackage(string package) { Package = package; return this; }
-        public Intent SetClass(Context context, Type type) { Component = new ComponentName(context, type); return this; }
         public Intent PutExtras(Bundle extras) { E.PutAll(extras); return this; }
         public Intent PutExtra(string name, string value) { E.PutString(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { E.PutStringArray(name, value); return this; }
@@ -161,17 +155,9 @@ namespace Android.Content
         public Intent PutExtra(string name, bool value) { E.PutBoolean(name, value); return this; }
         public Intent PutExtra(string name, Bundle value) { E.PutBundle(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { E.PutParcelable(name, value); return this; }
-        public bool HasExtra(string name) => Extras?.ContainsKey(name) == true;
         public string GetStringExtra(string name) => Extras?.GetString(name);
-        public int GetIntExtra(string name, int def) => Extras == null ? def : Extras.GetInt(name, def);
-        public long GetLongExtra(string name, long def) => Extras == null ? def : Extras.GetLong(name, def);
         public bool GetBooleanExtra(string name, bool def) => Extras == null ? def : Extras.GetBoolean(name, def);
-        public double GetDoubleExtra(string name, double def) => Extras == null ? def : Extras.GetDouble(name, def);
-        public string[] GetStringArrayExtra(string name) => Extras?.GetStringArray(name);
         public IList<string> GetStringArrayListExtra(string name) => Extras?.GetStringArrayList(name);
-        public Intent PutStringArrayListExtra(string name, IList<string> value) { E.PutStringArrayList(name, value); return this; }
-        public Bundle GetBundleExtra(string name) => Extras?.GetBundle(name);
-        public void RemoveExtra(string name) => Extras?.Remove(name);
         public ComponentName ResolveActivity(PackageManager pm) => Component;
         public static Intent CreateChooser(Intent target, string title) => new Intent("android.intent.action.CHOOSER").PutExtra("android.intent.extra.INTENT", target.Action);
         public static Intent CreateChooser(Intent target, Java.Lang.ICharSequence title) => CreateChooser(target, title?.ToString());
@@ -215,14 +201,8 @@ namespace Android.Content
         public string[] Categories { get; set; }
         public string DataScheme { get; set; }
         public string DataHost { get; set; }
-        public string DataPathPrefix { get; set; }
-        public string DataPath { get; set; }
-        public string DataPathPattern { get; set; }
         public string[] DataSchemes { get; set; }
         public string[] DataHosts { get; set; }
-        public string[] DataPathPrefixes { get; set; }
-        public string[] DataPathPatterns { get; set; }
-        public string DataMimeType { get; set; }
         public bool AutoVerify { get; set; }
         public string Label { get; set; }
         public int Priority { get; set; }
@@ -230,7 +210,6 @@ namespace Android.Content
 
     public class ContentResolver : Java.Lang.Object
     {
-        public Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(uri.Path);
         public string GetType(Android.Net.Uri uri) => null;
     }
 
@@ -356,7 +335,6 @@ namespace Android.Content
 
     public class ClipboardManager : Java.Lang.Object
     {
-        public ClipData PrimaryClip { get; set; }
         public string Text { get; set; }
     }
 
@@ -364,6 +342,5 @@ namespace Android.Content
     {
         public string Label { get; private set; }
         public string Text { get; private set; }
-        public static ClipData NewPlainText(string label, string text) => new ClipData { Label = label, Text = text };
     }
 }

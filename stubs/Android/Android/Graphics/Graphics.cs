@@ -22,10 +22,6 @@ namespace Android.Graphics
         public static Color ParseColor(string s) => new Color(Resources.ParseColor(s));
         public static Color Argb(int a, int r, int g, int b) => new Color(r, g, b, a);
         public static Color Rgb(int r, int g, int b) => new Color(r, g, b);
-        public static int GetAlphaComponent(int c) => (c >> 24) & 255;
-        public static int GetRedComponent(int c) => (c >> 16) & 255;
-        public static int GetGreenComponent(int c) => (c >> 8) & 255;
-        public static int GetBlueComponent(int c) => c & 255;
         public static void ColorToHSV(Color c, float[] hsv)
         {
             float r = c.R / 255f, g = c.G / 255f, b = c.B / 255f, max = Math.Max(r, Math.Max(g, b)), min = Math.Min(r, Math.Min(g, b)), d = max - min;
@@ -46,8 +42,6 @@ namespace Android.Graphics
         public static Color Blue => new Color(unchecked((int)0xff0000ff));
         public static Color Gray => new Color(unchecked((int)0xff808080));
         public static Color LightGray => new Color(unchecked((int)0xffd3d3d3));
-        public static Color DarkGray => new Color(unchecked((int)0xffa9a9a9));
-        public static Color Yellow => new Color(unchecked((int)0xffffff00));
         public bool Equals(Color o) => o.argb == argb;
         public override bool Equals(object o) => o is Color c && Equals(c);
         public override int GetHashCode() => argb;
@@ -75,7 +69,6 @@ namespace Android.Graphics
         public void Offset(int dx, int dy) => Set(Left + dx, Top + dy, Right + dx, Bottom + dy);
         public void Inset(int dx, int dy) => Set(Left + dx, Top + dy, Right - dx, Bottom - dy);
         public bool Contains(int x, int y) => x >= Left && x < Right && y >= Top && y < Bottom;
-        public bool Intersects(int l, int t, int r, int b) => Left < r && l < Right && Top < b && t < Bottom;
         public override bool Equals(object o) => o is Rect r && r.Left == Left && r.Top == Top && r.Right == Right && r.Bottom == Bottom;
         public override int GetHashCode() => HashCode.Combine(Left, Top, Right, Bottom);
     }
@@ -143,7 +136,6 @@ namespace Android.Graphics
         public Path Path { get; private set; }
         public void SetPath(Path path) => Path = path;
         public void SetConvexPath(Path path) => Path = path;
-        public void SetOval(int l, int t, int r, int b) { Rect.Set(l, t, r, b); Radius = Math.Min(r - l, b - t) / 2f; }
     }
 
     public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
@@ -153,17 +145,11 @@ namespace Android.Graphics
         Typeface(string family, TypefaceStyle style) { Family = family; Style = style; }
         public string Family { get; }
         public TypefaceStyle Style { get; }
-        public bool IsBold => (Style & TypefaceStyle.Bold) != 0;
-        public bool IsItalic => (Style & TypefaceStyle.Italic) != 0;
         public static Typeface Default { get; } = new Typeface("sans-serif", TypefaceStyle.Normal);
         public static Typeface DefaultBold { get; } = new Typeface("sans-serif", TypefaceStyle.Bold);
-        public static Typeface SansSerif { get; } = Default;
-        public static Typeface Serif { get; } = new Typeface("serif", TypefaceStyle.Normal);
-        public static Typeface Monospace { get; } = new Typeface("monospace", TypefaceStyle.Normal);
         public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface(familyName, style);
         public static Typeface Create(Typeface family, TypefaceStyle style) => new Typeface(family?.Family ?? Default.Family, style);
         public static Typeface CreateFromAsset(AssetManager mgr, string path) => new Typeface(path, TypefaceStyle.Normal);
-        public static Typeface CreateFromFile(string path) => new Typeface(path, TypefaceStyle.Normal);
     }
 
     public class PorterDuff : Java.Lang.Object
@@ -184,7 +170,6 @@ namespace Android.Graphics
     public class Shader : Java.Lang.Object
     {
         public enum TileMode { Clamp, Repeat, Mirror }
-        public void SetLocalMatrix(Matrix m) { }
     }
     public class LinearGradient : Shader
     {
@@ -203,13 +188,7 @@ namespace Android.Graphics
         public bool PostScale(float sx, float sy, float px, float py) { PostTranslate(-px, -py); PostScale(sx, sy); return PostTranslate(px, py); }
         public bool PreScale(float sx, float sy) { var o = m; m = new float[] { sx, 0, 0, 0, sy, 0, 0, 0, 1 }; Post(o); return true; }
         public bool PostRotate(float degrees) { double a = degrees * Math.PI / 180; float c = (float)Math.Cos(a), s = (float)Math.Sin(a); Post(new float[] { c, -s, 0, s, c, 0, 0, 0, 1 }); return true; }
-        public void SetTranslate(float dx, float dy) { Reset(); PostTranslate(dx, dy); }
-        public void SetScale(float sx, float sy) { Reset(); PostScale(sx, sy); }
-        public void SetRotate(float degrees) { Reset(); PostRotate(degrees); }
         public void GetValues(float[] values) => Array.Copy(m, values, 9);
-        public void SetValues(float[] values) => Array.Copy(values, m, 9);
-        public void MapPoints(float[] pts) { for (int i = 0; i + 1 < pts.Length; i += 2) { float x = pts[i], y = pts[i + 1]; pts[i] = m[0] * x + m[1] * y + m[2]; pts[i + 1] = m[3] * x + m[4] * y + m[5]; } }
-        public const int MscaleX = 0, MskewX = 1, MtransX = 2, MskewY = 3, MscaleY = 4, MtransY = 5;
     }
 
     public class Path : Java.Lang.Object
@@ -226,12 +205,8 @@ namespace Android.Graphics
         }
         public bool IsEmpty => Points.Count == 0;
         public void Reset() => Points.Clear();
-        public void Rewind() => Points.Clear();
         public void MoveTo(float x, float y) => Add(x, y);
         public void LineTo(float x, float y) => Add(x, y);
-        public void QuadTo(float x1, float y1, float x2, float y2) => Add(x2, y2);
-        public void CubicTo(float x1, float y1, float x2, float y2, float x3, float y3) => Add(x3, y3);
-        public void RLineTo(float dx, float dy) { var p = Points.Count > 0 ? Points[Points.Count - 1] : new PointF(); Add(p.X + dx, p.Y + dy); }
         public void ArcTo(RectF oval, float startAngle, float sweepAngle) { Add(oval.Left, oval.Top); Add(oval.Right, oval.Bottom); }
         public void ArcTo(RectF oval, float startAngle, float sweepAngle, bool forceMoveTo) => ArcTo(oval, startAngle, sweepAngle);
         public void AddArc(RectF oval, float startAngle, float sweepAngle) => ArcTo(oval, startAngle, sweepAngle);
@@ -241,12 +216,8 @@ namespace Android.Graphics
         public void AddRoundRect(RectF r, float rx, float ry, Direction dir) => AddRect(r, dir);
         public void AddRoundRect(RectF r, float[] radii, Direction dir) => AddRect(r, dir);
         public void AddCircle(float x, float y, float radius, Direction dir) { Add(x - radius, y - radius); Add(x + radius, y + radius); }
-        public void AddOval(RectF r, Direction dir) => AddRect(r, dir);
-        public void AddPath(Path p) { foreach (var q in p.Points) Add(q.X, q.Y); }
         public void Close() { }
         public void Offset(float dx, float dy) { foreach (var p in Points) { p.X += dx; p.Y += dy; } Bounds.Offset(dx, dy); }
-        public void ComputeBounds(RectF bounds, bool exact) => bounds.Set(Bounds);
-        public void SetFillType(FillType ft) { }
     }
 
     public class Paint : Java.Lang.Object
@@ -274,29 +245,20 @@ namespace Android.Graphics
         public Typeface Typeface { get; set; }
         public Shader Shader { get; set; }
         public ColorFilter ColorFilter { get; set; }
-        public Align TextAlign { get; set; }
-        public Cap StrokeCap { get; set; }
-        public Join StrokeJoin { get; set; }
         public Xfermode Xfermode { get; set; }
         public void SetStyle(Style s) => style = s;
         public Style GetStyle() => style;
-        public void SetARGB(int a, int r, int g, int b) => Color = new Color(r, g, b, a);
         public Typeface SetTypeface(Typeface tf) => Typeface = tf;
         public Shader SetShader(Shader s) => Shader = s;
         public ColorFilter SetColorFilter(ColorFilter f) => ColorFilter = f;
-        public Xfermode SetXfermode(Xfermode x) => Xfermode = x;
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
-        public void ClearShadowLayer() { }
         public float MeasureText(string text) => (text?.Length ?? 0) * TextSize * 0.55f * (1 + LetterSpacing);
         public float MeasureText(string text, int start, int end) => MeasureText(text.Substring(start, end - start));
         public float MeasureText(Java.Lang.ICharSequence text, int start, int end) => MeasureText(text.ToString(), start, end);
         public float MeasureText(char[] text, int index, int count) => MeasureText(new string(text, index, count));
-        public void GetTextBounds(string text, int start, int end, Rect bounds) => bounds.Set(0, (int)-Ascent(), (int)MeasureText(text.Substring(start, end - start)), (int)Descent());
         public float Ascent() => -TextSize * 0.93f;
         public float Descent() => TextSize * 0.24f;
-        public float FontSpacing => Descent() - Ascent();
         public FontMetrics GetFontMetrics() => new FontMetrics { Ascent = Ascent(), Descent = Descent(), Top = Ascent() * 1.1f, Bottom = Descent() * 1.1f };
-        public FontMetricsInt GetFontMetricsInt() => new FontMetricsInt { Ascent = (int)Ascent(), Descent = (int)Descent(), Top = (int)(Ascent() * 1.1f), Bottom = (int)(Descent() * 1.1f) };
         public class FontMetrics : Java.Lang.Object { public float Ascent, Descent, Top, Bottom, Leading; }
         public class FontMetricsInt : Java.Lang.Object { public int Ascent, Descent, Top, Bottom, Leading; }
     }
@@ -310,7 +272,6 @@ namespace Android.Graphics
         public int Width { get; }
         public int Height { get; }
         public Config GetConfig { get; }
-        public int ByteCount => pixels.Length * 4;
         public bool IsRecycled { get; private set; }
         public bool IsMutable { get; private set; } = true;
         public int Density { get; set; } = 480;
@@ -331,10 +292,7 @@ namespace Android.Graphics
         }
         public int GetPixel(int x, int y) => pixels[y * Width + x];
         public void SetPixel(int x, int y, int color) => pixels[y * Width + x] = color;
-        public void GetPixels(int[] pix, int offset, int stride, int x, int y, int w, int h) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) pix[offset + j * stride + i] = GetPixel(x + i, y + j); }
         public void SetPixels(int[] pix, int offset, int stride, int x, int y, int w, int h) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, pix[offset + j * stride + i]); }
-        public void EraseColor(int color) => Array.Fill(pixels, color);
-        public bool Compress(CompressFormat format, int quality, Stream stream) { var w = new BinaryWriter(stream); w.Write(Width); w.Write(Height); foreach (var p in pixels) w.Write(p); w.Flush(); return true; }
         public Bitmap Copy(Config config, bool mutable) => CreateBitmap(this);
         public void Recycle() => IsRecycled = true;
         internal static Bitmap FromSize(int w, int h) => new Bitmap(w, h, Config.Argb8888);
@@ -348,7 +306,6 @@ namespace Android.Graphics
             public int InSampleSize { get; set; } = 1;
             public int OutWidth { get; set; }
             public int OutHeight { get; set; }
-            public Bitmap.Config InPreferredConfig { get; set; }
         }
         public static Bitmap DecodeStream(Stream s) => DecodeStream(s, null, null);
         public static Bitmap DecodeStream(Stream s, Rect outPadding, Options opts)
@@ -393,14 +350,10 @@ namespace Android.Graphics
         public Canvas() { }
         public Canvas(Bitmap bitmap) { Bitmap = bitmap; }
         public Bitmap Bitmap { get; private set; }
-        public void SetBitmap(Bitmap bitmap) => Bitmap = bitmap;
         public int Width => Bitmap?.Width ?? 0;
         public int Height => Bitmap?.Height ?? 0;
         public int Save() { saved.Push((tx, ty)); return saved.Count; }
-        public int SaveLayer(RectF bounds, Paint paint) => Save();
-        public int SaveLayerAlpha(RectF bounds, int alpha) => Save();
         public void Restore() { if (saved.Count > 0) (tx, ty) = saved.Pop(); }
-        public void RestoreToCount(int count) { while (saved.Count >= count && saved.Count > 0) Restore(); }
         public void Translate(float dx, float dy) { tx += dx; ty += dy; }
         public void Scale(float sx, float sy) { }
         public void Scale(float sx, float sy, float px, float py) { }
@@ -411,21 +364,14 @@ namespace Android.Graphics
         public bool ClipRect(RectF r) => true;
         public bool ClipRect(float l, float t, float r, float b) => true;
         public bool ClipRect(int l, int t, int r, int b) => true;
-        public bool ClipPath(Path p) => true;
-        public bool ClipOutPath(Path p) => true;
         public void DrawColor(Color color) => Fill(0, 0, Width, Height, color);
         public void DrawColor(Color color, PorterDuff.Mode mode) => DrawColor(color);
-        public void DrawPaint(Paint p) => DrawColor(p.Color);
         public void DrawRect(Rect r, Paint p) => DrawRect(r.Left, r.Top, r.Right, r.Bottom, p);
         public void DrawRect(RectF r, Paint p) => DrawRect(r.Left, r.Top, r.Right, r.Bottom, p);
         public void DrawRect(float l, float t, float r, float b, Paint p) { if (p.GetStyle() != Paint.Style.Stroke) Fill(l, t, r, b, p.Color); }
         public void DrawRoundRect(RectF r, float rx, float ry, Paint p) => DrawRect(r, p);
         public void DrawRoundRect(float l, float t, float r, float b, float rx, float ry, Paint p) => DrawRect(l, t, r, b, p);
-        public void DrawOval(RectF r, Paint p) { }
-        public void DrawCircle(float cx, float cy, float radius, Paint p) { }
-        public void DrawArc(RectF oval, float startAngle, float sweepAngle, bool useCenter, Paint p) { }
         public void DrawLine(float x0, float y0, float x1, float y1, Paint p) { }
-        public void DrawLines(float[] pts, Paint p) { }
         public void DrawPath(Path path, Paint p) { }
         public void DrawText(string text, float x, float y, Paint p) { }
         public void DrawText(Java.Lang.ICharSequence text, int start, int end, float x, float y, Paint p) { }

@@ -27,17 +27,10 @@ namespace Android.Net
         public string Query => u == null || u.Query == "" ? null : System.Uri.UnescapeDataString(u.Query.Substring(1));
         public string EncodedQuery => u == null || u.Query == "" ? null : u.Query.Substring(1);
         public string Fragment => u == null || u.Fragment == "" ? null : System.Uri.UnescapeDataString(u.Fragment.Substring(1));
-        public string SchemeSpecificPart => Scheme == null ? s : s.Substring(Scheme.Length + 1);
         public string Authority => u?.Authority;
         public IList<string> PathSegments => (u?.AbsolutePath ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).Select(System.Uri.UnescapeDataString).ToList();
-        public string LastPathSegment => PathSegments.LastOrDefault();
-        public bool IsAbsolute => Scheme != null;
         IEnumerable<(string k, string v)> Pairs() => (EncodedQuery ?? "").Split('&', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split(new[] { '=' }, 2)).Select(a => (Decode(a[0]), a.Length > 1 ? Decode(a[1].Replace('+', ' ')) : ""));
         public string GetQueryParameter(string key) => Pairs().Where(p => p.k == key).Select(p => p.v).FirstOrDefault();
-        public IList<string> GetQueryParameters(string key) => Pairs().Where(p => p.k == key).Select(p => p.v).ToList();
-        public ICollection<string> QueryParameterNames => Pairs().Select(p => p.k).Distinct().ToList();
-        public bool GetBooleanQueryParameter(string key, bool def) => GetQueryParameter(key) is string v ? v != "false" && v != "0" : def;
-        public Builder BuildUpon() => new Builder(s);
         public override string ToString() => s;
         public override bool Equals(object o) => o is Uri x && x.s == s;
         public override int GetHashCode() => s.GetHashCode();
@@ -57,12 +50,8 @@ namespace Android.Net
             public Builder Scheme(string v) { scheme = v; return this; }
             public Builder Authority(string v) { authority = v; return this; }
             public Builder Path(string v) { path = v; return this; }
-            public Builder AppendPath(string v) { path = path.TrimEnd('/') + "/" + Encode(v); return this; }
             public Builder EncodedPath(string v) { path = v; return this; }
-            public Builder AppendEncodedPath(string v) { path = path.TrimEnd('/') + "/" + v; return this; }
             public Builder Fragment(string v) { fragment = v; return this; }
-            public Builder AppendQueryParameter(string k, string v) { query.Add(Encode(k) + "=" + Encode(v)); return this; }
-            public Builder ClearQuery() { query.Clear(); return this; }
             public Uri Build() => Parse((scheme != null ? scheme + "://" : "") + authority + path + (query.Count > 0 ? "?" + string.Join("&", query) : "") + (fragment != null ? "#" + fragment : ""));
         }
     }
@@ -75,17 +64,13 @@ namespace Android.Net
     public class NetworkCapabilities : Java.Lang.Object
     {
         public int LinkDownstreamBandwidthKbps { get; set; }
-        public int LinkUpstreamBandwidthKbps { get; set; }
         public HashSet<TransportType> Transports { get; } = new HashSet<TransportType>();
         public HashSet<NetCapability> Capabilities { get; } = new HashSet<NetCapability>();
-        public bool HasTransport(TransportType t) => Transports.Contains(t);
-        public bool HasCapability(NetCapability c) => Capabilities.Contains(c);
     }
 
     public class NetworkInfo : Java.Lang.Object
     {
         public bool IsConnected { get; set; }
-        public bool IsConnectedOrConnecting => IsConnected;
         public ConnectivityType Type { get; set; } = ConnectivityType.Wifi;
     }
 
@@ -96,7 +81,6 @@ namespace Android.Net
         public static Network Current { get; set; }
         public static NetworkCapabilities CurrentCapabilities { get; set; }
         public Network ActiveNetwork => Current;
-        public NetworkInfo ActiveNetworkInfo => Current == null ? null : new NetworkInfo { IsConnected = true };
         public NetworkCapabilities GetNetworkCapabilities(Network network) => network != null && network == Current ? CurrentCapabilities : null;
     }
 }
@@ -135,12 +119,10 @@ namespace Android.Views.InputMethods
     {
         public static bool KeyboardShown { get; private set; }
         public bool IsActive => KeyboardShown;
-        public bool IsAcceptingText => KeyboardShown;
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) { var was = KeyboardShown; KeyboardShown = false; return was; }
         public bool ShowSoftInput(View view, ShowFlags flags) { KeyboardShown = view != null; return KeyboardShown; }
         public bool ShowSoftInput(View view, ShowSoftInputFlags flags) => ShowSoftInput(view, (ShowFlags)(int)flags);
         public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) => KeyboardShown = !KeyboardShown;
-        public void RestartInput(View view) { }
     }
 }
 
@@ -182,9 +164,6 @@ namespace Android.Telephony
 {
     public class TelephonyManager : Java.Lang.Object
     {
-        public string NetworkOperatorName { get; set; } = "";
-        public string SimCountryIso { get; set; } = "";
-        public string NetworkCountryIso { get; set; } = "";
     }
 }
 
@@ -220,8 +199,6 @@ namespace Android.Locations
         public string Provider { get; }
         public double Latitude { get; set; }
         public double Longitude { get; set; }
-        public float Accuracy { get; set; }
-        public float DistanceTo(Location dest) { var r = new float[1]; DistanceBetween(Latitude, Longitude, dest.Latitude, dest.Longitude, r); return r[0]; }
         public static void DistanceBetween(double lat1, double lon1, double lat2, double lon2, float[] results)
         {
             double R = 6371008.8, p1 = lat1 * Math.PI / 180, p2 = lat2 * Math.PI / 180, dp = p2 - p1, dl = (lon2 - lon1) * Math.PI / 180;
@@ -238,18 +215,14 @@ namespace Android.Locations
         public double Longitude { get; set; }
         public string Locality { get; set; }
         public string PostalCode { get; set; }
-        public string CountryName { get; set; }
         public string CountryCode { get; set; }
-        public string Thoroughfare { get; set; }
         public List<string> Lines { get; } = new List<string>();
-        public string GetAddressLine(int index) => index < Lines.Count ? Lines[index] : null;
     }
 
     public class Geocoder : Java.Lang.Object
     {
         public static readonly List<Address> Known = new List<Address>();
         public Geocoder(Context context) { }
-        public static bool IsPresent => true;
         public Task<IList<Address>> GetFromLocationAsync(double latitude, double longitude, int maxResults) =>
             Task.FromResult<IList<Address>>(Known.OrderBy(a => Math.Abs(a.Latitude - latitude) + Math.Abs(a.Longitude - longitude)).Take(maxResults).ToList());
         public Task<IList<Address>> GetFromLocationNameAsync(string locationName, int maxResults) =>

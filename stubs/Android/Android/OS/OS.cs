@@ -16,7 +16,6 @@ namespace Android.OS
         readonly Dictionary<string, object> map = new Dictionary<string, object>();
         public Bundle() { }
         public Bundle(Bundle b) { if (b != null) PutAll(b); }
-        public ICollection<string> KeySet() => map.Keys;
         public bool ContainsKey(string key) => map.ContainsKey(key);
         public bool IsEmpty => map.Count == 0;
         public int Size() => map.Count;
@@ -35,10 +34,8 @@ namespace Android.OS
         public void PutBundle(string key, Bundle value) => map[key] = value;
         public void PutStringArrayList(string key, IList<string> value) => map[key] = value;
         public void PutStringArray(string key, string[] value) => map[key] = value;
-        public void PutIntArray(string key, int[] value) => map[key] = value;
         public void PutParcelable(string key, IParcelable value) => map[key] = value;
         public void PutParcelableArrayList(string key, IList value) => map[key] = value;
-        public void PutSerializable(string key, object value) => map[key] = value;
         public string GetString(string key) => Get<string>(key, null);
         public string GetString(string key, string def) => Get(key, def);
         public int GetInt(string key, int def = 0) => Get(key, def);
@@ -49,10 +46,6 @@ namespace Android.OS
         public Bundle GetBundle(string key) => Get<Bundle>(key, null);
         public IList<string> GetStringArrayList(string key) => Get<IList<string>>(key, null);
         public string[] GetStringArray(string key) => Get<string[]>(key, null);
-        public int[] GetIntArray(string key) => Get<int[]>(key, null);
-        public Java.Lang.Object GetParcelable(string key) => Get<Java.Lang.Object>(key, null);
-        public IList GetParcelableArrayList(string key) => Get<IList>(key, null);
-        public object GetSerializable(string key) => Get<object>(key, null);
     }
 
     public class Looper : Java.Lang.Object
@@ -93,9 +86,6 @@ namespace Android.OS
         public bool Post(Java.Lang.IRunnable r) => Post(r.Run);
         public bool PostDelayed(Action action, long delayMillis) { Run(action, delayMillis); return true; }
         public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) => PostDelayed(r.Run, delayMillis);
-        public bool SendEmptyMessage(int what) => Post(() => HandleMessage(new Message { What = what }));
-        public bool SendMessage(Message msg) => Post(() => HandleMessage(msg));
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) => Cancel(null);
         public void RemoveCallbacks(Action action) => Cancel(action);
         public void RemoveCallbacks(Java.Lang.IRunnable r) => RemoveCallbacks(r.Run);
 
@@ -117,7 +107,6 @@ namespace Android.OS
     public class Message : Java.Lang.Object
     {
         public int What { get; set; }
-        public Java.Lang.Object Obj { get; set; }
         public static Message Obtain() => new Message();
     }
 
@@ -151,13 +140,11 @@ namespace Android.OS
     {
         public static string DirectoryDownloads = "Download";
         public static Java.IO.File GetExternalStoragePublicDirectory(string type) => new Java.IO.File(System.IO.Path.Combine(System.IO.Path.GetTempPath(), type));
-        public static Java.IO.File ExternalStorageDirectory => new Java.IO.File(System.IO.Path.GetTempPath());
     }
 
     public class Vibrator : Java.Lang.Object
     {
         public static Vibrator FromContext(Android.Content.Context context) => new Vibrator();
-        public bool HasVibrator => false;
         public void Vibrate(VibrationEffect effect) { }
         public void Vibrate(long ms) { }
     }

@@ -23,7 +23,6 @@ namespace Android.Views
         protected SurfaceView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public ISurfaceHolder Holder { get; } = new SurfaceHolder();
         public void SetZOrderOnTop(bool onTop) { }
-        public void SetZOrderMediaOverlay(bool isMediaOverlay) { }
         sealed class SurfaceHolder : Java.Lang.Object, ISurfaceHolder
         {
             public Format Format { get; private set; }
@@ -46,12 +45,9 @@ namespace Android.Opengl
         public GLSurfaceView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected GLSurfaceView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Rendermode RenderMode { get; set; } = Rendermode.Continuously;
-        public bool PreserveEGLContextOnPause { get; set; }
         public void SetRenderer(IRenderer renderer) => this.renderer = renderer;
         public void SetEGLConfigChooser(int redSize, int greenSize, int blueSize, int alphaSize, int depthSize, int stencilSize) { }
-        public void SetEGLContextClientVersion(int version) { }
         public void RequestRender() => Post(Draw);
-        public void QueueEvent(Action r) => Post(r);
         public virtual void OnResume() { paused = false; }
         public virtual void OnPause() { paused = true; }
         protected override void OnSizeChanged(int w, int h, int oldw, int oldh)
@@ -164,20 +160,16 @@ namespace Java.Nio
         public FloatBuffer Put(float f) { data[position++] = f; return this; }
         public FloatBuffer Put(float[] src) { foreach (var f in src) Put(f); return this; }
         public float Get(int index) => data[index];
-        public int Capacity() => data.Length;
     }
 
     public class ByteBuffer : Buffer
     {
         readonly byte[] data;
         ByteBuffer(int n) { data = new byte[n]; }
-        public static ByteBuffer AllocateDirect(int n) => new ByteBuffer(n);
         public ByteBuffer Order(ByteOrder order) => this;
-        public FloatBuffer AsFloatBuffer() => FloatBuffer.Allocate(data.Length / 4);
     }
 
     public sealed class ByteOrder : Java.Lang.Object
     {
-        public static ByteOrder NativeOrder() => new ByteOrder();
     }
 }

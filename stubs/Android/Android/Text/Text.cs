@@ -144,7 +144,6 @@ namespace Android.Text
             }
             return b;
         }
-        public static string ToHtml(ISpanned text) => WebUtility.HtmlEncode(text?.ToString());
         public static string EscapeHtml(Java.Lang.ICharSequence text) => WebUtility.HtmlEncode(text?.ToString());
     }
 
@@ -155,7 +154,6 @@ namespace Android.Text
         public static bool IsEmpty(Java.Lang.ICharSequence s) => s == null || s.Length() == 0;
         public static string Join(string delimiter, IEnumerable<object> tokens) => string.Join(delimiter, tokens);
         public static bool Equals(string a, string b) => a == b;
-        public static Java.Lang.ICharSequence ConcatFormatted(params Java.Lang.ICharSequence[] text) { var b = new SpannableStringBuilder(); foreach (var t in text) b.Append(t); return b; }
     }
 
     public interface ITextWatcher : IJavaObject
@@ -197,7 +195,6 @@ namespace Android.Text
         public TextPaint() { }
         public TextPaint(PaintFlags flags) : base(flags) { }
         public int LinkColor { get; set; }
-        public int BgColor { get; set; }
         public float Density { get; set; } = 3f;
         public int[] DrawableState { get; set; }
     }
@@ -206,14 +203,6 @@ namespace Android.Text
     {
         public void Draw(Canvas c) { }
         public int LineCount => 0;
-        public int GetLineTop(int line) => 0;
-        public int GetLineBottom(int line) => 0;
-        public int GetLineForOffset(int offset) => 0;
-        public int GetEllipsisCount(int line) => 0;
-        public float GetLineWidth(int line) => 0;
-        public float GetPrimaryHorizontal(int offset) => 0;
-        public int GetOffsetForHorizontal(int line, float horiz) => 0;
-        public int GetLineForVertical(int vertical) => 0;
     }
 }
 
@@ -229,7 +218,6 @@ namespace Android.Text.Style
     {
         protected MetricAffectingSpan() { }
         protected MetricAffectingSpan(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public virtual void UpdateMeasureState(TextPaint textPaint) { }
     }
     public abstract class ReplacementSpan : MetricAffectingSpan
     {

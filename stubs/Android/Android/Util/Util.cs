@@ -61,7 +61,6 @@ namespace Android.Util
         public static int Info(string tag, string msg) => Write("I", tag, msg);
         public static int Warn(string tag, string msg) => Write("W", tag, msg);
         public static int Error(string tag, string msg) => Write("E", tag, msg);
-        public static int Verbose(string tag, string msg) => Write("V", tag, msg);
         public static int Error(string tag, Java.Lang.Throwable tr, string msg) => Write("E", tag, msg + " " + tr);
         public static int Debug(string tag, string format, params object[] args) => Write("D", tag, string.Format(format, args));
         public static int Error(string tag, string format, params object[] args) => Write("E", tag, string.Format(format, args));
@@ -82,8 +81,6 @@ namespace Android.Util
         public void Delete(int key) => map.Remove(key);
         public void Clear() => map.Clear();
         public int KeyAt(int index) { int i = 0; foreach (var k in map.Keys) if (i++ == index) return k; throw new IndexOutOfRangeException(); }
-        public E ValueAt(int index) => Get(KeyAt(index));
-        public int IndexOfKey(int key) { int i = 0; foreach (var k in map.Keys) { if (k == key) return i; i++; } return -1; }
     }
 
     public class SparseIntArray : SparseArray<int> { }

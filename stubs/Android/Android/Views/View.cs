@@ -39,7 +39,6 @@ namespace Android.Views
         IOnClickListener clickListener;
         IOnTouchListener touchListener;
         IOnLongClickListener longClickListener;
-        IOnFocusChangeListener focusListener;
         internal IViewParent parent;
         bool focused;
         ViewTreeObserver observer;
@@ -83,10 +82,7 @@ namespace Android.Views
         public virtual float ScaleX { get; set; } = 1f;
         public virtual float ScaleY { get; set; } = 1f;
         public virtual float Rotation { get; set; }
-        public virtual float RotationX { get; set; }
         public virtual float RotationY { get; set; }
-        public virtual float PivotX { get; set; }
-        public virtual float PivotY { get; set; }
         public virtual float Elevation { get; set; }
         public virtual float X { get => Left + TranslationX; set => TranslationX = value - Left; }
         public virtual float Y { get => Top + TranslationY; set => TranslationY = value - Top; }
@@ -125,16 +121,10 @@ namespace Android.Views
         public void SetBackgroundDrawable(Drawable background) => Background = background;
         public virtual void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
         public virtual void SetBackgroundResource(int resid) => Background = resid == 0 ? null : Resources.GetDrawable(resid);
-        public ColorStateList BackgroundTintList { get; set; }
         public virtual string ContentDescription { get; set; }
         public Java.Lang.ICharSequence ContentDescriptionFormatted { get => ContentDescription == null ? null : new Java.Lang.String(ContentDescription); set => ContentDescription = value?.ToString(); }
         public virtual ImportantForAccessibility ImportantForAccessibility { get; set; }
-        public virtual bool ScreenReaderFocusable { get; set; }
-        public virtual bool AccessibilityHeading { get; set; }
-        public virtual int AccessibilityTraversalAfter { get; set; }
-        public virtual int AccessibilityTraversalBefore { get; set; }
         AccessibilityDelegate accessibilityDelegate;
-        public AccessibilityDelegate GetAccessibilityDelegate() => accessibilityDelegate;
         public void SetAccessibilityDelegate(AccessibilityDelegate d) => accessibilityDelegate = d;
         public virtual bool PerformAccessibilityAction(Accessibility.Action action, Bundle arguments) => action == Accessibility.Action.Click && PerformClick();
         public virtual void SendAccessibilityEvent(Accessibility.EventTypes eventType) { }
@@ -144,11 +134,8 @@ namespace Android.Views
         public ViewOutlineProvider OutlineProvider { get; set; }
         public virtual TextAlignment TextAlignment { get; set; }
         public virtual LayoutDirection LayoutDirection { get; set; }
-        public virtual StatusBarVisibility SystemUiVisibility { get; set; }
         public virtual bool KeepScreenOn { get; set; }
         public virtual bool HapticFeedbackEnabled { get; set; } = true;
-        public virtual bool SoundEffectsEnabled { get; set; } = true;
-        public virtual bool VerticalScrollBarEnabled { get; set; }
         public virtual bool HorizontalScrollBarEnabled { get; set; }
         public virtual bool NestedScrollingEnabled { get; set; }
         public virtual OverScrollMode OverScrollMode { get; set; }
@@ -157,12 +144,9 @@ namespace Android.Views
         public bool IsAttachedToWindow { get; private set; }
         public IBinder WindowToken => IsAttachedToWindow ? new Binder() : null;
         public Handler Handler => new Handler(Looper.MainLooper);
-        public ViewTreeObserver ViewTreeObserver => observer ??= new ViewTreeObserver();
-        public IWindowInsetsController WindowInsetsController => null;
-        public WindowInsets RootWindowInsets => new WindowInsets();
+        public ViewTreeObserver ViewTreeObserver => parent is View p ? p.ViewTreeObserver : observer ??= new ViewTreeObserver();
         public Display Display => new Display();
         public Animations.Animation Animation { get; private set; }
-        public virtual bool IsInEditMode => false;
         public virtual bool IsLaidOut => Width > 0 || Height > 0;
 
         public event EventHandler Click;
@@ -179,8 +163,6 @@ namespace Android.Views
         public void SetOnClickListener(IOnClickListener l) { clickListener = l; Clickable = true; }
         public void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
         public void SetOnLongClickListener(IOnLongClickListener l) { longClickListener = l; LongClickable = true; }
-        public void SetOnFocusChangeListener(IOnFocusChangeListener l) => focusListener = l;
-        public bool HasOnClickListeners => clickListener != null || Click != null;
 
         public virtual bool PerformClick()
         {
@@ -196,7 +178,6 @@ namespace Android.Views
             LongClick?.Invoke(this, e);
             return (longClickListener?.OnLongClick(this) ?? false) || (LongClick != null && e.Handled);
         }
-        public virtual bool PerformHapticFeedback(FeedbackConstants feedbackConstant) => HapticFeedbackEnabled;
         public virtual bool DispatchTouchEvent(MotionEvent e)
         {
             if (touchListener != null && Enabled && touchListener.OnTouch(this, e)) return true;
@@ -220,7 +201,6 @@ namespace Android.Views
             if (f && RootView.FindFocus() is View old && old != this) old.SetFocus(false);
             focused = f;
             OnFocusChanged(f, FocusSearchDirection.Forward, null);
-            focusListener?.OnFocusChange(this, f);
             FocusChange?.Invoke(this, new FocusChangeEventArgs(f));
         }
         protected virtual void OnFocusChanged(bool gainFocus, FocusSearchDirection direction, Rect previouslyFocusedRect) { }
@@ -252,21 +232,19 @@ namespace Android.Views
             if (changed && (r - l != or - ol || b - t != ob - ot)) OnSizeChanged(r - l, b - t, or - ol, ob - ot);
             OnLayout(changed, l, t, r, b);
             if (changed) LayoutChange?.Invoke(this, new LayoutChangeEventArgs(l, t, r, b, ol, ot, or, ob));
+            if (parent == null) ViewTreeObserver.DispatchOnGlobalLayout();
         }
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
         public virtual void RequestLayout() => parent?.RequestLayout();
-        public void ForceLayout() { }
-        public bool IsLayoutRequested => false;
         public virtual void Invalidate() { }
         public void Invalidate(Rect dirty) => Invalidate();
         public void PostInvalidate() => Post(Invalidate);
-        public void PostInvalidateOnAnimation() => Post(Invalidate);
         public virtual void Draw(Canvas canvas) { Background?.Draw(canvas); OnDraw(canvas); DispatchDraw(canvas); }
         protected virtual void OnDraw(Canvas canvas) { }
         protected virtual void DispatchDraw(Canvas canvas) { }
         protected virtual void OnVisibilityChanged(View changedView, ViewStates visibility) { }
-        protected virtual void OnScrollChanged(int l, int t, int oldl, int oldt) => ScrollChange?.Invoke(this, new ScrollChangeEventArgs(this, l, t, oldl, oldt));
+        protected virtual void OnScrollChanged(int l, int t, int oldl, int oldt) { ScrollChange?.Invoke(this, new ScrollChangeEventArgs(this, l, t, oldl, oldt)); ViewTreeObserver.DispatchOnScrollChanged(); }
         public virtual void OnInitializeAccessibilityNodeInfo(Accessibility.AccessibilityNodeInfo info) { }
 
         internal void DispatchAttached(bool attached)
@@ -286,14 +264,12 @@ namespace Android.Views
         public bool Post(Java.Lang.IRunnable action) => Handler.Post(action);
         public bool PostDelayed(Action action, long delayMillis) => Handler.PostDelayed(action, delayMillis);
         public bool PostDelayed(Java.Lang.IRunnable action, long delayMillis) => Handler.PostDelayed(action, delayMillis);
-        public void PostOnAnimation(Action action) => Post(action);
         public bool RemoveCallbacks(Action action) { Handler.RemoveCallbacks(action); return true; }
         public bool RemoveCallbacks(Java.Lang.IRunnable action) { Handler.RemoveCallbacks(action); return true; }
 
         public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
         public void StartAnimation(Animations.Animation animation) { Animation = animation; animation?.Run(this); }
         public void ClearAnimation() { Animation?.Cancel(); Animation = null; }
-        public void SetAnimation(Animations.Animation animation) => Animation = animation;
 
         public void GetLocationOnScreen(int[] outLocation) => GetLocationInWindow(outLocation);
         public void GetLocationInWindow(int[] outLocation)
@@ -303,17 +279,10 @@ namespace Android.Views
             outLocation[0] = (int)x; outLocation[1] = (int)y;
         }
         public void GetWindowVisibleDisplayFrame(Rect outRect) { var m = Resources.DisplayMetrics; outRect.Set(0, 0, m.WidthPixels, m.HeightPixels); }
-        public bool GetGlobalVisibleRect(Rect r) { var p = new int[2]; GetLocationOnScreen(p); r.Set(p[0], p[1], p[0] + Width, p[1] + Height); return IsShown && Width > 0 && Height > 0; }
         public bool GetLocalVisibleRect(Rect r) { r.Set(0, 0, Width, Height); return IsShown && Width > 0 && Height > 0; }
-        public void GetHitRect(Rect r) => r.Set(Left, Top, Right, Bottom);
-        public void GetDrawingRect(Rect r) => r.Set(ScrollX, ScrollY, ScrollX + Width, ScrollY + Height);
-        public Bitmap DrawingCache => null;
-        public bool DrawingCacheEnabled { get; set; }
         public WindowInsets OnApplyWindowInsets(WindowInsets insets) => insets;
         public void SetOnApplyWindowInsetsListener(IOnApplyWindowInsetsListener l) { }
-        public void RequestApplyInsets() { }
         public void BringToFront() { if (parent is ViewGroup g) { g.RemoveView(this); g.AddView(this); } }
-        public void SetWillNotDraw(bool willNotDraw) { }
         public void SetScrollIndicators(int indicators) { }
         public float GetX() => X;
         public float GetY() => Y;
@@ -329,8 +298,6 @@ namespace Android.Views
             if (this is Widget.ICheckable c && c.Checked) s.Add(Android.Resource.Attribute.StateChecked);
             return s.ToArray();
         }
-        public virtual void SetX(float x) => X = x;
-        public virtual void SetY(float y) => Y = y;
 
         public static class MeasureSpec
         {
@@ -390,20 +357,13 @@ namespace Android.Views
     public class ViewTreeObserver : Java.Lang.Object
     {
         public event EventHandler GlobalLayout;
-        public event EventHandler<PreDrawEventArgs> PreDraw;
         public event EventHandler ScrollChanged;
-        public event EventHandler<GlobalFocusChangeEventArgs> GlobalFocusChange;
         public bool IsAlive => true;
         public void DispatchOnGlobalLayout() => GlobalLayout?.Invoke(this, EventArgs.Empty);
-        public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener l) => GlobalLayout += (s, e) => l.OnGlobalLayout();
-        public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener l) { }
-        public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener l) { }
+        public void DispatchOnScrollChanged() => ScrollChanged?.Invoke(this, EventArgs.Empty);
         public interface IOnGlobalLayoutListener : IJavaObject { void OnGlobalLayout(); }
         public interface IOnScrollChangedListener : IJavaObject { void OnScrollChanged(); }
         public void AddOnScrollChangedListener(IOnScrollChangedListener l) => ScrollChanged += (s, e) => l.OnScrollChanged();
-        public void RemoveOnScrollChangedListener(IOnScrollChangedListener l) { }
-        public class PreDrawEventArgs : EventArgs { public bool Handled { get; set; } = true; }
-        public class GlobalFocusChangeEventArgs : EventArgs { public View OldFocus { get; set; } public View NewFocus { get; set; } }
     }
 
     public class ViewPropertyAnimator : Java.Lang.Object
@@ -412,10 +372,8 @@ namespace Android.Views
         internal ViewPropertyAnimator(View view) { this.view = view; }
         ViewPropertyAnimator Set(Action a) { a(); return this; }
         public ViewPropertyAnimator Alpha(float v) => Set(() => view.Alpha = v);
-        public ViewPropertyAnimator AlphaBy(float v) => Set(() => view.Alpha += v);
         public ViewPropertyAnimator TranslationX(float v) => Set(() => view.TranslationX = v);
         public ViewPropertyAnimator TranslationY(float v) => Set(() => view.TranslationY = v);
-        public ViewPropertyAnimator TranslationYBy(float v) => Set(() => view.TranslationY += v);
         public ViewPropertyAnimator TranslationZ(float v) => Set(() => view.TranslationZ = v);
         public ViewPropertyAnimator X(float v) => Set(() => view.X = v);
         public ViewPropertyAnimator Y(float v) => Set(() => view.Y = v);
@@ -426,7 +384,6 @@ namespace Android.Views
         public ViewPropertyAnimator SetDuration(long duration) => this;
         public ViewPropertyAnimator SetStartDelay(long delay) => this;
         public ViewPropertyAnimator SetInterpolator(Android.Animation.ITimeInterpolator interpolator) => this;
-        public ViewPropertyAnimator WithLayer() => this;
         public ViewPropertyAnimator WithStartAction(Action a) => Set(a);
         public ViewPropertyAnimator WithStartAction(Java.Lang.IRunnable r) => Set(r.Run);
         public ViewPropertyAnimator WithEndAction(Action a) { view.Post(a); return this; }
@@ -436,7 +393,6 @@ namespace Android.Views
             if (l != null) view.Post(() => { var a = new Android.Animation.ValueAnimator(); l.OnAnimationStart(a); l.OnAnimationEnd(a); });
             return this;
         }
-        public ViewPropertyAnimator SetUpdateListener(Android.Animation.ValueAnimator.IAnimatorUpdateListener l) => this;
         public void Start() { }
         public void Cancel() { }
     }

@@ -26,7 +26,6 @@ namespace Android.Views
         public void SetClipChildren(bool clip) => ClipChildren = clip;
         public void SetClipToPadding(bool clip) => ClipToPadding = clip;
         public DescendantFocusability DescendantFocusability { get; set; }
-        public bool MotionEventSplittingEnabled { get; set; }
         public Android.Animation.LayoutTransition LayoutTransition { get; set; }
         public event EventHandler<ChildViewAddedEventArgs> ChildViewAdded;
         public event EventHandler<ChildViewRemovedEventArgs> ChildViewRemoved;
@@ -60,7 +59,6 @@ namespace Android.Views
         }
         public virtual void RemoveAllViews() { while (children.Count > 0) RemoveViewAt(children.Count - 1); }
         public void RemoveAllViewsInLayout() => RemoveAllViews();
-        public void RemoveViews(int start, int count) { for (int i = 0; i < count; i++) RemoveViewAt(start); }
         public virtual void OnViewAdded(View child) { }
         public virtual void OnViewRemoved(View child) { }
         protected virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent);
@@ -80,7 +78,6 @@ namespace Android.Views
             return null;
         }
         internal View FindFocusedChild() { foreach (var c in children) if (c.FindFocus() is View f) return f; return null; }
-        public View FocusedChild { get { foreach (var c in children) if (c.FindFocus() != null) return c; return null; } }
 
         public virtual void RequestDisallowInterceptTouchEvent(bool disallowIntercept) => Parent?.RequestDisallowInterceptTouchEvent(disallowIntercept);
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;

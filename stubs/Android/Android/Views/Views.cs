@@ -26,7 +26,6 @@ namespace Android.Views
         public static MotionEvent Obtain(MotionEvent o) => Obtain(o.DownTime, o.EventTime, o.Action, o.x, o.y, 0);
         public MotionEventActions Action { get; set; }
         public MotionEventActions ActionMasked => Action & MotionEventActions.Mask;
-        public int ActionIndex => 0;
         public long DownTime { get; private set; }
         public long EventTime { get; private set; }
         public float RawX { get; private set; }
@@ -36,10 +35,6 @@ namespace Android.Views
         public float GetY() => y;
         public float GetX(int pointerIndex) => x;
         public float GetY(int pointerIndex) => y;
-        public int GetPointerId(int pointerIndex) => 0;
-        public int FindPointerIndex(int pointerId) => pointerId == 0 ? 0 : -1;
-        public void SetLocation(float x, float y) { this.x = x; this.y = y; }
-        public void OffsetLocation(float dx, float dy) { x += dx; y += dy; }
         public void Recycle() { }
     }
 
@@ -186,7 +181,6 @@ namespace Android.Views
 
     public class Display : Java.Lang.Object
     {
-        public int DisplayId => 0;
         public SurfaceOrientation Rotation => SurfaceOrientation.Rotation0;
         public void GetMetrics(DisplayMetrics outMetrics) => outMetrics.SetTo(Content.Res.Resources.System.DisplayMetrics);
         public void GetRealMetrics(DisplayMetrics outMetrics) => GetMetrics(outMetrics);
@@ -210,21 +204,14 @@ namespace Android.Views
         public int StatusBarColor { get; private set; }
         public int NavigationBarColor { get; private set; }
         public View CurrentFocus => DecorView.FindFocus();
-        public IWindowInsetsController InsetsController => null;
-        public void SetStatusBarColor(Color color) => StatusBarColor = color.ToArgb();
-        public void SetNavigationBarColor(Color color) => NavigationBarColor = color.ToArgb();
         public void SetSoftInputMode(SoftInput mode) => Attributes.SoftInputMode = mode;
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask);
         public void AddFlags(WindowManagerFlags flags) => Attributes.Flags |= flags;
-        public void ClearFlags(WindowManagerFlags flags) => Attributes.Flags &= ~flags;
         public void SetLayout(int width, int height) { Attributes.Width = width; Attributes.Height = height; }
         public void SetGravity(GravityFlags gravity) => Attributes.Gravity = gravity;
         public void SetBackgroundDrawable(Drawable d) => DecorView.Background = d;
-        public void SetBackgroundDrawableResource(int id) => DecorView.SetBackgroundResource(id);
-        public void SetDimAmount(float amount) => Attributes.DimAmount = amount;
         public bool RequestFeature(WindowFeatures feature) => true;
         public void SetDecorFitsSystemWindows(bool decorFitsSystemWindows) { }
-        public void SetWindowAnimations(int resId) => Attributes.WindowAnimations = resId;
         public View FindViewById(int id) => DecorView.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => DecorView.FindViewById<T>(id);
 
@@ -248,10 +235,6 @@ namespace Android.Views
 
     public class WindowInsets : Java.Lang.Object
     {
-        public int SystemWindowInsetTop => 0;
-        public int SystemWindowInsetBottom => 0;
-        public int SystemWindowInsetLeft => 0;
-        public int SystemWindowInsetRight => 0;
         public bool IsVisible(int typeMask) => false;
         public Insets GetInsets(int typeMask) => Insets.None;
     }
@@ -272,7 +255,6 @@ namespace Android.Views
         public float ScaleFactor { get; private set; } = 1f;
         public float FocusX { get; private set; }
         public float FocusY { get; private set; }
-        public bool IsInProgress => false;
         public bool OnTouchEvent(MotionEvent e) { FocusX = e.GetX(); FocusY = e.GetY(); return true; }
         public interface IOnScaleGestureListener : IJavaObject
         {

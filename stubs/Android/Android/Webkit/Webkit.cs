@@ -62,8 +62,6 @@ namespace Android.Webkit
     public class JsResult : Java.Lang.Object { public bool? Confirmed { get; private set; } public void Confirm() => Confirmed = true; public void Cancel() => Confirmed = false; }
     public class PermissionRequest : Java.Lang.Object
     {
-        public string[] GetResources() => new string[0];
-        public void Grant(string[] resources) { }
         public void Deny() { }
     }
 
@@ -74,7 +72,6 @@ namespace Android.Webkit
     {
         public bool JavaScriptEnabled { get; set; }
         public bool DomStorageEnabled { get; set; }
-        public bool DatabaseEnabled { get; set; }
         public bool LoadWithOverviewMode { get; set; }
         public bool UseWideViewPort { get; set; }
         public bool BuiltInZoomControls { get; set; }
@@ -82,8 +79,6 @@ namespace Android.Webkit
         public bool LoadsImagesAutomatically { get; set; } = true;
         public bool AllowFileAccess { get; set; }
         public bool AllowContentAccess { get; set; } = true;
-        public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
-        public bool MediaPlaybackRequiresUserGesture { get; set; } = true;
         public bool SupportZoom { get; private set; } = true;
         public bool SupportMultipleWindows { get; private set; }
         public bool AppCacheEnabled { get; private set; }
@@ -93,10 +88,7 @@ namespace Android.Webkit
         public string DefaultTextEncodingName { get; set; } = "UTF-8";
         public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 13) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Mobile Safari/537.36";
         public void SetSupportZoom(bool support) => SupportZoom = support;
-        public void SetSupportMultipleWindows(bool support) => SupportMultipleWindows = support;
         public void SetAppCacheEnabled(bool flag) => AppCacheEnabled = flag;
-        public void SetGeolocationEnabled(bool flag) { }
-        public void SetRenderPriority(RenderPriority priority) { }
         public enum RenderPriority { Normal, High, Low }
     }
 
@@ -108,14 +100,11 @@ namespace Android.Webkit
         public virtual bool ShouldOverrideUrlLoading(WebView view, IWebResourceRequest request) => ShouldOverrideUrlLoading(view, request.Url.ToString());
         public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
         public virtual void OnPageFinished(WebView view, string url) { }
-        public virtual void OnLoadResource(WebView view, string url) { }
-        public virtual void OnPageCommitVisible(WebView view, string url) { }
         public virtual WebResourceResponse ShouldInterceptRequest(WebView view, IWebResourceRequest request) => null;
         public virtual WebResourceResponse ShouldInterceptRequest(WebView view, string url) => null;
         public virtual void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error) { }
         public virtual void OnReceivedError(WebView view, ClientError errorCode, string description, string failingUrl) { }
         public virtual void OnReceivedHttpError(WebView view, IWebResourceRequest request, WebResourceResponse errorResponse) { }
-        public virtual void OnReceivedSslError(WebView view, SslErrorHandler handler, SslError error) => handler.Cancel();
         public virtual void DoUpdateVisitedHistory(WebView view, string url, bool isReload) { }
     }
 
@@ -124,23 +113,12 @@ namespace Android.Webkit
         public WebChromeClient() { }
         protected WebChromeClient(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual void OnProgressChanged(WebView view, int newProgress) { }
-        public virtual void OnReceivedTitle(WebView view, string title) { }
         public virtual bool OnJsAlert(WebView view, string url, string message, JsResult result) => false;
-        public virtual bool OnJsConfirm(WebView view, string url, string message, JsResult result) => false;
         public virtual bool OnShowFileChooser(WebView webView, IValueCallback filePathCallback, FileChooserParams fileChooserParams) => false;
-        public virtual void OnPermissionRequest(PermissionRequest request) => request.Deny();
-        public virtual bool OnCreateWindow(WebView view, bool isDialog, bool isUserGesture, Android.OS.Message resultMsg) => false;
-        public virtual void OnCloseWindow(WebView window) { }
-        public virtual bool OnConsoleMessage(ConsoleMessage consoleMessage) => false;
-        public virtual void OnShowCustomView(View view, ICustomViewCallback callback) { }
-        public virtual void OnHideCustomView() { }
         public interface ICustomViewCallback : IJavaObject { void OnCustomViewHidden(); }
 
         public abstract class FileChooserParams : Java.Lang.Object
         {
-            public abstract string[] GetAcceptTypes();
-            public abstract bool IsCaptureEnabled { get; }
-            public abstract Intent CreateIntent();
             public static Android.Net.Uri[] ParseResult(int resultCode, Intent data) => resultCode == -1 && data?.Data != null ? new[] { data.Data } : null;
         }
     }
@@ -173,7 +151,6 @@ namespace Android.Webkit
         public WebView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { }
         protected WebView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public static bool WebContentsDebuggingEnabled { get; private set; }
-        public static void SetWebContentsDebuggingEnabled(bool enabled) => WebContentsDebuggingEnabled = enabled;
         public WebSettings Settings { get; } = new WebSettings();
         public WebViewClient WebViewClient { get; private set; } = new WebViewClient();
         public WebChromeClient WebChromeClient { get; private set; }
@@ -191,7 +168,6 @@ namespace Android.Webkit
         public bool CanGoBack() => index > 0;
         public bool CanGoForward() => index < history.Count - 1;
         public void GoBack() { if (CanGoBack()) { index--; Load(history[index], false); } }
-        public void GoForward() { if (CanGoForward()) { index++; Load(history[index], false); } }
         public void LoadUrl(string url) => LoadUrl(url, null);
         public void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders)
         {
@@ -229,8 +205,6 @@ namespace Android.Webkit
         public void StopLoading() { }
         public void ClearHistory() { if (index >= 0) { var cur = history[index]; history.Clear(); history.Add(cur); index = 0; } }
         public void ClearCache(bool includeDiskFiles) { }
-        public void ClearFormData() { }
-        public void ClearSslPreferences() { }
         public void EvaluateJavascript(string script, IValueCallback resultCallback) { EvaluatedScripts.Add(script); if (resultCallback != null) Post(() => resultCallback.OnReceiveValue(new Java.Lang.String("null"))); }
         public void AddJavascriptInterface(Java.Lang.Object obj, string interfaceName) => JavascriptInterfaces[interfaceName] = obj;
         public void RemoveJavascriptInterface(string interfaceName) => JavascriptInterfaces.Remove(interfaceName);
@@ -238,9 +212,7 @@ namespace Android.Webkit
         public void OnPause() { }
         public void OnResume() { }
         public void Destroy() { history.Clear(); index = -1; }
-        public void SetDownloadListener(IDownloadListener listener) => DownloadListener = listener;
         public IDownloadListener DownloadListener { get; private set; }
-        public HitTestResult GetHitTestResult() => new HitTestResult();
         public class HitTestResult : Java.Lang.Object { public HitTestResultType Type => HitTestResultType.UnknownType; public string Extra => null; }
     }
 
@@ -253,7 +225,6 @@ namespace Android.Webkit
         public static CookieManager Instance { get; } = new CookieManager();
         public bool AcceptCookie { get; private set; } = true;
         public void SetAcceptCookie(bool accept) => AcceptCookie = accept;
-        public void SetAcceptThirdPartyCookies(WebView webview, bool accept) { }
         static string Host(string url) => System.Uri.TryCreate(url, UriKind.Absolute, out var u) ? u.Host : url;
         public void SetCookie(string url, string value) => SetCookie(url, value, null);
         public void SetCookie(string url, string value, IValueCallback callback)
@@ -280,11 +251,7 @@ namespace Android.Webkit
                 return all.Count == 0 ? null : string.Join("; ", all);
             }
         }
-        public bool HasCookies() { lock (cookies) return cookies.Values.Any(c => c.Count > 0); }
-        public void RemoveAllCookies(IValueCallback callback) { lock (cookies) cookies.Clear(); callback?.OnReceiveValue(new Java.Lang.Boolean(true)); }
         public void RemoveAllCookie() { lock (cookies) cookies.Clear(); }
-        public void RemoveSessionCookies(IValueCallback callback) => callback?.OnReceiveValue(new Java.Lang.Boolean(true));
-        public void RemoveSessionCookie() { }
         public void RemoveExpiredCookie() { }
         public void Flush() { }
     }
@@ -294,15 +261,10 @@ namespace Android.Webkit
         public static CookieSyncManager Instance { get; } = new CookieSyncManager();
         public static CookieSyncManager CreateInstance(Context context) => Instance;
         public void Sync() => CookieManager.Instance.Flush();
-        public void StartSync() { }
-        public void StopSync() { }
     }
 
     public static class URLUtil
     {
-        public static bool IsValidUrl(string url) => System.Uri.TryCreate(url, UriKind.Absolute, out _);
-        public static bool IsNetworkUrl(string url) => url != null && (url.StartsWith("http://") || url.StartsWith("https://"));
-        public static string GuessFileName(string url, string contentDisposition, string mimeType) => System.IO.Path.GetFileName(new System.Uri(url).AbsolutePath);
     }
 }
 

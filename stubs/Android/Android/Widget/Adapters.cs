@@ -66,7 +66,6 @@ namespace Android.Widget
         public ArrayAdapter(Context context, int resource, System.Collections.IList objects) : this(context, resource) { this.objects = objects; }
         public Context Context => context;
         public int DropDownViewResource { get; private set; }
-        public void SetDropDownViewResource(int resource) => DropDownViewResource = resource;
         public override int Count => objects?.Count ?? 0;
         public override Java.Lang.Object GetItem(int position) => objects?[position] is object o ? o as Java.Lang.Object ?? new Java.Lang.String(o.ToString()) : null;
         public override long GetItemId(int position) => position;
@@ -130,10 +129,6 @@ namespace Android.Widget
         public abstract View GetGroupView(int groupPosition, bool isExpanded, View convertView, ViewGroup parent);
         public abstract View GetChildView(int groupPosition, int childPosition, bool isLastChild, View convertView, ViewGroup parent);
         public abstract bool IsChildSelectable(int groupPosition, int childPosition);
-        public virtual int GroupTypeCount => 1;
-        public virtual int ChildTypeCount => 1;
-        public virtual int GetGroupType(int groupPosition) => 0;
-        public virtual int GetChildType(int groupPosition, int childPosition) => 0;
         public virtual bool IsEmpty => GroupCount == 0;
         public virtual void OnGroupExpanded(int groupPosition) { }
         public virtual void OnGroupCollapsed(int groupPosition) { }
@@ -156,8 +151,6 @@ namespace Android.Widget
         IOnItemClickListener onItemClick;
         IOnItemSelectedListener onItemSelected;
         public IOnItemClickListener OnItemClickListener { get => onItemClick; set => onItemClick = value; }
-        public IOnItemSelectedListener OnItemSelectedListener { get => onItemSelected; set => onItemSelected = value; }
-        public void SetOnItemClickListener(IOnItemClickListener l) => onItemClick = l;
         public void SetOnItemSelectedListener(IOnItemSelectedListener l) => onItemSelected = l;
         public View EmptyView { get; set; }
         public int SelectedItemPosition { get; private set; } = InvalidPosition;
@@ -167,7 +160,6 @@ namespace Android.Widget
             ItemClick?.Invoke(this, new ItemClickEventArgs(this, view, position, id));
             return onItemClick != null || ItemClick != null;
         }
-        public bool PerformItemLongClick(View view, int position, long id) { var e = new ItemLongClickEventArgs(true, this, view, position, id); ItemLongClick?.Invoke(this, e); return e.Handled; }
         public virtual void SetSelection(int position)
         {
             SelectedItemPosition = position;
@@ -196,7 +188,6 @@ namespace Android.Widget
             set { adapter?.UnregisterDataSetObserver(observer); adapter = value; adapter?.RegisterDataSetObserver(observer); Populate(); }
         }
         public int Count => adapter?.Count ?? 0;
-        public Java.Lang.Object GetItemAtPosition(int position) => adapter?.GetItem(position);
         public Java.Lang.Object SelectedItem => SelectedItemPosition >= 0 && SelectedItemPosition < Count ? adapter.GetItem(SelectedItemPosition) : null;
         protected virtual void Populate()
         {
@@ -230,7 +221,6 @@ namespace Android.Widget
         public ChoiceMode ChoiceMode { get; set; }
         readonly HashSet<int> checkedItems = new HashSet<int>();
         public int CheckedItemPosition { get { foreach (var i in checkedItems) return i; return InvalidPosition; } }
-        public int CheckedItemCount => checkedItems.Count;
         public bool IsItemChecked(int position) => checkedItems.Contains(position);
         public void SetItemChecked(int position, bool value)
         {
@@ -238,16 +228,11 @@ namespace Android.Widget
             if (value) checkedItems.Add(position); else checkedItems.Remove(position);
             if (GetChildAt(position) is ICheckable c) c.Checked = value;
         }
-        public void ClearChoices() => checkedItems.Clear();
         public override bool PerformItemClick(View view, int position, long id)
         {
             if (ChoiceMode != ChoiceMode.None) SetItemChecked(position, ChoiceMode == ChoiceMode.Single || !IsItemChecked(position));
             return base.PerformItemClick(view, position, id);
         }
-        public bool FastScrollEnabled { get; set; }
-        public bool SmoothScrollbarEnabled { get; set; }
-        public int FirstVisiblePosition => 0;
-        public int LastVisiblePosition => ChildCount - 1;
         public void SmoothScrollToPosition(int position) => SetSelection(position);
         public event EventHandler<ScrollEventArgs> Scroll;
         public event EventHandler<ScrollStateChangedEventArgs> ScrollStateChanged;
@@ -267,14 +252,9 @@ namespace Android.Widget
         protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Graphics.Drawables.Drawable Divider { get; set; }
         public int DividerHeight { get; set; }
-        public int HeaderViewsCount => headers.Count;
-        public int FooterViewsCount => footers.Count;
         public void AddHeaderView(View v) { headers.Add(v); Populate(); }
         public void AddFooterView(View v) { footers.Add(v); Populate(); }
-        public bool RemoveHeaderView(View v) { var r = headers.Remove(v); Populate(); return r; }
-        public bool RemoveFooterView(View v) { var r = footers.Remove(v); Populate(); return r; }
         public void SetHeaderDividersEnabled(bool enabled) { }
-        public void SetFooterDividersEnabled(bool enabled) { }
         protected override void Populate()
         {
             base.Populate();
@@ -287,7 +267,6 @@ namespace Android.Widget
     {
         public GridView(Context context) : base(context) { }
         public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public int NumColumns { get; set; } = 1;
     }
 
     public class ExpandableListView : ListView
@@ -298,16 +277,13 @@ namespace Android.Widget
         public ExpandableListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ExpandableListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { }
         protected ExpandableListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public IExpandableListAdapter ExpandableListAdapter => adapter;
         public void SetAdapter(IExpandableListAdapter adapter)
         {
             this.adapter = adapter;
             if (adapter is BaseExpandableListAdapter b) b.RegisterDataSetObserver(new Refresh(this));
             Build();
         }
-        public Graphics.Drawables.Drawable ChildDivider { get; set; }
         public void SetGroupIndicator(Graphics.Drawables.Drawable groupIndicator) { }
-        public void SetChildIndicator(Graphics.Drawables.Drawable childIndicator) { }
         public event EventHandler<GroupClickEventArgs> GroupClick;
         public event EventHandler<ChildClickEventArgs> ChildClick;
         public event EventHandler<GroupExpandEventArgs> GroupExpand;
@@ -376,10 +352,7 @@ namespace Android.Widget
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public Spinner(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { }
         protected Spinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public int DropDownWidth { get; set; }
-        public int DropDownVerticalOffset { get; set; }
         public string Prompt { get; set; }
-        public void SetPopupBackgroundDrawable(Graphics.Drawables.Drawable background) { }
         protected override void Populate() { if (Count > 0 && SelectedItemPosition < 0) SetSelection(0); }
     }
 }

@@ -22,7 +22,6 @@ namespace Android.Widget
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs) { }
         protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public GravityFlags ForegroundGravity { get; set; }
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         public new class LayoutParams : MarginLayoutParams
         {
@@ -44,9 +43,6 @@ namespace Android.Widget
         public Orientation Orientation { get; set; }
         public GravityFlags Gravity { get; set; }
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
-        public float WeightSum { get; set; }
-        public bool BaselineAligned { get; set; }
-        public Drawable DividerDrawable { get; set; }
         public ShowDividers ShowDividers { get; set; }
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => Orientation == Orientation.Horizontal ? new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent) : new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
@@ -119,9 +115,6 @@ namespace Android.Widget
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public void AddRule(LayoutRules verb) => rules[(int)verb] = -1;
             public void AddRule(LayoutRules verb, int subject) => rules[(int)verb] = subject;
-            public void RemoveRule(LayoutRules verb) => rules[(int)verb] = 0;
-            public int[] GetRules() => rules;
-            public bool AlignWithParent { get; set; }
         }
     }
 
@@ -129,10 +122,6 @@ namespace Android.Widget
     {
         public TableLayout(Context context) : base(context) { Orientation = Orientation.Vertical; }
         public TableLayout(Context context, IAttributeSet attrs) : base(context, attrs) { Orientation = Orientation.Vertical; }
-        public bool StretchAllColumns { get; set; }
-        public bool ShrinkAllColumns { get; set; }
-        public void SetColumnStretchable(int columnIndex, bool isStretchable) { }
-        public void SetColumnShrinkable(int columnIndex, bool isShrinkable) { }
         public new class LayoutParams : LinearLayout.LayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
@@ -168,7 +157,6 @@ namespace Android.Widget
         public int CheckedRadioButtonId { get; private set; } = -1;
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
         public void Check(int id) { if (FindViewById(id) is CompoundButton b) b.Checked = true; else SetChecked(id); }
-        public void ClearCheck() { for (int i = 0; i < ChildCount; i++) if (GetChildAt(i) is RadioButton r) r.Checked = false; SetChecked(-1); }
         internal void ChildChecked(CompoundButton b)
         {
             if (!b.Checked) return;
@@ -221,7 +209,6 @@ namespace Android.Widget
         public virtual void SetImageDrawable(Drawable drawable) { ImageResource = 0; Drawable = drawable; }
         public virtual void SetImageBitmap(Bitmap bm) { ImageResource = 0; Drawable = bm == null ? null : new BitmapDrawable(Resources, bm); }
         public virtual void SetImageURI(Android.Net.Uri uri) => Drawable = uri == null ? null : Drawable.CreateFromPath(uri.Path);
-        public ScaleType GetScaleType() => scaleType;
         public virtual void SetScaleType(ScaleType scaleType) => this.scaleType = scaleType;
         ScaleType scaleType = ScaleType.FitCenter;
         public bool AdjustViewBounds { get; set; }
@@ -232,10 +219,7 @@ namespace Android.Widget
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
         public void SetColorFilter(int color, PorterDuff.Mode mode) => SetColorFilter(new Color(color), mode);
         public void ClearColorFilter() => ColorFilter = null;
-        public ColorStateList ImageTintList { get; set; }
-        public Matrix ImageMatrix { get; set; } = new Matrix();
         public int ImageAlpha { get; set; } = 255;
-        public void SetImageAlpha(int alpha) => ImageAlpha = alpha;
         public void SetMaxHeight(int maxHeight) { }
         public void SetMaxWidth(int maxWidth) { }
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) =>
@@ -251,7 +235,6 @@ namespace Android.Widget
             public static ScaleType FitXy { get; } = new ScaleType("FIT_XY");
             public static ScaleType FitStart { get; } = new ScaleType("FIT_START");
             public static ScaleType FitCenter { get; } = new ScaleType("FIT_CENTER");
-            public static ScaleType FitEnd { get; } = new ScaleType("FIT_END");
             public static ScaleType Center { get; } = new ScaleType("CENTER");
             public static ScaleType CenterCrop { get; } = new ScaleType("CENTER_CROP");
             public static ScaleType CenterInside { get; } = new ScaleType("CENTER_INSIDE");
@@ -275,16 +258,8 @@ namespace Android.Widget
         protected ProgressBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         int progress;
         public virtual int Progress { get => progress; set => progress = Math.Max(Min, Math.Min(Max, value)); }
-        public void SetProgress(int value, bool animate) => Progress = value;
         public int Max { get; set; } = 100;
         public int Min { get; set; }
-        public int SecondaryProgress { get; set; }
-        public bool Indeterminate { get; set; }
-        public Drawable IndeterminateDrawable { get; set; }
-        public Drawable ProgressDrawable { get; set; }
-        public ColorStateList IndeterminateTintList { get; set; }
-        public ColorStateList ProgressTintList { get; set; }
-        public ColorStateList ProgressBackgroundTintList { get; set; }
     }
 
     public abstract class AbsSeekBar : ProgressBar
@@ -292,7 +267,6 @@ namespace Android.Widget
         protected AbsSeekBar(Context context) : base(context) { }
         protected AbsSeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public Drawable Thumb { get; set; }
-        public void SetThumb(Drawable thumb) => Thumb = thumb;
     }
 
     public class SeekBar : AbsSeekBar
@@ -314,9 +288,6 @@ namespace Android.Widget
         public RatingBar(Context context) : base(context) { }
         public RatingBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public float Rating { get; set; }
-        public int NumStars { get; set; } = 5;
-        public float StepSize { get; set; } = 0.5f;
-        public bool IsIndicator { get; set; }
     }
 
     public class Toast : Java.Lang.Object
@@ -345,11 +316,8 @@ namespace Android.Widget
         public int Width { get; set; }
         public int Height { get; set; }
         public bool Focusable { get; set; }
-        public bool OutsideTouchable { get; set; }
-        public bool Touchable { get; set; } = true;
         public bool IsShowing { get; private set; }
         public float Elevation { get; set; }
-        public int AnimationStyle { get; set; }
         public View Anchor { get; private set; }
         public event EventHandler DismissEvent;
         public void SetBackgroundDrawable(Drawable background) { }

@@ -56,8 +56,6 @@ namespace Android.Widget
         public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
-        public void AddTextChangedListener(ITextWatcher watcher) => watchers.Add(watcher);
-        public void RemoveTextChangedListener(ITextWatcher watcher) => watchers.Remove(watcher);
         public bool OnEditorAction(ImeAction action)
         {
             var e = new EditorActionEventArgs(true, action, null);
@@ -68,7 +66,6 @@ namespace Android.Widget
 
         public string Hint { get => HintFormatted?.ToString(); set => HintFormatted = value == null ? null : new Java.Lang.String(value); }
         public Java.Lang.ICharSequence HintFormatted { get; set; }
-        public void SetHint(int resid) => Hint = Resources.GetString(resid);
         public ColorStateList TextColors { get; private set; } = ColorStateList.ValueOf(Color.Black);
         public int CurrentTextColor => TextColors.DefaultColor;
         public void SetTextColor(Color color) => TextColors = ColorStateList.ValueOf(color);
@@ -77,7 +74,6 @@ namespace Android.Widget
         public void SetHintTextColor(Color color) => HintTextColors = ColorStateList.ValueOf(color);
         public void SetHintTextColor(ColorStateList colors) => HintTextColors = colors;
         public ColorStateList LinkTextColors { get; private set; }
-        public void SetLinkTextColor(Color color) => LinkTextColors = ColorStateList.ValueOf(color);
         public virtual float TextSize { get; set; } = 14f * Resources.System.DisplayMetrics.ScaledDensity;
         public void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, Resources.DisplayMetrics);
         public Typeface Typeface { get; set; } = Typeface.Default;
@@ -87,19 +83,14 @@ namespace Android.Widget
         public int MaxLines { get; private set; } = int.MaxValue;
         public int MinLines { get; private set; }
         public virtual void SetMaxLines(int maxLines) => MaxLines = maxLines;
-        public void SetMinLines(int minLines) => MinLines = minLines;
-        public void SetLines(int lines) { MaxLines = MinLines = lines; }
         public void SetSingleLine(bool singleLine) => MaxLines = singleLine ? 1 : int.MaxValue;
         public void SetSingleLine() => SetSingleLine(true);
         public int MaxEms { get; private set; }
         public void SetMaxEms(int maxEms) => MaxEms = maxEms;
-        public void SetEms(int ems) => MaxEms = ems;
         public int MaxWidth { get; private set; } = int.MaxValue;
         public void SetMaxWidth(int maxPixels) => MaxWidth = maxPixels;
         public void SetMaxHeight(int maxPixels) { }
-        public void SetMinWidth(int minPixels) => MinimumWidth = minPixels;
         public TextUtils.TruncateAt Ellipsize { get; set; }
-        public void SetEllipsize(TextUtils.TruncateAt where) => Ellipsize = where;
         public int LineCount => Text.Length == 0 ? 0 : Text.Split('\n').Length;
         public int LineHeight => (int)(TextSize * 1.17f);
         public float LineSpacingExtra { get; private set; }
@@ -108,30 +99,21 @@ namespace Android.Widget
         public float LetterSpacing { get; set; }
         public bool AllCaps { get; private set; }
         public void SetAllCaps(bool allCaps) => AllCaps = allCaps;
-        public void SetIncludeFontPadding(bool includePad) { }
         public InputTypes InputType { get; set; } = InputTypes.ClassText;
-        public void SetRawInputType(InputTypes type) => InputType = type;
         public ImeAction ImeOptions { get; set; }
         public IMovementMethod MovementMethod { get; set; }
-        public ITransformationMethod TransformationMethod { get; set; }
-        public bool LinksClickable { get; set; } = true;
-        public MatchOptions AutoLinkMask { get; set; }
         public PaintFlags PaintFlags { get => (PaintFlags)Paint.Flags; set => Paint.Flags = (Paint.PaintFlags)value; }
         public TextPaint Paint { get; } = new TextPaint();
         Layout layout;
         public Layout Layout => layout ??= new Layout();
         public int CompoundPaddingLeft => PaddingLeft;
         public int CompoundPaddingTop => PaddingTop;
-        public int CompoundPaddingRight => PaddingRight;
-        public int CompoundPaddingBottom => PaddingBottom;
         public int CompoundDrawablePadding { get; set; }
-        public Drawable[] GetCompoundDrawables() => compound;
         Drawable[] compound = new Drawable[4];
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) => compound = new[] { left, top, right, bottom };
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) =>
             compound = new[] { D(left), D(top), D(right), D(bottom) };
         Drawable D(int id) => id == 0 ? null : Resources.GetDrawable(id);
-        public void SetCompoundDrawables(Drawable left, Drawable top, Drawable right, Drawable bottom) => compound = new[] { left, top, right, bottom };
         public void SetCompoundDrawablesRelativeWithIntrinsicBounds(Drawable start, Drawable top, Drawable end, Drawable bottom) => compound = new[] { start, top, end, bottom };
         public void SetCompoundDrawablesRelativeWithIntrinsicBounds(int start, int top, int end, int bottom) => SetCompoundDrawablesWithIntrinsicBounds(start, top, end, bottom);
         public int TextAppearance { get; private set; }
@@ -140,13 +122,7 @@ namespace Android.Widget
         public int SelectionStart { get; private set; }
         public int SelectionEnd { get; private set; }
         public bool TextIsSelectable { get; set; }
-        public bool CursorVisible { get; set; } = true;
-        public void SetTextIsSelectable(bool selectable) => TextIsSelectable = selectable;
-        public void SetHorizontallyScrolling(bool whether) { }
         public void SetAutoSizeTextTypeUniformWithConfiguration(int min, int max, int step, int unit) { }
-        public void SetAutoSizeTextTypeWithDefaults(int autoSizeTextType) { }
-        public IInputFilter[] GetFilters() => filters;
-        public void SetFilters(IInputFilter[] filters) => this.filters = filters;
         IInputFilter[] filters = new IInputFilter[0];
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
         internal void Select(int start, int stop) { SelectionStart = start; SelectionEnd = stop; }
@@ -185,7 +161,6 @@ namespace Android.Widget
         public override string Text { get => base.Text; set => TextFormatted = new SpannableStringBuilder(value ?? ""); }
         public void SetSelection(int index) => Select(index, index);
         public void SetSelection(int start, int stop) => Select(start, stop);
-        public void SelectAll() => Select(0, Text.Length);
         public override IInputConnection OnCreateInputConnection(EditorInfo outAttrs)
         {
             if (outAttrs != null) { outAttrs.ImeOptions = ImeOptions; outAttrs.InputType = InputType; }
@@ -218,7 +193,6 @@ namespace Android.Widget
             }
         }
         public string Error { get; set; }
-        public void SetError(string error, Drawable icon) => Error = error;
     }
 
     public class AutoCompleteTextView : EditText
@@ -250,14 +224,11 @@ namespace Android.Widget
         public virtual bool Checked
         {
             get => isChecked;
-            set { if (isChecked == value) return; isChecked = value; listener?.OnCheckedChanged(this, value); CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value)); (Parent as RadioGroup)?.ChildChecked(this); }
+            set { if (isChecked == value) return; isChecked = value; CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value)); (Parent as RadioGroup)?.ChildChecked(this); }
         }
         public virtual void Toggle() => Checked = !Checked;
         public override bool PerformClick() { Toggle(); return base.PerformClick(); }
-        IOnCheckedChangeListener listener;
-        public void SetOnCheckedChangeListener(IOnCheckedChangeListener l) => listener = l;
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-        public ColorStateList ButtonTintList { get; set; }
         public Drawable ButtonDrawable { get; set; }
         public void SetButtonDrawable(int resid) => ButtonDrawable = resid == 0 ? null : Resources.GetDrawable(resid);
         public void SetButtonDrawable(Drawable d) => ButtonDrawable = d;
@@ -281,8 +252,6 @@ namespace Android.Widget
     {
         public Switch(Context context) : base(context) { }
         public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ColorStateList ThumbTintList { get; set; }
-        public ColorStateList TrackTintList { get; set; }
     }
 
     public class ToggleButton : CompoundButton

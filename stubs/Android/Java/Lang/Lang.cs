@@ -26,7 +26,6 @@ namespace Java.Lang
 
     public static class CharSequenceExtensions
     {
-        public static string SubSequence(this ICharSequence s, int start, int end) => s.ToString().Substring(start, end - start);
     }
 
     public sealed class String : Object, ICharSequence, IComparable
@@ -65,7 +64,6 @@ namespace Java.Lang
         {
             void UncaughtException(Thread t, Throwable e);
         }
-        public static IUncaughtExceptionHandler DefaultUncaughtExceptionHandler { get; set; }
         readonly Action action;
         public Thread() { }
         public Thread(Action action) { this.action = action; }
@@ -91,7 +89,6 @@ namespace Java.Lang
         }
         static string RegisteredName(Type t) => ((RegisterAttribute)Attribute.GetCustomAttribute(t, typeof(RegisterAttribute), false))?.Name;
         public string Name => RegisteredName(Type)?.Replace('/', '.') ?? Type.FullName;
-        public string SimpleName => Type.Name;
         public ClassLoader ClassLoader => new ClassLoader();
         public Reflect.Field GetDeclaredField(string name)
         {
@@ -209,7 +206,6 @@ namespace Java.Lang
         readonly long v;
         public Long(long value) { v = value; }
         public Long(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        public long LongValue() => v;
         public static Long ValueOf(long value) => new Long(value);
         public override string ToString() => v.ToString();
         public override bool Equals(object o) => o is Long l && l.v == v;

@@ -20,19 +20,14 @@ namespace Java.Util
             try { culture = new CultureInfo(Country == "" ? Language : Language + "-" + Country); } catch (CultureNotFoundException) { culture = CultureInfo.InvariantCulture; }
         }
         public static Locale Default { get; set; } = FromCulture(CultureInfo.CurrentCulture);
-        public static Locale GetDefault() => Default;
-        public static void SetDefault(Locale l) => Default = l;
         public static Locale Us { get; } = new Locale("en", "US");
-        public static Locale Uk { get; } = new Locale("en", "GB");
         public static Locale English { get; } = new Locale("en");
         static Locale FromCulture(CultureInfo c) { var p = c.Name.Split('-'); return new Locale(p[0] == "" ? "en" : p[0], p.Length > 1 ? p[1] : (p[0] == "" ? "GB" : "")); }
-        public static Locale ForLanguageTag(string tag) { var p = (tag ?? "").Replace('_', '-').Split('-'); return new Locale(p[0], p.Length > 1 ? p[1] : ""); }
         public string Language { get; }
         public string Country { get; }
         public string DisplayCountry => Country == "" ? "" : (TryRegion()?.DisplayName ?? Country);
         public string DisplayLanguage => culture.Equals(CultureInfo.InvariantCulture) ? Language : culture.Parent.DisplayName == "" ? culture.DisplayName : culture.TwoLetterISOLanguageName == Language ? new CultureInfo(Language).DisplayName : culture.DisplayName;
         public string DisplayName => culture.DisplayName;
-        public string ToLanguageTag() => Country == "" ? Language : Language + "-" + Country;
         RegionInfo TryRegion() { try { return new RegionInfo(Country); } catch (ArgumentException) { return null; } }
         public override string ToString() => Country == "" ? Language : Language + "_" + Country;
         public override bool Equals(object o) => o is Locale l && l.Language == Language && l.Country == Country;
@@ -62,7 +57,6 @@ namespace Java.Util
 
     public static class UUID
     {
-        public static string RandomUUID() => Guid.NewGuid().ToString();
     }
 }
 
@@ -96,7 +90,6 @@ namespace Java.Util.Concurrent.Atomic
         public AtomicBoolean(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public bool Get() => System.Threading.Volatile.Read(ref v) != 0;
         public void Set(bool value) => System.Threading.Volatile.Write(ref v, value ? 1 : 0);
-        public bool CompareAndSet(bool expect, bool update) => System.Threading.Interlocked.CompareExchange(ref v, update ? 1 : 0, expect ? 1 : 0) == (expect ? 1 : 0);
     }
 }
 
@@ -108,7 +101,6 @@ namespace Org.Json
         public JSONObject() { }
         public JSONObject(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public JSONObject Put(string name, Java.Lang.Object value) { map[name] = value; return this; }
-        public Java.Lang.Object Opt(string name) => map.TryGetValue(name, out var v) ? v as Java.Lang.Object : null;
         public bool Has(string name) => map.ContainsKey(name);
         public int Length() => map.Count;
     }
@@ -132,8 +124,6 @@ namespace Java.IO
         public string[] List() => Directory.Exists(Path) ? Directory.GetFileSystemEntries(Path).Select(System.IO.Path.GetFileName).ToArray() : null;
         public long Length() => System.IO.File.Exists(Path) ? new FileInfo(Path).Length : 0;
         public bool Delete() { if (System.IO.File.Exists(Path)) { System.IO.File.Delete(Path); return true; } if (Directory.Exists(Path)) { Directory.Delete(Path); return true; } return false; }
-        public bool Mkdirs() { Directory.CreateDirectory(Path); return true; }
-        public File[] ListFiles() => Directory.Exists(Path) ? Directory.GetFileSystemEntries(Path).Select(p => new File(p)).ToArray() : null;
         public override string ToString() => Path;
     }
 
@@ -230,7 +220,6 @@ namespace Java.Security
         }
 
         public Java.Util.IEnumeration Aliases() => new Java.Util.Enumeration(entries.Keys.Select(k => (Java.Lang.Object)new Java.Lang.String(k)).ToList());
-        public bool ContainsAlias(string alias) => entries.ContainsKey(alias);
         public int Size() => entries.Count;
         public IEntry GetEntry(string alias, IProtectionParameter protParam) => entries.TryGetValue(alias, out var e) ? e : null;
         public void SetEntry(string alias, IEntry entry, IProtectionParameter protParam) => entries[alias] = entry;

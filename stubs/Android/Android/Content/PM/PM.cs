@@ -20,8 +20,6 @@ namespace Android.Content.PM
     public class ApplicationInfo : PackageItemInfo
     {
         public int Flags { get; set; }
-        public string DataDir { get; set; }
-        public int TargetSdkVersion { get; set; } = 33;
     }
 
     public class PackageInfo : Java.Lang.Object
@@ -30,8 +28,6 @@ namespace Android.Content.PM
         public string VersionName { get; set; }
         public int VersionCode { get; set; }
         public long LongVersionCode { get; set; }
-        public long FirstInstallTime { get; set; }
-        public long LastUpdateTime { get; set; }
         public ApplicationInfo ApplicationInfo { get; set; }
     }
 
@@ -44,7 +40,7 @@ namespace Android.Content.PM
 
     public class PackageManager : Java.Lang.Object
     {
-        public const string FeatureCamera = "android.hardware.camera", FeatureCameraFlash = "android.hardware.camera.flash", FeatureTelephony = "android.hardware.telephony", FeatureNfc = "android.hardware.nfc";
+        public const string FeatureCameraFlash = "android.hardware.camera.flash";
         public static string VersionName { get; set; } = "1.0";
         public static int VersionCode { get; set; } = 1;
         public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();

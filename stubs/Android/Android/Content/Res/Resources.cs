@@ -200,8 +200,6 @@ namespace Android.Content.Res
         }
         public int GetIdentifier(string name, string defType, string defPackage) => IdOf(defType, name);
         public string GetResourceEntryName(int id) => TryGetName(id, out _, out var n) ? n : throw new NotFoundException(id.ToString());
-        public string GetResourceName(int id) => GetResourceEntryName(id);
-        public Stream OpenRawResource(int id) => File.OpenRead(TryGetName(id, out _, out var n) ? FindFile("raw", n) : throw new NotFoundException(id.ToString()));
         public Theme NewTheme() => new Theme(this);
 
         public static int ParseColor(string s)
@@ -276,7 +274,6 @@ namespace Android.Content.Res
         static float Dim(string s) => s.StartsWith("@") ? Resources.ParseDimension(Resources.Lookup("dimen", s.Substring(s.IndexOf('/') + 1))?.Value ?? "0", Resources.System.DisplayMetrics) : Resources.ParseDimension(s, Resources.System.DisplayMetrics);
         public int GetResourceId(int index, int def) => Raw(index) is string s && s.StartsWith("@") ? Resources.IdOf(s.Substring(1, s.IndexOf('/') - 1).TrimStart('+'), s.Substring(s.IndexOf('/') + 1)) : def;
         public Drawable GetDrawable(int index) => GetResourceId(index, 0) is int id && id != 0 ? Resources.System.GetDrawable(id) : null;
-        public int GetLayoutDimension(int index, int def) => Raw(index) switch { "match_parent" or "fill_parent" => -1, "wrap_content" => -2, string s => (int)Dim(s), _ => def };
         public void Recycle() { }
     }
 

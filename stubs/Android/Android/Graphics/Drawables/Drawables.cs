@@ -27,26 +27,18 @@ namespace Android.Graphics.Drawables
         public void SetBounds(Rect r) => SetBounds(r.Left, r.Top, r.Right, r.Bottom);
         protected virtual void OnBoundsChange(Rect bounds) { }
         public virtual void Draw(Canvas canvas) { }
-        public virtual Drawable Mutate() => this;
         public virtual void SetAlpha(int alpha) => Alpha = alpha;
         public virtual void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => SetColorFilter(new PorterDuffColorFilter(color, mode));
         public void SetColorFilter(int color, PorterDuff.Mode mode) => SetColorFilter(new Color(color), mode);
         public void ClearColorFilter() => ColorFilter = null;
         public virtual void SetTint(int tintColor) => TintList = ColorStateList.ValueOf(new Color(tintColor));
-        public virtual void SetTintList(ColorStateList tint) => TintList = tint;
-        public virtual void SetTintMode(PorterDuff.Mode mode) { }
-        public virtual bool SetState(int[] stateSet) { State = stateSet; return true; }
-        public bool SetLevel(int level) { Level = level; return true; }
         public virtual bool SetVisible(bool visible, bool restart) { IsVisible = visible; return true; }
-        public virtual void InvalidateSelf() => Callback?.InvalidateDrawable(this);
-        public ConstantState GetConstantState() => new ConstantState(this);
         public interface ICallback : Android.Runtime.IJavaObject { void InvalidateDrawable(Drawable who); }
         public class ConstantState : Java.Lang.Object
         {
             readonly Drawable d;
             internal ConstantState(Drawable d) { this.d = d; }
-            public Drawable NewDrawable() => d;
         }
         public static Drawable CreateFromPath(string pathName) => Android.Graphics.BitmapFactory.DecodeFile(pathName) is Bitmap b ? new BitmapDrawable(Resources.System, b) : null;
     }
@@ -115,17 +107,13 @@ namespace Android.Graphics.Drawables
         public int IntrinsicHeightValue { get; set; } = -1;
         public override int IntrinsicWidth => IntrinsicWidthValue;
         public override int IntrinsicHeight => IntrinsicHeightValue;
-        public void SetIntrinsicWidth(int width) => IntrinsicWidthValue = width;
-        public void SetIntrinsicHeight(int height) => IntrinsicHeightValue = height;
     }
 
     public class LayerDrawable : Drawable
     {
         readonly Drawable[] layers;
         public LayerDrawable(Drawable[] layers) { this.layers = layers; }
-        public int NumberOfLayers => layers.Length;
         public Drawable GetDrawable(int index) => layers[index];
-        public Drawable FindDrawableByLayerId(int id) => null;
         public void SetLayerInset(int index, int l, int t, int r, int b) { }
         public override void Draw(Canvas canvas) { foreach (var l in layers) l.Draw(canvas); }
     }
@@ -133,7 +121,6 @@ namespace Android.Graphics.Drawables
     public class StateListDrawable : Drawable
     {
         readonly List<(int[] state, Drawable d)> states = new List<(int[], Drawable)>();
-        public void AddState(int[] stateSet, Drawable drawable) => states.Add((stateSet, drawable));
         public Drawable Current { get { foreach (var (s, d) in states) if (Array.TrueForAll(s, x => x < 0 ? Array.IndexOf(State, -x) < 0 : Array.IndexOf(State, x) >= 0)) return d; return null; } }
         public override void Draw(Canvas canvas) => Current?.Draw(canvas);
     }
@@ -165,8 +152,6 @@ namespace Android.Graphics.Drawables
         readonly List<Drawable> frames = new List<Drawable>();
         public bool IsRunning { get; private set; }
         public bool OneShot { get; set; }
-        public void AddFrame(Drawable frame, int duration) => frames.Add(frame);
-        public int NumberOfFrames => frames.Count;
         public void Start() => IsRunning = true;
         public void Stop() => IsRunning = false;
     }

@@ -33,10 +33,7 @@ namespace Android.Views.Animations
         public Animation(Context context, Android.Util.IAttributeSet attrs) { }
         protected Animation(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public virtual long Duration { get; set; }
-        public long StartOffset { get; set; }
         public bool FillAfter { get; set; }
-        public bool FillBefore { get; set; } = true;
-        public bool FillEnabled { get; set; }
         public int RepeatCount { get; set; }
         public RepeatMode RepeatMode { get; set; } = RepeatMode.Restart;
         public IInterpolator Interpolator { get; set; }
@@ -51,7 +48,6 @@ namespace Android.Views.Animations
         public virtual void Initialize(int width, int height, int parentWidth, int parentHeight) { }
         protected virtual void ApplyTransformation(float interpolatedTime, Transformation t) { }
         public void Start() { }
-        public void StartNow() { }
         public void Reset() { HasStarted = HasEnded = false; }
         internal virtual void Apply(View view) { }
         internal void Run(View view)
@@ -139,7 +135,5 @@ namespace Android.Views.Animations
             a.Duration = 300;
             return a;
         }
-        public static IInterpolator LoadInterpolator(Context context, int id) => new AccelerateDecelerateInterpolator();
-        public static long CurrentAnimationTimeMillis() => Android.OS.SystemClock.UptimeMillis();
     }
 }
