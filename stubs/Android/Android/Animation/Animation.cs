@@ -130,11 +130,6 @@ namespace Android.Animation
         }
     }
 
-    public class LayoutTransition : Java.Lang.Object
-    {
-        public const int Appearing = 2, Disappearing = 3, ChangeAppearing = 0, ChangeDisappearing = 1, Changing = 4;
-        public void SetDuration(long duration) { }
-    }
 }
 
 namespace Java.Lang

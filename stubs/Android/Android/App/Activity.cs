@@ -25,7 +25,6 @@ namespace Android.App
         public override Context ApplicationContext => this;
         public virtual void OnCreate() { }
         public virtual void OnLowMemory() { }
-        public virtual void OnTrimMemory(TrimMemory level) { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
         public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (callbacks) callbacks.Add(callback); }
         internal void Dispatch(Action<IActivityLifecycleCallbacks> a) { IActivityLifecycleCallbacks[] cs; lock (callbacks) cs = callbacks.ToArray(); foreach (var c in cs) a(c); }
@@ -43,7 +42,6 @@ namespace Android.App
         sealed class Fallback : ContextWrapper { public static readonly Fallback Instance = new Fallback(); public override string PackageName => PackageNameValue; }
     }
 
-    public enum TrimMemory { Complete = 80, Moderate = 60, Background = 40, UiHidden = 20, RunningCritical = 15, RunningLow = 10, RunningModerate = 5 }
 
     public class Activity : ContextThemeWrapper
     {
@@ -115,7 +113,6 @@ namespace Android.App
         public virtual void OnBackPressed() => Finish();
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
         public virtual void OnLowMemory() { }
-        public virtual void OnTrimMemory(TrimMemory level) { }
         public virtual void OnAttachedToWindow() { }
         public virtual void OnUserInteraction() { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
@@ -181,40 +178,8 @@ namespace Android.App
         public Type ParentActivity { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ApplicationAttribute : Attribute
-    {
-        public string Label { get; set; }
-        public string Icon { get; set; }
-        public string RoundIcon { get; set; }
-        public string Theme { get; set; }
-        public bool HardwareAccelerated { get; set; }
-    }
 
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class MetaDataAttribute : Attribute
-    {
-        public MetaDataAttribute(string name) { Name = name; }
-        public string Name { get; }
-        public string Value { get; set; }
-        public string Resource { get; set; }
-    }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ServiceAttribute : Attribute
-    {
-        public string Name { get; set; }
-        public bool Exported { get; set; }
-        public bool Enabled { get; set; }
-        public string Permission { get; set; }
-    }
 
-    [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
-    public sealed class UsesPermissionAttribute : Attribute
-    {
-        public UsesPermissionAttribute() { }
-        public UsesPermissionAttribute(string name) { Name = name; }
-        public string Name { get; set; }
-    }
 }
 

@@ -34,9 +34,7 @@ namespace Android.Content
         public virtual string PackageName => Application.PackageNameValue;
         public virtual PackageManager PackageManager => new PackageManager();
         public virtual Context ApplicationContext => (Context)Application.Current ?? this;
-        public virtual ApplicationInfo ApplicationInfo => new ApplicationInfo { PackageName = PackageName };
         public virtual AssetManager Assets => new AssetManager();
-        public virtual ContentResolver ContentResolver => new ContentResolver();
         public virtual Java.IO.File FilesDir => Dir("files");
         Java.IO.File Dir(string name) { var d = Path.Combine(DataDirectory, name); Directory.CreateDirectory(d); return new Java.IO.File(d); }
 
@@ -65,10 +63,8 @@ namespace Android.Content
             name == NotificationService ? new NotificationManager() :
             name == AlarmService ? new AlarmManager() :
             name == ConnectivityService ? new Android.Net.ConnectivityManager() :
-            name == ClipboardService ? Clipboard :
             name == VibratorService ? new Vibrator() :
             Services.TryGetValue(name, out var f) ? f(this) : null;
-        static readonly ClipboardManager Clipboard = new ClipboardManager();
         public static readonly Dictionary<string, Func<Context, Java.Lang.Object>> Services = new Dictionary<string, Func<Context, Java.Lang.Object>>();
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
@@ -185,13 +181,6 @@ namespace Android.Content
         public abstract void OnReceive(Context context, Intent intent);
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class BroadcastReceiverAttribute : Attribute
-    {
-        public bool Enabled { get; set; }
-        public bool Exported { get; set; }
-        public string Name { get; set; }
-    }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class IntentFilterAttribute : Attribute
@@ -208,10 +197,6 @@ namespace Android.Content
         public int Priority { get; set; }
     }
 
-    public class ContentResolver : Java.Lang.Object
-    {
-        public string GetType(Android.Net.Uri uri) => null;
-    }
 
     public class ActivityNotFoundException : Java.Lang.RuntimeException
     {
@@ -219,10 +204,6 @@ namespace Android.Content
         public ActivityNotFoundException(string message) : base(message) { }
     }
 
-    public interface ISharedPreferencesOnSharedPreferenceChangeListener : IJavaObject
-    {
-        void OnSharedPreferenceChanged(ISharedPreferences sharedPreferences, string key);
-    }
 
     public interface ISharedPreferences : IJavaObject
     {
@@ -235,8 +216,6 @@ namespace Android.Content
         long GetLong(string key, long defValue);
         string GetString(string key, string defValue);
         ICollection<string> GetStringSet(string key, ICollection<string> defValues);
-        void RegisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener listener);
-        void UnregisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener listener);
     }
 
     public interface ISharedPreferencesEditor : IJavaObject
@@ -256,7 +235,6 @@ namespace Android.Content
     sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        readonly List<ISharedPreferencesOnSharedPreferenceChangeListener> listeners = new List<ISharedPreferencesOnSharedPreferenceChangeListener>();
         public IDictionary<string, object> All { get { lock (values) return new Dictionary<string, object>(values); } }
         public bool Contains(string key) { lock (values) return values.ContainsKey(key); }
         T Get<T>(string key, T def) { lock (values) return values.TryGetValue(key, out var v) && v is T t ? t : def; }
@@ -267,8 +245,6 @@ namespace Android.Content
         public string GetString(string key, string defValue) => Get(key, defValue);
         public ICollection<string> GetStringSet(string key, ICollection<string> defValues) => Get(key, defValues);
         public ISharedPreferencesEditor Edit() => new Editor(this);
-        public void RegisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener l) => listeners.Add(l);
-        public void UnregisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener l) => listeners.Remove(l);
 
         sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
         {
@@ -294,8 +270,6 @@ namespace Android.Content
                     foreach (var kv in changes)
                         if (kv.Value == null) owner.values.Remove(kv.Key); else owner.values[kv.Key] = kv.Value;
                 }
-                foreach (var l in owner.listeners.ToArray())
-                    foreach (var k in changes.Keys) l.OnSharedPreferenceChanged(owner, k);
                 return true;
             }
         }
@@ -307,10 +281,6 @@ namespace Android.Content
         void Dismiss();
     }
 
-    public interface IDialogInterfaceOnClickListener : IJavaObject
-    {
-        void OnClick(IDialogInterface dialog, int which);
-    }
 
     public interface IDialogInterfaceOnDismissListener : IJavaObject
     {
@@ -333,14 +303,5 @@ namespace Android.Content
         public int Which { get; }
     }
 
-    public class ClipboardManager : Java.Lang.Object
-    {
-        public string Text { get; set; }
-    }
 
-    public class ClipData : Java.Lang.Object
-    {
-        public string Label { get; private set; }
-        public string Text { get; private set; }
-    }
 }

@@ -164,8 +164,6 @@ namespace Android.Graphics
         public Color Color { get; }
         public PorterDuff.Mode Mode { get; }
     }
-    public class Xfermode : Java.Lang.Object { }
-    public class PorterDuffXfermode : Xfermode { public PorterDuffXfermode(PorterDuff.Mode mode) { } }
 
     public class Shader : Java.Lang.Object
     {
@@ -176,7 +174,6 @@ namespace Android.Graphics
         public LinearGradient(float x0, float y0, float x1, float y1, int color0, int color1, TileMode tile) { }
         public LinearGradient(float x0, float y0, float x1, float y1, int[] colors, float[] positions, TileMode tile) { }
     }
-    public class BitmapShader : Shader { public BitmapShader(Bitmap bitmap, TileMode x, TileMode y) { } }
 
     public class Matrix : Java.Lang.Object
     {
@@ -194,7 +191,6 @@ namespace Android.Graphics
     public class Path : Java.Lang.Object
     {
         public enum Direction { Cw, Ccw }
-        public enum FillType { Winding, EvenOdd }
         public List<PointF> Points { get; } = new List<PointF>();
         public RectF Bounds { get; } = new RectF();
         void Add(float x, float y)
@@ -223,9 +219,7 @@ namespace Android.Graphics
     public class Paint : Java.Lang.Object
     {
         public enum Style { Fill, Stroke, FillAndStroke }
-        public enum Cap { Butt, Round, Square }
         public enum Join { Miter, Round, Bevel }
-        public enum Align { Left, Center, Right }
         [Flags] public enum PaintFlags { AntiAlias = 1, FilterBitmap = 2, Dither = 4, UnderlineText = 8, StrikeThruText = 16, FakeBoldText = 32 }
         public Paint() { }
         public Paint(PaintFlags flags) { Flags = flags; }
@@ -245,7 +239,6 @@ namespace Android.Graphics
         public Typeface Typeface { get; set; }
         public Shader Shader { get; set; }
         public ColorFilter ColorFilter { get; set; }
-        public Xfermode Xfermode { get; set; }
         public void SetStyle(Style s) => style = s;
         public Style GetStyle() => style;
         public Typeface SetTypeface(Typeface tf) => Typeface = tf;
@@ -266,7 +259,6 @@ namespace Android.Graphics
     public class Bitmap : Java.Lang.Object
     {
         public enum Config { Argb8888, Rgb565, Alpha8, Argb4444 }
-        public enum CompressFormat { Png, Jpeg, Webp }
         readonly int[] pixels;
         Bitmap(int w, int h, Config config) { Width = w; Height = h; GetConfig = config; pixels = new int[Math.Max(0, w * h)]; }
         public int Width { get; }

@@ -58,23 +58,17 @@ namespace Android.Net
 
     public class Network : Java.Lang.Object { }
 
-    public enum TransportType { Cellular = 0, Wifi = 1, Bluetooth = 2, Ethernet = 3, Vpn = 4 }
-    public enum NetCapability { Internet = 12, Validated = 16, NotMetered = 11 }
 
     public class NetworkCapabilities : Java.Lang.Object
     {
         public int LinkDownstreamBandwidthKbps { get; set; }
-        public HashSet<TransportType> Transports { get; } = new HashSet<TransportType>();
-        public HashSet<NetCapability> Capabilities { get; } = new HashSet<NetCapability>();
     }
 
     public class NetworkInfo : Java.Lang.Object
     {
         public bool IsConnected { get; set; }
-        public ConnectivityType Type { get; set; } = ConnectivityType.Wifi;
     }
 
-    public enum ConnectivityType { Mobile = 0, Wifi = 1, Ethernet = 9 }
 
     public class ConnectivityManager : Java.Lang.Object
     {
@@ -90,7 +84,6 @@ namespace Android.Views.InputMethods
     public enum ImeAction { Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7, ImeMaskAction = 255, ImeFlagNoExtractUi = 268435456 }
     [Flags] public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
     [Flags] public enum ShowFlags { Implicit = 1, Forced = 2 }
-    [Flags] public enum ShowSoftInputFlags { None = 0, Implicit = 1, Forced = 2 }
 
     public class EditorInfo : Java.Lang.Object
     {
@@ -121,7 +114,6 @@ namespace Android.Views.InputMethods
         public bool IsActive => KeyboardShown;
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) { var was = KeyboardShown; KeyboardShown = false; return was; }
         public bool ShowSoftInput(View view, ShowFlags flags) { KeyboardShown = view != null; return KeyboardShown; }
-        public bool ShowSoftInput(View view, ShowSoftInputFlags flags) => ShowSoftInput(view, (ShowFlags)(int)flags);
         public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) => KeyboardShown = !KeyboardShown;
     }
 }
@@ -129,7 +121,6 @@ namespace Android.Views.InputMethods
 namespace Android.Views.Accessibility
 {
     public enum Action { Focus = 1, ClearFocus = 2, Select = 4, ClearSelection = 8, Click = 16, LongClick = 32, AccessibilityFocus = 64, ClearAccessibilityFocus = 128, ScrollForward = 4096, ScrollBackward = 8192 }
-    [Flags] public enum EventTypes { ViewClicked = 1, ViewLongClicked = 2, ViewSelected = 4, ViewFocused = 8, ViewTextChanged = 16, WindowStateChanged = 32, Announcement = 16384, ViewAccessibilityFocused = 32768, WindowContentChanged = 2048 }
 
     public class AccessibilityNodeInfo : Java.Lang.Object
     {
@@ -144,11 +135,6 @@ namespace Android.Views.Accessibility
         public void AddAction(Action action) { }
     }
 
-    public class AccessibilityEvent : Java.Lang.Object
-    {
-        public EventTypes EventType { get; set; }
-        public static AccessibilityEvent Obtain(EventTypes type) => new AccessibilityEvent { EventType = type };
-    }
 
     public class AccessibilityManager : Java.Lang.Object
     {
@@ -156,7 +142,6 @@ namespace Android.Views.Accessibility
         public static AccessibilityManager FromContext(Context context) => new AccessibilityManager();
         public bool IsEnabled => TouchExploration;
         public bool IsTouchExplorationEnabled => TouchExploration;
-        public void SendAccessibilityEvent(AccessibilityEvent e) { }
     }
 }
 
@@ -183,11 +168,6 @@ namespace Android.Provider
     {
         public const string ActionApplicationDetailsSettings = "android.settings.APPLICATION_DETAILS_SETTINGS", ActionAppNotificationSettings = "android.settings.APP_NOTIFICATION_SETTINGS",
             ExtraAppPackage = "android.provider.extra.APP_PACKAGE", ActionSettings = "android.settings.SETTINGS";
-        public static class Secure
-        {
-            public const string AndroidId = "android_id";
-            public static string GetString(ContentResolver resolver, string name) => name == AndroidId ? "0000000000000000" : null;
-        }
     }
 }
 

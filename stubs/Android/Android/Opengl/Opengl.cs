@@ -73,24 +73,6 @@ namespace Android.Opengl
             public void GlDeleteTextures(int n, int[] textures, int offset) { }
             public void GlBindTexture(int target, int texture) { }
             public void GlTexParameterf(int target, int pname, float param) { }
-            public void GlClear(int mask) { }
-            public void GlClearColor(float r, float g, float b, float a) { }
-            public void GlViewport(int x, int y, int width, int height) { }
-            public void GlMatrixMode(int mode) { }
-            public void GlLoadIdentity() { }
-            public void GlOrthof(float left, float right, float bottom, float top, float zNear, float zFar) { }
-            public void GlEnable(int cap) { }
-            public void GlDisable(int cap) { }
-            public void GlBlendFunc(int sfactor, int dfactor) { }
-            public void GlEnableClientState(int array) { }
-            public void GlDisableClientState(int array) { }
-            public void GlVertexPointer(int size, int type, int stride, Java.Nio.Buffer pointer) { }
-            public void GlTexCoordPointer(int size, int type, int stride, Java.Nio.Buffer pointer) { }
-            public void GlColorPointer(int size, int type, int stride, Java.Nio.Buffer pointer) { }
-            public void GlDrawArrays(int mode, int first, int count) { }
-            public void GlColor4f(float red, float green, float blue, float alpha) { }
-            public void GlShadeModel(int mode) { }
-            public void GlHint(int target, int mode) { }
         }
     }
 
@@ -113,63 +95,10 @@ namespace Javax.Microedition.Khronos.Opengles
         void GlDeleteTextures(int n, int[] textures, int offset);
         void GlBindTexture(int target, int texture);
         void GlTexParameterf(int target, int pname, float param);
-        void GlClear(int mask);
-        void GlClearColor(float r, float g, float b, float a);
-        void GlViewport(int x, int y, int width, int height);
-        void GlMatrixMode(int mode);
-        void GlLoadIdentity();
-        void GlOrthof(float left, float right, float bottom, float top, float zNear, float zFar);
-        void GlEnable(int cap);
-        void GlDisable(int cap);
-        void GlBlendFunc(int sfactor, int dfactor);
-        void GlEnableClientState(int array);
-        void GlDisableClientState(int array);
-        void GlVertexPointer(int size, int type, int stride, Java.Nio.Buffer pointer);
-        void GlTexCoordPointer(int size, int type, int stride, Java.Nio.Buffer pointer);
-        void GlColorPointer(int size, int type, int stride, Java.Nio.Buffer pointer);
-        void GlDrawArrays(int mode, int first, int count);
-        void GlColor4f(float red, float green, float blue, float alpha);
-        void GlShadeModel(int mode);
-        void GlHint(int target, int mode);
     }
 
     public static class GL10
     {
-        public const int GlTexture2d = 3553, GlTextureMinFilter = 10241, GlTextureMagFilter = 10240, GlTextureWrapS = 10242, GlTextureWrapT = 10243,
-            GlLinear = 9729, GlNearest = 9728, GlClampToEdge = 33071, GlColorBufferBit = 16384, GlDepthBufferBit = 256, GlProjection = 5889, GlModelview = 5888,
-            GlBlend = 3042, GlSrcAlpha = 770, GlOneMinusSrcAlpha = 771, GlVertexArray = 32884, GlTextureCoordArray = 32888, GlColorArray = 32886,
-            GlFloat = 5126, GlTriangleStrip = 5, GlTriangles = 4, GlLines = 1, GlCullFace = 2884, GlDepthTest = 2929, GlLighting = 2896, GlSmooth = 7425,
-            GlPerspectiveCorrectionHint = 3152, GlNicest = 4354, GlFastest = 4353, GlOne = 1, GlLineSmooth = 2848;
-    }
-}
-
-namespace Java.Nio
-{
-    public abstract class Buffer : Java.Lang.Object
-    {
-        public int Position() => position;
-        public Buffer Position(int p) { position = p; return this; }
-        protected int position;
-    }
-
-    public class FloatBuffer : Buffer
-    {
-        readonly float[] data;
-        FloatBuffer(int n) { data = new float[n]; }
-        public static FloatBuffer Allocate(int n) => new FloatBuffer(n);
-        public FloatBuffer Put(float f) { data[position++] = f; return this; }
-        public FloatBuffer Put(float[] src) { foreach (var f in src) Put(f); return this; }
-        public float Get(int index) => data[index];
-    }
-
-    public class ByteBuffer : Buffer
-    {
-        readonly byte[] data;
-        ByteBuffer(int n) { data = new byte[n]; }
-        public ByteBuffer Order(ByteOrder order) => this;
-    }
-
-    public sealed class ByteOrder : Java.Lang.Object
-    {
+        public const int GlTexture2d = 3553, GlTextureMinFilter = 10241, GlTextureMagFilter = 10240, GlTextureWrapS = 10242, GlTextureWrapT = 10243, GlLinear = 9729, GlClampToEdge = 33071;
     }
 }

@@ -28,10 +28,6 @@ namespace Android.Text
     public interface ISpannable : ISpanned { void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags); void RemoveSpan(Java.Lang.Object what); }
     public interface IEditable : ISpannable { IEditable Append(string text); IEditable Insert(int where, string text); IEditable Delete(int st, int en); IEditable Replace(int st, int en, string text); void Clear(); }
 
-    public static class SpannedExtensions
-    {
-        public static T[] GetSpans<T>(this ISpanned s, int start, int end) where T : Java.Lang.Object => s.GetSpans(start, end, Java.Lang.Class.FromType(typeof(T))).OfType<T>().ToArray();
-    }
 
     public class SpannableString : Java.Lang.Object, ISpannable
     {
@@ -70,10 +66,6 @@ namespace Android.Text
             spans.Where(s => type == null || type.Type.IsInstanceOfType(s.what)).SelectMany(s => new[] { s.start, s.end }).Where(p => p > start && p < limit).DefaultIfEmpty(limit).Min();
     }
 
-    public class SpannedString : SpannableString
-    {
-        public SpannedString(Java.Lang.ICharSequence source) : base(source) { }
-    }
 
     public class SpannableStringBuilder : SpannableString, IEditable
     {
@@ -163,17 +155,6 @@ namespace Android.Text
         void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count);
     }
 
-    public interface IInputFilter : IJavaObject { Java.Lang.ICharSequence FilterFormatted(Java.Lang.ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend); }
-    public class InputFilterLengthFilter : Java.Lang.Object, IInputFilter
-    {
-        public InputFilterLengthFilter(int max) { Max = max; }
-        public int Max { get; }
-        public Java.Lang.ICharSequence FilterFormatted(Java.Lang.ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend) => null;
-    }
-    public class InputFilterAllCaps : Java.Lang.Object, IInputFilter
-    {
-        public Java.Lang.ICharSequence FilterFormatted(Java.Lang.ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend) => new Java.Lang.String(source.ToString().Substring(start, end - start).ToUpperInvariant());
-    }
 
     public class TextChangedEventArgs : EventArgs
     {
@@ -240,9 +221,7 @@ namespace Android.Text.Style
         public override void OnClick(View widget) => widget.Context.StartActivity(new Content.Intent(Content.Intent.ActionView, Android.Net.Uri.Parse(URL)));
     }
     public class ForegroundColorSpan : CharacterStyle { public ForegroundColorSpan(Color color) { ForegroundColor = color.ToArgb(); } public ForegroundColorSpan(int color) { ForegroundColor = color; } public int ForegroundColor { get; } }
-    public class BackgroundColorSpan : CharacterStyle { public BackgroundColorSpan(Color color) { BackgroundColor = color.ToArgb(); } public int BackgroundColor { get; } }
     public class UnderlineSpan : CharacterStyle { }
-    public class StrikethroughSpan : CharacterStyle { }
     public class StyleSpan : MetricAffectingSpan { public StyleSpan(TypefaceStyle style) { Style = style; } public TypefaceStyle Style { get; } }
     public class TypefaceSpan : MetricAffectingSpan
     {
@@ -259,32 +238,14 @@ namespace Android.Text.Style
         public bool Dip { get; }
     }
     public class RelativeSizeSpan : MetricAffectingSpan { public RelativeSizeSpan(float proportion) { SizeChange = proportion; } public float SizeChange { get; } }
-    public class ImageSpan : ReplacementSpan
-    {
-        public ImageSpan(Graphics.Drawables.Drawable drawable) { Drawable = drawable; }
-        public ImageSpan(Content.Context context, int resourceId) { Drawable = context.GetDrawable(resourceId); }
-        public Graphics.Drawables.Drawable Drawable { get; }
-        public override int GetSize(Paint paint, Java.Lang.ICharSequence text, int start, int end, Paint.FontMetricsInt fm) => Drawable?.Bounds.Width() ?? 0;
-        public override void Draw(Canvas canvas, Java.Lang.ICharSequence text, int start, int end, float x, int top, int y, int bottom, Paint paint) => Drawable?.Draw(canvas);
-    }
 }
 
 namespace Android.Text.Method
 {
     public interface IMovementMethod : IJavaObject { }
-    public interface ITransformationMethod : IJavaObject { }
     public class LinkMovementMethod : Java.Lang.Object, IMovementMethod
     {
         public static LinkMovementMethod Instance { get; } = new LinkMovementMethod();
         public static IMovementMethod GetInstance() => Instance;
-    }
-    public class ScrollingMovementMethod : Java.Lang.Object, IMovementMethod { }
-    public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod
-    {
-        public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod();
-    }
-    public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod
-    {
-        public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod();
     }
 }

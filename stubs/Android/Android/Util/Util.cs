@@ -83,8 +83,6 @@ namespace Android.Util
         public int KeyAt(int index) { int i = 0; foreach (var k in map.Keys) if (i++ == index) return k; throw new IndexOutOfRangeException(); }
     }
 
-    public class SparseIntArray : SparseArray<int> { }
-    public class SparseBooleanArray : SparseArray<bool> { }
 
     public class Size : Java.Lang.Object
     {

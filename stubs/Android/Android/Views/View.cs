@@ -18,11 +18,7 @@ namespace Android.Views
     public enum LayoutDirection { Ltr = 0, Rtl = 1, Inherit = 2, Locale = 3 }
     public enum TextDirection { Inherit = 0, FirstStrong = 1, AnyRtl = 2, Ltr = 3, Rtl = 4, Locale = 5 }
     public enum FocusSearchDirection { Up = 33, Down = 130, Left = 17, Right = 66, Forward = 2, Backward = 1 }
-    public enum FeedbackConstants { LongPress = 0, VirtualKey = 1, KeyboardTap = 3, ContextClick = 6 }
-    public enum ScrollbarStyles { InsideOverlay = 0 }
     public enum OverScrollMode { Always = 0, IfContentScrolls = 1, Never = 2 }
-    [Flags] public enum StatusBarVisibility { Visible = 0, LowProfile = 1, Hidden = 4 }
-    [Flags] public enum SystemUiFlags { Visible = 0, LowProfile = 1, HideNavigation = 2, Fullscreen = 4, LayoutStable = 256, LayoutHideNavigation = 512, LayoutFullscreen = 1024, Immersive = 2048, ImmersiveSticky = 4096, LightStatusBar = 8192, LightNavigationBar = 16 }
 
     public interface IViewParent : IJavaObject
     {
@@ -127,7 +123,6 @@ namespace Android.Views
         AccessibilityDelegate accessibilityDelegate;
         public void SetAccessibilityDelegate(AccessibilityDelegate d) => accessibilityDelegate = d;
         public virtual bool PerformAccessibilityAction(Accessibility.Action action, Bundle arguments) => action == Accessibility.Action.Click && PerformClick();
-        public virtual void SendAccessibilityEvent(Accessibility.EventTypes eventType) { }
         public virtual void AnnounceForAccessibility(Java.Lang.ICharSequence text) { }
         public string TransitionName { get; set; }
         public virtual bool ClipToOutline { get; set; }
@@ -309,11 +304,7 @@ namespace Android.Views
         public interface IOnClickListener : IJavaObject { void OnClick(View v); }
         public interface IOnLongClickListener : IJavaObject { bool OnLongClick(View v); }
         public interface IOnTouchListener : IJavaObject { bool OnTouch(View v, MotionEvent e); }
-        public interface IOnFocusChangeListener : IJavaObject { void OnFocusChange(View v, bool hasFocus); }
-        public interface IOnLayoutChangeListener : IJavaObject { void OnLayoutChange(View v, int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom); }
         public interface IOnApplyWindowInsetsListener : IJavaObject { WindowInsets OnApplyWindowInsets(View v, WindowInsets insets); }
-        public interface IOnScrollChangeListener : IJavaObject { void OnScrollChange(View v, int scrollX, int scrollY, int oldScrollX, int oldScrollY); }
-        public interface IOnKeyListener : IJavaObject { bool OnKey(View v, Keycode keyCode, KeyEvent e); }
 
         public class AccessibilityDelegate : Java.Lang.Object
         {

@@ -26,7 +26,6 @@ namespace Android.Views
         public void SetClipChildren(bool clip) => ClipChildren = clip;
         public void SetClipToPadding(bool clip) => ClipToPadding = clip;
         public DescendantFocusability DescendantFocusability { get; set; }
-        public Android.Animation.LayoutTransition LayoutTransition { get; set; }
         public event EventHandler<ChildViewAddedEventArgs> ChildViewAdded;
         public event EventHandler<ChildViewRemovedEventArgs> ChildViewRemoved;
 

@@ -16,7 +16,6 @@ namespace Android.Views
     [Flags] public enum WindowManagerFlags { DimBehind = 2, BlurBehind = 4, NotFocusable = 8, NotTouchable = 16, KeepScreenOn = 128, LayoutInScreen = 256, LayoutNoLimits = 512, Fullscreen = 1024, ForceNotFullscreen = 2048, Secure = 8192, TranslucentStatus = 67108864, TranslucentNavigation = 134217728, DrawsSystemBarBackgrounds = int.MinValue }
     [Flags] public enum SoftInput { StateUnspecified = 0, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, AdjustUnspecified = 0, AdjustResize = 16, AdjustPan = 32, AdjustNothing = 48, MaskAdjust = 240, MaskState = 15 }
     [Flags] public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2, WithText = 4, CollapseActionView = 8 }
-    public enum WindowFeatures { NoTitle = 1, ActionBar = 8, ContentTransitions = 12, ActivityTransitions = 13 }
 
     public class MotionEvent : Java.Lang.Object
     {
@@ -90,7 +89,6 @@ namespace Android.Views
         bool HasVisibleItems { get; }
     }
 
-    public interface ISubMenu : IMenu { }
 
     public static class MenuItemExtensions
     {
@@ -181,7 +179,6 @@ namespace Android.Views
 
     public class Display : Java.Lang.Object
     {
-        public SurfaceOrientation Rotation => SurfaceOrientation.Rotation0;
         public void GetMetrics(DisplayMetrics outMetrics) => outMetrics.SetTo(Content.Res.Resources.System.DisplayMetrics);
         public void GetRealMetrics(DisplayMetrics outMetrics) => GetMetrics(outMetrics);
         public void GetSize(Point outSize) { var m = Content.Res.Resources.System.DisplayMetrics; outSize.Set(m.WidthPixels, m.HeightPixels); }
@@ -190,7 +187,6 @@ namespace Android.Views
         public int Height => Content.Res.Resources.System.DisplayMetrics.HeightPixels;
     }
 
-    public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1, Rotation180 = 2, Rotation270 = 3 }
 
     public class Window : Java.Lang.Object
     {
@@ -210,7 +206,6 @@ namespace Android.Views
         public void SetLayout(int width, int height) { Attributes.Width = width; Attributes.Height = height; }
         public void SetGravity(GravityFlags gravity) => Attributes.Gravity = gravity;
         public void SetBackgroundDrawable(Drawable d) => DecorView.Background = d;
-        public bool RequestFeature(WindowFeatures feature) => true;
         public void SetDecorFitsSystemWindows(bool decorFitsSystemWindows) { }
         public View FindViewById(int id) => DecorView.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => DecorView.FindViewById<T>(id);
@@ -226,12 +221,6 @@ namespace Android.Views
         sealed class ViewGroupContent : Widget.FrameLayout { public ViewGroupContent(Context c) : base(c) { } }
     }
 
-    public interface IWindowInsetsController : IJavaObject
-    {
-        void Hide(int types);
-        void Show(int types);
-        void SetSystemBarsAppearance(int appearance, int mask);
-    }
 
     public class WindowInsets : Java.Lang.Object
     {
@@ -261,12 +250,6 @@ namespace Android.Views
             bool OnScale(ScaleGestureDetector detector);
             bool OnScaleBegin(ScaleGestureDetector detector);
             void OnScaleEnd(ScaleGestureDetector detector);
-        }
-        public class SimpleOnScaleGestureListener : Java.Lang.Object, IOnScaleGestureListener
-        {
-            public virtual bool OnScale(ScaleGestureDetector detector) => false;
-            public virtual bool OnScaleBegin(ScaleGestureDetector detector) => true;
-            public virtual void OnScaleEnd(ScaleGestureDetector detector) { }
         }
     }
 
@@ -305,18 +288,6 @@ namespace Android.Views
             bool OnDoubleTap(MotionEvent e);
             bool OnDoubleTapEvent(MotionEvent e);
             bool OnSingleTapConfirmed(MotionEvent e);
-        }
-        public class SimpleOnGestureListener : Java.Lang.Object, IOnGestureListener, IOnDoubleTapListener
-        {
-            public virtual bool OnDown(MotionEvent e) => false;
-            public virtual bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY) => false;
-            public virtual void OnLongPress(MotionEvent e) { }
-            public virtual bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY) => false;
-            public virtual void OnShowPress(MotionEvent e) { }
-            public virtual bool OnSingleTapUp(MotionEvent e) => false;
-            public virtual bool OnDoubleTap(MotionEvent e) => false;
-            public virtual bool OnDoubleTapEvent(MotionEvent e) => false;
-            public virtual bool OnSingleTapConfirmed(MotionEvent e) => false;
         }
     }
 }

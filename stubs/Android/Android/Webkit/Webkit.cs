@@ -57,13 +57,7 @@ namespace Android.Webkit
         public string Description => DescriptionFormatted?.ToString();
     }
 
-    public class SslError : Java.Lang.Object { public string Url { get; set; } public int PrimaryError { get; set; } }
-    public class SslErrorHandler : Java.Lang.Object { public bool Proceeded { get; private set; } public void Proceed() => Proceeded = true; public void Cancel() => Proceeded = false; }
     public class JsResult : Java.Lang.Object { public bool? Confirmed { get; private set; } public void Confirm() => Confirmed = true; public void Cancel() => Confirmed = false; }
-    public class PermissionRequest : Java.Lang.Object
-    {
-        public void Deny() { }
-    }
 
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class JavascriptInterfaceAttribute : Attribute { }
@@ -89,7 +83,6 @@ namespace Android.Webkit
         public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 13) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Mobile Safari/537.36";
         public void SetSupportZoom(bool support) => SupportZoom = support;
         public void SetAppCacheEnabled(bool flag) => AppCacheEnabled = flag;
-        public enum RenderPriority { Normal, High, Low }
     }
 
     public class WebViewClient : Java.Lang.Object
@@ -115,7 +108,6 @@ namespace Android.Webkit
         public virtual void OnProgressChanged(WebView view, int newProgress) { }
         public virtual bool OnJsAlert(WebView view, string url, string message, JsResult result) => false;
         public virtual bool OnShowFileChooser(WebView webView, IValueCallback filePathCallback, FileChooserParams fileChooserParams) => false;
-        public interface ICustomViewCallback : IJavaObject { void OnCustomViewHidden(); }
 
         public abstract class FileChooserParams : Java.Lang.Object
         {
@@ -140,7 +132,6 @@ namespace Android.Webkit
         public string OriginalUrl => Url;
     }
 
-    public class ConsoleMessage : Java.Lang.Object { public string Message() => null; }
 
     public class WebView : Android.Widget.AbsoluteLayout
     {
@@ -212,12 +203,8 @@ namespace Android.Webkit
         public void OnPause() { }
         public void OnResume() { }
         public void Destroy() { history.Clear(); index = -1; }
-        public IDownloadListener DownloadListener { get; private set; }
-        public class HitTestResult : Java.Lang.Object { public HitTestResultType Type => HitTestResultType.UnknownType; public string Extra => null; }
     }
 
-    public enum HitTestResultType { UnknownType = 0, SrcAnchorType = 7, ImageType = 5 }
-    public interface IDownloadListener : IJavaObject { void OnDownloadStart(string url, string userAgent, string contentDisposition, string mimetype, long contentLength); }
 
     public class CookieManager : Java.Lang.Object
     {
@@ -263,9 +250,6 @@ namespace Android.Webkit
         public void Sync() => CookieManager.Instance.Flush();
     }
 
-    public static class URLUtil
-    {
-    }
 }
 
 namespace Android.Widget

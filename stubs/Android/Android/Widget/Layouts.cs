@@ -43,7 +43,6 @@ namespace Android.Widget
         public Orientation Orientation { get; set; }
         public GravityFlags Gravity { get; set; }
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
-        public ShowDividers ShowDividers { get; set; }
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => Orientation == Orientation.Horizontal ? new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent) : new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
@@ -95,7 +94,6 @@ namespace Android.Widget
         }
     }
 
-    [Flags] public enum ShowDividers { None = 0, Beginning = 1, Middle = 2, End = 4 }
 
     public class RelativeLayout : ViewGroup
     {
@@ -144,28 +142,7 @@ namespace Android.Widget
         }
     }
 
-    public class Space : View
-    {
-        public Space(Context context) : base(context) { }
-        public Space(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 
-    public class RadioGroup : LinearLayout
-    {
-        public RadioGroup(Context context) : base(context) { Orientation = Orientation.Vertical; }
-        public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs) { Orientation = Orientation.Vertical; }
-        public int CheckedRadioButtonId { get; private set; } = -1;
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-        public void Check(int id) { if (FindViewById(id) is CompoundButton b) b.Checked = true; else SetChecked(id); }
-        internal void ChildChecked(CompoundButton b)
-        {
-            if (!b.Checked) return;
-            for (int i = 0; i < ChildCount; i++) if (GetChildAt(i) is RadioButton r && r != b) r.Checked = false;
-            SetChecked(b.Id);
-        }
-        void SetChecked(int id) { if (CheckedRadioButtonId == id) return; CheckedRadioButtonId = id; CheckedChange?.Invoke(this, new CheckedChangeEventArgs(this, id)); }
-        public class CheckedChangeEventArgs : EventArgs { public CheckedChangeEventArgs(RadioGroup group, int checkedId) { Group = group; CheckedId = checkedId; } public RadioGroup Group { get; } public int CheckedId { get; } }
-    }
 
     public class ScrollView : FrameLayout
     {
@@ -262,33 +239,8 @@ namespace Android.Widget
         public int Min { get; set; }
     }
 
-    public abstract class AbsSeekBar : ProgressBar
-    {
-        protected AbsSeekBar(Context context) : base(context) { }
-        protected AbsSeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Drawable Thumb { get; set; }
-    }
 
-    public class SeekBar : AbsSeekBar
-    {
-        public SeekBar(Context context) : base(context) { }
-        public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public override int Progress { get => base.Progress; set { base.Progress = value; ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, base.Progress, false)); } }
-        public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-        public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
-        public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
-        public void UserSeek(int value) { StartTrackingTouch?.Invoke(this, new StartTrackingTouchEventArgs(this)); base.Progress = value; ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, base.Progress, true)); StopTrackingTouch?.Invoke(this, new StopTrackingTouchEventArgs(this)); }
-        public class ProgressChangedEventArgs : EventArgs { public ProgressChangedEventArgs(SeekBar s, int p, bool u) { SeekBar = s; Progress = p; FromUser = u; } public SeekBar SeekBar { get; } public int Progress { get; } public bool FromUser { get; } }
-        public class StartTrackingTouchEventArgs : EventArgs { public StartTrackingTouchEventArgs(SeekBar s) { SeekBar = s; } public SeekBar SeekBar { get; } }
-        public class StopTrackingTouchEventArgs : EventArgs { public StopTrackingTouchEventArgs(SeekBar s) { SeekBar = s; } public SeekBar SeekBar { get; } }
-    }
 
-    public class RatingBar : AbsSeekBar
-    {
-        public RatingBar(Context context) : base(context) { }
-        public RatingBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public float Rating { get; set; }
-    }
 
     public class Toast : Java.Lang.Object
     {

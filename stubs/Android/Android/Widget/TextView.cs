@@ -123,7 +123,6 @@ namespace Android.Widget
         public int SelectionEnd { get; private set; }
         public bool TextIsSelectable { get; set; }
         public void SetAutoSizeTextTypeUniformWithConfiguration(int min, int max, int step, int unit) { }
-        IInputFilter[] filters = new IInputFilter[0];
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
         internal void Select(int start, int stop) { SelectionStart = start; SelectionEnd = stop; }
 
@@ -146,11 +145,9 @@ namespace Android.Widget
             public ImeAction ActionId { get; }
             public KeyEvent Event { get; }
         }
-        public interface IOnEditorActionListener : IJavaObject { bool OnEditorAction(TextView v, ImeAction actionId, KeyEvent e); }
     }
 
     public enum PaintFlags { AntiAlias = 1, UnderlineText = 8, StrikeThruText = 16, FakeBoldText = 32 }
-    [Flags] public enum MatchOptions { WebUrls = 1, EmailAddresses = 2, PhoneNumbers = 4, MapAddresses = 8, All = 15 }
 
     public class EditText : TextView
     {
@@ -195,16 +192,6 @@ namespace Android.Widget
         public string Error { get; set; }
     }
 
-    public class AutoCompleteTextView : EditText
-    {
-        public AutoCompleteTextView(Context context) : base(context) { }
-        public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public IListAdapter Adapter { get; set; }
-        public int Threshold { get; set; } = 2;
-        public void SetAdapter<T>(T adapter) where T : IListAdapter => Adapter = adapter;
-        public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
-        public void PerformItemClick(View view, int position, long id) => ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(null, view, position, id));
-    }
 
     public class Button : TextView
     {
@@ -224,7 +211,7 @@ namespace Android.Widget
         public virtual bool Checked
         {
             get => isChecked;
-            set { if (isChecked == value) return; isChecked = value; CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value)); (Parent as RadioGroup)?.ChildChecked(this); }
+            set { if (isChecked == value) return; isChecked = value; CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value)); }
         }
         public virtual void Toggle() => Checked = !Checked;
         public override bool PerformClick() { Toggle(); return base.PerformClick(); }
@@ -233,7 +220,6 @@ namespace Android.Widget
         public void SetButtonDrawable(int resid) => ButtonDrawable = resid == 0 ? null : Resources.GetDrawable(resid);
         public void SetButtonDrawable(Drawable d) => ButtonDrawable = d;
         public class CheckedChangeEventArgs : EventArgs { public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; } public bool IsChecked { get; } }
-        public interface IOnCheckedChangeListener : IJavaObject { void OnCheckedChanged(CompoundButton buttonView, bool isChecked); }
     }
 
     public interface ICheckable : IJavaObject
@@ -242,11 +228,6 @@ namespace Android.Widget
         void Toggle();
     }
 
-    public class CheckBox : CompoundButton
-    {
-        public CheckBox(Context context) : base(context) { }
-        public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 
     public class Switch : CompoundButton
     {
@@ -254,24 +235,6 @@ namespace Android.Widget
         public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    public class ToggleButton : CompoundButton
-    {
-        public ToggleButton(Context context) : base(context) { }
-        public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 
-    public class RadioButton : CompoundButton
-    {
-        public RadioButton(Context context) : base(context) { }
-        public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public override void Toggle() { if (!Checked) Checked = true; }
-    }
 
-    public class CheckedTextView : TextView, ICheckable
-    {
-        public CheckedTextView(Context context) : base(context) { }
-        public CheckedTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public bool Checked { get; set; }
-        public void Toggle() => Checked = !Checked;
-    }
 }

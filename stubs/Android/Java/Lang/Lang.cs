@@ -24,9 +24,6 @@ namespace Java.Lang
         string ToString();
     }
 
-    public static class CharSequenceExtensions
-    {
-    }
 
     public sealed class String : Object, ICharSequence, IComparable
     {

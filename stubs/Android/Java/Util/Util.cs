@@ -55,9 +55,6 @@ namespace Java.Util
         public Java.Lang.Object NextElement() => items.Dequeue();
     }
 
-    public static class UUID
-    {
-    }
 }
 
 namespace Java.Util.Concurrent
@@ -75,9 +72,7 @@ namespace Java.Util.Concurrent
 
 namespace Java.Util.Concurrent
 {
-    public interface IExecutor : IJavaObject { void Execute(Java.Lang.IRunnable command); }
-    public interface IExecutorService : IExecutor { void Shutdown(); }
-    public interface IScheduledExecutorService : IExecutorService { }
+    public interface IScheduledExecutorService : IJavaObject { }
 }
 
 namespace Java.Util.Concurrent.Atomic

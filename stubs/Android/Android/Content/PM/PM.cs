@@ -10,17 +10,7 @@ namespace Android.Content.PM
     [Flags] public enum ConfigChanges { Mcc = 1, Mnc = 2, Locale = 4, Touchscreen = 8, Keyboard = 16, KeyboardHidden = 32, Navigation = 64, Orientation = 128, ScreenLayout = 256, UiMode = 512, ScreenSize = 1024, SmallestScreenSize = 2048, Density = 4096, LayoutDirection = 8192, FontScale = 1073741824 }
     [Flags] public enum PackageInfoFlags { Activities = 1, MetaData = 128, Signatures = 64, SigningCertificates = 134217728 }
 
-    public class PackageItemInfo : Java.Lang.Object
-    {
-        public string PackageName { get; set; }
-        public string Name { get; set; }
-        public Android.OS.Bundle MetaData { get; set; } = new Android.OS.Bundle();
-    }
 
-    public class ApplicationInfo : PackageItemInfo
-    {
-        public int Flags { get; set; }
-    }
 
     public class PackageInfo : Java.Lang.Object
     {
@@ -28,15 +18,9 @@ namespace Android.Content.PM
         public string VersionName { get; set; }
         public int VersionCode { get; set; }
         public long LongVersionCode { get; set; }
-        public ApplicationInfo ApplicationInfo { get; set; }
     }
 
-    public class ResolveInfo : Java.Lang.Object
-    {
-        public ActivityInfo ActivityInfo { get; set; }
-    }
 
-    public class ActivityInfo : PackageItemInfo { }
 
     public class PackageManager : Java.Lang.Object
     {
@@ -50,14 +34,11 @@ namespace Android.Content.PM
         public PackageInfo GetPackageInfo(string packageName, int flags)
         {
             if (packageName != Android.App.Application.PackageNameValue && !InstalledPackages.Contains(packageName)) throw new NameNotFoundException(packageName);
-            return new PackageInfo { PackageName = packageName, VersionName = VersionName, VersionCode = VersionCode, LongVersionCode = VersionCode, ApplicationInfo = new ApplicationInfo { PackageName = packageName } };
+            return new PackageInfo { PackageName = packageName, VersionName = VersionName, VersionCode = VersionCode, LongVersionCode = VersionCode };
         }
-        public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => GetPackageInfo(packageName, flags).ApplicationInfo;
         public Permission CheckPermission(string permName, string packageName) => GrantedPermissions.Contains(permName) ? Permission.Granted : Permission.Denied;
         public bool HasSystemFeature(string name) => false;
         public Intent GetLaunchIntentForPackage(string packageName) => InstalledPackages.Contains(packageName) ? new Intent(Intent.ActionMain).SetPackage(packageName) : null;
-        public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) => new List<ResolveInfo>();
-        public ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags) => null;
 
         public class NameNotFoundException : Java.Lang.Exception
         {

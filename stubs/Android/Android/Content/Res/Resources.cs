@@ -13,16 +13,14 @@ using Android.Util;
 namespace Android.Content.Res
 {
     public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2, Square = 3 }
-    [Flags] public enum UiMode { NightUndefined = 0, NightNo = 16, NightYes = 32, NightMask = 48 }
 
     public class Configuration : Java.Lang.Object
     {
         public Configuration() { }
-        public Configuration(Configuration o) { Orientation = o.Orientation; Locale = o.Locale; FontScale = o.FontScale; UiMode = o.UiMode; ScreenWidthDp = o.ScreenWidthDp; ScreenHeightDp = o.ScreenHeightDp; SmallestScreenWidthDp = o.SmallestScreenWidthDp; DensityDpi = o.DensityDpi; }
+        public Configuration(Configuration o) { Orientation = o.Orientation; Locale = o.Locale; FontScale = o.FontScale; ScreenWidthDp = o.ScreenWidthDp; ScreenHeightDp = o.ScreenHeightDp; SmallestScreenWidthDp = o.SmallestScreenWidthDp; DensityDpi = o.DensityDpi; }
         public Orientation Orientation { get; set; } = Orientation.Portrait;
         public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
         public float FontScale { get; set; } = 1f;
-        public UiMode UiMode { get; set; } = UiMode.NightNo;
         public int ScreenWidthDp { get; set; } = 360;
         public int ScreenHeightDp { get; set; } = 640;
         public int SmallestScreenWidthDp { get; set; } = 360;

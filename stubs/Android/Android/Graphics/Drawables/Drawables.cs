@@ -21,7 +21,6 @@ namespace Android.Graphics.Drawables
         public int[] State { get; private set; } = new int[0];
         public int Level { get; private set; }
         public bool IsVisible { get; private set; } = true;
-        public ICallback Callback { get; set; }
         public virtual int Opacity => -3;
         public void SetBounds(int left, int top, int right, int bottom) { Bounds = new Rect(left, top, right, bottom); OnBoundsChange(Bounds); }
         public void SetBounds(Rect r) => SetBounds(r.Left, r.Top, r.Right, r.Bottom);
@@ -34,12 +33,6 @@ namespace Android.Graphics.Drawables
         public void ClearColorFilter() => ColorFilter = null;
         public virtual void SetTint(int tintColor) => TintList = ColorStateList.ValueOf(new Color(tintColor));
         public virtual bool SetVisible(bool visible, bool restart) { IsVisible = visible; return true; }
-        public interface ICallback : Android.Runtime.IJavaObject { void InvalidateDrawable(Drawable who); }
-        public class ConstantState : Java.Lang.Object
-        {
-            readonly Drawable d;
-            internal ConstantState(Drawable d) { this.d = d; }
-        }
         public static Drawable CreateFromPath(string pathName) => Android.Graphics.BitmapFactory.DecodeFile(pathName) is Bitmap b ? new BitmapDrawable(Resources.System, b) : null;
     }
 
@@ -118,26 +111,8 @@ namespace Android.Graphics.Drawables
         public override void Draw(Canvas canvas) { foreach (var l in layers) l.Draw(canvas); }
     }
 
-    public class StateListDrawable : Drawable
-    {
-        readonly List<(int[] state, Drawable d)> states = new List<(int[], Drawable)>();
-        public Drawable Current { get { foreach (var (s, d) in states) if (Array.TrueForAll(s, x => x < 0 ? Array.IndexOf(State, -x) < 0 : Array.IndexOf(State, x) >= 0)) return d; return null; } }
-        public override void Draw(Canvas canvas) => Current?.Draw(canvas);
-    }
 
-    public class InsetDrawable : Drawable
-    {
-        public InsetDrawable(Drawable drawable, int inset) { Drawable = drawable; }
-        public InsetDrawable(Drawable drawable, int l, int t, int r, int b) { Drawable = drawable; }
-        public Drawable Drawable { get; }
-    }
 
-    public class RippleDrawable : LayerDrawable
-    {
-        public RippleDrawable(ColorStateList color, Drawable content, Drawable mask) : base(content == null ? new Drawable[0] : new[] { content }) { Color = color; }
-        public ColorStateList Color { get; private set; }
-        public void SetColor(ColorStateList color) => Color = color;
-    }
 
     public class TransitionDrawable : LayerDrawable
     {
@@ -147,21 +122,7 @@ namespace Android.Graphics.Drawables
         public void ReverseTransition(int durationMillis) { }
     }
 
-    public class AnimationDrawable : Drawable
-    {
-        readonly List<Drawable> frames = new List<Drawable>();
-        public bool IsRunning { get; private set; }
-        public bool OneShot { get; set; }
-        public void Start() => IsRunning = true;
-        public void Stop() => IsRunning = false;
-    }
 
-    public interface IAnimatable : Android.Runtime.IJavaObject
-    {
-        bool IsRunning { get; }
-        void Start();
-        void Stop();
-    }
 }
 
 namespace Android.Graphics.Drawables.Shapes
@@ -175,15 +136,9 @@ namespace Android.Graphics.Drawables.Shapes
         public virtual void GetOutline(Outline outline) => outline.SetRect(0, 0, (int)Width, (int)Height);
     }
     public class RectShape : Shape { }
-    public class OvalShape : RectShape { }
     public class RoundRectShape : RectShape
     {
         public RoundRectShape(float[] outerRadii, RectF inset, float[] innerRadii) { OuterRadii = outerRadii; }
         public float[] OuterRadii { get; }
-    }
-    public class PathShape : Shape
-    {
-        public PathShape(Path path, float stdWidth, float stdHeight) { Path = path; }
-        public Path Path { get; }
     }
 }

@@ -14,10 +14,7 @@ namespace Android.Views.Animations
     public abstract class BaseInterpolator : Java.Lang.Object, IInterpolator { public abstract float GetInterpolation(float input); }
     public class LinearInterpolator : BaseInterpolator { public LinearInterpolator() { } public LinearInterpolator(Context c, Android.Util.IAttributeSet a) { } public override float GetInterpolation(float t) => t; }
     public class AccelerateInterpolator : BaseInterpolator { readonly float f; public AccelerateInterpolator() : this(1f) { } public AccelerateInterpolator(float factor) { f = factor; } public override float GetInterpolation(float t) => (float)Math.Pow(t, 2 * f); }
-    public class DecelerateInterpolator : BaseInterpolator { readonly float f; public DecelerateInterpolator() : this(1f) { } public DecelerateInterpolator(float factor) { f = factor; } public override float GetInterpolation(float t) => 1 - (float)Math.Pow(1 - t, 2 * f); }
     public class AccelerateDecelerateInterpolator : BaseInterpolator { public override float GetInterpolation(float t) => (float)(Math.Cos((t + 1) * Math.PI) / 2 + 0.5); }
-    public class OvershootInterpolator : BaseInterpolator { public OvershootInterpolator() { } public OvershootInterpolator(float tension) { } public override float GetInterpolation(float t) { t -= 1; return t * t * (3 * t + 2) + 1; } }
-    public class BounceInterpolator : BaseInterpolator { public override float GetInterpolation(float t) => t; }
 
     public class Transformation : Java.Lang.Object
     {
@@ -44,7 +41,6 @@ namespace Android.Views.Animations
         public void SetAnimationListener(IAnimationListener listener) => this.listener = listener;
         public event EventHandler<AnimationStartEventArgs> AnimationStart;
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
-        public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
         public virtual void Initialize(int width, int height, int parentWidth, int parentHeight) { }
         protected virtual void ApplyTransformation(float interpolatedTime, Transformation t) { }
         public void Start() { }
@@ -76,7 +72,6 @@ namespace Android.Views.Animations
         }
         public class AnimationStartEventArgs : EventArgs { public AnimationStartEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
         public class AnimationEndEventArgs : EventArgs { public AnimationEndEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
-        public class AnimationRepeatEventArgs : EventArgs { public AnimationRepeatEventArgs(Animation a) { Animation = a; } public Animation Animation { get; } }
     }
 
     public class AlphaAnimation : Animation
@@ -99,13 +94,6 @@ namespace Android.Views.Animations
         }
     }
 
-    public class ScaleAnimation : Animation
-    {
-        readonly float toX, toY;
-        public ScaleAnimation(float fromX, float toX, float fromY, float toY) { this.toX = toX; this.toY = toY; }
-        public ScaleAnimation(float fromX, float toX, float fromY, float toY, Dimension pivotXType, float pivotXValue, Dimension pivotYType, float pivotYValue) : this(fromX, toX, fromY, toY) { }
-        internal override void Apply(View view) { view.ScaleX = toX; view.ScaleY = toY; }
-    }
 
     public class RotateAnimation : Animation
     {
