@@ -198,6 +198,8 @@ namespace Android.Content
     }
 
 
+    public class ClipData : Java.Lang.Object { }
+
     public class ActivityNotFoundException : Java.Lang.RuntimeException
     {
         public ActivityNotFoundException() { }

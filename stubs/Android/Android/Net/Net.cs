@@ -171,6 +171,32 @@ namespace Android.Provider
     }
 }
 
+namespace Android.Provider
+{
+    public static class ContactsContract
+    {
+        public static class Contacts { }
+    }
+}
+
+namespace Android.Text.Format
+{
+    public static class DateUtils { }
+}
+
+namespace Android.App.Roles
+{
+    public class RoleManager : Java.Lang.Object { }
+}
+
+namespace Android.Views.ContentCaptures
+{
+    public class ContentCaptureManager : Java.Lang.Object
+    {
+        public bool ContentCaptureEnabled { get; set; } = true;
+    }
+}
+
 namespace Android.Locations
 {
     public class Location : Java.Lang.Object

@@ -104,7 +104,7 @@ namespace Android.Views
         public virtual void SetPaddingRelative(int start, int top, int end, int bottom) => SetPadding(start, top, end, bottom);
         public virtual int ScrollX { get; set; }
         public virtual int ScrollY { get; set; }
-        public virtual void ScrollTo(int x, int y) { ScrollX = x; ScrollY = y; }
+        public virtual void ScrollTo(int x, int y) { int ox = ScrollX, oy = ScrollY; ScrollX = x; ScrollY = y; if (ox != x || oy != y) OnScrollChanged(x, y, ox, oy); }
         public virtual void ScrollBy(int x, int y) => ScrollTo(ScrollX + x, ScrollY + y);
         public virtual bool CanScrollVertically(int direction) => false;
         public virtual bool CanScrollHorizontally(int direction) => false;

@@ -232,6 +232,9 @@ namespace Android.Widget
             return base.PerformItemClick(view, position, id);
         }
         public void SmoothScrollToPosition(int position) => SetSelection(position);
+        public event EventHandler<ScrollEventArgs> Scroll;
+        protected override void OnScrollChanged(int l, int t, int oldl, int oldt) { base.OnScrollChanged(l, t, oldl, oldt); Scroll?.Invoke(this, new ScrollEventArgs(this, 0, ChildCount, Count)); }
+        public class ScrollEventArgs : EventArgs { public ScrollEventArgs(AbsListView v, int first, int count, int total) { View = v; FirstVisibleItem = first; VisibleItemCount = count; TotalItemCount = total; } public AbsListView View { get; } public int FirstVisibleItem { get; } public int VisibleItemCount { get; } public int TotalItemCount { get; } }
     }
 
 

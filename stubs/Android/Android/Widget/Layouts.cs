@@ -152,7 +152,6 @@ namespace Android.Widget
         protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public bool FillViewport { get; set; }
         public bool SmoothScrollingEnabled { get; set; } = true;
-        public override void ScrollTo(int x, int y) { int ox = ScrollX, oy = ScrollY; base.ScrollTo(x, y); if (ox != x || oy != y) OnScrollChanged(x, y, ox, oy); }
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
         public void SmoothScrollBy(int dx, int dy) => ScrollTo(ScrollX + dx, ScrollY + dy);
         public bool FullScroll(FocusSearchDirection direction) { ScrollTo(0, direction == FocusSearchDirection.Down ? Math.Max(0, (GetChildAt(0)?.Height ?? 0) - Height) : 0); return true; }
@@ -167,7 +166,6 @@ namespace Android.Widget
         protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public bool FillViewport { get; set; }
         public bool SmoothScrollingEnabled { get; set; } = true;
-        public override void ScrollTo(int x, int y) { int ox = ScrollX, oy = ScrollY; base.ScrollTo(x, y); if (ox != x || oy != y) OnScrollChanged(x, y, ox, oy); }
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
         public void SmoothScrollBy(int dx, int dy) => ScrollTo(ScrollX + dx, ScrollY + dy);
         public bool FullScroll(FocusSearchDirection direction) { ScrollTo(direction == FocusSearchDirection.Right ? Math.Max(0, (GetChildAt(0)?.Width ?? 0) - Width) : 0, 0); return true; }

@@ -1,6 +1,8 @@
 // Stand-in for Mono.Android's Android.Content.PM: package manager, package info and the manifest enums.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
 
 namespace Android.Content.PM
 {
@@ -22,8 +24,22 @@ namespace Android.Content.PM
 
 
 
+    public class ApplicationInfo : Java.Lang.Object
+    {
+        public string PackageName { get; set; }
+        public Android.OS.Bundle MetaData { get; set; }
+    }
+
+    public class ResolveInfo : Java.Lang.Object
+    {
+        public string ResolvePackageName { get; set; }
+    }
+
     public class PackageManager : Java.Lang.Object
     {
+        public static readonly List<(string action, string package)> Handlers = new List<(string, string)>();
+        public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) =>
+            Handlers.Where(h => h.action == intent.Action).Select(h => new ResolveInfo { ResolvePackageName = h.package }).ToList();
         public const string FeatureCameraFlash = "android.hardware.camera.flash";
         public static string VersionName { get; set; } = "1.0";
         public static int VersionCode { get; set; } = 1;
@@ -35,6 +51,16 @@ namespace Android.Content.PM
         {
             if (packageName != Android.App.Application.PackageNameValue && !InstalledPackages.Contains(packageName)) throw new NameNotFoundException(packageName);
             return new PackageInfo { PackageName = packageName, VersionName = VersionName, VersionCode = VersionCode, LongVersionCode = VersionCode };
+        }
+        public static string ManifestPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml");
+        public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags)
+        {
+            GetPackageInfo(packageName, flags);
+            var meta = new Android.OS.Bundle();
+            XNamespace a = "http://schemas.android.com/apk/res/android";
+            if (System.IO.File.Exists(ManifestPath))
+                foreach (var e in XDocument.Load(ManifestPath).Descendants("meta-data")) meta.PutString((string)e.Attribute(a + "name"), (string)e.Attribute(a + "value"));
+            return new ApplicationInfo { PackageName = packageName, MetaData = meta };
         }
         public Permission CheckPermission(string permName, string packageName) => GrantedPermissions.Contains(permName) ? Permission.Granted : Permission.Denied;
         public bool HasSystemFeature(string name) => false;
