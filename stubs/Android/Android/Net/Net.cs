@@ -197,6 +197,21 @@ namespace Android.Views.ContentCaptures
     }
 }
 
+namespace Android.Media.Session
+{
+    public class MediaSession : Java.Lang.Object { }
+}
+
+namespace Android.Nfc
+{
+    public class NfcAdapter : Java.Lang.Object { }
+}
+
+namespace Android.Annotation
+{
+    public class TargetApiAttribute : Attribute { }
+}
+
 namespace Android.Locations
 {
     public class Location : Java.Lang.Object
