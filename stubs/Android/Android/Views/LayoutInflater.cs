@@ -83,7 +83,7 @@ namespace Android.Views
                 {
                     if (a.IsDynamic) continue;
                     Type[] ts;
-                    try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException x) { ts = x.Types.Where(y => y != null).ToArray(); }
+                    try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException x) { ts = x.Types.Where(y => y != null).ToArray(); } catch (Exception) { continue; }
                     t = ts.FirstOrDefault(y => typeof(View).IsAssignableFrom(y) && (candidates.Any(c => string.Equals(y.FullName, c, StringComparison.OrdinalIgnoreCase))
                         || string.Equals(y.GetCustomAttribute<RegisterAttribute>(false)?.Name, javaName, StringComparison.OrdinalIgnoreCase)));
                     if (t != null) break;

@@ -79,10 +79,14 @@ namespace Java.Lang
         public static Class ForName(string name)
         {
             foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                foreach (var t in a.GetTypes())
+                foreach (var t in a.IsDynamic ? Type.EmptyTypes : Types(a))
                     if (string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase) || RegisteredName(t) == name.Replace('.', '/'))
                         return new Class(t);
             throw new ClassNotFoundException(name);
+        }
+        static Type[] Types(System.Reflection.Assembly a)
+        {
+            try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return Array.FindAll(e.Types, t => t != null); } catch (System.Exception) { return Type.EmptyTypes; }
         }
         static string RegisteredName(Type t) => ((RegisterAttribute)Attribute.GetCustomAttribute(t, typeof(RegisterAttribute), false))?.Name;
         public string Name => RegisteredName(Type)?.Replace('/', '.') ?? Type.FullName;

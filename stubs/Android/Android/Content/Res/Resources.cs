@@ -56,7 +56,7 @@ namespace Android.Content.Res
         {
             if (a.IsDynamic || a == typeof(Resources).Assembly) return;
             Type[] ts;
-            try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException e) { ts = e.Types.Where(t => t != null).ToArray(); }
+            try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException e) { ts = e.Types.Where(t => t != null).ToArray(); } catch (Exception) { return; }
             lock (classes)
                 foreach (var t in ts)
                     if (t.Name == "Resource" && t.IsClass && t.GetNestedType("Id") != null && !classes.Contains(t)) { classes.Add(t); byAssembly.TryAdd(a, t); }
