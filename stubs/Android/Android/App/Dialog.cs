@@ -25,7 +25,6 @@ namespace Android.App
         public Window Window => window ??= new Window(Context);
         public bool IsShowing { get; private set; }
         public bool Cancelable { get; private set; } = true;
-        public Activity OwnerActivity { get; set; }
         public event EventHandler DismissEvent;
         public event EventHandler CancelEvent;
         public event EventHandler ShowEvent;
@@ -53,7 +52,6 @@ namespace Android.App
         public virtual void SetTitle(int titleId) => Title = Context.GetString(titleId);
         public string Title { get; protected set; }
         public void SetCancelable(bool flag) => Cancelable = flag;
-        public void SetCanceledOnTouchOutside(bool cancel) { }
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
         protected virtual void OnStop() { }
@@ -131,10 +129,8 @@ namespace Android.App
             public Builder SetCancelable(bool cancelable) { dialog.SetCancelable(cancelable); return this; }
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.AddButton(DialogButtonType.Positive, text, handler); return this; }
             public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(S(textId), handler);
-            public Builder SetPositiveButton(string text, IDialogInterfaceOnClickListener l) => SetPositiveButton(text, (s, e) => l?.OnClick(dialog, e.Which));
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.AddButton(DialogButtonType.Negative, text, handler); return this; }
             public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(S(textId), handler);
-            public Builder SetNegativeButton(string text, IDialogInterfaceOnClickListener l) => SetNegativeButton(text, (s, e) => l?.OnClick(dialog, e.Which));
             public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.AddButton(DialogButtonType.Neutral, text, handler); return this; }
             public Builder SetNeutralButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNeutralButton(S(textId), handler);
             public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { dialog.Items = items; dialog.itemHandler = (s, e) => { handler?.Invoke(s, e); dialog.Dismiss(); }; return this; }
@@ -152,7 +148,6 @@ namespace Android.App
         }
     }
 
-    public enum DownloadStatus { Pending = 1, Running = 2, Paused = 4, Successful = 8, Failed = 16 }
     [Flags] public enum DownloadNetwork { Mobile = 1, Wifi = 2 }
     public enum DownloadVisibility { Visible = 0, VisibleNotifyCompleted = 1, Hidden = 2, VisibleNotifyOnlyCompletion = 3 }
 
@@ -211,7 +206,6 @@ namespace Android.App
         PendingIntent(Intent intent) { Intent = intent; }
         public Intent Intent { get; }
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(intent);
-        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(intent);
         public void Send() => Application.Context.StartActivity(Intent);
     }
 
@@ -236,9 +230,7 @@ namespace Android.App
     {
         static readonly List<NotificationChannel> channels = new List<NotificationChannel>();
         public IList<NotificationChannel> NotificationChannels { get { lock (channels) return channels.ToArray(); } }
-        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) { channels.RemoveAll(c => c.Id == channel.Id); channels.Add(channel); } }
         public bool AreNotificationsEnabled() => true;
         public void Cancel(int id) { }
-        public void CancelAll() { }
     }
 }

@@ -16,7 +16,6 @@ namespace Android.Views
     [Flags] public enum WindowManagerFlags { DimBehind = 2, BlurBehind = 4, NotFocusable = 8, NotTouchable = 16, KeepScreenOn = 128, LayoutInScreen = 256, LayoutNoLimits = 512, Fullscreen = 1024, ForceNotFullscreen = 2048, Secure = 8192, TranslucentStatus = 67108864, TranslucentNavigation = 134217728, DrawsSystemBarBackgrounds = int.MinValue }
     [Flags] public enum SoftInput { StateUnspecified = 0, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, AdjustUnspecified = 0, AdjustResize = 16, AdjustPan = 32, AdjustNothing = 48, MaskAdjust = 240, MaskState = 15 }
     [Flags] public enum ShowAsAction { Never = 0, IfRoom = 1, Always = 2, WithText = 4, CollapseActionView = 8 }
-    public enum WindowFeatures { NoTitle = 1, ActionBar = 8, ContentTransitions = 12, ActivityTransitions = 13 }
 
     public class MotionEvent : Java.Lang.Object
     {
@@ -26,7 +25,6 @@ namespace Android.Views
         public static MotionEvent Obtain(MotionEvent o) => Obtain(o.DownTime, o.EventTime, o.Action, o.x, o.y, 0);
         public MotionEventActions Action { get; set; }
         public MotionEventActions ActionMasked => Action & MotionEventActions.Mask;
-        public int ActionIndex => 0;
         public long DownTime { get; private set; }
         public long EventTime { get; private set; }
         public float RawX { get; private set; }
@@ -36,10 +34,6 @@ namespace Android.Views
         public float GetY() => y;
         public float GetX(int pointerIndex) => x;
         public float GetY(int pointerIndex) => y;
-        public int GetPointerId(int pointerIndex) => 0;
-        public int FindPointerIndex(int pointerId) => pointerId == 0 ? 0 : -1;
-        public void SetLocation(float x, float y) { this.x = x; this.y = y; }
-        public void OffsetLocation(float dx, float dy) { x += dx; y += dy; }
         public void Recycle() { }
     }
 
@@ -95,7 +89,11 @@ namespace Android.Views
         bool HasVisibleItems { get; }
     }
 
-    public interface ISubMenu : IMenu { }
+
+    public static class MenuItemExtensions
+    {
+        public static IMenuItem SetContentDescription(this IMenuItem item, string contentDescription) => item.SetContentDescription(contentDescription == null ? null : new Java.Lang.String(contentDescription));
+    }
 
     public class Menu : Java.Lang.Object, IMenu
     {
@@ -181,8 +179,6 @@ namespace Android.Views
 
     public class Display : Java.Lang.Object
     {
-        public int DisplayId => 0;
-        public SurfaceOrientation Rotation => SurfaceOrientation.Rotation0;
         public void GetMetrics(DisplayMetrics outMetrics) => outMetrics.SetTo(Content.Res.Resources.System.DisplayMetrics);
         public void GetRealMetrics(DisplayMetrics outMetrics) => GetMetrics(outMetrics);
         public void GetSize(Point outSize) { var m = Content.Res.Resources.System.DisplayMetrics; outSize.Set(m.WidthPixels, m.HeightPixels); }
@@ -191,7 +187,6 @@ namespace Android.Views
         public int Height => Content.Res.Resources.System.DisplayMetrics.HeightPixels;
     }
 
-    public enum SurfaceOrientation { Rotation0 = 0, Rotation90 = 1, Rotation180 = 2, Rotation270 = 3 }
 
     public class Window : Java.Lang.Object
     {
@@ -205,21 +200,13 @@ namespace Android.Views
         public int StatusBarColor { get; private set; }
         public int NavigationBarColor { get; private set; }
         public View CurrentFocus => DecorView.FindFocus();
-        public IWindowInsetsController InsetsController => null;
-        public void SetStatusBarColor(Color color) => StatusBarColor = color.ToArgb();
-        public void SetNavigationBarColor(Color color) => NavigationBarColor = color.ToArgb();
         public void SetSoftInputMode(SoftInput mode) => Attributes.SoftInputMode = mode;
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask);
         public void AddFlags(WindowManagerFlags flags) => Attributes.Flags |= flags;
-        public void ClearFlags(WindowManagerFlags flags) => Attributes.Flags &= ~flags;
         public void SetLayout(int width, int height) { Attributes.Width = width; Attributes.Height = height; }
         public void SetGravity(GravityFlags gravity) => Attributes.Gravity = gravity;
         public void SetBackgroundDrawable(Drawable d) => DecorView.Background = d;
-        public void SetBackgroundDrawableResource(int id) => DecorView.SetBackgroundResource(id);
-        public void SetDimAmount(float amount) => Attributes.DimAmount = amount;
-        public bool RequestFeature(WindowFeatures feature) => true;
         public void SetDecorFitsSystemWindows(bool decorFitsSystemWindows) { }
-        public void SetWindowAnimations(int resId) => Attributes.WindowAnimations = resId;
         public View FindViewById(int id) => DecorView.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => DecorView.FindViewById<T>(id);
 
@@ -234,19 +221,9 @@ namespace Android.Views
         sealed class ViewGroupContent : Widget.FrameLayout { public ViewGroupContent(Context c) : base(c) { } }
     }
 
-    public interface IWindowInsetsController : IJavaObject
-    {
-        void Hide(int types);
-        void Show(int types);
-        void SetSystemBarsAppearance(int appearance, int mask);
-    }
 
     public class WindowInsets : Java.Lang.Object
     {
-        public int SystemWindowInsetTop => 0;
-        public int SystemWindowInsetBottom => 0;
-        public int SystemWindowInsetLeft => 0;
-        public int SystemWindowInsetRight => 0;
         public bool IsVisible(int typeMask) => false;
         public Insets GetInsets(int typeMask) => Insets.None;
     }
@@ -267,19 +244,12 @@ namespace Android.Views
         public float ScaleFactor { get; private set; } = 1f;
         public float FocusX { get; private set; }
         public float FocusY { get; private set; }
-        public bool IsInProgress => false;
         public bool OnTouchEvent(MotionEvent e) { FocusX = e.GetX(); FocusY = e.GetY(); return true; }
         public interface IOnScaleGestureListener : IJavaObject
         {
             bool OnScale(ScaleGestureDetector detector);
             bool OnScaleBegin(ScaleGestureDetector detector);
             void OnScaleEnd(ScaleGestureDetector detector);
-        }
-        public class SimpleOnScaleGestureListener : Java.Lang.Object, IOnScaleGestureListener
-        {
-            public virtual bool OnScale(ScaleGestureDetector detector) => false;
-            public virtual bool OnScaleBegin(ScaleGestureDetector detector) => true;
-            public virtual void OnScaleEnd(ScaleGestureDetector detector) { }
         }
     }
 
@@ -318,18 +288,6 @@ namespace Android.Views
             bool OnDoubleTap(MotionEvent e);
             bool OnDoubleTapEvent(MotionEvent e);
             bool OnSingleTapConfirmed(MotionEvent e);
-        }
-        public class SimpleOnGestureListener : Java.Lang.Object, IOnGestureListener, IOnDoubleTapListener
-        {
-            public virtual bool OnDown(MotionEvent e) => false;
-            public virtual bool OnFling(MotionEvent e1, MotionEvent e2, float velocityX, float velocityY) => false;
-            public virtual void OnLongPress(MotionEvent e) { }
-            public virtual bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY) => false;
-            public virtual void OnShowPress(MotionEvent e) { }
-            public virtual bool OnSingleTapUp(MotionEvent e) => false;
-            public virtual bool OnDoubleTap(MotionEvent e) => false;
-            public virtual bool OnDoubleTapEvent(MotionEvent e) => false;
-            public virtual bool OnSingleTapConfirmed(MotionEvent e) => false;
         }
     }
 }

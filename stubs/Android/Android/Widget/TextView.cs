@@ -56,8 +56,6 @@ namespace Android.Widget
         public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
-        public void AddTextChangedListener(ITextWatcher watcher) => watchers.Add(watcher);
-        public void RemoveTextChangedListener(ITextWatcher watcher) => watchers.Remove(watcher);
         public bool OnEditorAction(ImeAction action)
         {
             var e = new EditorActionEventArgs(true, action, null);
@@ -68,7 +66,6 @@ namespace Android.Widget
 
         public string Hint { get => HintFormatted?.ToString(); set => HintFormatted = value == null ? null : new Java.Lang.String(value); }
         public Java.Lang.ICharSequence HintFormatted { get; set; }
-        public void SetHint(int resid) => Hint = Resources.GetString(resid);
         public ColorStateList TextColors { get; private set; } = ColorStateList.ValueOf(Color.Black);
         public int CurrentTextColor => TextColors.DefaultColor;
         public void SetTextColor(Color color) => TextColors = ColorStateList.ValueOf(color);
@@ -77,7 +74,6 @@ namespace Android.Widget
         public void SetHintTextColor(Color color) => HintTextColors = ColorStateList.ValueOf(color);
         public void SetHintTextColor(ColorStateList colors) => HintTextColors = colors;
         public ColorStateList LinkTextColors { get; private set; }
-        public void SetLinkTextColor(Color color) => LinkTextColors = ColorStateList.ValueOf(color);
         public virtual float TextSize { get; set; } = 14f * Resources.System.DisplayMetrics.ScaledDensity;
         public void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, Resources.DisplayMetrics);
         public Typeface Typeface { get; set; } = Typeface.Default;
@@ -87,19 +83,14 @@ namespace Android.Widget
         public int MaxLines { get; private set; } = int.MaxValue;
         public int MinLines { get; private set; }
         public virtual void SetMaxLines(int maxLines) => MaxLines = maxLines;
-        public void SetMinLines(int minLines) => MinLines = minLines;
-        public void SetLines(int lines) { MaxLines = MinLines = lines; }
         public void SetSingleLine(bool singleLine) => MaxLines = singleLine ? 1 : int.MaxValue;
         public void SetSingleLine() => SetSingleLine(true);
         public int MaxEms { get; private set; }
         public void SetMaxEms(int maxEms) => MaxEms = maxEms;
-        public void SetEms(int ems) => MaxEms = ems;
         public int MaxWidth { get; private set; } = int.MaxValue;
         public void SetMaxWidth(int maxPixels) => MaxWidth = maxPixels;
         public void SetMaxHeight(int maxPixels) { }
-        public void SetMinWidth(int minPixels) => MinimumWidth = minPixels;
         public TextUtils.TruncateAt Ellipsize { get; set; }
-        public void SetEllipsize(TextUtils.TruncateAt where) => Ellipsize = where;
         public int LineCount => Text.Length == 0 ? 0 : Text.Split('\n').Length;
         public int LineHeight => (int)(TextSize * 1.17f);
         public float LineSpacingExtra { get; private set; }
@@ -108,30 +99,21 @@ namespace Android.Widget
         public float LetterSpacing { get; set; }
         public bool AllCaps { get; private set; }
         public void SetAllCaps(bool allCaps) => AllCaps = allCaps;
-        public void SetIncludeFontPadding(bool includePad) { }
         public InputTypes InputType { get; set; } = InputTypes.ClassText;
-        public void SetRawInputType(InputTypes type) => InputType = type;
         public ImeAction ImeOptions { get; set; }
         public IMovementMethod MovementMethod { get; set; }
-        public ITransformationMethod TransformationMethod { get; set; }
-        public bool LinksClickable { get; set; } = true;
-        public MatchOptions AutoLinkMask { get; set; }
         public PaintFlags PaintFlags { get => (PaintFlags)Paint.Flags; set => Paint.Flags = (Paint.PaintFlags)value; }
         public TextPaint Paint { get; } = new TextPaint();
         Layout layout;
         public Layout Layout => layout ??= new Layout();
         public int CompoundPaddingLeft => PaddingLeft;
         public int CompoundPaddingTop => PaddingTop;
-        public int CompoundPaddingRight => PaddingRight;
-        public int CompoundPaddingBottom => PaddingBottom;
         public int CompoundDrawablePadding { get; set; }
-        public Drawable[] GetCompoundDrawables() => compound;
         Drawable[] compound = new Drawable[4];
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) => compound = new[] { left, top, right, bottom };
         public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) =>
             compound = new[] { D(left), D(top), D(right), D(bottom) };
         Drawable D(int id) => id == 0 ? null : Resources.GetDrawable(id);
-        public void SetCompoundDrawables(Drawable left, Drawable top, Drawable right, Drawable bottom) => compound = new[] { left, top, right, bottom };
         public void SetCompoundDrawablesRelativeWithIntrinsicBounds(Drawable start, Drawable top, Drawable end, Drawable bottom) => compound = new[] { start, top, end, bottom };
         public void SetCompoundDrawablesRelativeWithIntrinsicBounds(int start, int top, int end, int bottom) => SetCompoundDrawablesWithIntrinsicBounds(start, top, end, bottom);
         public int TextAppearance { get; private set; }
@@ -140,14 +122,7 @@ namespace Android.Widget
         public int SelectionStart { get; private set; }
         public int SelectionEnd { get; private set; }
         public bool TextIsSelectable { get; set; }
-        public bool CursorVisible { get; set; } = true;
-        public void SetTextIsSelectable(bool selectable) => TextIsSelectable = selectable;
-        public void SetHorizontallyScrolling(bool whether) { }
         public void SetAutoSizeTextTypeUniformWithConfiguration(int min, int max, int step, int unit) { }
-        public void SetAutoSizeTextTypeWithDefaults(int autoSizeTextType) { }
-        public IInputFilter[] GetFilters() => filters;
-        public void SetFilters(IInputFilter[] filters) => this.filters = filters;
-        IInputFilter[] filters = new IInputFilter[0];
         public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
         internal void Select(int start, int stop) { SelectionStart = start; SelectionEnd = stop; }
 
@@ -170,11 +145,9 @@ namespace Android.Widget
             public ImeAction ActionId { get; }
             public KeyEvent Event { get; }
         }
-        public interface IOnEditorActionListener : IJavaObject { bool OnEditorAction(TextView v, ImeAction actionId, KeyEvent e); }
     }
 
     public enum PaintFlags { AntiAlias = 1, UnderlineText = 8, StrikeThruText = 16, FakeBoldText = 32 }
-    [Flags] public enum MatchOptions { WebUrls = 1, EmailAddresses = 2, PhoneNumbers = 4, MapAddresses = 8, All = 15 }
 
     public class EditText : TextView
     {
@@ -185,7 +158,6 @@ namespace Android.Widget
         public override string Text { get => base.Text; set => TextFormatted = new SpannableStringBuilder(value ?? ""); }
         public void SetSelection(int index) => Select(index, index);
         public void SetSelection(int start, int stop) => Select(start, stop);
-        public void SelectAll() => Select(0, Text.Length);
         public override IInputConnection OnCreateInputConnection(EditorInfo outAttrs)
         {
             if (outAttrs != null) { outAttrs.ImeOptions = ImeOptions; outAttrs.InputType = InputType; }
@@ -218,19 +190,8 @@ namespace Android.Widget
             }
         }
         public string Error { get; set; }
-        public void SetError(string error, Drawable icon) => Error = error;
     }
 
-    public class AutoCompleteTextView : EditText
-    {
-        public AutoCompleteTextView(Context context) : base(context) { }
-        public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public IListAdapter Adapter { get; set; }
-        public int Threshold { get; set; } = 2;
-        public void SetAdapter<T>(T adapter) where T : IListAdapter => Adapter = adapter;
-        public event EventHandler<AdapterView.ItemClickEventArgs> ItemClick;
-        public void PerformItemClick(View view, int position, long id) => ItemClick?.Invoke(this, new AdapterView.ItemClickEventArgs(null, view, position, id));
-    }
 
     public class Button : TextView
     {
@@ -250,19 +211,15 @@ namespace Android.Widget
         public virtual bool Checked
         {
             get => isChecked;
-            set { if (isChecked == value) return; isChecked = value; listener?.OnCheckedChanged(this, value); CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value)); (Parent as RadioGroup)?.ChildChecked(this); }
+            set { if (isChecked == value) return; isChecked = value; CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value)); }
         }
         public virtual void Toggle() => Checked = !Checked;
         public override bool PerformClick() { Toggle(); return base.PerformClick(); }
-        IOnCheckedChangeListener listener;
-        public void SetOnCheckedChangeListener(IOnCheckedChangeListener l) => listener = l;
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-        public ColorStateList ButtonTintList { get; set; }
         public Drawable ButtonDrawable { get; set; }
         public void SetButtonDrawable(int resid) => ButtonDrawable = resid == 0 ? null : Resources.GetDrawable(resid);
         public void SetButtonDrawable(Drawable d) => ButtonDrawable = d;
         public class CheckedChangeEventArgs : EventArgs { public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; } public bool IsChecked { get; } }
-        public interface IOnCheckedChangeListener : IJavaObject { void OnCheckedChanged(CompoundButton buttonView, bool isChecked); }
     }
 
     public interface ICheckable : IJavaObject
@@ -271,38 +228,13 @@ namespace Android.Widget
         void Toggle();
     }
 
-    public class CheckBox : CompoundButton
-    {
-        public CheckBox(Context context) : base(context) { }
-        public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 
     public class Switch : CompoundButton
     {
         public Switch(Context context) : base(context) { }
         public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ColorStateList ThumbTintList { get; set; }
-        public ColorStateList TrackTintList { get; set; }
     }
 
-    public class ToggleButton : CompoundButton
-    {
-        public ToggleButton(Context context) : base(context) { }
-        public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 
-    public class RadioButton : CompoundButton
-    {
-        public RadioButton(Context context) : base(context) { }
-        public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public override void Toggle() { if (!Checked) Checked = true; }
-    }
 
-    public class CheckedTextView : TextView, ICheckable
-    {
-        public CheckedTextView(Context context) : base(context) { }
-        public CheckedTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public bool Checked { get; set; }
-        public void Toggle() => Checked = !Checked;
-    }
 }
