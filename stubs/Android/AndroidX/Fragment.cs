@@ -76,6 +76,23 @@ namespace AndroidX.Fragment.App
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
         public virtual Animation OnCreateAnimation(int transit, bool enter, int nextAnim) => null;
         public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
+        public virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) => OnActivityResult(requestCode, (int)resultCode, data);
+        public void SetEnterSharedElementCallback(AndroidX.Core.App.SharedElementCallback callback) => EnterSharedElementCallback = callback;
+        internal AndroidX.Core.App.SharedElementCallback EnterSharedElementCallback;
+
+        public AndroidX.Activity.Result.ActivityResultLauncher RegisterForActivityResult(AndroidX.Activity.Result.Contract.ActivityResultContract contract, AndroidX.Activity.Result.IActivityResultCallback callback) =>
+            new ResultLauncher(this, callback);
+
+        sealed class ResultLauncher : AndroidX.Activity.Result.ActivityResultLauncher
+        {
+            readonly Fragment _fragment;
+            readonly AndroidX.Activity.Result.IActivityResultCallback _callback;
+
+            public ResultLauncher(Fragment fragment, AndroidX.Activity.Result.IActivityResultCallback callback) => (_fragment, _callback) = (fragment, callback);
+
+            public override void Launch(Java.Lang.Object input) =>
+                _fragment.RequireActivity().StartForResult((Intent)input, (code, data) => _callback.OnActivityResult(new AndroidX.Activity.Result.ActivityResult((int)code, data)));
+        }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
 
         public virtual void StartActivity(Intent intent) => RequireActivity().StartActivity(intent);
@@ -220,6 +237,8 @@ namespace AndroidX.Fragment.App
     {
         FragmentManager _fragments;
         readonly Dictionary<int, Fragment> _pending = new Dictionary<int, Fragment>();
+        readonly Dictionary<int, Action<Result, Intent>> _launched = new Dictionary<int, Action<Result, Intent>>();
+        int _nextRequestCode = 0xFF00;
         internal int HostState;
 
         public FragmentActivity() { }
@@ -231,6 +250,13 @@ namespace AndroidX.Fragment.App
         {
             _pending[requestCode] = fragment;
             StartActivityForResult(intent, requestCode);
+        }
+
+        internal void StartForResult(Intent intent, Action<Result, Intent> onResult)
+        {
+            var code = _nextRequestCode++;
+            _launched[code] = onResult;
+            StartActivityForResult(intent, code);
         }
 
         internal void RequestPermissionsFromFragment(Fragment fragment, string[] permissions, int requestCode)
@@ -255,7 +281,8 @@ namespace AndroidX.Fragment.App
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
-            if (_pending.Remove(requestCode, out var fragment)) fragment.OnActivityResult(requestCode, (int)resultCode, data);
+            if (_pending.Remove(requestCode, out var fragment)) fragment.OnActivityResult(requestCode, resultCode, data);
+            if (_launched.Remove(requestCode, out var onResult)) onResult(resultCode, data);
         }
 
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)

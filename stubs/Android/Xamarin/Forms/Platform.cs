@@ -201,7 +201,7 @@ namespace Xamarin.Forms.Platform.Android
             Label => new LabelRenderer(context),
             Entry => new EntryRenderer(context),
             Editor => new EditorRenderer(context),
-            Image => new ImageRenderer(context),
+            Image => new FastRenderers.ImageRenderer(context),
             Xamarin.Forms.WebView => new WebViewRenderer(context),
             _ => new DefaultRenderer(context),
         };
@@ -534,42 +534,6 @@ namespace Xamarin.Forms.Platform.Android
         }
     }
 
-    public class ImageRenderer : ViewRenderer<Image, ImageView>
-    {
-        public ImageRenderer(Context context) : base(context) { }
-
-        protected override void OnElementChanged(ElementChangedEventArgs<Image> e)
-        {
-            base.OnElementChanged(e);
-            if (e.NewElement == null) return;
-            if (Control == null) SetNativeControl(new ImageView(Context));
-            UpdateSource();
-        }
-
-        protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            base.OnElementPropertyChanged(sender, e);
-            if (e.PropertyName == Image.SourceProperty.PropertyName) UpdateSource();
-        }
-
-        void UpdateSource()
-        {
-            var source = Element.Source;
-            Bumptech.Glide.RequestBuilder builder = source switch
-            {
-                UriImageSource uri => Bumptech.Glide.Glide.With(Context).Load(uri.Uri?.ToString()),
-                FileImageSource file => Bumptech.Glide.Glide.With(Context).Load(new Java.Lang.Integer(Context.Resources.GetIdentifier(System.IO.Path.GetFileNameWithoutExtension(file.File ?? ""), "drawable", Context.PackageName))),
-                _ => null,
-            };
-            if (builder == null)
-            {
-                Control.SetImageDrawable(null);
-                return;
-            }
-            if (global::Android.Glide.Forms.GlideHandler?.Build(Control, source, builder, CancellationToken.None) != true) builder.Into(Control);
-        }
-    }
-
     public class WebViewRenderer : ViewRenderer<Xamarin.Forms.WebView, global::Android.Webkit.WebView>
     {
         public WebViewRenderer(Context context) : base(context) { }
@@ -618,6 +582,88 @@ namespace Xamarin.Forms.Platform.Android
         {
             base.OnPageFinished(view, url);
             if (_renderer.Element is IWebViewController controller) controller.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url, WebNavigationResult.Success));
+        }
+    }
+}
+
+namespace Xamarin.Forms.Platform.Android.FastRenderers
+{
+    public class ImageRenderer : ImageView, IVisualElementRenderer, IEffectControlProvider
+    {
+        public ImageRenderer(Context context) : base(context) { }
+
+        protected ImageView Control => this;
+        public Image Element { get; private set; }
+        VisualElement IVisualElementRenderer.Element => Element;
+        AView IVisualElementRenderer.View => this;
+        public event EventHandler<VisualElementChangedEventArgs> ElementChanged;
+
+        void IVisualElementRenderer.SetElement(VisualElement element)
+        {
+            var old = Element;
+            if (old != null)
+            {
+                old.PropertyChanged -= OnElementPropertyChanged;
+                if (Platform.GetRenderer(old) == this) Platform.SetRenderer(old, null);
+                old.EffectControlProvider = null;
+            }
+            Element = (Image)element;
+            if (Element != null)
+            {
+                Platform.SetRenderer(Element, this);
+                Element.PropertyChanged += OnElementPropertyChanged;
+            }
+            OnElementChanged(new ElementChangedEventArgs<Image>(old, Element));
+            if (Element != null) Element.EffectControlProvider = this;
+        }
+
+        protected virtual void OnElementChanged(ElementChangedEventArgs<Image> e)
+        {
+            if (e.NewElement != null) UpdateSource();
+            ElementChanged?.Invoke(this, new VisualElementChangedEventArgs(e.OldElement, e.NewElement));
+        }
+
+        protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == Image.SourceProperty.PropertyName) UpdateSource();
+        }
+
+        void IVisualElementRenderer.UpdateLayout() => RequestLayout();
+
+        void IEffectControlProvider.RegisterEffect(Effect effect)
+        {
+            if (effect is PlatformEffect platformEffect)
+            {
+                platformEffect.SetContainer(Parent as ViewGroup);
+                platformEffect.SetControl(this);
+            }
+        }
+
+        void UpdateSource()
+        {
+            var source = Element.Source;
+            Bumptech.Glide.RequestBuilder builder = source switch
+            {
+                UriImageSource uri => Bumptech.Glide.Glide.With(Context).Load(uri.Uri?.ToString()),
+                FileImageSource file => Bumptech.Glide.Glide.With(Context).Load(new Java.Lang.Integer(Context.Resources.GetIdentifier(System.IO.Path.GetFileNameWithoutExtension(file.File ?? ""), "drawable", Context.PackageName))),
+                _ => null,
+            };
+            if (builder == null)
+            {
+                SetImageDrawable(null);
+                return;
+            }
+            if (global::Android.Glide.Forms.GlideHandler?.Build(this, source, builder, CancellationToken.None) != true) builder.Into(this);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Element != null)
+            {
+                Element.PropertyChanged -= OnElementPropertyChanged;
+                if (Platform.GetRenderer(Element) == this) Platform.SetRenderer(Element, null);
+            }
+            base.Dispose(disposing);
         }
     }
 }
