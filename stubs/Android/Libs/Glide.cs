@@ -16,6 +16,11 @@ namespace Bumptech.Glide
 {
     public class Glide : Java.Lang.Object
     {
+        static readonly Glide Instance = new Glide();
+        public static Glide Get(Context context) => Instance;
+        public void ClearDiskCache() { }
+        public void ClearMemory() { }
+
         public static RequestManager With(Context context)
         {
             if (context is Android.App.Activity activity && activity.IsDestroyed)
