@@ -31,12 +31,26 @@ namespace AndroidX.Core.Content
     }
 }
 
+namespace AndroidX.Core.Content.Resources
+{
+    public class ResourcesCompat : Java.Lang.Object
+    {
+        public static Drawable GetDrawable(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetDrawable(id);
+        public static int GetColor(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetColor(id, theme);
+    }
+}
+
 namespace AndroidX.Core.Content.Res
 {
-    public static class ResourcesCompat
+    public class ResourcesCompat : AndroidX.Core.Content.Resources.ResourcesCompat
     {
-        public static Drawable GetDrawable(Resources res, int id, Resources.Theme theme) => res.GetDrawable(id);
-        public static int GetColor(Resources res, int id, Resources.Theme theme) => res.GetColor(id, theme);
+    }
+}
+
+namespace AndroidX.Core.Graphics.Drawable
+{
+    public static class DrawableCompat
+    {
     }
 }
 

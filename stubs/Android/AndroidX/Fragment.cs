@@ -44,7 +44,7 @@ namespace AndroidX.Fragment.App
         public bool IsHidden => _hidden;
         public bool IsRemoving { get; internal set; }
         public bool RetainInstance { get; set; }
-        public bool HasOptionsMenu { get; private set; }
+        public bool HasOptionsMenu { get; set; }
         public Resources Resources => RequireContext().Resources;
         public LayoutInflater LayoutInflater => LayoutInflater.From(RequireContext());
         public Lifecycle.Lifecycle Lifecycle { get; } = new Lifecycle.Lifecycle();
@@ -336,6 +336,7 @@ namespace AndroidX.Fragment.App
         public void PopBackStack() => PopBackStackImmediate();
         public void PopBackStack(string name, int flags) => PopBackStackImmediate(name, flags);
         public void PopBackStack(int id, int flags) => Pop(_backStack.FindLastIndex(r => r.Id == id), flags);
+        public bool PopBackStackImmediate(int id, int flags) => Pop(_backStack.FindLastIndex(r => r.Id == id), flags);
         public bool PopBackStackImmediate() => _backStack.Count > 0 && Pop(_backStack.Count - 1, PopBackStackInclusive);
         public bool PopBackStackImmediate(string name, int flags) =>
             name == null ? Pop(flags == PopBackStackInclusive ? 0 : _backStack.Count - 1, PopBackStackInclusive) : Pop(_backStack.FindLastIndex(r => r.Name == name), flags);

@@ -331,7 +331,10 @@ namespace AndroidX.RecyclerView.Widget
 
     public class LinearSmoothScroller : RecyclerView.SmoothScroller
     {
+        public const int SnapToStart = -1, SnapToEnd = 1, SnapToAny = 0;
         public LinearSmoothScroller(Context context) { }
+        protected virtual int VerticalSnapPreference => SnapToAny;
+        protected virtual int HorizontalSnapPreference => SnapToAny;
         public virtual PointF ComputeScrollVectorForPosition(int targetPosition) => (LayoutManager as LinearLayoutManager)?.ComputeScrollVectorForPosition(targetPosition);
         protected virtual float CalculateSpeedPerPixel(DisplayMetrics displayMetrics) => 25f / (int)displayMetrics.DensityDpi;
     }

@@ -288,19 +288,167 @@ namespace AndroidX.ConstraintLayout.Widget
         public ConstraintLayout(Context context) : base(context) { }
         public ConstraintLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
-            public const int ParentId = 0, Unset = -1;
+            public const int ParentId = 0, Unset = -1, MatchConstraint = 0, ChainSpread = 0, ChainSpreadInside = 1, ChainPacked = 2;
+            internal static readonly string[] Anchors = { "Left_toLeftOf", "Left_toRightOf", "Right_toLeftOf", "Right_toRightOf", "Top_toTopOf", "Top_toBottomOf", "Bottom_toTopOf", "Bottom_toBottomOf", "Start_toEndOf", "Start_toStartOf", "End_toStartOf", "End_toEndOf" };
+            internal readonly int[] Links = Enumerable.Repeat(Unset, Anchors.Length).ToArray();
+
             public LayoutParams(int width, int height) : base(width, height) { }
-            public int TopToTop { get; set; } = Unset;
-            public int BottomToBottom { get; set; } = Unset;
-            public int StartToStart { get; set; } = Unset;
-            public int EndToEnd { get; set; } = Unset;
-            public int LeftToLeft { get; set; } = Unset;
-            public int RightToRight { get; set; } = Unset;
-            public int TopToBottom { get; set; } = Unset;
-            public int BottomToTop { get; set; } = Unset;
+
+            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
+            {
+                for (int i = 0; i < Anchors.Length; i++)
+                    if (attrs?.GetAttributeValue(null, "layout_constraint" + Anchors[i]) is string v) Links[i] = v == "parent" ? ParentId : LayoutInflater.ResolveId(v);
+                HorizontalBias = attrs?.GetAttributeFloatValue(null, "layout_constraintHorizontal_bias", 0.5f) ?? 0.5f;
+                VerticalBias = attrs?.GetAttributeFloatValue(null, "layout_constraintVertical_bias", 0.5f) ?? 0.5f;
+                DimensionRatio = attrs?.GetAttributeValue(null, "layout_constraintDimensionRatio");
+                GuidePercent = attrs?.GetAttributeFloatValue(null, "layout_constraintGuide_percent", -1f) ?? -1f;
+            }
+
+            public int LeftToLeft { get => Links[0]; set => Links[0] = value; }
+            public int RightToRight { get => Links[3]; set => Links[3] = value; }
+            public int TopToTop { get => Links[4]; set => Links[4] = value; }
+            public int TopToBottom { get => Links[5]; set => Links[5] = value; }
+            public int BottomToTop { get => Links[6]; set => Links[6] = value; }
+            public int BottomToBottom { get => Links[7]; set => Links[7] = value; }
+            public int StartToEnd { get => Links[8]; set => Links[8] = value; }
+            public int StartToStart { get => Links[9]; set => Links[9] = value; }
+            public int EndToStart { get => Links[10]; set => Links[10] = value; }
+            public int EndToEnd { get => Links[11]; set => Links[11] = value; }
+            public float HorizontalBias { get; set; } = 0.5f;
+            public float VerticalBias { get; set; } = 0.5f;
+            public string DimensionRatio { get; set; }
+            public float GuidePercent { get; set; } = -1f;
+            public int HorizontalChainStyle { get; set; }
+            public int VerticalChainStyle { get; set; }
+            public int MatchConstraintDefaultHeight { get; set; }
         }
+    }
+
+    public class Guideline : View
+    {
+        public Guideline(Context context) : base(context) { }
+        public Guideline(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public void SetGuidelinePercent(float ratio) { if (LayoutParameters is ConstraintLayout.LayoutParams lp) lp.GuidePercent = ratio; }
+    }
+
+    public class ConstraintSet : Java.Lang.Object
+    {
+        public const int ParentId = 0, Unset = -1, MatchConstraint = 0, WrapContent = -2, MatchConstraintWrap = 1, MatchConstraintSpread = 0;
+        public const int Left = 1, Right = 2, Top = 3, Bottom = 4, Baseline = 5, Start = 6, End = 7;
+        readonly Dictionary<int, Constraint> _constraints = new Dictionary<int, Constraint>();
+
+        sealed class Constraint
+        {
+            public int[] Links = Enumerable.Repeat(Unset, ConstraintLayout.LayoutParams.Anchors.Length).ToArray();
+            public int[] Margins = new int[8];
+            public int Width = WrapContent, Height = WrapContent, DefaultHeight;
+            public ViewStates Visibility = ViewStates.Visible;
+            public float HorizontalBias = 0.5f, VerticalBias = 0.5f, GuidePercent = -1f;
+        }
+
+        Constraint Get(int id) => _constraints.TryGetValue(id, out var c) ? c : _constraints[id] = new Constraint();
+
+        public void Clone(ConstraintLayout layout)
+        {
+            _constraints.Clear();
+            for (int i = 0; i < layout.ChildCount; i++)
+            {
+                var child = layout.GetChildAt(i);
+                var c = Get(child.Id);
+                c.Visibility = child.Visibility;
+                if (child.LayoutParameters is ViewGroup.LayoutParams p) (c.Width, c.Height) = (p.Width, p.Height);
+                if (child.LayoutParameters is ViewGroup.MarginLayoutParams m) (c.Margins[Left], c.Margins[Top], c.Margins[Right], c.Margins[Bottom]) = (m.LeftMargin, m.TopMargin, m.RightMargin, m.BottomMargin);
+                if (child.LayoutParameters is ConstraintLayout.LayoutParams lp)
+                {
+                    c.Links = (int[])lp.Links.Clone();
+                    (c.HorizontalBias, c.VerticalBias, c.GuidePercent, c.DefaultHeight) = (lp.HorizontalBias, lp.VerticalBias, lp.GuidePercent, lp.MatchConstraintDefaultHeight);
+                }
+            }
+        }
+
+        static int Index(int side, int otherSide) => (side, otherSide) switch
+        {
+            (Left, Left) => 0, (Left, _) => 1, (Right, Left) => 2, (Right, _) => 3,
+            (Top, Top) => 4, (Top, _) => 5, (Bottom, Top) => 6, (Bottom, _) => 7,
+            (Start, End) => 8, (Start, _) => 9, (End, Start) => 10, _ => 11,
+        };
+
+        static IEnumerable<int> Sides(int side) => side switch { Left => new[] { 0, 1 }, Right => new[] { 2, 3 }, Top => new[] { 4, 5 }, Bottom => new[] { 6, 7 }, Start => new[] { 8, 9 }, End => new[] { 10, 11 }, _ => Array.Empty<int>() };
+
+        public void Connect(int startId, int startSide, int endId, int endSide) => Connect(startId, startSide, endId, endSide, 0);
+
+        public void Connect(int startId, int startSide, int endId, int endSide, int margin)
+        {
+            var c = Get(startId);
+            foreach (var i in Sides(startSide)) c.Links[i] = Unset;
+            c.Links[Index(startSide, endSide)] = endId;
+            c.Margins[startSide] = margin;
+        }
+
+        public void Clear(int viewId) => _constraints.Remove(viewId);
+
+        public void Clear(int viewId, int anchor)
+        {
+            var c = Get(viewId);
+            foreach (var i in Sides(anchor)) c.Links[i] = Unset;
+            c.Margins[anchor] = 0;
+        }
+
+        public void ConstrainWidth(int viewId, int width) => Get(viewId).Width = width;
+        public void ConstrainHeight(int viewId, int height) => Get(viewId).Height = height;
+        public void ConstrainDefaultHeight(int viewId, int height) => Get(viewId).DefaultHeight = height;
+        public void SetVisibility(int viewId, int visibility) => Get(viewId).Visibility = (ViewStates)visibility;
+        public void SetGuidelinePercent(int guidelineId, float ratio) => Get(guidelineId).GuidePercent = ratio;
+        public void SetHorizontalBias(int viewId, float bias) => Get(viewId).HorizontalBias = bias;
+
+        public void RemoveFromVerticalChain(int viewId)
+        {
+            var c = Get(viewId);
+            foreach (var i in Sides(Top).Concat(Sides(Bottom))) c.Links[i] = Unset;
+        }
+
+        public void RemoveFromHorizontalChain(int viewId)
+        {
+            var c = Get(viewId);
+            foreach (var i in Sides(Left).Concat(Sides(Right)).Concat(Sides(Start)).Concat(Sides(End))) c.Links[i] = Unset;
+        }
+
+        public void ApplyTo(ConstraintLayout layout)
+        {
+            for (int i = 0; i < layout.ChildCount; i++)
+            {
+                var child = layout.GetChildAt(i);
+                if (!_constraints.TryGetValue(child.Id, out var c)) continue;
+                var lp = new ConstraintLayout.LayoutParams(c.Width, c.Height)
+                {
+                    HorizontalBias = c.HorizontalBias,
+                    VerticalBias = c.VerticalBias,
+                    GuidePercent = c.GuidePercent,
+                    MatchConstraintDefaultHeight = c.DefaultHeight,
+                    LeftMargin = c.Margins[Left] + c.Margins[Start],
+                    TopMargin = c.Margins[Top],
+                    RightMargin = c.Margins[Right] + c.Margins[End],
+                    BottomMargin = c.Margins[Bottom],
+                };
+                c.Links.CopyTo(lp.Links, 0);
+                child.LayoutParameters = lp;
+                child.Visibility = c.Visibility;
+            }
+            layout.RequestLayout();
+        }
+    }
+}
+
+namespace AndroidX.ConstraintLayout.Helper.Widget
+{
+    public class Flow : View
+    {
+        public Flow(Context context) : base(context) { }
+        public Flow(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 }
 
