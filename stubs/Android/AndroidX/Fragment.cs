@@ -145,11 +145,13 @@ namespace AndroidX.Fragment.App
         {
             var container = ContainerId != 0 ? Host.FindContainer(ContainerId) : null;
             View = OnCreateView(LayoutInflater, container, null);
-            if (View == null) return;
-            if (_hidden) View.Visibility = ViewStates.Gone;
-            if (container != null && View.Parent == null) container.AddView(View);
-            OnViewCreated(View, null);
-            Host.Dispatch(this, c => c.OnFragmentViewCreated(Host, this, View, null));
+            if (View != null)
+            {
+                if (_hidden) View.Visibility = ViewStates.Gone;
+                if (container != null && View.Parent == null) container.AddView(View);
+                OnViewCreated(View, null);
+                Host.Dispatch(this, c => c.OnFragmentViewCreated(Host, this, View, null));
+            }
             (this as DialogFragment)?.SetUpDialog();
         }
 
@@ -176,7 +178,7 @@ namespace AndroidX.Fragment.App
         public bool ShowsDialog { get; set; } = true;
 
         public void SetStyle(int style, int theme) => Theme = theme;
-        public void SetCancelable(bool cancelable) => Cancelable = cancelable;
+        public void SetCancelable(bool cancelable) { Cancelable = cancelable; Dialog?.SetCancelable(cancelable); }
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(RequireContext(), Theme);
         public virtual void OnCancel(IDialogInterface dialog) { }
         public virtual void OnDismiss(IDialogInterface dialog) { if (!_dismissed) Dismiss(); }
@@ -210,8 +212,11 @@ namespace AndroidX.Fragment.App
             if (!ShowsDialog) return;
             Dialog = OnCreateDialog(null);
             if (Dialog == null) return;
-            (View.Parent as ViewGroup)?.RemoveView(View);
-            Dialog.SetContentView(View);
+            if (View != null)
+            {
+                (View.Parent as ViewGroup)?.RemoveView(View);
+                Dialog.SetContentView(View);
+            }
             Dialog.SetCancelable(Cancelable);
             Dialog.SetOnCancelListener(this);
             Dialog.SetOnDismissListener(this);
