@@ -121,6 +121,11 @@ namespace AndroidX.Core.View
         }
     }
 
+    public static class GravityCompat
+    {
+        public const int Start = 8388611, End = 8388613;
+    }
+
     public static class WindowCompat
     {
         public static void SetDecorFitsSystemWindows(Window window, bool decorFitsSystemWindows) => window.SetDecorFitsSystemWindows(decorFitsSystemWindows);

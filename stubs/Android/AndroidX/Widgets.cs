@@ -228,7 +228,7 @@ namespace AndroidX.DrawerLayout.Widget
 {
     public class DrawerLayout : ViewGroup
     {
-        public const int LockModeUnlocked = 0, LockModeLockedClosed = 1, LockModeLockedOpen = 2;
+        public const int LockModeUnlocked = 0, LockModeLockedClosed = 1, LockModeLockedOpen = 2, StateIdle = 0, StateDragging = 1, StateSettling = 2;
         readonly HashSet<int> _open = new HashSet<int>();
         readonly List<IDrawerListener> _listeners = new List<IDrawerListener>();
 
@@ -237,6 +237,7 @@ namespace AndroidX.DrawerLayout.Widget
 
         public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
         public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
+        public event EventHandler<DrawerStateChangedEventArgs> DrawerStateChanged;
         public int DrawerLockMode { get; private set; }
 
         public void AddDrawerListener(IDrawerListener listener) => _listeners.Add(listener);
@@ -257,6 +258,8 @@ namespace AndroidX.DrawerLayout.Widget
                 if (open) l.OnDrawerOpened(this); else l.OnDrawerClosed(this);
             if (open) DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(this));
             else DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(this));
+            foreach (var l in _listeners.ToList()) l.OnDrawerStateChanged(StateIdle);
+            DrawerStateChanged?.Invoke(this, new DrawerStateChangedEventArgs(StateIdle));
         }
 
         public interface IDrawerListener : IJavaObject
@@ -271,6 +274,12 @@ namespace AndroidX.DrawerLayout.Widget
         {
             public DrawerOpenedEventArgs(View drawerView) => DrawerView = drawerView;
             public View DrawerView { get; }
+        }
+
+        public class DrawerStateChangedEventArgs : EventArgs
+        {
+            public DrawerStateChangedEventArgs(int newState) => NewState = newState;
+            public int NewState { get; }
         }
 
         public class DrawerClosedEventArgs : EventArgs
@@ -458,6 +467,7 @@ namespace AndroidX.CoordinatorLayout.Widget
     {
         public CoordinatorLayout(Context context) : base(context) { }
         public CoordinatorLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
 
         public abstract class Behavior : Java.Lang.Object
         {
@@ -471,6 +481,7 @@ namespace AndroidX.CoordinatorLayout.Widget
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
+            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public Behavior Behavior { get; set; }
         }
     }

@@ -227,6 +227,16 @@ namespace Xamarin.Forms.Platform.Android
         public static Color ToColor(this AColor color) => Color.FromUint((uint)color.ToArgb());
     }
 
+    public static class ViewExtensions
+    {
+        public static void SetBackground(this AView view, global::Android.Graphics.Drawables.Drawable drawable) => view.Background = drawable;
+
+        public static void EnsureId(this AView view)
+        {
+            if (view.Id <= 0) view.Id = AView.GenerateViewId();
+        }
+    }
+
     public static class ContextExtensions
     {
         public static float ToPixels(this Context self, double dp) => (float)Math.Ceiling(dp * self.Resources.DisplayMetrics.Density);
