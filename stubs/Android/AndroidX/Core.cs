@@ -268,6 +268,7 @@ namespace AndroidX.Core.Widget
         public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public event EventHandler<ScrollChangeEventArgs> ScrollChange;
+        public bool SmoothScrollingEnabled { get; set; } = true;
 
         public override void ScrollTo(int x, int y)
         {

@@ -63,6 +63,12 @@ namespace AndroidX.RecyclerView.Widget
         public virtual void ScrollToPosition(int position) => ScrollTo(position);
         public virtual void SmoothScrollToPosition(int position) => _layout?.SmoothScrollToPosition(this, new State(), position);
         public int ComputeVerticalScrollOffset() => _scrollOffset;
+        public int ComputeVerticalScrollExtent() => Height;
+        public int ComputeVerticalScrollRange() => Enumerable.Range(0, ChildCount).Sum(i => GetChildAt(i).Height);
+        public void StopScroll() { }
+        public ItemAnimator GetItemAnimator() => _animator;
+        public void SetItemAnimator(ItemAnimator animator) => _animator = animator;
+        ItemAnimator _animator = new DefaultItemAnimator();
         public virtual void OnScrolled(int dx, int dy) { }
 
         internal void ScrollTo(int position)
@@ -269,6 +275,10 @@ namespace AndroidX.RecyclerView.Widget
         {
         }
 
+        public abstract class ItemAnimator : Java.Lang.Object
+        {
+        }
+
         public class RecycledViewPool : Java.Lang.Object
         {
             public void Clear() { }
@@ -337,6 +347,10 @@ namespace AndroidX.RecyclerView.Widget
         protected virtual int HorizontalSnapPreference => SnapToAny;
         public virtual PointF ComputeScrollVectorForPosition(int targetPosition) => (LayoutManager as LinearLayoutManager)?.ComputeScrollVectorForPosition(targetPosition);
         protected virtual float CalculateSpeedPerPixel(DisplayMetrics displayMetrics) => 25f / (int)displayMetrics.DensityDpi;
+    }
+
+    public class DefaultItemAnimator : RecyclerView.ItemAnimator
+    {
     }
 
     public class DividerItemDecoration : RecyclerView.ItemDecoration
