@@ -1,12 +1,8 @@
-// Framework types the libraries need that the core does not have yet (for the lead to move into the core).
-using Android.Content;
-using Android.Util;
-
-namespace Android.Views
+// Framework types the library callers need that the core does not have yet (for the lead to move into the core).
+namespace Android.App
 {
-    public class SurfaceView : View
+    public enum PopBackStackFlags
     {
-        public SurfaceView(Context context) : base(context) { }
-        public SurfaceView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        Inclusive = 1,
     }
 }
