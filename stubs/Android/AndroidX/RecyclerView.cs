@@ -62,7 +62,7 @@ namespace AndroidX.RecyclerView.Widget
         public void ClearOnScrollListeners() => _scrollListeners.Clear();
         public virtual void ScrollToPosition(int position) => ScrollTo(position);
         public virtual void SmoothScrollToPosition(int position) => _layout?.SmoothScrollToPosition(this, new State(), position);
-        public int ComputeVerticalScrollOffset() => _scrollOffset;
+        public int ComputeVerticalScrollOffset() => _holders.Take(FirstPosition).Sum(h => h.ItemView.Height);
         public int ComputeVerticalScrollExtent() => Height;
         public int ComputeVerticalScrollRange() => Enumerable.Range(0, ChildCount).Sum(i => GetChildAt(i).Height);
         public void StopScroll() { }
@@ -71,11 +71,14 @@ namespace AndroidX.RecyclerView.Widget
         ItemAnimator _animator = new DefaultItemAnimator();
         public virtual void OnScrolled(int dx, int dy) { }
 
+        internal int FirstPosition => _holders.Count == 0 ? NoPosition : System.Math.Min(_scrollOffset, _holders.Count - 1);
+
         internal void ScrollTo(int position)
         {
             if (position < 0 || position >= _holders.Count) return;
-            var dy = position - _scrollOffset;
+            var before = ComputeVerticalScrollOffset();
             _scrollOffset = position;
+            var dy = ComputeVerticalScrollOffset() - before;
             OnScrolled(0, dy);
             foreach (var l in _scrollListeners.ToList()) l.OnScrolled(this, 0, dy);
         }
@@ -309,7 +312,7 @@ namespace AndroidX.RecyclerView.Widget
         public override bool CanScrollVertically() => Orientation == Vertical;
         public override bool CanScrollHorizontally() => Orientation == Horizontal;
         public virtual PointF ComputeScrollVectorForPosition(int targetPosition) => Orientation == Horizontal ? new PointF(1, 0) : new PointF(0, 1);
-        public int FindFirstVisibleItemPosition() => ItemCount == 0 ? RecyclerView.NoPosition : 0;
+        public int FindFirstVisibleItemPosition() => View?.FirstPosition ?? RecyclerView.NoPosition;
         public int FindFirstCompletelyVisibleItemPosition() => FindFirstVisibleItemPosition();
         public int FindLastVisibleItemPosition() => ItemCount - 1;
         public int FindLastCompletelyVisibleItemPosition() => ItemCount - 1;
