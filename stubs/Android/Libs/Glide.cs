@@ -108,9 +108,10 @@ namespace Bumptech.Glide
                 return target;
             }
             if (PlaceholderId != 0) view.SetImageResource(PlaceholderId);
+            else if (PlaceholderDrawable != null) view.SetImageDrawable(PlaceholderDrawable);
             switch (_model)
             {
-                case string url: view.SetImageURI(Android.Net.Uri.Parse(url)); break;
+                case string url when !url.StartsWith("http", StringComparison.OrdinalIgnoreCase): view.SetImageURI(Android.Net.Uri.Parse(url)); break;
                 case Android.Net.Uri uri: view.SetImageURI(uri); break;
                 case Java.Lang.Integer id: view.SetImageResource(id.IntValue()); break;
                 case Drawable d: view.SetImageDrawable(d); break;
