@@ -306,7 +306,6 @@ namespace Xamarin.Forms.Platform.Android
         VisualElement IVisualElementRenderer.Element => Element;
         public AView View => this;
         public event EventHandler<VisualElementChangedEventArgs> ElementChanged;
-        public event EventHandler<ElementChangedEventArgs<TElement>> ElementChangedGeneric;
 
         void IVisualElementRenderer.SetElement(VisualElement element) => SetElement((TElement)element);
 
@@ -368,7 +367,6 @@ namespace Xamarin.Forms.Platform.Android
         protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e)
         {
             ElementChanged?.Invoke(this, new VisualElementChangedEventArgs(e.OldElement, e.NewElement));
-            ElementChangedGeneric?.Invoke(this, e);
         }
 
         protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
