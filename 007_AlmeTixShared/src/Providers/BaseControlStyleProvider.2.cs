@@ -7,15 +7,6 @@ namespace AlmeTix.Shared.Providers
 {
     public partial class BaseControlStyleProvider: IControlStyleProvider
     {
-        /// <summary>
-        /// This property has the same name as its enum type, so "PlatformType.iOS" in the getters
-        /// below still resolves to the enum member. Renaming the property or the enum changes how
-        /// those comparisons read.
-        /// </summary>
-        protected AlmeTix.Shared.Enumerations.PlatformType PlatformType { get; }
-        protected IFontProvider FontProvider { get; }
-        protected IColorResources ColorResources { get; }
-
         //-----------Bag Multi Buy-------------
 
         protected virtual LabelControlStyle GetBagMultiBuySpecialOfferHeaderLabelStyle()

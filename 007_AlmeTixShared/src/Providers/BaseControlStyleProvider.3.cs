@@ -7,9 +7,6 @@ namespace AlmeTix.Shared.Providers
 {
     public partial class BaseControlStyleProvider: IControlStyleProvider
     {
-        protected IFontProvider FontProvider { get; }
-
-        protected IColorResources ColorResources { get; }
 
         protected virtual ViewControlStyle GetFavouritesSavePermanentlyTitleBorderViewStyle()
         {
@@ -129,6 +126,16 @@ namespace AlmeTix.Shared.Providers
             // Delegates to the general sign-in button style, so any change there also restyles the
             // favourites sign-in button unless this is overridden.
             return GetSigninButtonStyle();
+        }
+
+        protected virtual ButtonControlStyle GetSigninButtonStyle()
+        {
+            return new ButtonControlStyle(
+               FontProvider.GetFont(ValvaVexFontWeight.Medium),
+               fontSize: 14,
+               fontAttributes: FontAttributes.None,
+               textColor: Color.FromHex("#257F39")
+            );
         }
         protected virtual ViewControlStyle GetFavouritesCountTitleBorderViewStyle()
         {

@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Models.Styles;
 using AlmeTix.Shared.Resources;
+using AlmeTix.Shared.Services;
 
 namespace AlmeTix.Shared.Providers
 {
@@ -23,11 +25,105 @@ namespace AlmeTix.Shared.Providers
         /// <summary>
         /// Get-only, so these can only be assigned while the provider is constructed.
         /// </summary>
+        /// <summary>
+        /// This property has the same name as its enum type, so "PlatformType.iOS" in the style
+        /// getters still resolves to the enum member. Renaming the property or the enum changes how
+        /// those comparisons read.
+        /// </summary>
         protected PlatformType PlatformType { get; }
         protected IdiomType IdiomType { get; }
         protected IFontProvider FontProvider { get; }
         protected IColorResources ColorResources { get; }
 
         #endregion
+
+        public BaseControlStyleProvider(IDeviceInformationService deviceInformationService, IFontProvider fontProvider, IColorResources colorResources)
+        {
+            if (deviceInformationService == null) throw new ArgumentNullException(nameof(deviceInformationService));
+            PlatformType = deviceInformationService.PlatformType;
+            IdiomType = deviceInformationService.IdiomType;
+            FontProvider = fontProvider ?? throw new ArgumentNullException(nameof(fontProvider));
+            ColorResources = colorResources ?? throw new ArgumentNullException(nameof(colorResources));
+
+            // The builders are virtual, so a brand provider's overrides are the ones stored here.
+            _items = new Dictionary<string, ControlStyle>
+            {
+                { ControlStyleIds.BagMultiBuySpecialOfferHeaderLabel, GetBagMultiBuySpecialOfferHeaderLabelStyle() },
+                { ControlStyleIds.BagMultiBuySubtotalLabel, GetBagMultiBuySubtotalLabelStyle() },
+                { ControlStyleIds.BagCollectInStoreHeaderLabel, GetBagCollectInStoreHeaderLabelStyle() },
+                { ControlStyleIds.BagCollectInStoreHeaderEmphasisLabel, GetBagCollectInStoreHeaderEmphasisLabelStyle() },
+                { ControlStyleIds.BagItemSizeLabel, GetBagItemSizeLabelControlStyle() },
+                { ControlStyleIds.BagItemQuantityLabel, GetBagItemQuantityLabelControlStyle() },
+                { ControlStyleIds.BagItemEditSizeQtyLabel, GetBagItemEditSizeQtyLabelStyle() },
+                { ControlStyleIds.BagItemProductCodeLabel, GetBagItemProductCodeLabelControlStyle() },
+                { ControlStyleIds.BagEditSizeLabel, GetBagEditSizeLabelStyle() },
+                { ControlStyleIds.BagEditQtyLabel, GetBagEditQtyLabelStyle() },
+                { ControlStyleIds.FavTableViewCellBrandLabel, GetFavTableViewCellBrandLabelStyle() },
+                { ControlStyleIds.FavTableViewCellTitleLabel, GetFavTableViewCellTitleLabelStyle() },
+                { ControlStyleIds.FavReadMoreLabelStyle, GetFavReadMoreLabelStyle() },
+                { ControlStyleIds.FavTableViewCellLegalWarningStyle, GetFavTableViewCellLegalWarningStyle() },
+                { ControlStyleIds.FavTableViewCellPriceLabel, GetFavTableViewCellPriceLabelStyle() },
+                { ControlStyleIds.FavTableViewCellItemCodeLabel, GetFavTableViewCellItemCodeLabelStyle() },
+                { ControlStyleIds.FavTableViewCellRemoveButton, GetFavTableViewCellRemoveButtonStyle() },
+                { ControlStyleIds.FavTableViewCellSizeTextLabel, GetFavTableViewCellSizeTextLabelStyle() },
+                { ControlStyleIds.FavTableViewCellSizePickerTextButton, GetFavTableViewCellSizePickerTextButtonStyle() },
+                { ControlStyleIds.FavTableViewCellInStockLabel, GetFavTableViewCellInStockLabelStyle() },
+                { ControlStyleIds.FavouritesSavePermanentlyTitle, GetFavouritesSavePermanentlyTitleStyle() },
+                { ControlStyleIds.FavouritesSavePermanentlyTitleBackgroundView, GetFavouritesSavePermanentlyTitleBackgroundViewStyle() },
+                { ControlStyleIds.FavouritesSavePermanentlyTitleBorderView, GetFavouritesSavePermanentlyTitleBorderViewStyle() },
+                { ControlStyleIds.FavouritesSavePermanentlyDescription, GetFavouritesSavePermanentlyDescriptionStyle() },
+                { ControlStyleIds.FavouritesAlertHeaderBackgroundView, GetFavouritesAlertHeaderBackgroundViewStyle() },
+                { ControlStyleIds.FavouritesAlertHeaderBorderView, GetFavouritesAlertHeaderBorderViewStyle() },
+                { ControlStyleIds.FavouritesAlertDismissImageView, GetFavouritesAlertDismissImageViewStyle() },
+                { ControlStyleIds.FavouritesAlertLabel, GetFavouritesAlertLabelStyle() },
+                { ControlStyleIds.FavouritesAlertLabelView, GetFavouritesAlertLabelViewStyle() },
+                { ControlStyleIds.FavouritesAlertDescriptionLabel, GetFavouritesAlertDescriptionLabelStyle() },
+                { ControlStyleIds.FavouritesNotificationContinueButton, GetFavouritesNotificationContinueButtonStyle() },
+                { ControlStyleIds.FavouritesCountTitleTextLabel, GetFavouritesTitleTextLabelStyle() },
+                { ControlStyleIds.FavouritesCountTextLabel, GetFavouritesCountTextLabelStyle() },
+                { ControlStyleIds.FavouritesSignInButton, GetFavouritesSignInButtonStyle() },
+                { ControlStyleIds.SigninButton, GetSigninButtonStyle() },
+                { ControlStyleIds.FavouritesCountTitleBorderView, GetFavouritesCountTitleBorderViewStyle() },
+                { ControlStyleIds.FavouritesCountHeaderBackground, GetFavouritesCountHeaderBackgroundViewStyle() },
+                { ControlStyleIds.FavouritesEmptyTableViewCellLabel, GetFavouritesEmptyTableViewCellLabelStyle() },
+                { ControlStyleIds.FavouritesEmptyTableViewCellView, GetFavouritesEmptyTableViewCellViewStyle() },
+                { ControlStyleIds.FavouritesOffTitleLabel, GetFavouritesOffTitleStyle() },
+                { ControlStyleIds.FavouritesOffMessageLabel, GetFavouritesOffMessageStyle() },
+                { ControlStyleIds.FavouritesNotificationBackground, GetFavouritesNotificationBackgroundStyle() },
+                { ControlStyleIds.FavouritesNotificationTitleLabel, GetFavouritesNotificationTitleStyle() },
+                { ControlStyleIds.FavouritesNotificationButton, GetFavouritesNotificationButtonStyle() },
+                { ControlStyleIds.FavouritesNotificationMessageLabel, GetFavouritesNotificationMessageStyle() },
+                { ControlStyleIds.IntelligentRecommendationsCollectionView, GetIntelligentRecommendationsCollectionViewStyle() },
+                { ControlStyleIds.IntelligentRecommendationsCollectionViewCell, GetIntelligentRecommendationsCollectionViewCellStyle() },
+                { ControlStyleIds.NMLCellLabel, GetNMLCellLabelStyle() },
+                { ControlStyleIds.DepartmentCellLabel, GetDepartmentCellLabelStyle() },
+                { ControlStyleIds.NmlDepartmentTitle, GetNmlDepartmentTitleStyle() },
+                { ControlStyleIds.NmlEmptyRecentSearchViewHeader, GetNmlEmptyRecentSearchViewHeader() },
+            };
+        }
+
+        public T GetStyle<T>(string styleId)
+            where T : ControlStyle
+        {
+            if (!_items.TryGetValue(styleId, out var style))
+            {
+                throw new KeyNotFoundException($"No control style with id '{styleId}'.");
+            }
+
+            return (T)style;
+        }
+
+        public bool TryGetStyle<T>(string styleId, out T value)
+            where T : ControlStyle
+        {
+            value = null;
+            if (styleId != null && _items.TryGetValue(styleId, out var style) && style is T typed)
+            {
+                value = typed;
+                return true;
+            }
+
+            return false;
+        }
     }
 }

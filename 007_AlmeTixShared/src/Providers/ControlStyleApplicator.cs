@@ -1,0 +1,27 @@
+using AlmeTix.Shared.Models.Styles;
+
+namespace AlmeTix.Shared.Providers
+{
+    /// <summary>
+    /// Base of the platform applicators: a style id is looked up in the control style provider and
+    /// the style found is applied.
+    /// </summary>
+    public abstract class ControlStyleApplicator<TControl, TStyle> : IControlStyleApplicator<TControl, TStyle>
+        where TControl : class
+        where TStyle : ControlStyle
+    {
+        protected ControlStyleApplicator(IControlStyleProvider controlStyleProvider)
+        {
+            ControlStyleProvider = controlStyleProvider;
+        }
+
+        protected IControlStyleProvider ControlStyleProvider { get; }
+
+        public virtual void ApplyStyle(TControl control, string styleId)
+        {
+            ApplyStyle(control, ControlStyleProvider.GetStyle<TStyle>(styleId));
+        }
+
+        public abstract void ApplyStyle(TControl control, TStyle style);
+    }
+}
