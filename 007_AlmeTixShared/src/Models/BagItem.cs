@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using AlmeTix.Shared.Providers.Interfaces;
 
-namespace AlmeTix.Shared.Models
+namespace AlmeTix.Shared.Services.Order
 {
 	public class BagItem
     {

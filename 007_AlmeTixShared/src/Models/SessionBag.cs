@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using AlmeTix.Shared.Services.Interfaces;
 
-namespace AlmeTix.Shared.Models
+namespace AlmeTix.Shared.Services.Order
 {
     /// <summary>
     /// Bag state for the session; it also records request failures through IRequestErrorTracker.

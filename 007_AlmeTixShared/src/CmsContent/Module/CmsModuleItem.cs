@@ -1,0 +1,6 @@
+namespace AlmeTix.Shared.CmsContent.Module
+{
+    public class CmsModuleItem
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace AlmeTix.Shared.Models
+{
+    public class EvoucherRecipientDetails
+    {
+    }
+}

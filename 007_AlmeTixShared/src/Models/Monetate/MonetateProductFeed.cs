@@ -1,0 +1,6 @@
+namespace AlmeTix.Shared.Models.Monetate
+{
+    public class MonetateProductFeed
+    {
+    }
+}
