@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 
 namespace AlmeTix.Shared.Extensions

@@ -1,5 +1,6 @@
 using System;
 using CommunityToolkit.Mvvm.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection;
 using AlmeTix.Shared.Providers;
 
 namespace AlmeTix.Shared.Exponea.AppInbox
