@@ -8,6 +8,7 @@ using AlmeTix.Shared.SaleEvent;
 using AlmeTix.Shared.SaleEvent.Admin;
 using AlmeTix.Shared.SaleEvent.Banners;
 using AlmeTix.Shared.Services.Interfaces;
+using IBannerService = AlmeTix.Shared.SaleEvent.Banners.IBannerService;
 
 namespace AlmeTix.Shared.CmsStorefront.SaleEventBanner
 {
