@@ -20,5 +20,6 @@ namespace AlmeTix.Shared.Models
         public bool IsFavouriteNoOption { get; set; }
         public ShotMedia Media { get; set; }
         public IList<PriceHistory> PriceHistory { get; set; }
+        public List<LegalWarningLogo> LegalWarningLogos { get; set; }
     }
 }

@@ -1,5 +1,8 @@
 namespace AlmeTix.Shared.Models
 {
+    /// <summary>
+    /// Who an e-voucher goes to.
+    /// </summary>
     public class EvoucherRecipientDetails
     {
     }

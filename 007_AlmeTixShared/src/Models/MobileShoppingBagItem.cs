@@ -58,7 +58,7 @@ namespace AlmeTix.Shared.Services.Order
         public string Personalisation { get; set; }
         public string DDFulfiller { get; set; }
         public string PersonalisationReference { get; set; }
-        public List<Models.Personalisation.CustomItemField> PersonalisationFields { get; set; }
+        public List<Models.PersonalisedItems.CustomItemField> PersonalisationFields { get; set; }
 
         public string PersonalisedGiftTheme { get; set; }
 
@@ -66,7 +66,7 @@ namespace AlmeTix.Shared.Services.Order
         public string EnglishSizeDescription { get; set; }
 
         public string CustomItemReference { get; set; }
-        public List<Models.Personalisation.CustomItemField> CustomItemFields { get; set; }
+        public List<Models.PersonalisedItems.CustomItemField> CustomItemFields { get; set; }
         public string FulfilmentType { get; set; }
         public string CustomItemType { get; set; }
 

@@ -3,11 +3,11 @@ using AlmeTix.Shared.Providers;
 
 namespace AlmeTix.Shared.Models
 {
-    public class Style
+    public class ProductStyle
     {
         readonly IClientSession _clientSession;
 
-        public Style(IClientSession clientSession)
+        public ProductStyle(IClientSession clientSession)
         {
             // The session is read whenever the image URL or formatted cost properties are read, so
             // it must not be null.
@@ -23,7 +23,7 @@ namespace AlmeTix.Shared.Models
         /// registered.
         /// </summary>
         [System.Obsolete("Use Style(IClientSession clientSession)")]
-        public Style() : this(IoCContainer.Current.Resolve<IClientSession>())
+        public ProductStyle() : this(IoCContainer.Current.Resolve<IClientSession>())
         {
         }
         

@@ -1,6 +1,6 @@
 using AlmeTix.Shared.Messages.Personalisation;
 
-namespace AlmeTix.Shared.Models.CustomisedItem
+namespace AlmeTix.Shared.Models.PersonalisedItems
 {
     /// <summary>
     /// Details of the item being personalised. IsPersonalised is stored as text, not a flag.

@@ -1,5 +1,8 @@
 namespace AlmeTix.Shared.Models.Monetate
 {
+    /// <summary>
+    /// A recommended product in a Monetate recommendation list.
+    /// </summary>
     public class MonetateProductFeed
     {
     }

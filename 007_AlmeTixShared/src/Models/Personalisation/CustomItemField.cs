@@ -1,6 +1,5 @@
-using AlmeTix.Shared.Models.Personalisation;
 
-namespace AlmeTix.Shared.Models.Personalisation
+namespace AlmeTix.Shared.Models.PersonalisedItems
 {
     /// <summary>
     /// One name and value pair describing a personalisation choice.

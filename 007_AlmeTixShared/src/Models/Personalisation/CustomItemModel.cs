@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace AlmeTix.Shared.Models.Personalisation
+namespace AlmeTix.Shared.Models.PersonalisedItems
 {
     public class CustomItemModel
     {

@@ -1,0 +1,13 @@
+namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
+{
+    /// <summary>
+    /// One colourway of a product list search result.
+    /// </summary>
+    public class Colourway
+    {
+        public string ItemNumber { get; set; }
+        public string Title { get; set; }
+        public string Colour { get; set; }
+        public int SearchPosition { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
+{
+    /// <summary>
+    /// One product of a product list search result from the EPM API.
+    /// </summary>
+    public class SearchItem
+    {
+        public string ItemNumber { get; set; }
+        public string Title { get; set; }
+        public List<Colourway> Colourways { get; set; } = new List<Colourway>();
+    }
+}

@@ -1,0 +1,9 @@
+namespace AlmeTix.Shared.LingeriePass
+{
+    /// <summary>
+    /// Lingerie pass settings from the app configuration.
+    /// </summary>
+    public class LingeriePassConfig
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace AlmeTix.Shared.Models.SizeGuide
+{
+    /// <summary>
+    /// A product's size guide.
+    /// </summary>
+    public class SizeGuide
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace AlmeTix.Shared.Pdp
+{
+    /// <summary>
+    /// What is selected on a product page.
+    /// </summary>
+    public class PdpSelection
+    {
+    }
+}
