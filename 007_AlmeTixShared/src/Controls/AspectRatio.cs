@@ -7,14 +7,14 @@ namespace AlmeTix.Shared.Controls
     {
         public static readonly AspectRatio OneByOne = new AspectRatio(1, 1);
 
-        public AspectRatio(int width, int height)
+        public AspectRatio(double width, double height)
         {
             Width = width;
             Height = height;
         }
 
-        public int Width { get; }
-        public int Height { get; }
+        public double Width { get; }
+        public double Height { get; }
 
         public double GetHeightFromWidth(double width)
         {

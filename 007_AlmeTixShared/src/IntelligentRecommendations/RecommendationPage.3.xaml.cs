@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace AlmeTix.Shared.IntelligentRecommendations
 {
-    [XamlFilePath("IntelligentRecommendations/RecommendationPage.xaml")]
     public partial class RecommendationPage : ContentView
     {
         /// <summary>

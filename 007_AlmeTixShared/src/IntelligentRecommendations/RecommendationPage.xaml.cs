@@ -5,7 +5,6 @@ using AlmeTix.Shared.Extensions;
 
 namespace AlmeTix.Shared.IntelligentRecommendations
 {
-    [XamlFilePath("IntelligentRecommendations/RecommendationPage.xaml")]
     public partial class RecommendationPage : ContentView
     {
         public IRecommendationMetrics Metrics { get; } = new RecommendationMetrics();

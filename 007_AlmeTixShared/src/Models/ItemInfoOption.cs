@@ -12,7 +12,7 @@ namespace AlmeTix.Shared.Models
         public string Price { get; set; }
         public string OriginalPrice { get; set; }
         public string FormattedPrice { get; set; }
-        public string Stock { get; set; }
+        public Stock Stock { get; set; }
         public bool IsFavourite { get; set; }
         public MarkdownType MarkdownType { get; set; }
     }

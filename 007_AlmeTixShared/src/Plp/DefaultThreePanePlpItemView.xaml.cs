@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace AlmeTix.Shared.Plp
 {
-    [XamlFilePath("Plp/DefaultThreePanePlpItemView.xaml")]
     public partial class DefaultThreePanePlpItemView : BasePlpItemView
     {
         /// <summary>

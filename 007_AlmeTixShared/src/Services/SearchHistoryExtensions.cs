@@ -19,7 +19,7 @@ public static class SearchHistoryExtensions
         {
             // Sale event is checked first, so a department matching both rules takes the sale
             // event hint and key.
-            if (department.IsSaleEventDepartment())
+            if (department.IsSaleEventDepartment)
             {
                 return string.Format(stringProvider.SearchBarInterpolatedHint, adminService.SaleEventBrandingName);
             }
@@ -40,7 +40,7 @@ public static class SearchHistoryExtensions
 
         if (department != null)
         {
-            if (department.IsSaleEventDepartment())
+            if (department.IsSaleEventDepartment)
             {
                 // The sale event code name, not the branding name, separates its history, so a
                 // branding change keeps the same saved searches.

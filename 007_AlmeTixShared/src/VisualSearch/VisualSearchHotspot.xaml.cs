@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace AlmeTix.Shared.VisualSearch
 {
-    [XamlFilePath("VisualSearch/VisualSearchHotSpot.xaml")]
     public partial class VisualSearchHotspot : ContentView
     {
         /// <summary>

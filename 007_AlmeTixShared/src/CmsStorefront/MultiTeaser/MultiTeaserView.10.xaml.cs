@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace AlmeTix.Shared.CmsStorefront.MultiTeaser;
-[XamlFilePath("CmsStorefront/MultiTeaser/MultiTeaserView.xaml")]
 public partial class MultiTeaserView : ContentView
 {
     private DataTemplate CreateStackedTeaserTemplate()

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace AlmeTix.Shared.CmsStorefront.MultiTeaser;
 
-[XamlFilePath("CmsStorefront/MultiTeaser/MultiTeaserView.xaml")]
 public partial class MultiTeaserView : ContentView
 {
 	public MultiTeaserView()

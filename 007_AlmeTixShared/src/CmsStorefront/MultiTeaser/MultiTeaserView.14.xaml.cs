@@ -16,7 +16,6 @@ using static AlmeTix.Shared.CmsContent.CmsRenderUtil;
 
 namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
 {
-    [XamlFilePath("CmsStorefront/MultiTeaser/MultiTeaserView.xaml")]
     public partial class MultiTeaserView : ContentView
     {
         /// <summary>

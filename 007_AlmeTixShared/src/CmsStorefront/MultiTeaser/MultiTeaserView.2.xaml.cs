@@ -5,7 +5,6 @@ using AlmeTix.Shared.Controls;
 
 namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
 {
-    [XamlFilePath("CmsStorefront/MultiTeaser/MultiTeaserView.xaml")]
     public partial class MultiTeaserView : ContentView
     {
         public MultiTeaserView()

@@ -6,7 +6,6 @@ using AlmeTix.Shared.Services;
 
 namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
 {
-    [XamlFilePath("CmsStorefront/MultiTeaser/MultiTeaserView.xaml")]
     public partial class MultiTeaserView : ContentView
     {
         public MultiTeaserView()

@@ -5,7 +5,6 @@ using AlmeTix.Shared.Homepage.SocialBar;
 
 namespace AlmeTix.Shared.CmsStorefront.SocialBar
 {
-    [XamlFilePath("CmsStorefront/SocialBar/SocialBarModuleView.xaml")]
     public partial class SocialBarModuleView : ContentView
     {
         public SocialBarModuleView()

@@ -5,7 +5,6 @@ using AlmeTix.Shared.Providers;
 
 namespace AlmeTix.Shared.Pages.Contingency
 {
-    [XamlFilePath("Pages/Contingency/UpdateRequiredContentView.xaml")]
     public partial class UpdateRequiredContentView : ContentView
     {
         /// <summary>
