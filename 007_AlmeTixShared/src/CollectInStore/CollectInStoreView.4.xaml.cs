@@ -8,11 +8,6 @@ namespace AlmeTix.Shared.CollectInStore
 {
     public partial class CollectInStoreView
     {
-        public CollectInStoreView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// A new row view is built for each item the template realises. Every binding path below
         /// resolves against that item's binding context.

@@ -11,11 +11,6 @@ namespace AlmeTix.Shared.CollectInStore
 {
     public partial class CollectInStoreView : ContentView
     {
-        public CollectInStoreView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the template for one store row. The row's BindingContext is expected to be a
         /// StoreDetailsRow, since every binding path here is a member of that type.

@@ -8,11 +8,6 @@ namespace AlmeTix.Shared.IntelligentRecommendations
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RecommendationPage : ContentView
     {
-        public RecommendationPage()
-        {
-            InitializeComponent();
-        }
-
         private object FindResource(string key)
         {
             if (Resources != null && Resources.TryGetValue(key, out var value))
