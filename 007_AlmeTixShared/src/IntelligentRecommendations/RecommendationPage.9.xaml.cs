@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace AlmeTix.Shared.IntelligentRecommendations
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RecommendationPage : ContentView
     {
         private object FindResource(string key)

@@ -21,9 +21,6 @@ namespace AlmeTix.Shared.Models
         public string MenuSelectedImage { get; set; }
         public bool IsNewInEnabled { get; set; }
         public bool IsSaleEventDepartment { get; set; }
-        public bool IsSaleClearanceDepartment { get; set; }
-        public bool IsSaleDepartment { get; set; }
-        public bool IsClearanceDepartment { get; set; }
 
         /// <summary>
         /// Where a sale event department goes in the bar: an index, or "last".
