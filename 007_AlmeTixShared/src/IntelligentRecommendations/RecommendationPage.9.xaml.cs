@@ -5,14 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace AlmeTix.Shared.IntelligentRecommendations
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RecommendationPage : ContentView
     {
-        public RecommendationPage()
-        {
-            InitializeComponent();
-        }
-
         private object FindResource(string key)
         {
             if (Resources != null && Resources.TryGetValue(key, out var value))

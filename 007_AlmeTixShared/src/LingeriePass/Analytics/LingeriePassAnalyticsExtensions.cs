@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Collections.Generic;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.Interfaces;
 using AlmeTix.Shared.Models.Monetate;

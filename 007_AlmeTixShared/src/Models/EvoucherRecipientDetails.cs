@@ -1,0 +1,9 @@
+namespace AlmeTix.Shared.Models
+{
+    /// <summary>
+    /// Who an e-voucher goes to.
+    /// </summary>
+    public class EvoucherRecipientDetails
+    {
+    }
+}
