@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace NorvaVio.Shared.Resources;
 
-[XamlFilePath("Resources/PreVisionStyleResources.xaml")]
 public partial class PreVisionStyleResources : ResourceDictionary
 {
     /// <summary>

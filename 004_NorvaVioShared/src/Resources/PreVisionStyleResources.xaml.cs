@@ -3,13 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace NorvaVio.Shared.Resources
 {
-    [XamlFilePath("Resources/PreVisionStyleResources.xaml")]
-    public class PreVisionStyleResources : ResourceDictionary
+    public partial class PreVisionStyleResources : ResourceDictionary
     {
-        public PreVisionStyleResources()
-        {
-        }
-
         private void __InitComponentRuntime()
         {
             // Fills this dictionary at runtime from the XAML resource tied to this type.

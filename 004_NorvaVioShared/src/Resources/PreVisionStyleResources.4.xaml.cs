@@ -1,8 +1,0 @@
-using Xamarin.Forms;
-
-namespace NorvaVio.Shared.Resources
-{
-	public partial class PreVisionStyleResources : ResourceDictionary
-	{
-	}
-}
