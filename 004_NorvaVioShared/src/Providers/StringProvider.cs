@@ -3,7 +3,7 @@ using AlmeTix.Shared.Services.Interfaces;
 
 namespace NorvaVio.Shared.Providers
 {
-    public class StringProvider : BaseStringProvider
+    public class StringProvider : AlmeTix.Shared.Providers.StringProvider
     {
         public StringProvider(
             ITranslationProvider translationProvider,
@@ -12,8 +12,7 @@ namespace NorvaVio.Shared.Providers
             IEssentials essentials)
             : base(translationProvider,
                 clientSession,
-                countryProvider,
-                essentials)
+                countryProvider)
         {
         }
 

@@ -1,0 +1,28 @@
+using System;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace AlmeTix.Shared.DependencyInjection
+{
+    public static class ServiceCollectionExtensions
+    {
+        /// <summary>
+        /// Registers one singleton of TImplementation and hands that same instance out for every
+        /// service type given, e.g. a service under both its reading and its setup interface.
+        /// </summary>
+        public static IServiceCollection AddSingleton<TImplementation>(this IServiceCollection services, params Type[] serviceTypes)
+            where TImplementation : class
+        {
+            services.AddSingleton<TImplementation>();
+            foreach (var serviceType in serviceTypes)
+            {
+                // The implementation's own type is already registered above.
+                if (serviceType != typeof(TImplementation))
+                {
+                    services.AddSingleton(serviceType, provider => provider.GetRequiredService<TImplementation>());
+                }
+            }
+
+            return services;
+        }
+    }
+}

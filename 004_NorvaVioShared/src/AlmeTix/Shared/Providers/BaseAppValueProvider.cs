@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using AlmeTix.Shared.CmsBanner;
+using AlmeTix.Shared.Enumerations;
+using AlmeTix.Shared.Infrastructure.LaunchDarkly;
+using AlmeTix.Shared.LingeriePass;
+using AlmeTix.Shared.Models;
+using AlmeTix.Shared.Pdp;
+using AlmeTix.Shared.Providers.Interfaces;
+
+namespace AlmeTix.Shared.Providers
+{
+    /// <summary>
+    /// Values every brand starts from. The layout values shared with <see cref="ValueProvider"/>
+    /// come from it; ids, keys and service addresses that only a brand knows are empty until the
+    /// brand's provider overrides them. Image folders hang off AkamaiImageBaseUrl, and the
+    /// structured configurations are read from LaunchDarkly on every access.
+    /// </summary>
+    public class BaseAppValueProvider : ValueProvider, IAppValueProvider
+    {
+        private static readonly Regex SetItemRegex = new(@"^\d{3}-?\d{3}$", RegexOptions.Compiled);
+
+        public BaseAppValueProvider(ILaunchDarklyService launchDarklyService)
+        {
+            LaunchDarklyService = launchDarklyService;
+        }
+
+        protected ILaunchDarklyService LaunchDarklyService { get; }
+
+        /// <summary>
+        /// Item image folder under the brand's image host, e.g. ".../ItemImages/Search/224x336/".
+        /// </summary>
+        protected string ItemImageUrl(string folder) => $"{AkamaiImageBaseUrl}/COMMON/Items/Default/Default/ItemImages/{folder}";
+
+        public virtual string AccountPortalJSInterfaceName => "AccountPortal";
+        public virtual bool AkamaiExcludeSensorDataHeader => false;
+        public virtual string AkamaiImageBaseUrl => string.Empty;
+        public virtual string AppleAppStoreId => string.Empty;
+        public virtual int BagSaveForLaterHeaderHeight => 44;
+        public virtual CmsBannerConfiguration BannerConfiguration => LaunchDarklyService.GetJsonVariation<CmsBannerConfiguration>("app.configuration.bannerconfiguration");
+        public virtual IReadOnlyList<string> BrowserModeLinksUnsupportedUrls => Array.Empty<string>();
+        public virtual int BiometricDelay => 0;
+        public virtual string ClientInfoContentDefault => string.Empty;
+        public virtual string ClientName => string.Empty;
+        public virtual string CmsClientName => string.Empty;
+        public virtual bool CookieMessageHasRoundedCorners => false;
+        public virtual string CoremediaDomainUrl => string.Empty;
+        public virtual string CoremediaTokenName => string.Empty;
+        public virtual string CoremediaTokenValue => string.Empty;
+        public virtual IReadOnlyList<string> ConfiguarablePdpDeptCat => Array.Empty<string>();
+        public virtual string RealmName => string.Empty;
+        public virtual bool CountrySelectorShouldShowDivider => true;
+        public virtual string CountrySelectorCheckIconName => "check";
+        public virtual ContingencyConfig ContingencyConfig => LaunchDarklyService.GetJsonVariation<ContingencyConfig>("app.configuration.contingencyconfig");
+        public virtual ContingencyConfig FullOutageContingencyConfig => LaunchDarklyService.GetJsonVariation<ContingencyConfig>("app.configuration.fulloutagecontingencyconfig");
+        public virtual bool DisplayPdpStyleWith => true;
+        public virtual bool DisplayOutOfStockCoordTab => true;
+        public virtual bool EnablePremiumProductsAsNormal => false;
+        public virtual int EnrichedSearchMaxRecommendations => 10;
+        public virtual int EnrichedSearchMaxSuggestionsToShow => 5;
+        public virtual EnrichedFiltersResponse EnrichedPlpFiltering => LaunchDarklyService.GetJsonVariation<EnrichedFiltersResponse>("app.configuration.enrichedplpfiltering");
+        public virtual string EpmImageRatioPrefix => ImageAspectRatio == 0.75 ? "3x4" : "2x3";
+        public virtual int EpmSearchResultsDefaultPageSize => 24;
+        public virtual int EpmSearchProductLoadBatchSize => 24;
+        public virtual string EpmServicesBaseUrl => string.Empty;
+        public virtual int EsacSearchButtonBottomConstraint => 16;
+        public virtual bool EvoucherAddToBagOnOptionSelections => false;
+        public virtual string EvoucherCheckUrlContainsString => string.Empty;
+        public virtual string EvoucherCmsPageId => string.Empty;
+        public virtual int EvoucherDeliveryDateLimitFromTodayInDays => 0;
+        public virtual IReadOnlyList<string> EvoucherPublicationCodes => Array.Empty<string>();
+        public virtual string FallbackApiUrl => string.Empty;
+        public virtual bool FavouritesNavIconVisible => true;
+        public virtual float FavouritesCellHeight => 150f;
+        public virtual float FavouritesSignInNotificationCellHeight => 80f;
+        public virtual float FavouritesExceedNotificationCellHeight => 80f;
+        public virtual float FavouritesRemoveNotificationCellHeight => 60f;
+        public virtual IReadOnlyList<string> FeaturesForcedActive => Array.Empty<string>();
+        public virtual string FlowersCustomGatewayUrl => string.Empty;
+        public virtual IReadOnlyList<string> FindSimilarExcludedCategories => Array.Empty<string>();
+        public virtual string FindSimilarBaseImageUrl => SearchBaseImageUrl;
+        public virtual IReadOnlyList<string> FindSimilarSupportedDepartments => Array.Empty<string>();
+        public virtual ForceOrientation ForceSupportedOrientations => default;
+        public virtual bool FormatNavigationImageUrls => false;
+        public virtual string GiftCardCheckUrlContainsString => string.Empty;
+        public virtual int GiftCardDeliveryDateLimitFromTodayInDays => 0;
+        public virtual bool HideNavigationBarSeparator => false;
+        public virtual double ImageAspectRatio => 2d / 3d;
+        public virtual string IngredientsAndSafeUseLink => string.Empty;
+        public virtual bool IntelRecsHeadingForceTitleCase => false;
+        public virtual int IosPopoverMenuItemHeaderHeight => 44;
+        public virtual int IosSizeGuideBulletPointMinimumHeight => 20;
+        public virtual bool IsBrandedMarkdownSupported => false;
+        public virtual bool IsSpecialOfferSupported => false;
+        public virtual string KeepMeInTheLoopImagePath => "keep_me_in_the_loop";
+        public virtual LingeriePassConfig LingeriePassConfigResponse => LaunchDarklyService.GetJsonVariation<LingeriePassConfig>("app.configuration.lingeriepassconfigresponse");
+        public virtual int MaxAllowedInboxMessages => 100;
+        public virtual int MaxAllowedRedirects => 10;
+        public virtual double MissionBlockImageHeightRatio => 1d;
+        public virtual string M2MCurtainsAndBlindsCustomGatewayUrl => string.Empty;
+        public virtual bool NavCellShouldHaveMinWidth => false;
+        public virtual float NmlCategoryHeight => 56f;
+        public virtual int NmlMissionImagesPerRowCount => 2;
+        public virtual double NmlMissionsImageRatio => 1d;
+        public virtual double NmlSeparatorInset => 16d;
+        public virtual float NmlDepartmentHeight => 56f;
+        public virtual float OnboardingBannerImageAspectHeight => 30f / 500f;
+        public virtual int OnboardingDelayInDays => 0;
+        public virtual bool OrderTrackingHeaderIconEnabled => false;
+        public virtual string PersonalisedGiftsCustomGatewayUrl => string.Empty;
+        public virtual string PersonalisedGiftsRealTimeUrl => string.Empty;
+        public virtual IReadOnlyList<DescriptionField> PdpAdditionalInfoFields => Array.Empty<DescriptionField>();
+        public virtual bool PdpAddToBagHasFavouriteButton => true;
+        public virtual bool PdpAddToBagHasPrice => GetPDPAddToBagHasPrice();
+        public virtual int PdpAddToBagNotificationDuration => 3000;
+        public virtual bool PdpAddToBagShowsCurrentlyUnavailableForOutOfStockColors => false;
+        public virtual bool PdpAddToBagUnavailableActiveOptionDisable => false;
+        public virtual int PdpClientInfoHtmlFontSize => 14;
+        public virtual string PdpClientInfoHtmlTextTransform => "none";
+        public virtual string PDPCollectionViewDotNotSelectedImageName => "dot_not_selected";
+        public virtual string PDPCollectionViewDotSelectedImageName => "dot_selected";
+        public virtual int PdpColorChipCount => 5;
+        public virtual float PdpCoordsTabCornerRadius => 0f;
+        public virtual float PdpCoordsTabIndicatorHeight => 0f;
+        public virtual double PdpDescriptionCollapsedHeightLineCount => 4d;
+        public virtual IReadOnlyList<DescriptionField> PdpDescriptionFields => Array.Empty<DescriptionField>();
+        public virtual bool PdpDiscountedPriceShowsCurrencyCode => false;
+        public virtual bool PDPDiscountedPriceShowsTextPrefix => false;
+        public virtual IReadOnlyList<Type> PdpEvouchersViewModelComponents => Array.Empty<Type>();
+        public virtual IReadOnlyList<Type> PdpGiftCardsViewModelComponents => Array.Empty<Type>();
+        public virtual bool PdpHasEnhancedDescriptionComposition => false;
+        public virtual bool PdpHasEnhancedDescriptionSizes => false;
+        public virtual bool PdpHasEnhancedDescriptionTermsAndConditions => false;
+        public virtual bool PdpHasEnhancedDescriptionWashingInstructions => false;
+        public virtual bool PdpHasPriceHistory => false;
+        public virtual ImageCarouselConfig PdpImageCarouselViewConfig => new ImageCarouselConfig { ImageAspectRatio = ImageAspectRatio };
+        public virtual int PdpMaximumColorChipCount => 5;
+        public virtual int PdpMaximumFitChipCount => 4;
+        public virtual bool PDPNowPriceShowsTextPrefix => false;
+        public virtual double PdpPersonalisedItemInlineHeightAddition => 0d;
+        public virtual IReadOnlyDictionary<string, PremiumBrandDefinition> PdpPremiumBrands => LaunchDarklyService.GetJsonVariation<Dictionary<string, PremiumBrandDefinition>>("app.configuration.premiumbrandstyling");
+        public virtual string PDPPriceHistoryPopupAllowedDirection => "Up";
+        public virtual Regex PdpSetItemRegex => SetItemRegex;
+        public virtual IReadOnlyList<Type> PdpSetItemViewModelComponents => Array.Empty<Type>();
+        public virtual bool PdpShowDescriptionSizingInfo => false;
+        public virtual bool PDPShowSizeHeading => true;
+        public virtual bool PdpShowStockDeliveryMessage => true;
+        public virtual PdpTitleLinkType PdpTitleLinkType => default;
+        public virtual IReadOnlyList<string> PdpIntelRecsFindSimilarRibbons => Array.Empty<string>();
+        public virtual IReadOnlyList<string> PdpStackedIntelRecs => Array.Empty<string>();
+        public virtual IReadOnlyList<Type> PdpUKSaleClearanceViewModelComponents => Array.Empty<Type>();
+        public virtual IReadOnlyList<Type> PdpViewModelComponents => Array.Empty<Type>();
+        public virtual IReadOnlyList<Type> PdpWithSetItemsViewModelComponents => Array.Empty<Type>();
+        public virtual string PlayStoreId => string.Empty;
+        public virtual int PlpProductSummariesBatchSize => 50;
+        public virtual int PlpSearchItemsBatchSize => 1000;
+        public virtual bool PlpShowVerticalScrollbar => false;
+        public virtual bool PlpShouldDisplayBackToTop => true;
+        public virtual int PlpSeoPillsTileFrequency => 0;
+        public virtual int PlpSeoPillsTileAppearances => 0;
+        public virtual float ProductDescriptionHTMLLineHeight => 1.4f;
+        public virtual string ProductBaseImageUrl => ItemImageUrl("AltItemShot/315x472/");
+        public virtual string ProductImageManagerBaseImageUrl => ItemImageUrl("ImageManager/");
+        public virtual string ProductSwatchBaseImageUrl => ItemImageUrl("Swatch/");
+        public virtual string ProductThumbBaseImageUrl => ItemImageUrl("AltItemThumb/");
+        public virtual string ProductZoomBaseImageUrl => ItemImageUrl("AltItemZoom/");
+        public virtual bool QueueOnHomepage => false;
+        public virtual bool QueueOnSalePage => false;
+        public virtual int QuickFilterPillsHeaderViewHeight => 56;
+        public virtual string RealtimeIngressBaseApiUrl => string.Empty;
+        public virtual string RealtimePersonalisationBaseApiUrl => string.Empty;
+        public virtual bool RequiresDifferentSofaPlp => false;
+        public virtual int RequiredPurchasesToDisplayAppReview => 3;
+        public virtual string SearchAltBaseImageUrl => ItemImageUrl("AltItemShot/224x336/");
+        public virtual string SearchBaseImageUrl => ItemImageUrl("Search/224x336/");
+        public virtual string SearchSofasBaseImageUrl => ItemImageUrl("Sofas/Search/224x336/");
+        public virtual string SearchSofasHiResBaseImageUrl => ItemImageUrl("Sofas/Search/448x672/");
+        public virtual string SearchHiResBaseImageUrl => ItemImageUrl("Search/448x672/");
+        public virtual string SearchSwatchBaseImageUrl => ItemImageUrl("SearchSwatch/");
+        public virtual string SearchSofaSwatchBaseImageUrl => ItemImageUrl("Sofas/SearchSwatch/");
+        public virtual IReadOnlyList<SBCInfoPages> SbcContentPages => Array.Empty<SBCInfoPages>();
+        public virtual int SearchBarButtonSpacer => 8;
+        public virtual int SettingsFeatureMessageTopMargin => 16;
+        public virtual float ShoppingBagTextOffset => 0f;
+        public virtual int ShoppingBagPromoTextFieldRadius => 0;
+        public virtual bool ShouldDisplayBagItemZeroDecimals => false;
+        public virtual bool ShouldDisplayBarcodeScannerIconInSearchBar => false;
+        public virtual bool ShouldDisplayCameraIconInSearchBar => false;
+        public virtual bool ShouldDisplayCustomRecentSearchSeparator => false;
+        public virtual bool ShouldDisplayCustomRecentSearchHeaderSeparator => false;
+        public virtual bool ShouldDisplayCustomSuggestedSearchSeparator => false;
+        public virtual bool ShouldDisplayFavouriteIconForDiscountedItem => false;
+        public virtual bool ShouldDisplayIntelRecsItemDescription => true;
+        public virtual bool ShouldDisplayPLPSaleImage => false;
+        public virtual bool ShouldDisplayPrimaryNavImage => false;
+        public virtual bool ShouldDisplaySavedItemDisclamerLabelMargins => false;
+        public virtual bool ShouldDisplaySavedForLaterBrandLabel => false;
+        public virtual bool ShouldDisplaySettingsBiometricsSeparatorLine => false;
+        public virtual bool ShouldDisplayStoreLocatorAllDetailedServices => false;
+        public virtual bool ShouldDisplayStoreLocatorButtonsAsDropdowns => false;
+        public virtual bool ShouldDisplayStoreLocatorCurrentdayStyle => false;
+        public virtual bool ShouldDisplayStoreLocatorDetailsHeader => true;
+        public virtual bool ShouldDisplayStoreLocatorStoreDistance => true;
+        public virtual bool ShouldDisplayStoreLocatorUnavailableServices => false;
+        public virtual bool ShouldDisplaySuperZoomTitle => false;
+        public virtual bool ShouldFilterOutOfStockItems => true;
+        public virtual bool ShouldHidePLPFilterImage => false;
+        public virtual bool ShouldUseLightFontForCTTermsStart => false;
+        public virtual bool ShowBrandLabelOnAddToBagPopup => true;
+        public virtual bool ShowBrandOnNotificationAlertBoxText => false;
+        public virtual bool ShowConfigurableQuickFilters => false;
+        public virtual bool ShowConfigurableQuickFilterImages => false;
+        public virtual bool ShowSizingGuideBrandLogo => false;
+        public virtual int SizingGuideRowHeight => 44;
+        public virtual bool StatusBarHomeScreenDarkContent => false;
+        public virtual bool StatusBarSplashScreenDarkContent => false;
+        public virtual int StoreLocatorDetailsServiceCellHeight => 44;
+        public virtual bool StoreLocatorListTypeButtonIsActive => true;
+        public virtual string AlbevioId => string.Empty;
+        public virtual bool MakeNmlDepartmentImageCircular => false;
+        public virtual IReadOnlyList<string> UrlsToForceExternalNavigationFromWebView => Array.Empty<string>();
+        public virtual bool UseExperimentalFeatures => true;
+        public virtual bool UseHighResImageryOnPLP => true;
+        public virtual bool UseMyAccountRegistrationPageFix => false;
+        public virtual bool UseSaleClearancePage => false;
+        public virtual bool UseSizingGuideStorefrontFallback => false;
+        public virtual bool UseTpProductDescriptions => false;
+        public virtual string UspBannerPageId => string.Empty;
+        public virtual IReadOnlyList<string> VisualSearchExcludeLabels => Array.Empty<string>();
+        public virtual int SaleEventLookupCacheExpiryInMinutes => 30;
+        public virtual string WebInterfaceName => "WebInterface";
+        public virtual string ZendeskBaseUrl => string.Empty;
+        public virtual string ZendeskBaseUrlInternational => string.Empty;
+        public virtual string NextAdsMasIds => string.Empty;
+        public virtual NextAdsConfig NextAdsPageId => LaunchDarklyService.GetJsonVariation<NextAdsConfig>("app.configuration.nextadspageid");
+        public virtual string IMSearchBaseUrl => ItemImageUrl("Search/");
+        public virtual string IMSearchHiResSuffix => "448x672/";
+        public virtual string IMSearchLowResSuffix => "224x336/";
+        public virtual float GetESACTitleTopMarginHeight() => 16f;
+        public virtual float GetESACTitleBottomMarginHeight() => 8f;
+        public virtual int GetFavouriteBrandNameHeight() => 0;
+        public virtual int GetSavedForLaterBrandNameHeight() => 0;
+        public virtual bool ShouldForceSavedForLaterHeaderTopSeparator() => false;
+        public virtual bool GetShouldDisplayCustomNMLSeparator() => false;
+        public virtual float GetStoreDetailsTableViewCellHeight() => 44f;
+        public virtual int GetIntelRecsCellHeight() => GetIntelRecsImageHeight() + 80;
+        public virtual int GetIntelRecsImageHeight() => (int)(GetIntelRecsImageWidth() / ImageAspectRatio);
+        public virtual int GetIntelRecsImageWidth() => 120;
+        public virtual int GetIntelRecsRibbonHeight() => GetIntelRecsCellHeight() + 50;
+    }
+}
