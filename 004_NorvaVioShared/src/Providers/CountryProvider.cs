@@ -1,14 +1,10 @@
 using System.Collections.Generic;
-using NorvaVio.Shared.Extensions;
-using NorvaVio.Shared.Services.Interfaces;
 using AlmeTix.Shared.Constants;
-using AlmeTix.Shared.Enums;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.International;
 using AlmeTix.Shared.Models.SocialMedia;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Services.Interfaces;
-using AlmeTix.Shared.Services.Payment;
 
 namespace NorvaVio.Shared.Providers
 {
@@ -256,7 +252,7 @@ namespace NorvaVio.Shared.Providers
             ImageUrlTripleDensity = "https://cdn.brightline.example/apps/socialmedia/icons/instagram-@3x.png"
         };
 
-        private readonly SocialMediaLink _youtubeSocialMediaLink = new(SocialMediaPlatform.YouTube, "https://www.youtube.com/brightlineshopping",
+        private readonly SocialMediaLink _youtubeSocialMediaLink = new(SocialMediaPlatform.Youtube, "https://www.youtube.com/brightlineshopping",
             "https://cdn.brightline.example/apps/socialmedia/icons/youtube.png")
         {
             ImageUrlDoubleDensity = "https://cdn.brightline.example/apps/socialmedia/icons/youtube-@2x.png",
@@ -281,7 +277,7 @@ namespace NorvaVio.Shared.Providers
         /// VK is defined here but is not part of DefaultLinkSet. A country that should show it
         /// needs its own link list.
         /// </summary>
-        private readonly SocialMediaLink _vkSocialMediaLink = new(SocialMediaPlatform.VK, "https://vk.com/brightlinedirect",
+        private readonly SocialMediaLink _vkSocialMediaLink = new(SocialMediaPlatform.VKSocial, "https://vk.com/brightlinedirect",
             "https://cdn.brightline.example/apps/socialmedia/icons/vk.png")
         {
             ImageUrlDoubleDensity = "https://cdn.brightline.example/apps/socialmedia/icons/vk-@2x.png",
@@ -320,6 +316,31 @@ namespace NorvaVio.Shared.Providers
         /// scheme, so anything that opens it as a link must supply one.
         /// </summary>
         public string DefaultContingencyUrl { get; } = $"brightline.example/help";
+
+        /// <summary>
+        /// The home country, then one country for each English variant above. Every country gets
+        /// the standard social media links, the store links and the API address.
+        /// </summary>
+        public override List<Country> GetSupportedCountries()
+        {
+            var countries = base.GetSupportedCountries();
+            countries.Add(new Country { Name = "Ireland", CountryCode = "ie", Languages = [_englishLanguageIreland] });
+            countries.Add(new Country { Name = "Malta", CountryCode = "mt", Languages = [_englishLanguageMalta] });
+            countries.Add(new Country { Name = "Australia", CountryCode = "au", Languages = [_englishLanguageAustralia] });
+            countries.Add(new Country { Name = "United Arab Emirates", CountryCode = "ae", Languages = [_englishLanguageUnitedArabEmirates] });
+            countries.Add(new Country { Name = "USA", CountryCode = "us", Languages = [_englishLanguageUSA] });
+
+            foreach (var country in countries)
+            {
+                country.BaseUrl = NextBaseApiUrl;
+                country.SocialMediaLinks = DefaultLinkSet();
+                country.BranchAttributeAndroidUrl = _defaultBranchAttributeAndroidUrl;
+                country.BranchAttributeDesktopUrl = _defaultBranchAttributeDesktopUrl;
+                country.BranchAttributeiPhoneUrl = _defaultBranchAttributeiPhoneUrl;
+            }
+
+            return countries;
+        }
 
         /// <summary>
         /// Standard set of five social media links: Facebook, Instagram, YouTube, Twitter and
