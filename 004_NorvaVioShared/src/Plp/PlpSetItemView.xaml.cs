@@ -11,7 +11,6 @@ using NorvaVio.Shared.Controls;
 
 namespace NorvaVio.Shared.Plp
 {
-    [XamlFilePath("Plp/PlpSetItemView.xaml")]
     public partial class PlpSetItemView : BasePlpItemView
     {
         public PlpSetItemView()

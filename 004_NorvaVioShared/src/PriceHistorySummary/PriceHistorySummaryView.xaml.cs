@@ -4,7 +4,6 @@ using AlmeTix.Shared.PriceHistorySummary;
 
 namespace NorvaVio.Shared.PriceHistorySummary
 {
-    [XamlFilePath("PriceHistorySummary/PriceHistorySummaryView.xaml")]
     public partial class PriceHistorySummaryView : ContentView
     {
         public PriceHistorySummaryView()
