@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using AlmeTix.Shared.Plp.ItemView;
 using AlmeTix.Shared.Plp.Item;
-using AlmeTix.Shared.Util;
 
 namespace NorvaVio.Shared.Plp
 {
