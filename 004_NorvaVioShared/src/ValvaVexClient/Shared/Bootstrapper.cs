@@ -35,7 +35,7 @@ namespace ValvaVexClient.Shared
       // selector is transient, so each request gets a new one.
       services
         .AddTransient<IPlpDataTemplateSelector, PlpDataTemplateSelector>()
-        .AddSingleton<IBannerService, BannerService>()
+        .AddSingleton<AlmeTix.Shared.SaleEvent.Banners.IBannerService, AlmeTix.Shared.SaleEvent.Banners.BannerService>()
         .AddSingleton<IProductTitleService, ProductTitleService>()
         .AddSingleton<IColorResources, ColorResources>()
         .AddSingleton<IStyleResources, StyleResources>()

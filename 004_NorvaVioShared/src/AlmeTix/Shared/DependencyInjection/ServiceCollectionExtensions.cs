@@ -12,13 +12,14 @@ namespace AlmeTix.Shared.DependencyInjection
         public static IServiceCollection AddSingleton<TImplementation>(this IServiceCollection services, params Type[] serviceTypes)
             where TImplementation : class
         {
-            services.AddSingleton<TImplementation>();
+            // Named in full: inside this namespace the short call would pick this method again.
+            ServiceCollectionServiceExtensions.AddSingleton<TImplementation>(services);
             foreach (var serviceType in serviceTypes)
             {
                 // The implementation's own type is already registered above.
                 if (serviceType != typeof(TImplementation))
                 {
-                    services.AddSingleton(serviceType, provider => provider.GetRequiredService<TImplementation>());
+                    ServiceCollectionServiceExtensions.AddSingleton(services, serviceType, provider => provider.GetRequiredService<TImplementation>());
                 }
             }
 
