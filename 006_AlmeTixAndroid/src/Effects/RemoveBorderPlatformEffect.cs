@@ -1,5 +1,7 @@
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportEffect(typeof(AlmeTix.Android.Effects.RemoveBorderPlatformEffect), "RemoveBorderEffect")]
+
 namespace AlmeTix.Android.Effects
 {
     public class RemoveBorderPlatformEffect : PlatformEffect

@@ -7,6 +7,8 @@ using Xamarin.Forms.Platform.Android;
 using Xamarin.Essentials;
 using Color = Xamarin.Forms.Color;
 
+[assembly: Xamarin.Forms.ExportEffect(typeof(AlmeTix.Android.Effects.RoundedBorderEffect), "RoundedBorderEffect")]
+
 namespace AlmeTix.Android.Effects
 {
     public class RoundedBorderEffect : PlatformEffect

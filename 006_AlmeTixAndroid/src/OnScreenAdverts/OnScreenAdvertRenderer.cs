@@ -6,6 +6,8 @@ using AlmeTix.Shared.Plp.Item;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(OnScreenAdvert), typeof(AlmeTix.Android.OnScreenAdverts.OnScreenAdvertRenderer))]
+
 namespace AlmeTix.Android.OnScreenAdverts
 {
     public class OnScreenAdvertRenderer : ViewRenderer

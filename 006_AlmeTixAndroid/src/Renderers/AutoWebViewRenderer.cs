@@ -3,6 +3,8 @@ using Android.OS;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(AlmeTix.Shared.Controls.AutoWebView), typeof(AlmeTix.Android.Renderers.AutoWebViewRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     public class AutoWebViewRenderer : WebViewRenderer

@@ -6,6 +6,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Resource = AlmeTix.Android.Resource;
 
+[assembly: ExportRenderer(typeof(BorderedEntry), typeof(AlmeTix.Android.Renderers.BorderedEntryRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     public class BorderedEntryRenderer : EntryRenderer

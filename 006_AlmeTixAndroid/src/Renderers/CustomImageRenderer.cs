@@ -2,6 +2,8 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android.FastRenderers;
 
+[assembly: ExportRenderer(typeof(Image), typeof(AlmeTix.Android.Renderers.CustomImageRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     public class CustomImageRenderer : ImageRenderer

@@ -6,6 +6,8 @@ using AlmeTix.Shared.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(HelpBubbleArrowView), typeof(AlmeTix.Android.Renderers.HelpBubbleArrowViewRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     public class HelpBubbleArrowViewRenderer : ViewRenderer

@@ -8,6 +8,8 @@ using Android.Util;
 using Android.Views;
 using AndroidX.AppCompat.Widget;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(HelpBubbleBodyView), typeof(AlmeTix.Android.Renderers.HelpBubbleBodyViewRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     /// <summary>

@@ -1,6 +1,8 @@
 using Android.Content;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(AlmeTix.Shared.Controls.HelpBubbleContainerView), typeof(AlmeTix.Android.Renderers.HelpBubbleContainerViewRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     /// <summary>

@@ -2,6 +2,8 @@ using AlmeTix.Android.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportEffect(typeof(HelpBubbleShadowPlatformEffect), "HelpBubbleShadowEffect")]
+
 namespace AlmeTix.Android.Renderers
 {
     /// <summary>

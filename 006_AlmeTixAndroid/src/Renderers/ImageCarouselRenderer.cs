@@ -18,6 +18,8 @@ using AlmeTix.Shared.Providers.Interfaces;
 using Android.Content;
 using Microsoft.Extensions.DependencyInjection;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(ImageCarousel), typeof(ImageCarouselRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     /// <summary>

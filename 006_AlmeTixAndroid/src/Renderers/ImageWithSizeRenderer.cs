@@ -3,6 +3,8 @@ using AlmeTix.Shared.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android.FastRenderers;
 
+[assembly: ExportRenderer(typeof(ImageWithSize), typeof(AlmeTix.Android.Renderers.ImageWithSizeRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     public class ImageWithSizeRenderer : ImageRenderer

@@ -3,6 +3,8 @@ using AlmeTix.Shared.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(LabelWithLineSpacing), typeof(AlmeTix.Android.Renderers.LabelWithLineSpacingRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     public class LabelWithLineSpacingRenderer : LabelRenderer

@@ -7,6 +7,8 @@ using AlmeTix.Shared.Controls;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(PieSegmentView), typeof(AlmeTix.Android.Renderers.PieSegmentViewRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     /// <summary>

@@ -7,6 +7,8 @@ using AlmeTix.Shared.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(PlaceholderEditor), typeof(AlmeTix.Android.Renderers.PlaceholderEditorRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     public class PlaceholderEditorRenderer : EditorRenderer

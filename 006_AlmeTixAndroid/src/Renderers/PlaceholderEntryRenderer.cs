@@ -7,6 +7,8 @@ using AlmeTix.Shared.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(PlaceholderEntry), typeof(AlmeTix.Android.Renderers.PlaceholderEntryRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     public class PlaceholderEntryRenderer : EntryRenderer

@@ -11,6 +11,8 @@ using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(RoundedCornerView), typeof(AlmeTix.Android.Renderers.RoundedCornerViewRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     /// <summary>

@@ -14,6 +14,8 @@ using EventHandler = System.EventHandler;
 using Object = Java.Lang.Object;
 using String = System.String;
 
+[assembly: ExportRenderer(typeof(WebViewWithCallback), typeof(WebViewWithCallbackRenderer))]
+
 namespace AlmeTix.Android.Renderers
 {
     public class WebViewWithCallbackRenderer : WebViewRenderer

@@ -7,6 +7,8 @@ using Xamarin.Forms.Platform.Android;
 using AlmeTix.Android.SizingGuide;
 using AlmeTix.Shared.SizingGuide.Controls;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SizingGuideTableControl), typeof(SizingGuideTableControlRenderer))]
+
 namespace AlmeTix.Android.SizingGuide
 {
     /// <summary>

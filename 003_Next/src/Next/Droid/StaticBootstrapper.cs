@@ -110,7 +110,7 @@ namespace Next.Droid
                     .AddSingleton<IExponeaSdk, ExponeaSdk>()
                     .AddSingleton<ICookieService, CookieService>()
                     .AddSingleton<IAndroidGlobalCookieService, AndroidGlobalCookieService>()
-                    .AddSingleton<UITestBackdoorService>(
+                    .AddSingleton<AlmeTix.Android.Services.UITestBackdoorService>(
                         new[] { typeof(IUITestBackdoorService), typeof(IUITestBackdoorSetupService) })
                     .AddSingleton<IBranchLinkCreator, BranchLinkCreator>()
                     .AddSingleton<IStatusBarHeightProvider, StatusBarHeightProvider>()
