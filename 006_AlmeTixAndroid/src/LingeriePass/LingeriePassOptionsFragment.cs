@@ -13,7 +13,6 @@ using Android.Widget;
 using AndroidX.Fragment.App;
 using Microsoft.Extensions.DependencyInjection;
 using TinyMessenger;
-using AlmeTix.Android.Fragments;
 using AlmeTix.Android.Helpers;
 using AlmeTix.Android.Multiselect;
 using AlmeTix.Android.Providers.SupportProviders;
