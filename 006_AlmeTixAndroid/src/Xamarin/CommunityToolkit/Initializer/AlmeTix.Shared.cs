@@ -1,22 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Xamarin.CommunityToolkit.Helpers;
 using Android.Content;
 using Android.Widget;
 using Android.Views;
 using Xamarin.Forms.Platform.Android;
-
-namespace Xamarin.CommunityToolkit.Initializer
-{
-    internal sealed class XCTInitCaller
-    {
-        public void CallInit()
-        {
-            XCT.Init();
-        }
-    }
-}
 
 namespace Next.Droid.Platform.Controls
 {
