@@ -100,6 +100,7 @@ namespace Java.Interop
 
         public void InvokeAbstractVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) { }
         public int InvokeAbstractInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
+        public long InvokeAbstractInt64Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
         public JniObjectReference InvokeAbstractObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters) => default;
     }
 
@@ -108,6 +109,7 @@ namespace Java.Interop
         public void InvokeVoidMethod(string encodedMember, JniArgumentValue* parameters) { }
         public bool InvokeBooleanMethod(string encodedMember, JniArgumentValue* parameters) => default;
         public int InvokeInt32Method(string encodedMember, JniArgumentValue* parameters) => default;
+        public long InvokeInt64Method(string encodedMember, JniArgumentValue* parameters) => default;
         public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters) => default;
     }
 
@@ -139,6 +141,37 @@ namespace Java.Interop
             if (instance == null || instance is TResult)
                 return (TResult) instance;
             throw new InvalidCastException(string.Format("Unable to convert instance of type '{0}' to type '{1}'.", instance.GetType().FullName, typeof(TResult).FullName));
+        }
+    }
+
+    /// <summary>
+    /// Keeps one listener implementor per event source: the first handler creates it and sets it
+    /// as the Java listener, the last one removed unsets and disposes it.
+    /// </summary>
+    public static class EventHelper
+    {
+        public static void AddEventHandler<TInterface, TImplementor>(ref WeakReference implementor, Func<TImplementor> creator, Action<TInterface> setListener, Action<TImplementor> add)
+            where TImplementor : Java.Lang.Object, TInterface
+        {
+            if (!(implementor?.Target is TImplementor impl)) {
+                impl = creator();
+                implementor = new WeakReference(impl, true);
+                setListener(impl);
+            }
+            add(impl);
+        }
+
+        public static void RemoveEventHandler<TInterface, TImplementor>(ref WeakReference implementor, Func<TImplementor, bool> empty, Action<TInterface> unsetListener, Action<TImplementor> remove)
+            where TImplementor : Java.Lang.Object, TInterface
+        {
+            if (!(implementor?.Target is TImplementor impl))
+                return;
+            remove(impl);
+            if (empty(impl)) {
+                unsetListener(impl);
+                impl.Dispose();
+                implementor = null;
+            }
         }
     }
 
