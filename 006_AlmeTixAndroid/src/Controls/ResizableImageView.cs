@@ -6,6 +6,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using AlmeTix.Shared.Enumerations;
+using Orientation = AlmeTix.Shared.Enumerations.Orientation;
 
 namespace AlmeTix.Android.Controls
 {

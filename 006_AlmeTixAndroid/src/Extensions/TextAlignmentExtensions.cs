@@ -1,5 +1,6 @@
 using Android.Views;
 using Xamarin.Forms;
+using TextAlignment = Xamarin.Forms.TextAlignment;
 
 namespace AlmeTix.Android.Extensions
 {
