@@ -182,7 +182,7 @@ namespace Xamarin.Forms.Platform.Android
         public VisualElementChangedEventArgs(VisualElement oldElement, VisualElement newElement) : base(oldElement, newElement) { }
     }
 
-    public static class Platform
+    internal static class Platform
     {
         public static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(IVisualElementRenderer), typeof(Platform), default(IVisualElementRenderer));
 
@@ -225,6 +225,16 @@ namespace Xamarin.Forms.Platform.Android
         public static AColor ToAndroid(this Color self, Color defaultColor) => self.IsDefault ? defaultColor.ToAndroid() : self.ToAndroid();
 
         public static Color ToColor(this AColor color) => Color.FromUint((uint)color.ToArgb());
+    }
+
+    public static class ViewExtensions
+    {
+        public static void SetBackground(this AView view, global::Android.Graphics.Drawables.Drawable drawable) => view.Background = drawable;
+
+        public static void EnsureId(this AView view)
+        {
+            if (view.Id <= 0) view.Id = AView.GenerateViewId();
+        }
     }
 
     public static class ContextExtensions
