@@ -154,11 +154,11 @@ namespace AlmeTix.Android.Providers.SupportProviders
             }
             // The case change rewrites the Text itself. Apply the style after the text is set,
             // because text assigned later is not converted.
-            if (style.TextCaseRequest == TextCaseRequest.AllCaps)
+            if (style.TextCaseRequest == TextCaseRequest.ForceCaps)
             {
                 button.Text = button.Text?.ToUpper();
             }
-            else if (style.TextCaseRequest == TextCaseRequest.TitleCase)
+            else if (style.TextCaseRequest == TextCaseRequest.ForceTitleCase)
             {
                 button.Text = _stringFormatProvider.ToTitleCase(button.Text);
             }
