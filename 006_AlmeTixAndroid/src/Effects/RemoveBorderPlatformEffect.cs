@@ -1,6 +1,6 @@
 using Xamarin.Forms.Platform.Android;
 
-[assembly: Xamarin.Forms.ExportEffect(typeof(AlmeTix.Android.Effects.RemoveBorderPlatformEffect), "RemoveBorderEffect")]
+[assembly: Xamarin.Forms.ExportEffect(typeof(AlmeTix.Android.Effects.RemoveBorderPlatformEffect), "RemoveBorderPlatformEffect")]
 
 namespace AlmeTix.Android.Effects
 {
