@@ -73,7 +73,7 @@ namespace TelmeZo.Services
             }
         }
 
-        protected void InitializeApiRequestHandler(string serviceBaseUrl, string apiKey)
+        protected void InitializeApiRequestHandler(string serviceBaseUrl = null, string apiKey = null)
         {
             // Stays empty for en-gb; for any other language it is the same address with the
             // language code swapped, e.g. "/fr-fr/" becomes "/en-gb/".
