@@ -89,7 +89,7 @@ namespace TelmeZo.Infrastructure
             services.AddSingleton<ISchedulerTimer, SchedulerTimer>();
 			services.AddSingleton<ITranslationProvider, TranslationProvider>();
 			services.AddSingleton<IDateTimeProvider, DateTimeProvider>();
-			services.AddSingleton<TimeProvider>();
+			services.AddSingleton(TimeProvider.System);
             services.AddSingleton<IDeviceDetail, DeviceDetail>();
 			services.AddSingleton<ITaskHelper, TaskHelper>();
 

@@ -1,0 +1,16 @@
+using System;
+
+namespace TelmeZo.Infrastructure.Interfaces
+{
+    /// <summary>
+    /// A repeating timer: SchedulerElapsed fires every interval between Start and Stop.
+    /// </summary>
+    public interface ISchedulerTimer
+    {
+        event EventHandler<SchedulerEventArgs> SchedulerElapsed;
+
+        void Start(double interval);
+
+        void Stop();
+    }
+}
