@@ -1,4 +1,4 @@
-namespace TelmeZo.Enumerations
+namespace TelmeZo.Enumerations.Braritra
 {
     /// <summary>
     /// Why the PIN entry screen is shown.
