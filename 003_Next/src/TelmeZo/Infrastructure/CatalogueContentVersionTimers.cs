@@ -2,7 +2,6 @@ using TelmeZo.Infrastructure.Interfaces;
 using System;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Infrastructure;
-using AlmeTix.Shared.Infrastructure.Interfaces;
 using AlmeTix.Shared.Providers;
 using Xamarin.Forms;
 

@@ -5,7 +5,6 @@ using Android.OS;
 using Android.Util;
 using Java.Lang;
 using System.Collections.Generic;
-using TelmeZo.ValueObjects;
 using Xamarin.Essentials;
 using Application = Android.App.Application;
 
