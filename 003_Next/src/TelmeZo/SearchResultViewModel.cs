@@ -6,7 +6,6 @@ using TelmeZo.ViewModels;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Services.Interfaces;
-using static TelmeZo.Extensions.EnumExtensions;
 
 namespace TelmeZo
 {
