@@ -4,7 +4,6 @@ using TelmeZo.Extensions;
 using TelmeZo.Infrastructure;
 using TelmeZo.Messages;
 using TelmeZo.Services.Interfaces;
-using TelmeZo.Validators;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive.Linq;

@@ -6,18 +6,13 @@ using TelmeZo.Services.Interfaces;
 using TelmeZo.Configuration;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Providers;
-using TelmeZo.Providers.Interfaces;
 using AlmeTix.Shared.Enumerations;
 using TelmeZo.Infrastructure;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.Providers.Interfaces;
-using AlmeTix.Shared.Providers.RequestProviders.Interfaces;
 using AlmeTix.Shared.Infrastructure;
-using ImageLoader = TelmeZo.Infrastructure.ImageLoader;
-using NorvaVio.Shared.Infrastructure;
 using AlmeTix.Shared.Providers.SupportProviders;
 using ColumnLayout = TelmeZo.Enumerations.SearchResultsColumnLayout;
-using ShortlistItem = TelmeZo.Models.Items.ShortlistItem;
 using AlmeTix.Shared.Infrastructure.LaunchDarkly;
 using System.Reactive.Linq;
 using AlmeTix.Shared.Services.Interfaces;
@@ -27,12 +22,6 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace TelmeZo.ViewModels
 {
-    public class ColumnLayoutCache
-    {
-        public ColumnLayout? ColumnLayout { get; set; }
-        public Orientation? Orientation { get; set; }
-    }
-
     /// <summary>
     /// Runs startup for the splash screen. It loads the configs, sets up feature flags and the
     /// country, then either enters a contingency state or refreshes caches and opens a session.

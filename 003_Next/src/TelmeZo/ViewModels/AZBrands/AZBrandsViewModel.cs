@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using TelmeZo.Infrastructure;
-using TelmeZo.Infrastructure.Messages.Analytics;
 using TelmeZo.ViewModels;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Enumerations;

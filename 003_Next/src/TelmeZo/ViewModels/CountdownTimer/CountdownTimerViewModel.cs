@@ -7,7 +7,6 @@ using TelmeZo.Extensions;
 using TelmeZo.Infrastructure;
 using TelmeZo.Messages;
 using TelmeZo.Messages.Monetate;
-using TelmeZo.ViewModels.Messaging;
 using TinyMessenger;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Messages;
