@@ -232,6 +232,7 @@ namespace Android.Views
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
         public virtual void RequestLayout() => parent?.RequestLayout();
+        public void SetWillNotDraw(bool willNotDraw) { }
         public virtual void Invalidate() { }
         public void Invalidate(Rect dirty) => Invalidate();
         public void PostInvalidate() => Post(Invalidate);
