@@ -34,6 +34,17 @@ namespace Android.App
         IDialogInterfaceOnCancelListener cancelListener;
         public void SetOnDismissListener(IDialogInterfaceOnDismissListener l) => dismissListener = l;
         public void SetOnCancelListener(IDialogInterfaceOnCancelListener l) => cancelListener = l;
+        IDialogInterfaceOnKeyListener keyListener;
+        public void SetOnKeyListener(IDialogInterfaceOnKeyListener l) => keyListener = l;
+        public bool DispatchKeyEvent(KeyEvent e)
+        {
+            if (keyListener?.OnKey(this, e.KeyCode, e) == true) return true;
+            var a = new DialogKeyEventArgs(false, e.KeyCode, e);
+            KeyPress?.Invoke(this, a);
+            if (a.Handled) return true;
+            if (e.KeyCode == Keycode.Back && e.Action == KeyEventActions.Up) { OnBackPressed(); return true; }
+            return false;
+        }
         public virtual void SetContentView(View view) { var c = (ViewGroup)Window.FindViewById(Android.Resource.Id.Content); c.RemoveAllViews(); c.AddView(view); }
         public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.From(Context).Inflate(layoutResID, null));
         public View FindViewById(int id) => Window.FindViewById(id);
@@ -211,8 +222,21 @@ namespace Android.App
         public void Cancel(PendingIntent operation) { }
     }
 
+    public enum NotificationImportance { Unspecified = -1000, None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
+
+    public class NotificationChannel : Java.Lang.Object
+    {
+        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
+        public string Id { get; }
+        public string Name { get; }
+        public NotificationImportance Importance { get; set; }
+    }
+
     public class NotificationManager : Java.Lang.Object
     {
+        static readonly List<NotificationChannel> channels = new List<NotificationChannel>();
+        public IList<NotificationChannel> NotificationChannels { get { lock (channels) return channels.ToArray(); } }
+        public void CreateNotificationChannel(NotificationChannel channel) { lock (channels) { channels.RemoveAll(c => c.Id == channel.Id); channels.Add(channel); } }
         public bool AreNotificationsEnabled() => true;
         public void Cancel(int id) { }
         public void CancelAll() { }
