@@ -38,23 +38,49 @@ namespace Android.Content.Res
         public static List<string> SearchPaths { get; } = new List<string> { Path.Combine(AppContext.BaseDirectory, "Resources") };
         static readonly List<Type> classes = new List<Type>();
         static Dictionary<string, XElement> values;
+        static string valuesFor;
+        static readonly Dictionary<Assembly, Type> byAssembly = new Dictionary<Assembly, Type>();
+        static readonly Dictionary<Type, Dictionary<int, (string kind, string name)>> names = new Dictionary<Type, Dictionary<int, (string, string)>>();
+        static int registered;
+        static bool scanned;
 
-        public static void RegisterResourceClass(Type resource) { lock (classes) if (!classes.Contains(resource)) { classes.Add(resource); values = null; } }
-
-        static IEnumerable<Type> Classes()
+        public static void RegisterResourceClass(Type resource)
         {
             lock (classes)
             {
-                if (classes.Count == 0)
-                    foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                    {
-                        if (a.IsDynamic) continue;
-                        Type[] ts;
-                        try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException e) { ts = e.Types.Where(t => t != null).ToArray(); }
-                        foreach (var t in ts) if (t.Name == "Resource" && t.GetNestedType("Id") != null && t != typeof(Android.Resource)) classes.Add(t);
-                    }
-                return classes.Concat(new[] { typeof(Android.Resource) }).ToArray();
+                if (classes.Remove(resource)) registered--;
+                classes.Insert(registered++, resource);
+                byAssembly.TryAdd(resource.Assembly, resource);
             }
+        }
+
+        static void Discover(Assembly a)
+        {
+            if (a.IsDynamic || a == typeof(Resources).Assembly) return;
+            Type[] ts;
+            try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException e) { ts = e.Types.Where(t => t != null).ToArray(); }
+            lock (classes)
+                foreach (var t in ts)
+                    if (t.Name == "Resource" && t.IsClass && t.GetNestedType("Id") != null && !classes.Contains(t)) { classes.Add(t); byAssembly.TryAdd(a, t); }
+        }
+
+        // The Resource classes, the one of the calling code's assembly first: each project numbers its own resources.
+        static Type[] Classes()
+        {
+            if (!scanned)
+            {
+                scanned = true;
+                AppDomain.CurrentDomain.AssemblyLoad += (s, e) => Discover(e.LoadedAssembly);
+                foreach (var a in AppDomain.CurrentDomain.GetAssemblies()) Discover(a);
+            }
+            Type caller = null;
+            foreach (var f in new System.Diagnostics.StackTrace(2, false).GetFrames())
+            {
+                var asm = f.GetMethod()?.DeclaringType?.Assembly;
+                if (asm != null && asm != typeof(Resources).Assembly) lock (classes) if (byAssembly.TryGetValue(asm, out caller)) break;
+            }
+            lock (classes)
+                return (caller == null ? classes : new[] { caller }.Concat(classes.Where(c => c != caller))).Concat(new[] { typeof(Android.Resource) }).ToArray();
         }
 
         public static string KindName(string kind) => kind switch
@@ -63,12 +89,23 @@ namespace Android.Content.Res
             _ => char.ToUpperInvariant(kind[0]) + kind.Substring(1),
         };
 
+        static Dictionary<int, (string kind, string name)> Names(Type t)
+        {
+            lock (names)
+            {
+                if (names.TryGetValue(t, out var d)) return d;
+                d = new Dictionary<int, (string, string)>();
+                foreach (var n in t.GetNestedTypes())
+                    foreach (var f in n.GetFields(BindingFlags.Public | BindingFlags.Static))
+                        if (f.FieldType == typeof(int)) d.TryAdd((int)f.GetValue(null), (n.Name, f.Name));
+                return names[t] = d;
+            }
+        }
+
         public static bool TryGetName(int id, out string kind, out string name)
         {
             foreach (var t in Classes())
-                foreach (var n in t.GetNestedTypes())
-                    foreach (var f in n.GetFields(BindingFlags.Public | BindingFlags.Static))
-                        if (f.FieldType == typeof(int) && (int)f.GetValue(null) == id) { kind = n.Name; name = f.Name; return true; }
+                if (Names(t).TryGetValue(id, out var r)) { kind = r.kind; name = r.name; return true; }
             kind = name = null;
             return false;
         }
@@ -97,7 +134,7 @@ namespace Android.Content.Res
 
         static XElement Value(string kind, string name)
         {
-            if (values == null)
+            if (values == null || valuesFor != string.Join(";", SearchPaths))
             {
                 var v = new Dictionary<string, XElement>(StringComparer.OrdinalIgnoreCase);
                 foreach (var dir in SearchPaths.AsEnumerable().Reverse())
@@ -109,6 +146,7 @@ namespace Android.Content.Res
                                 v[k + "/" + (string)e.Attribute("name")] = e;
                             }
                 values = v;
+                valuesFor = string.Join(";", SearchPaths);
             }
             return values.TryGetValue(kind + "/" + name, out var x) ? x : null;
         }
@@ -147,18 +185,21 @@ namespace Android.Content.Res
         public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
         public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
         public int GetColor(int id) => GetColor(id, null);
-        public int GetColor(int id, Theme theme) => ParseColor(ValueOf(id, "color").Value);
+        public int GetColor(int id, Theme theme) => id == Android.Resource.Color.Transparent ? 0 : id == Android.Resource.Color.White ? -1 : id == Android.Resource.Color.Black ? unchecked((int)0xff000000) : ParseColor(ValueOf(id, "color").Value);
         public ColorStateList GetColorStateList(int id) => ColorStateList.ValueOf(new Graphics.Color(GetColor(id)));
         public Drawable GetDrawable(int id) => GetDrawable(id, null);
         public Drawable GetDrawable(int id, Theme theme)
         {
-            if (TryGetName(id, out var kind, out var name) && kind == "Color") return new ColorDrawable(new Graphics.Color(GetColor(id)));
-            return new Drawable { ResourceId = id, ResourceName = name };
+            if (!TryGetName(id, out var kind, out var name)) throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
+            if (kind == "Color") return new ColorDrawable(new Graphics.Color(GetColor(id)));
+            var file = FindFile(kind.ToLowerInvariant(), name);
+            var d = file != null && !file.EndsWith(".xml") && Graphics.BitmapFactory.DecodeFile(file) is Graphics.Bitmap b ? new BitmapDrawable(this, b) : new Drawable();
+            d.ResourceId = id;
+            d.ResourceName = name;
+            return d;
         }
         public int GetIdentifier(string name, string defType, string defPackage) => IdOf(defType, name);
         public string GetResourceEntryName(int id) => TryGetName(id, out _, out var n) ? n : throw new NotFoundException(id.ToString());
-        public string GetResourceName(int id) => GetResourceEntryName(id);
-        public Stream OpenRawResource(int id) => File.OpenRead(TryGetName(id, out _, out var n) ? FindFile("raw", n) : throw new NotFoundException(id.ToString()));
         public Theme NewTheme() => new Theme(this);
 
         public static int ParseColor(string s)
@@ -233,7 +274,6 @@ namespace Android.Content.Res
         static float Dim(string s) => s.StartsWith("@") ? Resources.ParseDimension(Resources.Lookup("dimen", s.Substring(s.IndexOf('/') + 1))?.Value ?? "0", Resources.System.DisplayMetrics) : Resources.ParseDimension(s, Resources.System.DisplayMetrics);
         public int GetResourceId(int index, int def) => Raw(index) is string s && s.StartsWith("@") ? Resources.IdOf(s.Substring(1, s.IndexOf('/') - 1).TrimStart('+'), s.Substring(s.IndexOf('/') + 1)) : def;
         public Drawable GetDrawable(int index) => GetResourceId(index, 0) is int id && id != 0 ? Resources.System.GetDrawable(id) : null;
-        public int GetLayoutDimension(int index, int def) => Raw(index) switch { "match_parent" or "fill_parent" => -1, "wrap_content" => -2, string s => (int)Dim(s), _ => def };
         public void Recycle() { }
     }
 
