@@ -182,7 +182,7 @@ namespace Xamarin.Forms.Platform.Android
         public VisualElementChangedEventArgs(VisualElement oldElement, VisualElement newElement) : base(oldElement, newElement) { }
     }
 
-    public static class Platform
+    internal static class Platform
     {
         public static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(IVisualElementRenderer), typeof(Platform), default(IVisualElementRenderer));
 
@@ -225,6 +225,16 @@ namespace Xamarin.Forms.Platform.Android
         public static AColor ToAndroid(this Color self, Color defaultColor) => self.IsDefault ? defaultColor.ToAndroid() : self.ToAndroid();
 
         public static Color ToColor(this AColor color) => Color.FromUint((uint)color.ToArgb());
+    }
+
+    public static class ViewExtensions
+    {
+        public static void SetBackground(this AView view, global::Android.Graphics.Drawables.Drawable drawable) => view.Background = drawable;
+
+        public static void EnsureId(this AView view)
+        {
+            if (view.Id <= 0) view.Id = AView.GenerateViewId();
+        }
     }
 
     public static class ContextExtensions
@@ -296,7 +306,6 @@ namespace Xamarin.Forms.Platform.Android
         VisualElement IVisualElementRenderer.Element => Element;
         public AView View => this;
         public event EventHandler<VisualElementChangedEventArgs> ElementChanged;
-        public event EventHandler<ElementChangedEventArgs<TElement>> ElementChangedGeneric;
 
         void IVisualElementRenderer.SetElement(VisualElement element) => SetElement((TElement)element);
 
@@ -358,7 +367,6 @@ namespace Xamarin.Forms.Platform.Android
         protected virtual void OnElementChanged(ElementChangedEventArgs<TElement> e)
         {
             ElementChanged?.Invoke(this, new VisualElementChangedEventArgs(e.OldElement, e.NewElement));
-            ElementChangedGeneric?.Invoke(this, e);
         }
 
         protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
