@@ -283,6 +283,7 @@ namespace Android.Views
         public WindowInsets OnApplyWindowInsets(WindowInsets insets) => insets;
         public void SetOnApplyWindowInsetsListener(IOnApplyWindowInsetsListener l) { }
         public void BringToFront() { if (parent is ViewGroup g) { g.RemoveView(this); g.AddView(this); } }
+        public void SetWillNotDraw(bool willNotDraw) { }
         public void SetScrollIndicators(int indicators) { }
         public float GetX() => X;
         public float GetY() => Y;

@@ -9,7 +9,7 @@ namespace Next.Droid.Platform.Models
 		/// <summary>
 		/// The long-press action is optional; the other arguments are stored as given.
 		/// </summary>
-		public DebugSettingsMenuItem(DebugItemType type, string title, string subtitle, Action action, Drawable image, Action longPressAsction = null)
+		public DebugSettingsMenuItem(DebugItemType type, string title, string subtitle, Action action = null, Drawable image = null, Action longPressAsction = null)
 		{
 			Action = action;
 			Type = type;
