@@ -232,7 +232,6 @@ namespace Android.Views
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
         public virtual void RequestLayout() => parent?.RequestLayout();
-        public void SetWillNotDraw(bool willNotDraw) { }
         public virtual void Invalidate() { }
         public void Invalidate(Rect dirty) => Invalidate();
         public void PostInvalidate() => Post(Invalidate);
@@ -279,6 +278,7 @@ namespace Android.Views
         public WindowInsets OnApplyWindowInsets(WindowInsets insets) => insets;
         public void SetOnApplyWindowInsetsListener(IOnApplyWindowInsetsListener l) { }
         public void BringToFront() { if (parent is ViewGroup g) { g.RemoveView(this); g.AddView(this); } }
+        public void SetWillNotDraw(bool willNotDraw) { }
         public void SetScrollIndicators(int indicators) { }
         public float GetX() => X;
         public float GetY() => Y;
