@@ -199,6 +199,7 @@ namespace Android.Text.Style
     {
         protected MetricAffectingSpan() { }
         protected MetricAffectingSpan(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public virtual void UpdateMeasureState(TextPaint textPaint) { }
     }
     public abstract class ReplacementSpan : MetricAffectingSpan
     {

@@ -279,6 +279,7 @@ namespace Android.Views
         public void SetOnApplyWindowInsetsListener(IOnApplyWindowInsetsListener l) { }
         public void BringToFront() { if (parent is ViewGroup g) { g.RemoveView(this); g.AddView(this); } }
         public void SetScrollIndicators(int indicators) { }
+        public void SetWillNotDraw(bool willNotDraw) { }
         public float GetX() => X;
         public float GetY() => Y;
         public virtual InputMethods.IInputConnection OnCreateInputConnection(InputMethods.EditorInfo outAttrs) => null;
