@@ -14,7 +14,8 @@ namespace Android.App
 
     public class Application : ContextWrapper
     {
-        public static string PackageNameValue = "com.stand_in.app";
+        static string packageName;
+        public static string PackageNameValue { get => packageName ??= PackageManager.Manifest("package") ?? "com.stand_in.app"; set => packageName = value; }
         static Application current;
         readonly List<IActivityLifecycleCallbacks> callbacks = new List<IActivityLifecycleCallbacks>();
         public Application() { current ??= this; }

@@ -41,8 +41,16 @@ namespace Android.Content.PM
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) =>
             Handlers.Where(h => h.action == intent.Action).Select(h => new ResolveInfo { ResolvePackageName = h.package }).ToList();
         public const string FeatureCameraFlash = "android.hardware.camera.flash";
-        public static string VersionName { get; set; } = "1.0";
-        public static int VersionCode { get; set; } = 1;
+        static string versionName;
+        static int? versionCode;
+        public static string VersionName { get => versionName ??= Manifest("versionName") ?? "1.0"; set => versionName = value; }
+        public static int VersionCode { get => versionCode ??= int.TryParse(Manifest("versionCode"), out var v) ? v : 1; set => versionCode = value; }
+        internal static string Manifest(string attribute)
+        {
+            if (!System.IO.File.Exists(ManifestPath)) return null;
+            var root = XDocument.Load(ManifestPath).Root;
+            return (string)(root.Attribute(attribute) ?? root.Attribute((XNamespace)"http://schemas.android.com/apk/res/android" + attribute));
+        }
         public static readonly HashSet<string> GrantedPermissions = new HashSet<string>();
         public static readonly HashSet<string> InstalledPackages = new HashSet<string>();
 

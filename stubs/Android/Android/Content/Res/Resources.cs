@@ -120,13 +120,10 @@ namespace Android.Content.Res
 
         public static string FindFile(string folder, string name)
         {
-            foreach (var dir in SearchPaths)
-            {
-                var d = Path.Combine(dir, folder);
-                if (!Directory.Exists(d)) continue;
-                foreach (var f in Directory.GetFiles(d))
-                    if (string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) return f;
-            }
+            foreach (var dir in SearchPaths.Where(Directory.Exists))
+                foreach (var d in new[] { Path.Combine(dir, folder) }.Concat(Directory.GetDirectories(dir, folder + "-*").OrderBy(x => x)).Where(Directory.Exists))
+                    foreach (var f in Directory.GetFiles(d))
+                        if (string.Equals(Path.GetFileName(f).Split('.')[0], name, StringComparison.OrdinalIgnoreCase)) return f;
             return null;
         }
 
