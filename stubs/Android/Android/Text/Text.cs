@@ -221,6 +221,13 @@ namespace Android.Text.Style
         public string URL { get; }
         public override void OnClick(View widget) => widget.Context.StartActivity(new Content.Intent(Content.Intent.ActionView, Android.Net.Uri.Parse(URL)));
     }
+    public class LeadingMarginSpanStandard : Java.Lang.Object
+    {
+        public LeadingMarginSpanStandard(int every) : this(every, every) { }
+        public LeadingMarginSpanStandard(int first, int rest) { First = first; Rest = rest; }
+        public int First { get; }
+        public int Rest { get; }
+    }
     public class ForegroundColorSpan : CharacterStyle { public ForegroundColorSpan(Color color) { ForegroundColor = color.ToArgb(); } public ForegroundColorSpan(int color) { ForegroundColor = color; } public int ForegroundColor { get; } }
     public class UnderlineSpan : CharacterStyle { }
     public class StyleSpan : MetricAffectingSpan { public StyleSpan(TypefaceStyle style) { Style = style; } public TypefaceStyle Style { get; } }

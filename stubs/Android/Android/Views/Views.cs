@@ -235,6 +235,9 @@ namespace Android.Views
         protected ContextThemeWrapper(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public int ThemeResId { get; private set; }
         public virtual void SetTheme(int resid) => ThemeResId = resid;
+        Content.Res.Resources overrideResources;
+        public virtual void ApplyOverrideConfiguration(Content.Res.Configuration overrideConfiguration) => overrideResources = new Content.Res.Resources(overrideConfiguration);
+        public override Content.Res.Resources Resources => overrideResources ?? base.Resources;
     }
 
     public class ScaleGestureDetector : Java.Lang.Object
