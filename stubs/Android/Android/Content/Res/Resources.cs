@@ -146,6 +146,22 @@ namespace Android.Content.Res
             return values.TryGetValue(kind + "/" + name, out var x) ? x : null;
         }
 
+        // The value of an enum or flag attribute constant (values/attrs.xml), e.g. app:orientation="landscape".
+        internal static int? AttrConstant(string attr, string constants)
+        {
+            Value("attr", attr);
+            int? r = null;
+            foreach (var c in constants.Split('|'))
+            {
+                var e = values.Values.SelectMany(v => v.DescendantsAndSelf("attr")).Where(a => (string)a.Attribute("name") == attr)
+                    .SelectMany(a => a.Elements()).FirstOrDefault(x => (string)x.Attribute("name") == c.Trim());
+                if (e == null) return null;
+                var s = (string)e.Attribute("value");
+                r = (r ?? 0) | (s.StartsWith("0x") ? Convert.ToInt32(s, 16) : int.Parse(s, CultureInfo.InvariantCulture));
+            }
+            return r;
+        }
+
         XElement ValueOf(int id, string kind)
         {
             if (!TryGetName(id, out _, out var name)) throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
@@ -259,7 +275,7 @@ namespace Android.Content.Res
         }
         public Java.Lang.ICharSequence GetText(int index) => GetString(index) is string s ? new Java.Lang.String(s) : null;
         public bool GetBoolean(int index, bool def) => bool.TryParse(Raw(index), out var b) ? b : def;
-        public int GetInt(int index, int def) => int.TryParse(Raw(index), out var i) ? i : def;
+        public int GetInt(int index, int def) => Raw(index) is string s ? int.TryParse(s, out var i) ? i : Resources.TryGetName(attrs[index], out _, out var n) ? Resources.AttrConstant(n, s) ?? def : def : def;
         public int GetInteger(int index, int def) => GetInt(index, def);
         public float GetFloat(int index, float def) => float.TryParse(Raw(index), NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : def;
         public int GetColor(int index, int def) => Raw(index) is string s ? Resources.ParseColor(s) : def;
