@@ -11,6 +11,7 @@ using Android.Views;
 namespace Android.App
 {
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+    public enum PopBackStackFlags { Inclusive = 1 }
 
     public class Application : ContextWrapper
     {
