@@ -41,7 +41,7 @@ namespace Xamarin.Forms
         {
             readonly Context _context;
             public AndroidDeviceInfo(Context context) => _context = context;
-            Android.Util.DisplayMetrics Metrics => _context.Resources.DisplayMetrics;
+            global::Android.Util.DisplayMetrics Metrics => _context.Resources.DisplayMetrics;
             public override Size PixelScreenSize => new Size(Metrics.WidthPixels, Metrics.HeightPixels);
             public override Size ScaledScreenSize => new Size(Metrics.WidthPixels / Metrics.Density, Metrics.HeightPixels / Metrics.Density);
             public override double ScalingFactor => Metrics.Density;
@@ -63,7 +63,7 @@ namespace Xamarin.Forms
             public Color GetNamedColor(string name) => Color.Default;
             public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => new SizeRequest(new Size(view.WidthRequest, view.HeightRequest));
             public IIsolatedStorageFile GetUserStoreForApplication() => new IsolatedStorage(_context.FilesDir.AbsolutePath);
-            public void OpenUriAction(Uri uri) => _context.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri.ToString())).AddFlags(ActivityFlags.NewTask));
+            public void OpenUriAction(Uri uri) => _context.StartActivity(new Intent(Intent.ActionView, global::Android.Net.Uri.Parse(uri.ToString())).AddFlags(ActivityFlags.NewTask));
             public void QuitApplication() { }
 
             public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
