@@ -1,0 +1,6 @@
+namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
+{
+    public class MultiTeaserViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace AlmeTix.Shared.IntelligentRecommendations
+{
+    public class RecommendationViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace AlmeTix.Shared.Pages.ProductList
+{
+    public interface IProductListPageGridProperties
+    {
+    }
+}

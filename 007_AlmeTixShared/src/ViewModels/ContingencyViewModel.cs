@@ -1,0 +1,6 @@
+namespace AlmeTix.Shared.ViewModels
+{
+    public class ContingencyViewModel
+    {
+    }
+}
