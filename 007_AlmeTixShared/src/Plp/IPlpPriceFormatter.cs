@@ -21,7 +21,7 @@ namespace AlmeTix.Shared.Plp
         /// <param name="itemOptions">The list containing the option with the lowest test date</param>
         /// <param name="history">The search item history</param>
         /// <returns>The formatted was price</returns>
-        string GetSaleWasPrice(IEnumerable<ItemInfoOption> itemOptions, History history);
+        string GetSaleWasPrice(IEnumerable<ItemInfoOption> itemOptions, ClearanceItemInfoItemHistory history);
 
         /// <summary>
         /// Get the sale formatted current price

@@ -1,3 +1,4 @@
+using AlmeTix.Shared.Plp;
 using System;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Models.ShoppingList;

@@ -36,7 +36,7 @@ namespace AlmeTix.Shared.ViewModels.ProductList
         }
 
         public string GetSaleWasPrice(IList<ItemInfoOption> itemOptions,
-            History history)
+            ClearanceItemInfoItemHistory history)
         {
             var priceText = string.Empty;
             if (itemOptions != null && itemOptions.Any())

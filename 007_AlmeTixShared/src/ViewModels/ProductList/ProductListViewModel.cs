@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Models;
+using AlmeTix.Shared.Plp;
 using AlmeTix.Shared.PlatformServices;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
