@@ -72,7 +72,7 @@ namespace AlmeTix.Shared.Models
     /// </summary>
     public class ItemRatings
     {
-        public double AverageOverallRating { get; set; }
+        public string AverageOverallRating { get; set; }
         public int TotalReviewCount { get; set; }
     }
 }

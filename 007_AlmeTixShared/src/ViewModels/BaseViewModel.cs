@@ -52,6 +52,17 @@ namespace AlmeTix.Shared.ViewModels
         }
 
         /// <summary>
+        /// Raises a change for every public property, so bound views read them all again.
+        /// </summary>
+        public void RaiseAllPropertiesChanged()
+        {
+            foreach (var property in GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+            {
+                OnPropertyChanged(property.Name);
+            }
+        }
+
+        /// <summary>
         /// Stores the value and raises the change; returns false, raising nothing, when the value
         /// is equal to the one stored.
         /// </summary>
