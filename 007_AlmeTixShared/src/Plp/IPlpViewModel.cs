@@ -1,3 +1,4 @@
+using EpmPlpModels = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;

@@ -52,6 +52,17 @@ namespace AlmeTix.Shared.ViewModels
         }
 
         /// <summary>
+        /// Raises the change of the property the expression names, e.g. () => Title.
+        /// </summary>
+        public void OnPropertyChanged<T>(System.Linq.Expressions.Expression<System.Func<T>> propertyExpression)
+        {
+            if (propertyExpression?.Body is System.Linq.Expressions.MemberExpression member)
+            {
+                OnPropertyChanged(member.Member.Name);
+            }
+        }
+
+        /// <summary>
         /// Raises a change for every public property, so bound views read them all again.
         /// </summary>
         public void RaiseAllPropertiesChanged()

@@ -3,7 +3,6 @@ using AlmeTix.Shared.Infrastructure;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
-using AlmeTix.Shared.Providers.IO;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.ViewModels.Interfaces;
 using AlmeTix.Shared.Enumerations;

@@ -2,7 +2,6 @@ using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Services.Order;
-using AlmeTix.Shared.Providers.IO;
 using System;
 using System.Collections.Generic;
 using System.Linq;

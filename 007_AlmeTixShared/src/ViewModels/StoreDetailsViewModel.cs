@@ -1,7 +1,6 @@
 using AlmeTix.Shared.Helpers;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
-using AlmeTix.Shared.Providers.IO;
 using AlmeTix.Shared.ViewModels.Interfaces;
 
 namespace AlmeTix.Shared.ViewModels
