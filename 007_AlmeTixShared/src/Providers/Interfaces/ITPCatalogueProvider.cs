@@ -44,6 +44,6 @@ namespace AlmeTix.Shared.Providers.Interfaces
 
         string GetApiUrlFromPromotionUrl(string promotionUrl);
 
-        Task<SizingGuide> GetSizingGuide(string productCode);
+        Task<Models.SizeGuide.SizingGuide> GetSizingGuide(string productCode);
     }
 }

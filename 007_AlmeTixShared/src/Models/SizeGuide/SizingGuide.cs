@@ -1,9 +1,9 @@
 namespace AlmeTix.Shared.Models.SizeGuide
 {
     /// <summary>
-    /// A product's size guide.
+    /// A product's sizing guide as the catalogue returns it.
     /// </summary>
-    public class SizeGuide
+    public class SizingGuide
     {
     }
 }
