@@ -1,0 +1,9 @@
+namespace AlmeTix.Shared.Models.Monetate
+{
+    /// <summary>
+    /// A Monetate decision response.
+    /// </summary>
+    public class MonetateDecisionResponse
+    {
+    }
+}
