@@ -22,7 +22,6 @@ namespace Android.Widget
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs) { }
         protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public GravityFlags ForegroundGravity { get; set; }
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         public new class LayoutParams : MarginLayoutParams
         {
@@ -44,10 +43,6 @@ namespace Android.Widget
         public Orientation Orientation { get; set; }
         public GravityFlags Gravity { get; set; }
         public void SetGravity(GravityFlags gravity) => Gravity = gravity;
-        public float WeightSum { get; set; }
-        public bool BaselineAligned { get; set; }
-        public Drawable DividerDrawable { get; set; }
-        public ShowDividers ShowDividers { get; set; }
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => Orientation == Orientation.Horizontal ? new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent) : new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
@@ -99,7 +94,6 @@ namespace Android.Widget
         }
     }
 
-    [Flags] public enum ShowDividers { None = 0, Beginning = 1, Middle = 2, End = 4 }
 
     public class RelativeLayout : ViewGroup
     {
@@ -119,9 +113,6 @@ namespace Android.Widget
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public void AddRule(LayoutRules verb) => rules[(int)verb] = -1;
             public void AddRule(LayoutRules verb, int subject) => rules[(int)verb] = subject;
-            public void RemoveRule(LayoutRules verb) => rules[(int)verb] = 0;
-            public int[] GetRules() => rules;
-            public bool AlignWithParent { get; set; }
         }
     }
 
@@ -129,10 +120,6 @@ namespace Android.Widget
     {
         public TableLayout(Context context) : base(context) { Orientation = Orientation.Vertical; }
         public TableLayout(Context context, IAttributeSet attrs) : base(context, attrs) { Orientation = Orientation.Vertical; }
-        public bool StretchAllColumns { get; set; }
-        public bool ShrinkAllColumns { get; set; }
-        public void SetColumnStretchable(int columnIndex, bool isStretchable) { }
-        public void SetColumnShrinkable(int columnIndex, bool isShrinkable) { }
         public new class LayoutParams : LinearLayout.LayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
@@ -155,29 +142,7 @@ namespace Android.Widget
         }
     }
 
-    public class Space : View
-    {
-        public Space(Context context) : base(context) { }
-        public Space(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 
-    public class RadioGroup : LinearLayout
-    {
-        public RadioGroup(Context context) : base(context) { Orientation = Orientation.Vertical; }
-        public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs) { Orientation = Orientation.Vertical; }
-        public int CheckedRadioButtonId { get; private set; } = -1;
-        public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-        public void Check(int id) { if (FindViewById(id) is CompoundButton b) b.Checked = true; else SetChecked(id); }
-        public void ClearCheck() { for (int i = 0; i < ChildCount; i++) if (GetChildAt(i) is RadioButton r) r.Checked = false; SetChecked(-1); }
-        internal void ChildChecked(CompoundButton b)
-        {
-            if (!b.Checked) return;
-            for (int i = 0; i < ChildCount; i++) if (GetChildAt(i) is RadioButton r && r != b) r.Checked = false;
-            SetChecked(b.Id);
-        }
-        void SetChecked(int id) { if (CheckedRadioButtonId == id) return; CheckedRadioButtonId = id; CheckedChange?.Invoke(this, new CheckedChangeEventArgs(this, id)); }
-        public class CheckedChangeEventArgs : EventArgs { public CheckedChangeEventArgs(RadioGroup group, int checkedId) { Group = group; CheckedId = checkedId; } public RadioGroup Group { get; } public int CheckedId { get; } }
-    }
 
     public class ScrollView : FrameLayout
     {
@@ -187,7 +152,6 @@ namespace Android.Widget
         protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public bool FillViewport { get; set; }
         public bool SmoothScrollingEnabled { get; set; } = true;
-        public override void ScrollTo(int x, int y) { int ox = ScrollX, oy = ScrollY; base.ScrollTo(x, y); if (ox != x || oy != y) OnScrollChanged(x, y, ox, oy); }
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
         public void SmoothScrollBy(int dx, int dy) => ScrollTo(ScrollX + dx, ScrollY + dy);
         public bool FullScroll(FocusSearchDirection direction) { ScrollTo(0, direction == FocusSearchDirection.Down ? Math.Max(0, (GetChildAt(0)?.Height ?? 0) - Height) : 0); return true; }
@@ -202,7 +166,6 @@ namespace Android.Widget
         protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public bool FillViewport { get; set; }
         public bool SmoothScrollingEnabled { get; set; } = true;
-        public override void ScrollTo(int x, int y) { int ox = ScrollX, oy = ScrollY; base.ScrollTo(x, y); if (ox != x || oy != y) OnScrollChanged(x, y, ox, oy); }
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
         public void SmoothScrollBy(int dx, int dy) => ScrollTo(ScrollX + dx, ScrollY + dy);
         public bool FullScroll(FocusSearchDirection direction) { ScrollTo(direction == FocusSearchDirection.Right ? Math.Max(0, (GetChildAt(0)?.Width ?? 0) - Width) : 0, 0); return true; }
@@ -221,7 +184,6 @@ namespace Android.Widget
         public virtual void SetImageDrawable(Drawable drawable) { ImageResource = 0; Drawable = drawable; }
         public virtual void SetImageBitmap(Bitmap bm) { ImageResource = 0; Drawable = bm == null ? null : new BitmapDrawable(Resources, bm); }
         public virtual void SetImageURI(Android.Net.Uri uri) => Drawable = uri == null ? null : Drawable.CreateFromPath(uri.Path);
-        public ScaleType GetScaleType() => scaleType;
         public virtual void SetScaleType(ScaleType scaleType) => this.scaleType = scaleType;
         ScaleType scaleType = ScaleType.FitCenter;
         public bool AdjustViewBounds { get; set; }
@@ -232,10 +194,7 @@ namespace Android.Widget
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
         public void SetColorFilter(int color, PorterDuff.Mode mode) => SetColorFilter(new Color(color), mode);
         public void ClearColorFilter() => ColorFilter = null;
-        public ColorStateList ImageTintList { get; set; }
-        public Matrix ImageMatrix { get; set; } = new Matrix();
         public int ImageAlpha { get; set; } = 255;
-        public void SetImageAlpha(int alpha) => ImageAlpha = alpha;
         public void SetMaxHeight(int maxHeight) { }
         public void SetMaxWidth(int maxWidth) { }
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) =>
@@ -251,7 +210,6 @@ namespace Android.Widget
             public static ScaleType FitXy { get; } = new ScaleType("FIT_XY");
             public static ScaleType FitStart { get; } = new ScaleType("FIT_START");
             public static ScaleType FitCenter { get; } = new ScaleType("FIT_CENTER");
-            public static ScaleType FitEnd { get; } = new ScaleType("FIT_END");
             public static ScaleType Center { get; } = new ScaleType("CENTER");
             public static ScaleType CenterCrop { get; } = new ScaleType("CENTER_CROP");
             public static ScaleType CenterInside { get; } = new ScaleType("CENTER_INSIDE");
@@ -275,49 +233,12 @@ namespace Android.Widget
         protected ProgressBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         int progress;
         public virtual int Progress { get => progress; set => progress = Math.Max(Min, Math.Min(Max, value)); }
-        public void SetProgress(int value, bool animate) => Progress = value;
         public int Max { get; set; } = 100;
         public int Min { get; set; }
-        public int SecondaryProgress { get; set; }
-        public bool Indeterminate { get; set; }
-        public Drawable IndeterminateDrawable { get; set; }
-        public Drawable ProgressDrawable { get; set; }
-        public ColorStateList IndeterminateTintList { get; set; }
-        public ColorStateList ProgressTintList { get; set; }
-        public ColorStateList ProgressBackgroundTintList { get; set; }
     }
 
-    public abstract class AbsSeekBar : ProgressBar
-    {
-        protected AbsSeekBar(Context context) : base(context) { }
-        protected AbsSeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Drawable Thumb { get; set; }
-        public void SetThumb(Drawable thumb) => Thumb = thumb;
-    }
 
-    public class SeekBar : AbsSeekBar
-    {
-        public SeekBar(Context context) : base(context) { }
-        public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public override int Progress { get => base.Progress; set { base.Progress = value; ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, base.Progress, false)); } }
-        public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-        public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
-        public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
-        public void UserSeek(int value) { StartTrackingTouch?.Invoke(this, new StartTrackingTouchEventArgs(this)); base.Progress = value; ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, base.Progress, true)); StopTrackingTouch?.Invoke(this, new StopTrackingTouchEventArgs(this)); }
-        public class ProgressChangedEventArgs : EventArgs { public ProgressChangedEventArgs(SeekBar s, int p, bool u) { SeekBar = s; Progress = p; FromUser = u; } public SeekBar SeekBar { get; } public int Progress { get; } public bool FromUser { get; } }
-        public class StartTrackingTouchEventArgs : EventArgs { public StartTrackingTouchEventArgs(SeekBar s) { SeekBar = s; } public SeekBar SeekBar { get; } }
-        public class StopTrackingTouchEventArgs : EventArgs { public StopTrackingTouchEventArgs(SeekBar s) { SeekBar = s; } public SeekBar SeekBar { get; } }
-    }
 
-    public class RatingBar : AbsSeekBar
-    {
-        public RatingBar(Context context) : base(context) { }
-        public RatingBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public float Rating { get; set; }
-        public int NumStars { get; set; } = 5;
-        public float StepSize { get; set; } = 0.5f;
-        public bool IsIndicator { get; set; }
-    }
 
     public class Toast : Java.Lang.Object
     {
@@ -345,11 +266,8 @@ namespace Android.Widget
         public int Width { get; set; }
         public int Height { get; set; }
         public bool Focusable { get; set; }
-        public bool OutsideTouchable { get; set; }
-        public bool Touchable { get; set; } = true;
         public bool IsShowing { get; private set; }
         public float Elevation { get; set; }
-        public int AnimationStyle { get; set; }
         public View Anchor { get; private set; }
         public event EventHandler DismissEvent;
         public void SetBackgroundDrawable(Drawable background) { }

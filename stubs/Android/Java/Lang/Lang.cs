@@ -24,10 +24,6 @@ namespace Java.Lang
         string ToString();
     }
 
-    public static class CharSequenceExtensions
-    {
-        public static string SubSequence(this ICharSequence s, int start, int end) => s.ToString().Substring(start, end - start);
-    }
 
     public sealed class String : Object, ICharSequence, IComparable
     {
@@ -40,7 +36,7 @@ namespace Java.Lang
         public override string ToString() => value;
         public override bool Equals(object obj) => obj is String s ? s.value == value : obj is string t && t == value;
         public override int GetHashCode() => value.GetHashCode();
-        public int CompareTo(object obj) => string.CompareOrdinal(value, obj?.ToString());
+        public int CompareTo(Object obj) => string.CompareOrdinal(value, obj?.ToString());
         public IEnumerator<char> GetEnumerator() => value.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
         public static implicit operator String(string s) => s == null ? null : new String(s);
@@ -65,7 +61,6 @@ namespace Java.Lang
         {
             void UncaughtException(Thread t, Throwable e);
         }
-        public static IUncaughtExceptionHandler DefaultUncaughtExceptionHandler { get; set; }
         readonly Action action;
         public Thread() { }
         public Thread(Action action) { this.action = action; }
@@ -84,15 +79,24 @@ namespace Java.Lang
         public static Class ForName(string name)
         {
             foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                foreach (var t in a.GetTypes())
+                foreach (var t in a.IsDynamic ? Type.EmptyTypes : Types(a))
                     if (string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase) || RegisteredName(t) == name.Replace('.', '/'))
                         return new Class(t);
             throw new ClassNotFoundException(name);
         }
+        static Type[] Types(System.Reflection.Assembly a)
+        {
+            try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return Array.FindAll(e.Types, t => t != null); } catch (System.Exception) { return Type.EmptyTypes; }
+        }
         static string RegisteredName(Type t) => ((RegisterAttribute)Attribute.GetCustomAttribute(t, typeof(RegisterAttribute), false))?.Name;
         public string Name => RegisteredName(Type)?.Replace('/', '.') ?? Type.FullName;
-        public string SimpleName => Type.Name;
         public ClassLoader ClassLoader => new ClassLoader();
+        public Reflect.Field GetDeclaredField(string name)
+        {
+            const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly | System.Reflection.BindingFlags.IgnoreCase;
+            var m = (System.Reflection.MemberInfo)Type.GetField(name, all) ?? Type.GetProperty(name.Replace("_", ""), all);
+            return m != null ? new Reflect.Field(m) : throw new NoSuchFieldException(name);
+        }
         public override string ToString() => "class " + Name;
     }
 
@@ -163,5 +167,110 @@ namespace Java.Lang
     public class IndexOutOfBoundsException : RuntimeException
     {
         public IndexOutOfBoundsException(string message) : base(message) { }
+    }
+}
+
+namespace Java.Lang
+{
+    public class UnsupportedOperationException : RuntimeException
+    {
+        public UnsupportedOperationException() { }
+        public UnsupportedOperationException(string message) : base(message) { }
+    }
+}
+
+namespace Java.Lang
+{
+    public interface IComparable : IJavaObject
+    {
+        int CompareTo(Object o);
+    }
+
+    public sealed class StringBuilder : Object, ICharSequence
+    {
+        readonly System.Text.StringBuilder b = new System.Text.StringBuilder();
+        public StringBuilder() { }
+        public StringBuilder(string s) { b.Append(s); }
+        public StringBuilder(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public StringBuilder Append(string s) { b.Append(s); return this; }
+        public StringBuilder Append(Object o) { b.Append(o); return this; }
+        public char CharAt(int index) => b[index];
+        public int Length() => b.Length;
+        public ICharSequence SubSequenceFormatted(int start, int end) => new String(b.ToString(start, end - start));
+        public override string ToString() => b.ToString();
+        public IEnumerator<char> GetEnumerator() => b.ToString().GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public sealed class Long : Object
+    {
+        readonly long v;
+        public Long(long value) { v = value; }
+        public Long(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public static Long ValueOf(long value) => new Long(value);
+        public override string ToString() => v.ToString();
+        public override bool Equals(object o) => o is Long l && l.v == v;
+        public override int GetHashCode() => v.GetHashCode();
+    }
+}
+
+namespace Java.Lang.Ref
+{
+    public class WeakReference : Java.Lang.Object
+    {
+        readonly System.WeakReference<Java.Lang.Object> target;
+        public WeakReference(Java.Lang.Object referent) { target = new System.WeakReference<Java.Lang.Object>(referent); }
+        public WeakReference(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public Java.Lang.Object Get() => target != null && target.TryGetTarget(out var t) ? t : null;
+        public void Clear() => target?.SetTarget(null);
+    }
+}
+
+namespace Java.Lang
+{
+    public partial class Object
+    {
+        public static implicit operator Object(Object[] value) => value == null ? null : new ArrayObject(value);
+        sealed class ArrayObject : Object
+        {
+            public ArrayObject(Object[] items) { Items = items; }
+            public Object[] Items { get; }
+        }
+    }
+
+    public class ReflectiveOperationException : Exception { public ReflectiveOperationException(string message) : base(message) { } }
+    public class NoSuchFieldException : ReflectiveOperationException { public NoSuchFieldException(string message) : base(message) { } }
+}
+
+namespace Java.Lang.Reflect
+{
+    public interface IInvocationHandler : IJavaObject
+    {
+        Java.Lang.Object Invoke(Java.Lang.Object proxy, Method method, Java.Lang.Object[] args);
+    }
+
+    public sealed class Method : Java.Lang.Object
+    {
+        internal Method(System.Reflection.MethodInfo m) { Info = m; }
+        public System.Reflection.MethodInfo Info { get; }
+        public string Name => Info.Name;
+    }
+
+    public sealed class Field : Java.Lang.Object
+    {
+        readonly System.Reflection.MemberInfo m;
+        internal Field(System.Reflection.MemberInfo m) { this.m = m; }
+        public string Name => m.Name;
+        public bool Accessible { get; set; }
+        public Java.Lang.Object Get(Java.Lang.Object obj) => (m is System.Reflection.FieldInfo f ? f.GetValue(obj) : ((System.Reflection.PropertyInfo)m).GetValue(obj)) as Java.Lang.Object;
+        public void Set(Java.Lang.Object obj, Java.Lang.Object value)
+        {
+            if (m is System.Reflection.FieldInfo f) f.SetValue(obj, value); else ((System.Reflection.PropertyInfo)m).SetValue(obj, value);
+        }
+    }
+
+    public static class Proxy
+    {
+        public static Java.Lang.Object NewProxyInstance(ClassLoader loader, Class[] interfaces, IInvocationHandler h) => (Java.Lang.Object)h;
     }
 }

@@ -13,21 +13,21 @@ using Android.Util;
 namespace Android.Content.Res
 {
     public enum Orientation { Undefined = 0, Portrait = 1, Landscape = 2, Square = 3 }
-    [Flags] public enum UiMode { NightUndefined = 0, NightNo = 16, NightYes = 32, NightMask = 48 }
 
     public class Configuration : Java.Lang.Object
     {
         public Configuration() { }
-        public Configuration(Configuration o) { Orientation = o.Orientation; Locale = o.Locale; FontScale = o.FontScale; UiMode = o.UiMode; ScreenWidthDp = o.ScreenWidthDp; ScreenHeightDp = o.ScreenHeightDp; SmallestScreenWidthDp = o.SmallestScreenWidthDp; DensityDpi = o.DensityDpi; }
+        public Configuration(Configuration o) { Orientation = o.Orientation; Locale = o.Locale; FontScale = o.FontScale; ScreenWidthDp = o.ScreenWidthDp; ScreenHeightDp = o.ScreenHeightDp; SmallestScreenWidthDp = o.SmallestScreenWidthDp; DensityDpi = o.DensityDpi; }
         public Orientation Orientation { get; set; } = Orientation.Portrait;
         public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
         public float FontScale { get; set; } = 1f;
-        public UiMode UiMode { get; set; } = UiMode.NightNo;
         public int ScreenWidthDp { get; set; } = 360;
         public int ScreenHeightDp { get; set; } = 640;
         public int SmallestScreenWidthDp { get; set; } = 360;
         public int DensityDpi { get; set; } = 480;
         public void SetLocale(Java.Util.Locale locale) => Locale = locale;
+        public Android.Views.LayoutDirection LayoutDirection { get; private set; }
+        public void SetLayoutDirection(Java.Util.Locale locale) => LayoutDirection = locale != null && new System.Globalization.CultureInfo(locale.Language).TextInfo.IsRightToLeft ? Android.Views.LayoutDirection.Rtl : Android.Views.LayoutDirection.Ltr;
     }
 
     public class Resources : Java.Lang.Object
@@ -36,23 +36,49 @@ namespace Android.Content.Res
         public static List<string> SearchPaths { get; } = new List<string> { Path.Combine(AppContext.BaseDirectory, "Resources") };
         static readonly List<Type> classes = new List<Type>();
         static Dictionary<string, XElement> values;
+        static string valuesFor;
+        static readonly Dictionary<Assembly, Type> byAssembly = new Dictionary<Assembly, Type>();
+        static readonly Dictionary<Type, Dictionary<int, (string kind, string name)>> names = new Dictionary<Type, Dictionary<int, (string, string)>>();
+        static int registered;
+        static bool scanned;
 
-        public static void RegisterResourceClass(Type resource) { lock (classes) if (!classes.Contains(resource)) { classes.Add(resource); values = null; } }
-
-        static IEnumerable<Type> Classes()
+        public static void RegisterResourceClass(Type resource)
         {
             lock (classes)
             {
-                if (classes.Count == 0)
-                    foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                    {
-                        if (a.IsDynamic) continue;
-                        Type[] ts;
-                        try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException e) { ts = e.Types.Where(t => t != null).ToArray(); }
-                        foreach (var t in ts) if (t.Name == "Resource" && t.GetNestedType("Id") != null && t != typeof(Android.Resource)) classes.Add(t);
-                    }
-                return classes.Concat(new[] { typeof(Android.Resource) }).ToArray();
+                if (classes.Remove(resource)) registered--;
+                classes.Insert(registered++, resource);
+                byAssembly.TryAdd(resource.Assembly, resource);
             }
+        }
+
+        static void Discover(Assembly a)
+        {
+            if (a.IsDynamic || a == typeof(Resources).Assembly) return;
+            Type[] ts;
+            try { ts = a.GetTypes(); } catch (ReflectionTypeLoadException e) { ts = e.Types.Where(t => t != null).ToArray(); } catch (Exception) { return; }
+            lock (classes)
+                foreach (var t in ts)
+                    if (t.Name == "Resource" && t.IsClass && t.GetNestedType("Id") != null && !classes.Contains(t)) { classes.Add(t); byAssembly.TryAdd(a, t); }
+        }
+
+        // The Resource classes, the one of the calling code's assembly first: each project numbers its own resources.
+        static Type[] Classes()
+        {
+            if (!scanned)
+            {
+                scanned = true;
+                AppDomain.CurrentDomain.AssemblyLoad += (s, e) => Discover(e.LoadedAssembly);
+                foreach (var a in AppDomain.CurrentDomain.GetAssemblies()) Discover(a);
+            }
+            Type caller = null;
+            foreach (var f in new System.Diagnostics.StackTrace(2, false).GetFrames())
+            {
+                var asm = f.GetMethod()?.DeclaringType?.Assembly;
+                if (asm != null && asm != typeof(Resources).Assembly) lock (classes) if (byAssembly.TryGetValue(asm, out caller)) break;
+            }
+            lock (classes)
+                return (caller == null ? classes : new[] { caller }.Concat(classes.Where(c => c != caller))).Concat(new[] { typeof(Android.Resource) }).ToArray();
         }
 
         public static string KindName(string kind) => kind switch
@@ -61,12 +87,23 @@ namespace Android.Content.Res
             _ => char.ToUpperInvariant(kind[0]) + kind.Substring(1),
         };
 
+        static Dictionary<int, (string kind, string name)> Names(Type t)
+        {
+            lock (names)
+            {
+                if (names.TryGetValue(t, out var d)) return d;
+                d = new Dictionary<int, (string, string)>();
+                foreach (var n in t.GetNestedTypes())
+                    foreach (var f in n.GetFields(BindingFlags.Public | BindingFlags.Static))
+                        if (f.FieldType == typeof(int)) d.TryAdd((int)f.GetValue(null), (n.Name, f.Name));
+                return names[t] = d;
+            }
+        }
+
         public static bool TryGetName(int id, out string kind, out string name)
         {
             foreach (var t in Classes())
-                foreach (var n in t.GetNestedTypes())
-                    foreach (var f in n.GetFields(BindingFlags.Public | BindingFlags.Static))
-                        if (f.FieldType == typeof(int) && (int)f.GetValue(null) == id) { kind = n.Name; name = f.Name; return true; }
+                if (Names(t).TryGetValue(id, out var r)) { kind = r.kind; name = r.name; return true; }
             kind = name = null;
             return false;
         }
@@ -83,19 +120,16 @@ namespace Android.Content.Res
 
         public static string FindFile(string folder, string name)
         {
-            foreach (var dir in SearchPaths)
-            {
-                var d = Path.Combine(dir, folder);
-                if (!Directory.Exists(d)) continue;
-                foreach (var f in Directory.GetFiles(d))
-                    if (string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) return f;
-            }
+            foreach (var dir in SearchPaths.Where(Directory.Exists))
+                foreach (var d in new[] { Path.Combine(dir, folder) }.Concat(Directory.GetDirectories(dir, folder + "-*").OrderBy(x => x)).Where(Directory.Exists))
+                    foreach (var f in Directory.GetFiles(d))
+                        if (string.Equals(Path.GetFileName(f).Split('.')[0], name, StringComparison.OrdinalIgnoreCase)) return f;
             return null;
         }
 
         static XElement Value(string kind, string name)
         {
-            if (values == null)
+            if (values == null || valuesFor != string.Join(";", SearchPaths))
             {
                 var v = new Dictionary<string, XElement>(StringComparer.OrdinalIgnoreCase);
                 foreach (var dir in SearchPaths.AsEnumerable().Reverse())
@@ -107,8 +141,25 @@ namespace Android.Content.Res
                                 v[k + "/" + (string)e.Attribute("name")] = e;
                             }
                 values = v;
+                valuesFor = string.Join(";", SearchPaths);
             }
             return values.TryGetValue(kind + "/" + name, out var x) ? x : null;
+        }
+
+        // The value of an enum or flag attribute constant (values/attrs.xml), e.g. app:orientation="landscape".
+        internal static int? AttrConstant(string attr, string constants)
+        {
+            Value("attr", attr);
+            int? r = null;
+            foreach (var c in constants.Split('|'))
+            {
+                var e = values.Values.SelectMany(v => v.DescendantsAndSelf("attr")).Where(a => (string)a.Attribute("name") == attr)
+                    .SelectMany(a => a.Elements()).FirstOrDefault(x => (string)x.Attribute("name") == c.Trim());
+                if (e == null) return null;
+                var s = (string)e.Attribute("value");
+                r = (r ?? 0) | (s.StartsWith("0x") ? Convert.ToInt32(s, 16) : int.Parse(s, CultureInfo.InvariantCulture));
+            }
+            return r;
         }
 
         XElement ValueOf(int id, string kind)
@@ -129,6 +180,8 @@ namespace Android.Content.Res
             return string.Format(CultureInfo.InvariantCulture, net, args);
         }
 
+        public Resources() { }
+        public Resources(Configuration config) { Configuration = new Configuration(config); }
         public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics();
         public Configuration Configuration { get; private set; } = new Configuration();
         public void UpdateConfiguration(Configuration config, DisplayMetrics metrics) => Configuration = config;
@@ -143,18 +196,21 @@ namespace Android.Content.Res
         public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
         public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
         public int GetColor(int id) => GetColor(id, null);
-        public int GetColor(int id, Theme theme) => ParseColor(ValueOf(id, "color").Value);
+        public int GetColor(int id, Theme theme) => id == Android.Resource.Color.Transparent ? 0 : id == Android.Resource.Color.White ? -1 : id == Android.Resource.Color.Black ? unchecked((int)0xff000000) : ParseColor(ValueOf(id, "color").Value);
         public ColorStateList GetColorStateList(int id) => ColorStateList.ValueOf(new Graphics.Color(GetColor(id)));
         public Drawable GetDrawable(int id) => GetDrawable(id, null);
         public Drawable GetDrawable(int id, Theme theme)
         {
-            if (TryGetName(id, out var kind, out var name) && kind == "Color") return new ColorDrawable(new Graphics.Color(GetColor(id)));
-            return new Drawable { ResourceId = id, ResourceName = name };
+            if (!TryGetName(id, out var kind, out var name)) throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
+            if (kind == "Color") return new ColorDrawable(new Graphics.Color(GetColor(id)));
+            var file = FindFile(kind.ToLowerInvariant(), name);
+            var d = file != null && !file.EndsWith(".xml") && Graphics.BitmapFactory.DecodeFile(file) is Graphics.Bitmap b ? new BitmapDrawable(this, b) : new Drawable();
+            d.ResourceId = id;
+            d.ResourceName = name;
+            return d;
         }
         public int GetIdentifier(string name, string defType, string defPackage) => IdOf(defType, name);
         public string GetResourceEntryName(int id) => TryGetName(id, out _, out var n) ? n : throw new NotFoundException(id.ToString());
-        public string GetResourceName(int id) => GetResourceEntryName(id);
-        public Stream OpenRawResource(int id) => File.OpenRead(TryGetName(id, out _, out var n) ? FindFile("raw", n) : throw new NotFoundException(id.ToString()));
         public Theme NewTheme() => new Theme(this);
 
         public static int ParseColor(string s)
@@ -219,7 +275,7 @@ namespace Android.Content.Res
         }
         public Java.Lang.ICharSequence GetText(int index) => GetString(index) is string s ? new Java.Lang.String(s) : null;
         public bool GetBoolean(int index, bool def) => bool.TryParse(Raw(index), out var b) ? b : def;
-        public int GetInt(int index, int def) => int.TryParse(Raw(index), out var i) ? i : def;
+        public int GetInt(int index, int def) => Raw(index) is string s ? int.TryParse(s, out var i) ? i : Resources.TryGetName(attrs[index], out _, out var n) ? Resources.AttrConstant(n, s) ?? def : def : def;
         public int GetInteger(int index, int def) => GetInt(index, def);
         public float GetFloat(int index, float def) => float.TryParse(Raw(index), NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : def;
         public int GetColor(int index, int def) => Raw(index) is string s ? Resources.ParseColor(s) : def;
@@ -229,7 +285,6 @@ namespace Android.Content.Res
         static float Dim(string s) => s.StartsWith("@") ? Resources.ParseDimension(Resources.Lookup("dimen", s.Substring(s.IndexOf('/') + 1))?.Value ?? "0", Resources.System.DisplayMetrics) : Resources.ParseDimension(s, Resources.System.DisplayMetrics);
         public int GetResourceId(int index, int def) => Raw(index) is string s && s.StartsWith("@") ? Resources.IdOf(s.Substring(1, s.IndexOf('/') - 1).TrimStart('+'), s.Substring(s.IndexOf('/') + 1)) : def;
         public Drawable GetDrawable(int index) => GetResourceId(index, 0) is int id && id != 0 ? Resources.System.GetDrawable(id) : null;
-        public int GetLayoutDimension(int index, int def) => Raw(index) switch { "match_parent" or "fill_parent" => -1, "wrap_content" => -2, string s => (int)Dim(s), _ => def };
         public void Recycle() { }
     }
 
