@@ -9,5 +9,6 @@ namespace AlmeTix.Shared.CmsContent.Models
         Stack,
         Swipe,
         SwipeableOverlay,
+        Carousel,
     }
 }
