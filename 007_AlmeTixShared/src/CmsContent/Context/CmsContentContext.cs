@@ -1,3 +1,5 @@
+using AlmeTix.Shared.CmsContent.Service;
+
 namespace AlmeTix.Shared.CmsContent.Context
 {
     /// <summary>
@@ -5,5 +7,14 @@ namespace AlmeTix.Shared.CmsContent.Context
     /// </summary>
     public class CmsContentContext
     {
+        public CmsContentContext(CmsContentSource source, CmsContentRequestSource requestSource)
+        {
+            Source = source;
+            RequestSource = requestSource;
+        }
+
+        public CmsContentSource Source { get; }
+
+        public CmsContentRequestSource RequestSource { get; }
     }
 }
