@@ -100,9 +100,14 @@ namespace AlmeTix.Shared.CmsContent.Models
     {
     }
 
+    /// <summary>
+    /// A text's styling from the CMS: weight as a CSS number (400 regular, 700 bold) and font
+    /// family list.
+    /// </summary>
     public class CmsTextStyle
     {
-        public string FontWeight { get; set; }
+        public int? FontWeight { get; set; }
+        public string FontFamily { get; set; }
     }
 
     public class CmsButtonStyle

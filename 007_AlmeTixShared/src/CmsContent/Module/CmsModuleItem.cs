@@ -98,7 +98,7 @@ namespace AlmeTix.Shared.CmsContent.Module
             TextColorArgb = "#FF000000",
             CornerRadiusPercent = 0,
             TextUnderline = false,
-            FontWeight = "Regular",
+            FontWeight = 400,
         };
 
         public static readonly CmsModuleItemStyle Underline = new CmsModuleItemStyle
@@ -118,7 +118,7 @@ namespace AlmeTix.Shared.CmsContent.Module
         public string TextColorArgb { get; set; }
         public double CornerRadiusPercent { get; set; }
         public bool TextUnderline { get; set; }
-        public string FontWeight { get; set; }
+        public int FontWeight { get; set; }
     }
 
     public class CmsModulePicture
