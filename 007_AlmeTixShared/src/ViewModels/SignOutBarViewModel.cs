@@ -73,7 +73,7 @@ namespace AlmeTix.Shared.ViewModels
             // PublishAsync is not awaited; the analytics calls run without waiting for
             // subscribers.
             this.messageHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Open));
-            analyticsProvider.TrackEvent("Home Screen", "Select", "home-screen-my-account-footer-cta-selected");
+            analyticsProvider.SendEventToFirebase("Home Screen", "Select", "home-screen-my-account-footer-cta-selected");
             analyticsProvider.SendEventToFirebase("HomepageEvent", "footer_links", "My Account");
         }
 

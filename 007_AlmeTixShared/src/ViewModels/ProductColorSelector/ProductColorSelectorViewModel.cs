@@ -72,13 +72,13 @@ namespace AlmeTix.Shared.ViewModels.ProductColorSelector
 
         public void OnAppearing()
         {
-            _analyticsProvider.TrackEvent(AnalyticsCategoryColorSelect, AnalyticsActionOpenColorSelect,
+            _analyticsProvider.SendEventToFirebase(AnalyticsCategoryColorSelect, AnalyticsActionOpenColorSelect,
                string.Format(AnalyticsLabel, _baseItemNumber, _productTitle));
         }
 
         public void OnDisappearing()
         {
-            _analyticsProvider.TrackEvent(AnalyticsCategoryColorSelect, AnalyticsActionCloseColorSelect,
+            _analyticsProvider.SendEventToFirebase(AnalyticsCategoryColorSelect, AnalyticsActionCloseColorSelect,
                 string.Format(AnalyticsLabel, _baseItemNumber, _productTitle));
         }
 
@@ -102,7 +102,7 @@ namespace AlmeTix.Shared.ViewModels.ProductColorSelector
 
             // The colour name is sent as the analytics action, so each colour shows up as its own
             // action.
-            _analyticsProvider.TrackEvent(AnalyticsCategoryColorSelect, color.Color,
+            _analyticsProvider.SendEventToFirebase(AnalyticsCategoryColorSelect, color.Color,
                string.Format(AnalyticsLabel, color.ItemNumber, _productTitle));
 
             _productColorSelectorMessengerService.ProductSelected(itemNumber);

@@ -332,7 +332,7 @@ namespace AlmeTix.Shared.ViewModels.ProductList
                 return;
             }
 
-            _analyticsProvider.TrackEvent(AnalyticsCategoryProduct, AnalyticsActionProductViewed, string.Format(AnalyticsLabelProduct, itemNumber));
+            _analyticsProvider.SendEventToFirebase(AnalyticsCategoryProduct, AnalyticsActionProductViewed, string.Format(AnalyticsLabelProduct, itemNumber));
             
             // Firebase and navigation use the original search item, not the mapped list item.
             var selectItem = _searchItems.FirstOrDefault(p => p.ItemNumber == itemNumber);
@@ -370,7 +370,7 @@ namespace AlmeTix.Shared.ViewModels.ProductList
                 SetIsFavourite(product, false);
                 _favouritesService.RemoveFromFavourites(product.ItemNumber, () => SetIsFavourite(product, true));
 
-                _analyticsProvider.TrackEvent(AnalyticsCategoryFavourites, AnalyticsActionRemoveFromFavourites, string.Format(AnalyticsLabelFavourites, product.ItemNumber, product.Title));
+                _analyticsProvider.SendEventToFirebase(AnalyticsCategoryFavourites, AnalyticsActionRemoveFromFavourites, string.Format(AnalyticsLabelFavourites, product.ItemNumber, product.Title));
             }
             else
             {
@@ -385,7 +385,7 @@ namespace AlmeTix.Shared.ViewModels.ProductList
                 SetIsFavourite(product, true);
                 _favouritesService.AddToFavourites(product.ItemNumber, product.Title, product.ImageUrl, product.CurrentPrice, () => SetIsFavourite(product, false));
 
-                _analyticsProvider.TrackEvent(AnalyticsCategoryFavourites, AnalyticsActionAddToFavourites, string.Format(AnalyticsLabelFavourites, product.ItemNumber, product.Title));
+                _analyticsProvider.SendEventToFirebase(AnalyticsCategoryFavourites, AnalyticsActionAddToFavourites, string.Format(AnalyticsLabelFavourites, product.ItemNumber, product.Title));
             }
         }
 
