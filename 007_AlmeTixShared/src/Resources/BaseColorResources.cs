@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using AlmeTix.Shared.Interfaces;
 using Xamarin.Forms;
 
 namespace AlmeTix.Shared.Resources

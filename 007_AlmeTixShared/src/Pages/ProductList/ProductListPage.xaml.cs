@@ -1,6 +1,5 @@
 using System;
 using AlmeTix.Shared.Extensions;
-using AlmeTix.Shared.Interfaces;
 using AlmeTix.Shared.Pages;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.ViewModels;
