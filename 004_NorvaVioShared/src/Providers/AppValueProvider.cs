@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using AlmeTix.Shared.Common;
 using AlmeTix.Shared.Infrastructure.LaunchDarkly;
 using AlmeTix.Shared.Pdp;
 using AlmeTix.Shared.Providers;
