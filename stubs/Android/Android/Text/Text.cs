@@ -199,6 +199,7 @@ namespace Android.Text.Style
     {
         protected MetricAffectingSpan() { }
         protected MetricAffectingSpan(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public virtual void UpdateMeasureState(TextPaint textPaint) { }
     }
     public abstract class ReplacementSpan : MetricAffectingSpan
     {
@@ -219,6 +220,13 @@ namespace Android.Text.Style
         public URLSpan(string url) { URL = url; }
         public string URL { get; }
         public override void OnClick(View widget) => widget.Context.StartActivity(new Content.Intent(Content.Intent.ActionView, Android.Net.Uri.Parse(URL)));
+    }
+    public class LeadingMarginSpanStandard : Java.Lang.Object
+    {
+        public LeadingMarginSpanStandard(int every) : this(every, every) { }
+        public LeadingMarginSpanStandard(int first, int rest) { First = first; Rest = rest; }
+        public int First { get; }
+        public int Rest { get; }
     }
     public class ForegroundColorSpan : CharacterStyle { public ForegroundColorSpan(Color color) { ForegroundColor = color.ToArgb(); } public ForegroundColorSpan(int color) { ForegroundColor = color; } public int ForegroundColor { get; } }
     public class UnderlineSpan : CharacterStyle { }
