@@ -22,7 +22,18 @@ REF = re.compile(r"@(\+?)(%s)/([A-Za-z0-9_]+)" % "|".join(sorted(FILE_TYPES)))
 PUBLIC = re.compile(r'(<public\s+type="(%s)"\s+name=")([A-Za-z0-9_]+)' % "|".join(sorted(FILE_TYPES)))
 
 
+def file_base(f):
+    return f[:-6] if f.endswith(".9.png") else os.path.splitext(f)[0]
+
+
 def copy_resources(src, dst, names):
+    # File names are gathered first: a reference is lowercased only when it names a file
+    # (res/color/x.xml is a file, <color name="X"> in values is not).
+    for folder in os.listdir(src):
+        if folder.split("-")[0] in FILE_TYPES:
+            for f in os.listdir(os.path.join(src, folder)):
+                names.setdefault(folder.split("-")[0], {})[file_base(f).lower()] = file_base(f)
+    lower_if_file = lambda kind, name: name.lower() if name.lower() in names.get(kind, {}) else name
     for folder in sorted(os.listdir(src)):
         kind = folder.split("-")[0]
         os.makedirs(os.path.join(dst, folder), exist_ok=True)
@@ -37,8 +48,8 @@ def copy_resources(src, dst, names):
                 data = h.read()
             if ext == ".xml":
                 text = data.decode("utf-8")
-                text = REF.sub(lambda m: "@%s%s/%s" % (m.group(1), m.group(2), m.group(3).lower()), text)
-                text = PUBLIC.sub(lambda m: m.group(1) + m.group(3).lower(), text)
+                text = REF.sub(lambda m: "@%s%s/%s" % (m.group(1), m.group(2), lower_if_file(m.group(2), m.group(3))), text)
+                text = PUBLIC.sub(lambda m: m.group(1) + lower_if_file(m.group(2), m.group(3)), text)
                 data = text.encode("utf-8")
             with open(os.path.join(dst, folder, lower + ext), "wb") as h:
                 h.write(data)
