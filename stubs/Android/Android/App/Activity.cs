@@ -11,10 +11,12 @@ using Android.Views;
 namespace Android.App
 {
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+    public enum PopBackStackFlags { Inclusive = 1 }
 
     public class Application : ContextWrapper
     {
-        public static string PackageNameValue = "com.stand_in.app";
+        static string packageName;
+        public static string PackageNameValue { get => packageName ??= PackageManager.Manifest("package") ?? "com.stand_in.app"; set => packageName = value; }
         static Application current;
         readonly List<IActivityLifecycleCallbacks> callbacks = new List<IActivityLifecycleCallbacks>();
         public Application() { current ??= this; }
