@@ -9,6 +9,7 @@ using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.SaleEvent.Admin;
 using AlmeTix.Shared.SaleEvent.Navigation;
+using Navigation = AlmeTix.Shared.Models.Navigation;
 using AlmeTix.Shared.Services.Interfaces;
 
 namespace TelmeZo.Models

@@ -13,6 +13,7 @@ using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.SaleEvent.Banners;
+using IBannerService = AlmeTix.Shared.SaleEvent.Banners.IBannerService;
 using AlmeTix.Shared.Services.CmsUrl;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Services.NavigationUrlParser;

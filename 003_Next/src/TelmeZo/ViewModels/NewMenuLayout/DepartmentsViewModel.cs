@@ -6,6 +6,7 @@ using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.SaleEvent.Banners;
+using IBannerService = AlmeTix.Shared.SaleEvent.Banners.IBannerService;
 using AlmeTix.Shared.Services.Interfaces;
 
 namespace TelmeZo.ViewModels.NewMenuLayout;
