@@ -16,6 +16,7 @@ using TelmeZo.Services.Reecco;
 using TinyMessenger;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Configuration;
+using Features = AlmeTix.Shared.Constants.FeatureConstants;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Messages;

@@ -21,6 +21,7 @@ using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Services.Order;
 using Xamarin.Essentials;
+using FeatureList = AlmeTix.Shared.Constants.FeatureConstants;
 
 namespace TelmeZo.ViewModels;
 
