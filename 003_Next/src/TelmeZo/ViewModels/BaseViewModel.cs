@@ -279,6 +279,27 @@ namespace TelmeZo.ViewModels
         {
         }
 
+        /// <summary>
+        /// Turns navigation values into the strings Init receives: each value as JSON, null as
+        /// null.
+        /// </summary>
+        protected static IDictionary<string, string> PrepareNavData(IDictionary<string, object> values) =>
+            values.ToDictionary(v => v.Key, v => v.Value == null ? null : Newtonsoft.Json.JsonConvert.SerializeObject(v.Value));
+
+        /// <summary>
+        /// Reads back a value PrepareNavData stored. A missing or null value throws when required,
+        /// and gives default(T) otherwise.
+        /// </summary>
+        protected static T GetNavValue<T>(IDictionary<string, string> navData, string key, bool required = true)
+        {
+            if (navData == null || !navData.TryGetValue(key, out var json) || json == null)
+            {
+                return required ? throw new KeyNotFoundException(key) : default(T);
+            }
+
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
+        }
+
         public void OnPropertyChanged([CallerMemberName] string propertyName = "")
         {
             Raise(propertyName);
