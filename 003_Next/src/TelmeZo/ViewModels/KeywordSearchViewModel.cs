@@ -196,7 +196,7 @@ namespace TelmeZo.ViewModels
                 // e.g. ".../sale/navigation" becomes ".../sale/search?Keyword=...".
                 _messengerHub.PublishAsync(new CategorySelectedMessage($"{Department.ApiUrl.Replace("/navigation", string.Empty)}/search?Keyword={formattedKeyword}", SearchType.SaleClearanceSearch));
             }
-            else if (Department?.IsSaleEventDepartment() == true)
+            else if (Department?.IsSaleEventDepartment == true)
             {
                 _messengerHub.PublishAsync(new PerformKeywordSearchMessage(keyword, searchType: SearchType.SalePageSearch, isSuggestion: isSuggestion));
             }

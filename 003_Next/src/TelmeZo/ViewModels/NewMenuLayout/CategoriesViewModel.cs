@@ -151,7 +151,7 @@ public class CategoriesViewModel : BaseViewModel
 
     public bool IsSaleEvent()
     {
-        return Department?.IsSaleEventDepartment() == true;
+        return Department?.IsSaleEventDepartment == true;
     }
 
     public bool ShowSaleEventBanner()

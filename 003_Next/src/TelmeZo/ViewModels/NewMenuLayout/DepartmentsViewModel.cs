@@ -125,6 +125,6 @@ public class DepartmentsViewModel : BaseViewModel
     public bool IsSaleEventDepartmentBanner(int index)
     {
         var department = GetDepartment(index);
-        return department?.IsSaleEventDepartment() == true && _bannerService.GetCurrentEventImageUrl(SaleEventBannerImageName) != null;
+        return department?.IsSaleEventDepartment == true && _bannerService.GetCurrentEventImageUrl(SaleEventBannerImageName) != null;
     }
 }
