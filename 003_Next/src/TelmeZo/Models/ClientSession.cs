@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Akavache;
 using Microsoft.Extensions.DependencyInjection;
+using TelmeZo.Extensions;
 using TelmeZo.Services;
 using TelmeZo.Services.Interfaces;
 using Xamarin.Essentials;
@@ -285,7 +286,7 @@ namespace TelmeZo.Models
             }
 
             var cookiesTask = _trackingService.Value.GetApplicationsCookies();
-            await TaskRunner.RunSafe(cookiesTask);
+            await cookiesTask.RunSafe();
             return cookiesTask.IsCompleted && !cookiesTask.IsFaulted ? cookiesTask.Result : null;
         }
 
@@ -317,7 +318,7 @@ namespace TelmeZo.Models
             if (!string.IsNullOrEmpty(cookies.RPId))
             {
                 var emailTask = _trackingService.Value.GetNotificationDetails();
-                await TaskRunner.RunSafe(emailTask);
+                await emailTask.RunSafe();
                 if (emailTask.IsCompleted && !emailTask.IsFaulted)
                 {
                     NotificationEmailAddress = emailTask.Result;
