@@ -34,11 +34,8 @@ namespace Android.Content
         public virtual string PackageName => Application.PackageNameValue;
         public virtual PackageManager PackageManager => new PackageManager();
         public virtual Context ApplicationContext => (Context)Application.Current ?? this;
-        public virtual ApplicationInfo ApplicationInfo => new ApplicationInfo { PackageName = PackageName };
         public virtual AssetManager Assets => new AssetManager();
-        public virtual ContentResolver ContentResolver => new ContentResolver();
         public virtual Java.IO.File FilesDir => Dir("files");
-        public virtual Java.IO.File CacheDir => Dir("cache");
         Java.IO.File Dir(string name) { var d = Path.Combine(DataDirectory, name); Directory.CreateDirectory(d); return new Java.IO.File(d); }
 
         public virtual Context CreateConfigurationContext(Configuration overrideConfiguration) => new ConfigurationContext(this, new Resources(overrideConfiguration));
@@ -66,10 +63,8 @@ namespace Android.Content
             name == NotificationService ? new NotificationManager() :
             name == AlarmService ? new AlarmManager() :
             name == ConnectivityService ? new Android.Net.ConnectivityManager() :
-            name == ClipboardService ? Clipboard :
             name == VibratorService ? new Vibrator() :
             Services.TryGetValue(name, out var f) ? f(this) : null;
-        static readonly ClipboardManager Clipboard = new ClipboardManager();
         public static readonly Dictionary<string, Func<Context, Java.Lang.Object>> Services = new Dictionary<string, Func<Context, Java.Lang.Object>>();
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
@@ -94,13 +89,10 @@ namespace Android.Content
         }
         public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { lock (receivers) receivers.Add((receiver, filter)); return null; }
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter, ActivityFlags flags) => RegisterReceiver(receiver, filter);
-        public virtual void UnregisterReceiver(BroadcastReceiver receiver) { lock (receivers) receivers.RemoveAll(x => x.Item1 == receiver); }
-        public virtual ComponentName StartService(Intent service) => null;
         public Permission CheckSelfPermission(string permission) => PackageManager.CheckPermission(permission, PackageName);
         public virtual Java.IO.File GetFileStreamPath(string name) => new Java.IO.File(Path.Combine(FilesDir.AbsolutePath, name));
         public virtual Stream OpenFileOutput(string name, FileCreationMode mode) => new FileStream(GetFileStreamPath(name).AbsolutePath, mode == FileCreationMode.Append ? FileMode.Append : FileMode.Create);
         public virtual Stream OpenFileInput(string name) => File.OpenRead(GetFileStreamPath(name).AbsolutePath);
-        public virtual bool DeleteFile(string name) { var f = GetFileStreamPath(name).AbsolutePath; var e = File.Exists(f); File.Delete(f); return e; }
     }
 
     public class ContextWrapper : Context
@@ -142,7 +134,6 @@ namespace Android.Content
         public Bundle Extras { get; private set; }
         Bundle E => Extras ??= new Bundle();
 
-        public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetType(string type) { Type = type; return this; }
         public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
@@ -151,7 +142,6 @@ namespace Android.Content
         public void RemoveFlags(ActivityFlags flags) => Flags &= ~flags;
         public Intent AddCategory(string category) { Categories.Add(category); return this; }
         public Intent SetPackage(string package) { Package = package; return this; }
-        public Intent SetClass(Context context, Type type) { Component = new ComponentName(context, type); return this; }
         public Intent PutExtras(Bundle extras) { E.PutAll(extras); return this; }
         public Intent PutExtra(string name, string value) { E.PutString(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { E.PutStringArray(name, value); return this; }
@@ -161,17 +151,9 @@ namespace Android.Content
         public Intent PutExtra(string name, bool value) { E.PutBoolean(name, value); return this; }
         public Intent PutExtra(string name, Bundle value) { E.PutBundle(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { E.PutParcelable(name, value); return this; }
-        public bool HasExtra(string name) => Extras?.ContainsKey(name) == true;
         public string GetStringExtra(string name) => Extras?.GetString(name);
-        public int GetIntExtra(string name, int def) => Extras == null ? def : Extras.GetInt(name, def);
-        public long GetLongExtra(string name, long def) => Extras == null ? def : Extras.GetLong(name, def);
         public bool GetBooleanExtra(string name, bool def) => Extras == null ? def : Extras.GetBoolean(name, def);
-        public double GetDoubleExtra(string name, double def) => Extras == null ? def : Extras.GetDouble(name, def);
-        public string[] GetStringArrayExtra(string name) => Extras?.GetStringArray(name);
         public IList<string> GetStringArrayListExtra(string name) => Extras?.GetStringArrayList(name);
-        public Intent PutStringArrayListExtra(string name, IList<string> value) { E.PutStringArrayList(name, value); return this; }
-        public Bundle GetBundleExtra(string name) => Extras?.GetBundle(name);
-        public void RemoveExtra(string name) => Extras?.Remove(name);
         public ComponentName ResolveActivity(PackageManager pm) => Component;
         public static Intent CreateChooser(Intent target, string title) => new Intent("android.intent.action.CHOOSER").PutExtra("android.intent.extra.INTENT", target.Action);
         public static Intent CreateChooser(Intent target, Java.Lang.ICharSequence title) => CreateChooser(target, title?.ToString());
@@ -199,13 +181,6 @@ namespace Android.Content
         public abstract void OnReceive(Context context, Intent intent);
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class BroadcastReceiverAttribute : Attribute
-    {
-        public bool Enabled { get; set; }
-        public bool Exported { get; set; }
-        public string Name { get; set; }
-    }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class IntentFilterAttribute : Attribute
@@ -215,24 +190,15 @@ namespace Android.Content
         public string[] Categories { get; set; }
         public string DataScheme { get; set; }
         public string DataHost { get; set; }
-        public string DataPathPrefix { get; set; }
-        public string DataPath { get; set; }
-        public string DataPathPattern { get; set; }
         public string[] DataSchemes { get; set; }
         public string[] DataHosts { get; set; }
-        public string[] DataPathPrefixes { get; set; }
-        public string[] DataPathPatterns { get; set; }
-        public string DataMimeType { get; set; }
         public bool AutoVerify { get; set; }
         public string Label { get; set; }
         public int Priority { get; set; }
     }
 
-    public class ContentResolver : Java.Lang.Object
-    {
-        public Stream OpenInputStream(Android.Net.Uri uri) => File.OpenRead(uri.Path);
-        public string GetType(Android.Net.Uri uri) => null;
-    }
+
+    public class ClipData : Java.Lang.Object { }
 
     public class ActivityNotFoundException : Java.Lang.RuntimeException
     {
@@ -240,10 +206,6 @@ namespace Android.Content
         public ActivityNotFoundException(string message) : base(message) { }
     }
 
-    public interface ISharedPreferencesOnSharedPreferenceChangeListener : IJavaObject
-    {
-        void OnSharedPreferenceChanged(ISharedPreferences sharedPreferences, string key);
-    }
 
     public interface ISharedPreferences : IJavaObject
     {
@@ -256,8 +218,6 @@ namespace Android.Content
         long GetLong(string key, long defValue);
         string GetString(string key, string defValue);
         ICollection<string> GetStringSet(string key, ICollection<string> defValues);
-        void RegisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener listener);
-        void UnregisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener listener);
     }
 
     public interface ISharedPreferencesEditor : IJavaObject
@@ -277,7 +237,6 @@ namespace Android.Content
     sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        readonly List<ISharedPreferencesOnSharedPreferenceChangeListener> listeners = new List<ISharedPreferencesOnSharedPreferenceChangeListener>();
         public IDictionary<string, object> All { get { lock (values) return new Dictionary<string, object>(values); } }
         public bool Contains(string key) { lock (values) return values.ContainsKey(key); }
         T Get<T>(string key, T def) { lock (values) return values.TryGetValue(key, out var v) && v is T t ? t : def; }
@@ -288,8 +247,6 @@ namespace Android.Content
         public string GetString(string key, string defValue) => Get(key, defValue);
         public ICollection<string> GetStringSet(string key, ICollection<string> defValues) => Get(key, defValues);
         public ISharedPreferencesEditor Edit() => new Editor(this);
-        public void RegisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener l) => listeners.Add(l);
-        public void UnregisterOnSharedPreferenceChangeListener(ISharedPreferencesOnSharedPreferenceChangeListener l) => listeners.Remove(l);
 
         sealed class Editor : Java.Lang.Object, ISharedPreferencesEditor
         {
@@ -315,8 +272,6 @@ namespace Android.Content
                     foreach (var kv in changes)
                         if (kv.Value == null) owner.values.Remove(kv.Key); else owner.values[kv.Key] = kv.Value;
                 }
-                foreach (var l in owner.listeners.ToArray())
-                    foreach (var k in changes.Keys) l.OnSharedPreferenceChanged(owner, k);
                 return true;
             }
         }
@@ -328,10 +283,6 @@ namespace Android.Content
         void Dismiss();
     }
 
-    public interface IDialogInterfaceOnClickListener : IJavaObject
-    {
-        void OnClick(IDialogInterface dialog, int which);
-    }
 
     public interface IDialogInterfaceOnDismissListener : IJavaObject
     {
@@ -354,16 +305,5 @@ namespace Android.Content
         public int Which { get; }
     }
 
-    public class ClipboardManager : Java.Lang.Object
-    {
-        public ClipData PrimaryClip { get; set; }
-        public string Text { get; set; }
-    }
 
-    public class ClipData : Java.Lang.Object
-    {
-        public string Label { get; private set; }
-        public string Text { get; private set; }
-        public static ClipData NewPlainText(string label, string text) => new ClipData { Label = label, Text = text };
-    }
 }
