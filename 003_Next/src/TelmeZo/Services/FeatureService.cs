@@ -11,7 +11,8 @@ namespace TelmeZo.Services
     /// inclusions and exclusions, the features Monetate turns on, and LaunchDarkly's enabled and
     /// disabled lists. Local overrides win over all of them, then LaunchDarkly, then the
     /// configuration's exclusions; a feature is on when any source includes it. Keys are
-    /// compared without regard to case.
+    /// compared without regard to case. The lists are those loaded for the session's country, so
+    /// a countryCode passed in does not change the answer.
     /// </summary>
     public class FeatureService : IFeatureSetupService
     {
