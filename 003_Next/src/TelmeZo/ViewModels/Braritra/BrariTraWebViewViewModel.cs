@@ -1,17 +1,15 @@
 using System.Net.Http;
 using System;
 using System.Linq;
+using System.Reactive.Linq;
 using System.Web;
 using Akavache;
 using Microsoft.Extensions.DependencyInjection;
-using Next.Models;
-using Next.Models.Responses;
 using TelmeZo.Enumerations;
 using TelmeZo.Enumerations.Braritra;
 using TelmeZo.Extensions;
 using TelmeZo.Infrastructure;
 using TelmeZo.Messages.Braritra;
-using TelmeZo.Models.Api.Product.Responses;
 using TelmeZo.Models.Braritra;
 using AlmeTix.Shared.Services.Order;
 using AlmeTix;
@@ -23,10 +21,8 @@ using AlmeTix.Shared.Models.International;
 using System.Threading.Tasks;
 using AlmeTix.Shared.Infrastructure;
 using TelmeZo.Models;
-using Next.Models.Requests;
 using StringExtensions = TelmeZo.Extensions.StringExtensions;
 using TinyMessenger;
-using System.Web.Services;
 
 namespace TelmeZo.ViewModels.Braritra
 {
