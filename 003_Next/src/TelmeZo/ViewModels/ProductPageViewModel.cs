@@ -12,7 +12,6 @@ using TelmeZo.Extensions;
 using TelmeZo.Infrastructure;
 using TelmeZo.Messages;
 using TelmeZo.Messages.Monetate;
-using TelmeZo.Messages.Navigation;
 using TelmeZo.Models;
 using TelmeZo.Services.Interfaces;
 using AlmeTix.Shared;

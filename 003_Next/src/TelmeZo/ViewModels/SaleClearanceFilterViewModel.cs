@@ -1,9 +1,7 @@
 using TelmeZo.Infrastructure;
 using TelmeZo.Models;
-using TelmeZo.Resources;
 using TelmeZo.Services.Interfaces;
 using TelmeZo.Infrastructure;
-using TelmeZo.Models.Dto.Response;
 using System;
 using System.Collections.Generic;
 using System.Linq;
