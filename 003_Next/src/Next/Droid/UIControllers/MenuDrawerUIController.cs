@@ -28,8 +28,7 @@ using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Utils;
 
-using Next.Android;
-using Next.Android.Settings;
+using Next.Droid.Widget;
 using TelmeZo.Messages;
 using TelmeZo.Messages.Braritra;
 

@@ -151,13 +151,6 @@ using AlmeTix.Android.Analytics.Prisatix;
 
 namespace Next.Droid.Activities.Start
 {
-    [Activity(Label = "Storefront", Exported = true, Icon = "@mipmap/ic_launcher", ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize | ConfigChanges.LayoutDirection)]
-    [IntentFilter(
-        new[] { Android.Content.Intent.ActionView },
-        DataScheme = "nxt",
-        DataHost = "phone",
-        DataPaths = new[] { "/home", "/account", "/continueshopping" },
-        Categories = new[] { Android.Content.Intent.CategoryDefault, Android.Content.Intent.CategoryBrowsable })]
     public partial class StartPhoneActivity : StartBaseActivity, IToolbarUIController, View.IOnClickListener
     {
         // Builds the credit tooltip and places it under the action bar, with its dismiss button

@@ -41,12 +41,6 @@ using SupportFragment = AndroidX.Fragment.App.Fragment;
 
 namespace Next.Droid.Activities.Start
 {
-    [IntentFilter(new[]{Intent.ActionView},
-        DataScheme = "nxt",
-        DataHost = "phone",
-        DataPaths = new[] { "/home","/account","/continueshopping" },
-        Categories = new[]{Intent.CategoryDefault, Intent.CategoryBrowsable })]
-    [Activity(Label = "Next", ConfigurationChanges = global::Android.Content.PM.ConfigChanges.Orientation | global::Android.Content.PM.ConfigChanges.ScreenSize | global::Android.Content.PM.ConfigChanges.LayoutDirection, Exported = true, Icon = "@mipmap/ic_launcher")]
     public partial class StartTabbedActivity : StartBaseActivity, View.IOnClickListener, NavigationBarView.IOnItemSelectedListener
     {
         // Each selector popup follows the same order. Build the view model, create the dialog
