@@ -1,6 +1,8 @@
 // Stand-in for Mono.Android's Android.Content.PM: package manager, package info and the manifest enums.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
 
 namespace Android.Content.PM
 {
@@ -10,17 +12,7 @@ namespace Android.Content.PM
     [Flags] public enum ConfigChanges { Mcc = 1, Mnc = 2, Locale = 4, Touchscreen = 8, Keyboard = 16, KeyboardHidden = 32, Navigation = 64, Orientation = 128, ScreenLayout = 256, UiMode = 512, ScreenSize = 1024, SmallestScreenSize = 2048, Density = 4096, LayoutDirection = 8192, FontScale = 1073741824 }
     [Flags] public enum PackageInfoFlags { Activities = 1, MetaData = 128, Signatures = 64, SigningCertificates = 134217728 }
 
-    public class PackageItemInfo : Java.Lang.Object
-    {
-        public string PackageName { get; set; }
-        public string Name { get; set; }
-        public Android.OS.Bundle MetaData { get; set; } = new Android.OS.Bundle();
-    }
 
-    public class ApplicationInfo : PackageItemInfo
-    {
-        public int Flags { get; set; }
-    }
 
     public class PackageInfo : Java.Lang.Object
     {
@@ -28,18 +20,26 @@ namespace Android.Content.PM
         public string VersionName { get; set; }
         public int VersionCode { get; set; }
         public long LongVersionCode { get; set; }
-        public ApplicationInfo ApplicationInfo { get; set; }
+    }
+
+
+
+    public class ApplicationInfo : Java.Lang.Object
+    {
+        public string PackageName { get; set; }
+        public Android.OS.Bundle MetaData { get; set; }
     }
 
     public class ResolveInfo : Java.Lang.Object
     {
-        public ActivityInfo ActivityInfo { get; set; }
+        public string ResolvePackageName { get; set; }
     }
-
-    public class ActivityInfo : PackageItemInfo { }
 
     public class PackageManager : Java.Lang.Object
     {
+        public static readonly List<(string action, string package)> Handlers = new List<(string, string)>();
+        public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) =>
+            Handlers.Where(h => h.action == intent.Action).Select(h => new ResolveInfo { ResolvePackageName = h.package }).ToList();
         public const string FeatureCameraFlash = "android.hardware.camera.flash";
         public static string VersionName { get; set; } = "1.0";
         public static int VersionCode { get; set; } = 1;
@@ -50,14 +50,21 @@ namespace Android.Content.PM
         public PackageInfo GetPackageInfo(string packageName, int flags)
         {
             if (packageName != Android.App.Application.PackageNameValue && !InstalledPackages.Contains(packageName)) throw new NameNotFoundException(packageName);
-            return new PackageInfo { PackageName = packageName, VersionName = VersionName, VersionCode = VersionCode, LongVersionCode = VersionCode, ApplicationInfo = new ApplicationInfo { PackageName = packageName } };
+            return new PackageInfo { PackageName = packageName, VersionName = VersionName, VersionCode = VersionCode, LongVersionCode = VersionCode };
         }
-        public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags) => GetPackageInfo(packageName, flags).ApplicationInfo;
+        public static string ManifestPath { get; set; } = System.IO.Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml");
+        public ApplicationInfo GetApplicationInfo(string packageName, PackageInfoFlags flags)
+        {
+            GetPackageInfo(packageName, flags);
+            var meta = new Android.OS.Bundle();
+            XNamespace a = "http://schemas.android.com/apk/res/android";
+            if (System.IO.File.Exists(ManifestPath))
+                foreach (var e in XDocument.Load(ManifestPath).Descendants("meta-data")) meta.PutString((string)e.Attribute(a + "name"), (string)e.Attribute(a + "value"));
+            return new ApplicationInfo { PackageName = packageName, MetaData = meta };
+        }
         public Permission CheckPermission(string permName, string packageName) => GrantedPermissions.Contains(permName) ? Permission.Granted : Permission.Denied;
         public bool HasSystemFeature(string name) => false;
         public Intent GetLaunchIntentForPackage(string packageName) => InstalledPackages.Contains(packageName) ? new Intent(Intent.ActionMain).SetPackage(packageName) : null;
-        public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) => new List<ResolveInfo>();
-        public ResolveInfo ResolveActivity(Intent intent, PackageInfoFlags flags) => null;
 
         public class NameNotFoundException : Java.Lang.Exception
         {
