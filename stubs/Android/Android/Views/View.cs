@@ -280,7 +280,6 @@ namespace Android.Views
         public void BringToFront() { if (parent is ViewGroup g) { g.RemoveView(this); g.AddView(this); } }
         public void SetWillNotDraw(bool willNotDraw) { }
         public void SetScrollIndicators(int indicators) { }
-        public void SetWillNotDraw(bool willNotDraw) { }
         public float GetX() => X;
         public float GetY() => Y;
         public virtual InputMethods.IInputConnection OnCreateInputConnection(InputMethods.EditorInfo outAttrs) => null;
