@@ -34,6 +34,7 @@ using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.NavigationItems;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
+using ResizableImageView = Next.Droid.Platform.Controls.ResizableImageView;
 
 namespace Next.Droid
 {

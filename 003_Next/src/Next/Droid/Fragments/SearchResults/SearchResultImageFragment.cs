@@ -9,6 +9,7 @@ using AlmeTix.Android.Controls;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Helpers.Numerics;
 using Xamarin.Essentials;
+using ResizableImageView = Next.Droid.Platform.Controls.ResizableImageView;
 
 namespace Next.Droid.Fragments.SearchResults
 {

@@ -5,6 +5,7 @@ using Android.Util;
 using Android.Widget;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Platform.Controls;
+using Next.Droid.Resources.CustomViews;
 using System;
 using AlmeTix.Android.Providers;
 using AlmeTix.Shared;

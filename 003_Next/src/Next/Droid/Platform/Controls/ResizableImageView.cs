@@ -3,6 +3,7 @@ using Android.Content;
 using Android.Runtime;
 using Android.Util;
 using AlmeTix.Shared.Enumerations;
+using Orientation = AlmeTix.Shared.Enumerations.Orientation;
 using Android.Content.Res;
 using Android.Views;
 using AImageView = Android.Widget.ImageView;

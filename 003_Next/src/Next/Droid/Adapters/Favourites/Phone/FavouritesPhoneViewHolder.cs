@@ -38,6 +38,7 @@ using Android.Views.Animations;
 using Xamarin.Forms.Platform.Android;
 using View = Android.Views.View;
 using Button = Android.Widget.Button;
+using ResizableImageView = Next.Droid.Platform.Controls.ResizableImageView;
 
 namespace Next.Droid.Adapters.Favourites.Phone
 {
