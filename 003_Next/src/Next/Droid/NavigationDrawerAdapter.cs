@@ -52,7 +52,7 @@ namespace Next.Droid
         public int DrawableResourceId { get; set; }
         public string ImageUrl { get; set; }
 
-        public NavigationDrawerMenuItem(NavigationDrawerMenuItem.ItemId id, string text, int layoutResourceId, Action<NavigationDrawerMenuItem> onClick, int drawableResourceId, string imageUrl = null, string accessibilityId = null)
+        public NavigationDrawerMenuItem(NavigationDrawerMenuItem.ItemId id, string text, int layoutResourceId, Action<NavigationDrawerMenuItem> onClick, int drawableResourceId = 0, string imageUrl = null, string resourceKey = null)
         {
             this.Id = id;
             this.Text = text;
@@ -60,7 +60,7 @@ namespace Next.Droid
             this.OnClick = onClick;
             this.DrawableResourceId = drawableResourceId;
             this.ImageUrl = imageUrl;
-            this.AccessibilityId = accessibilityId;
+            this.AccessibilityId = resourceKey;
         }
     }
 
