@@ -52,6 +52,28 @@ namespace AlmeTix.Shared.ViewModels
         }
 
         /// <summary>
+        /// Raises the change of the property the expression names, e.g. () => Title.
+        /// </summary>
+        public void OnPropertyChanged<T>(System.Linq.Expressions.Expression<System.Func<T>> propertyExpression)
+        {
+            if (propertyExpression?.Body is System.Linq.Expressions.MemberExpression member)
+            {
+                OnPropertyChanged(member.Member.Name);
+            }
+        }
+
+        /// <summary>
+        /// Raises a change for every public property, so bound views read them all again.
+        /// </summary>
+        public void RaiseAllPropertiesChanged()
+        {
+            foreach (var property in GetType().GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+            {
+                OnPropertyChanged(property.Name);
+            }
+        }
+
+        /// <summary>
         /// Stores the value and raises the change; returns false, raising nothing, when the value
         /// is equal to the one stored.
         /// </summary>
