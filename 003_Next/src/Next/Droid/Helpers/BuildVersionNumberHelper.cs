@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
-using NorvaVio.Android;
 
 namespace Next.Droid.Helpers
 {

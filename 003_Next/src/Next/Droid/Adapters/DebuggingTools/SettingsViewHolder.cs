@@ -4,6 +4,7 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
+using Next.Droid.Platform.Enumerations;
 using Next.Droid.Platform.Models;
 
 namespace Next.Droid.Adapters.DebuggingTools
@@ -31,7 +32,7 @@ namespace Next.Droid.Adapters.DebuggingTools
         {
             // Header rows leave _menuItem unchanged, so a recycled holder that last showed an
             // action row keeps firing that row's action when the header title is tapped.
-            if (menuItem.Type == DebugSettingsMenuItemType.Header)
+            if (menuItem.Type == DebugItemType.Divider)
             {
                 _settingsTitleLabel.Text = menuItem.Title;
                 _settingsTitleLabel.SetBackgroundColor(Color.LightGray);

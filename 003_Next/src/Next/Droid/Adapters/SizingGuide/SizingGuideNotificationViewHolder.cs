@@ -2,7 +2,6 @@ using Android.Text;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using Next.Droid.Resources.Extensions;
 
 namespace Next.Droid.Adapters.SizingGuide
 {

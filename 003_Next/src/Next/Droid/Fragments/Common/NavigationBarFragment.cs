@@ -18,7 +18,7 @@ using AlmeTix.Android.Controls;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Extensions;
-using AlmeTix.Shared.Ioc;
+using AlmeTix.Shared;
 using AlmeTix.Shared.Messages.NewMenuLayout;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.Styles;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TinyMessenger;
 using Android.OS;
-using AlmeTix.Shared.Ioc;
+using AlmeTix.Shared;
 using AlmeTix.Shared.Providers.Interfaces;
 using TelmeZo.Infrastructure;
 using AlmeTix.Shared.Messages;

@@ -6,6 +6,7 @@ using Java.Lang;
 using Next.Droid.Resources.Styles;
 using AlmeTix.Android;
 using AlmeTix.Shared.Enumerations;
+using Orientation = AlmeTix.Shared.Enumerations.Orientation;
 using AlmeTix.Shared.Helpers.Numerics;
 using static Android.Views.View;
 

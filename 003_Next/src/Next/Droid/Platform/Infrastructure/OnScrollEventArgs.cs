@@ -1,5 +1,4 @@
 using System;
-using Next.Droid.AdapterClasses;
 
 namespace Next.Droid.Platform.Infrastructure
 {

@@ -1,6 +1,5 @@
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using Next.Droid.AdapterClasses;
 using System;
 using RecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;
 

@@ -20,7 +20,7 @@ using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Epm.RealtimeServices.RealtimePersonalisationService;
 using AlmeTix.Shared.Extensions;
-using AlmeTix.Shared.Ioc;
+using AlmeTix.Shared;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Messages.Analytics;
 using AlmeTix.Shared.Messages.Favourites;
