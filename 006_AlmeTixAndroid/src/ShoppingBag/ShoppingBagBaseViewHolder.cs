@@ -281,7 +281,7 @@ namespace AlmeTix.Android.ShoppingBag
                         saveForLaterBtnTextView.Visibility = ViewStates.Visible;
                         // Clicks are handled through this holder's IOnClickListener, not through a
                         // Click event like the other controls.
-                        saveForLaterBtnTextView.SetOnClickListener(this);
+                        saveForLaterBtnTextView.SetOnClickListener(this as View.IOnClickListener);
                         return;
                     }
                 }
