@@ -16,11 +16,6 @@ namespace AlmeTix.Shared.Pdp
         /// </summary>
         private Picker ValueOptionPicker;
 
-        public GiftCardOptionsView()
-        {
-            InitializeComponent();
-        }
-
         private void InitializeComponent()
         {
             Resources = new ResourceDictionary();
