@@ -33,7 +33,7 @@ namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
 
                 var itemsLayout = new CmsStackLayout();
                 itemsLayout.SetBinding(View.MarginProperty, nameof(MultiTeaserViewModel.Margin));
-                itemsLayout.SetBinding(Layout.PaddingProperty, nameof(MultiTeaserViewModel.Padding));
+                itemsLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, nameof(MultiTeaserViewModel.Padding));
                 itemsLayout.SetBinding(CmsStackLayout.HorizontalSpacingProperty, nameof(MultiTeaserViewModel.HorizontalSpacing));
                 itemsLayout.SetBinding(CmsStackLayout.VerticalSpacingProperty, nameof(MultiTeaserViewModel.VerticalSpacing));
                 itemsLayout.SetBinding(CmsStackLayout.ColumnCountProperty, nameof(MultiTeaserViewModel.StackColumns));

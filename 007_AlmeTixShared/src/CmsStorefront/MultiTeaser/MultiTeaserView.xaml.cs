@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using AlmeTix.Core.ViewModels;
 using AlmeTix.Shared.Services;
 
 namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
