@@ -1,0 +1,13 @@
+namespace TelmeZo.Enumerations
+{
+    /// <summary>
+    /// The strongest way the device can confirm the user.
+    /// </summary>
+    public enum AuthenticationType
+    {
+        None,
+        TouchId,
+        FaceId,
+        Passcode
+    }
+}

@@ -1,0 +1,14 @@
+using TelmeZo.Enumerations;
+
+namespace TelmeZo
+{
+    /// <summary>
+    /// What the device offers for signing in without a password.
+    /// </summary>
+    public interface IBiometricService
+    {
+        BiometricStatus GetBiometricStatus();
+
+        AuthenticationType GetBiometryType();
+    }
+}
