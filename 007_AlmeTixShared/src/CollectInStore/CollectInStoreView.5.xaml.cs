@@ -1,7 +1,6 @@
 using System.Reactive.Linq;
 using System.Runtime.CompilerServices;
 using AlmeTix.Shared.Helpers;
-using AlmeTix.Shared.Localisation;
 using Xamarin.CommunityToolkit.Converters;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;

@@ -1,11 +1,8 @@
 using AlmeTix.Shared.Core;
 using AlmeTix.Shared.IntelligentRecommendations;
-using AlmeTix.Shared.MVVM;
 using AlmeTix.Shared.Services;
-using AlmeTix.Shared.UI;
 using Xamarin.CommunityToolkit.Markup;
 using Xamarin.Forms;
-using static AlmeTix.Shared.Core.ComponentApiManager;
 using static Xamarin.CommunityToolkit.Markup.GridRowsColumns;
 
 namespace AlmeTix.Shared.Pdp

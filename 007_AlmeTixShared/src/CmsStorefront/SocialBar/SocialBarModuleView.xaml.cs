@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using AlmeTix.Shared.Homepage.SocialBar;
 
 namespace AlmeTix.Shared.CmsStorefront.SocialBar
 {

@@ -4,7 +4,6 @@ using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.CollectInStore;
 using AlmeTix.Shared.Models.Monetate;
-using AlmeTix.Shared.Models.Products;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
