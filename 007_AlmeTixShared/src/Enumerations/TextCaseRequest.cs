@@ -7,6 +7,12 @@ namespace AlmeTix.Shared.Enumerations
     {
         Indifferent,
         ForceCaps,
-        ForceTitleCase
+        ForceTitleCase,
+
+        /// <summary>
+        /// The same requests under the names the brand and platform code use.
+        /// </summary>
+        UpperCase = ForceCaps,
+        TitleCase = ForceTitleCase
     }
 }
