@@ -20,7 +20,6 @@ using AlmeTix.Shared.ViewModels;
 using Xamarin.Forms.Platform.Android;
 using Android.Views;
 using AlmeTix.Android.Providers;
-using AlmeTix.Shared.Resources.CustomResourceProviders;
 using IFeatureService = AlmeTix.Shared.Services.Interfaces.IFeatureService;
 
 namespace AlmeTix.Android.ShoppingBag
