@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using AlmeTix.Android.Services.Interfaces;
 using AlmeTix.Shared.Services.Interfaces;
-using AlmeTix.Shared.Services.Rest;
 
 namespace AlmeTix.Android.Services
 {
