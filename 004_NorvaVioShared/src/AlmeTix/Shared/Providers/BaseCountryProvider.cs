@@ -87,7 +87,7 @@ namespace AlmeTix.Shared.Providers
 
         /// <summary>
         /// Selects the language whose code is or starts with languageCode, else the country's
-        /// default language, else its first.
+        /// default language, else its first; the country's SelectedLanguage is that language.
         /// </summary>
         private static void SelectLanguage(Country country, string languageCode)
         {
@@ -108,6 +108,8 @@ namespace AlmeTix.Shared.Providers
             {
                 language.IsSelected = language == selected;
             }
+
+            country.SelectedLanguage = selected;
         }
     }
 }
