@@ -42,27 +42,27 @@ namespace TelmeZo.Messages
         /// <returns>The notification box text.</returns>
         public string ProductNotificationBoxText()
         {
-            // For example, Added with item "Shirt" gives the translated "Your item", then " Shirt
+            // For example, AddedToBag with item "Shirt" gives the translated "Your item", then " Shirt
             // ", then the translated rest, then ".".
             string boxtext;
 
             switch (NotificationAction)
             {
-                case NotificationMessageAction.Added:
+                case NotificationMessageAction.AddedToBag:
                     {
                         NotificationActionlabel = "ADDED TO BAG".Translate();
                         boxtext = "Your item".Translate() + " " + itemChanged + " " + "has been moved to your shopping bag".Translate() + ".";
                     }
                     break;
-                case NotificationMessageAction.Removed:
+                case NotificationMessageAction.RemovedFromBag:
                     NotificationActionlabel = "ITEM REMOVED".Translate();
                     boxtext = "Your item".Translate() + " " + itemChanged + " " + "has been removed from your shopping bag".Translate() + ".";
                     break;
-                case NotificationMessageAction.SaveLater:
+                case NotificationMessageAction.AddToSaveForLater:
                     NotificationActionlabel = "SAVED FOR LATER".Translate();
                     boxtext = "Your item".Translate() + " " + itemChanged + " " + "has been Saved for Later".Translate() + ".";
                     break;
-                case NotificationMessageAction.RemovedFromLater:
+                case NotificationMessageAction.RemovedFromSaveForLater:
                     NotificationActionlabel = "ITEM REMOVED".Translate();
                     boxtext = "Your item".Translate() + " " + itemChanged + " " + "has been removed from Saved for Later".Translate() + ".";
                     break;

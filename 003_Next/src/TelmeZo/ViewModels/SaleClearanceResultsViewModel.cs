@@ -87,9 +87,9 @@ namespace TelmeZo.ViewModels
             await GetResultsAsync(InitialApiUrl, false, SearchType);
         }
 
-        public async Task GetResultsAsync(string apiUrl, bool excludeFilters = false, SearchType searchType = SearchType.Unknown)
+        public async Task GetResultsAsync(string apiUrl, bool excludeFilters = false, SearchType searchType = SearchType.Undefined)
         {
-            if (searchType != SearchType.Unknown)
+            if (searchType != SearchType.Undefined)
             {
                 SearchType = searchType;
             }

@@ -499,10 +499,10 @@ namespace TelmeZo.ViewModels
         /// <summary>
         /// Starts a fresh result set. A request runs only when its page index (from the srt offset)
         /// is higher than LastRequestedPageIndex, so a repeat request for the same page just
-        /// restores the status. Passing NotPerformed makes the search type come from the URL.
+        /// restores the status. Passing Undefined makes the search type come from the URL.
         /// </summary>
         public async Task GetResultsAsync(string apiUrl, bool excludeFilters = false,
-            SearchType searchType = SearchType.NotPerformed, SourceContextType source = SourceContextType.IndirectMarketingReference,
+            SearchType searchType = SearchType.Undefined, SourceContextType source = SourceContextType.IndirectMarketingReference,
              bool keywordOverride = false)
         {
             _source = source;
@@ -513,7 +513,7 @@ namespace TelmeZo.ViewModels
 
             Status = SearchStatus.Loading;
 
-            SearchType = searchType == SearchType.NotPerformed
+            SearchType = searchType == SearchType.Undefined
                 ? DiscoverSearchTypeFromUrl(apiUrl)
                 : searchType;
 

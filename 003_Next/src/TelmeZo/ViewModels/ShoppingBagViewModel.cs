@@ -1441,7 +1441,7 @@ namespace TelmeZo.ViewModels
 				{
 					itemText = brand + " " + itemText;
 				}
-				_messengerHub.PublishAsync(new NotificationAlertBoxMessage(NotificationMessagePosition.Position_Top, itemText, NotificationMessageAction.AddedToSaveForLater));
+				_messengerHub.PublishAsync(new NotificationAlertBoxMessage(NotificationMessagePosition.Position_Top, itemText, NotificationMessageAction.AddToSaveForLater));
 				ExponeaProduct exponeaProduct = new ExponeaProduct(item, BagItems.Select((IShoppingBagItemViewModel x) => x.BagItem).ToList())
 				{
 					ProductDescription = itemText

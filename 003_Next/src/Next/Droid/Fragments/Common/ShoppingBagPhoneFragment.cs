@@ -842,7 +842,7 @@ namespace Next.Droid.Fragments.Common
 
                 // Removes from saved items before adding to the bag, with a quantity of 1. Null
                 // URL and chain become empty strings.
-                await ViewModel.RemoveFromSavedForLater(savedItem, NotificationMessageAction.MovedToBag);
+                await ViewModel.RemoveFromSavedForLater(savedItem, NotificationMessageAction.AddedToBag);
 
                 var bagItems = new List<BagItem>
                 {
@@ -890,7 +890,7 @@ namespace Next.Droid.Fragments.Common
             {
                 Activity.RunOnUiThread(() => { _loadingSpinnerView.Visibility = ViewStates.Visible; });
 
-                await ViewModel.RemoveFromSavedForLater(savedItem, NotificationMessageAction.RemovedFromSavedForLater);
+                await ViewModel.RemoveFromSavedForLater(savedItem, NotificationMessageAction.RemovedFromSaveForLater);
 
                 Activity.RunOnUiThread(() =>
                 {

@@ -52,13 +52,13 @@ namespace Next.Droid.Fragments.SaleClearance
         /// next constructor, so callers must pass the filter view model explicitly to reach this
         /// one.
         /// </summary>
-        public SaleClearanceStoreFrontFragment(SearchType searchType = SearchType.Unknown, SaleClearanceFilterViewModel saleClearanceFilterViewModel = null)
+        public SaleClearanceStoreFrontFragment(SearchType searchType = SearchType.Undefined, SaleClearanceFilterViewModel saleClearanceFilterViewModel = null)
         {
             this.saleClearanceFilterViewModel = saleClearanceFilterViewModel;
             ViewModel.SearchType = searchType;
         }
 
-        public SaleClearanceStoreFrontFragment(SearchType searchType = SearchType.Unknown)
+        public SaleClearanceStoreFrontFragment(SearchType searchType = SearchType.Undefined)
         {
             ViewModel.SearchType = searchType;
         }

@@ -365,7 +365,7 @@ namespace Next.Droid.Fragments.SearchResults
                 quickLinksContainer.TranslationY = 0;
                 ViewModel.ClearResults();
 
-                ViewModel.GetResultsAsync(url, false, SearchType.None, SourceContextType.PLPQuickFilter, false).ContinueWith(arg =>
+                ViewModel.GetResultsAsync(url, false, SearchType.Undefined, SourceContextType.PLPQuickFilter, false).ContinueWith(arg =>
                 {
                     // Indicators and header are refreshed only after the new results have been
                     // requested.
@@ -556,7 +556,7 @@ namespace Next.Droid.Fragments.SearchResults
             // Infinite scroll loads a further page only when the config offers a next page.
             if (ViewModel?.SearchConfig?.NextPage != null)
             {
-                await ViewModel.GetResultsAsync(ViewModel.SearchConfig.NextPage.ApiUrl, true, SearchType.None, SourceContextType.PLPInfiniteScroll);
+                await ViewModel.GetResultsAsync(ViewModel.SearchConfig.NextPage.ApiUrl, true, SearchType.Undefined, SourceContextType.PLPInfiniteScroll);
             }
         }
 
@@ -617,7 +617,7 @@ namespace Next.Droid.Fragments.SearchResults
                 ViewModel.ClearResults();
 
                 // The URL has changed so get the results.
-                await ViewModel.GetResultsAsync(url, false, SearchType.None, SourceContextType.PLPSort);
+                await ViewModel.GetResultsAsync(url, false, SearchType.Undefined, SourceContextType.PLPSort);
             }
             else if (ViewModel.SearchType.IsSaleEvent())
             {
