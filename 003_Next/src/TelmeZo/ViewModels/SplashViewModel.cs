@@ -137,17 +137,17 @@ namespace TelmeZo.ViewModels
                    // OverrideForcedContingency feature is active.
                    if (overrideContingencyDataFlag == "false" && contingencyConfig != null && !string.IsNullOrEmpty(contingencyConfig.ContingencyType))
                    {
-                       _contingencyModeProvider.ForceState(ContingencyState.ContingencyData);
+                       _contingencyModeProvider.ForceState(ContingencyState.ForcedContingency);
                        ShowContingency = true;
                    }
                    else if (_hasApplicationConfigRequestFailed || _hasContentConfigRequestFailed)
                    {
-                       _contingencyModeProvider.ForceState(ContingencyState.SystemUnavailable);
+                       _contingencyModeProvider.ForceState(ContingencyState.FullOutage);
                        ShowContingency = true;
                    }
                    else if (_clientSession.ContentConfig.ContingencyMode)
                    {
-                       _contingencyModeProvider.ForceState(ContingencyState.ContingencyData);
+                       _contingencyModeProvider.ForceState(ContingencyState.ForcedContingency);
                        ShowContingency = true;
                    }
                    else
