@@ -1,6 +1,0 @@
-namespace AlmeTix.Shared.IntelligentRecommendations
-{
-    public class RecommendationViewModel
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace AlmeTix.Shared.ViewModels
-{
-    public class ContingencyViewModel
-    {
-    }
-}
