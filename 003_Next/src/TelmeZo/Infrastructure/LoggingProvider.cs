@@ -5,12 +5,10 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using AlmeTix.Shared.Helpers;
-using AlmeTix.Shared.Managers;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
-using AlmeTix.Shared.Utils;
 using Prisatix.Xamarin;
 using Newtonsoft.Json;
 
