@@ -10,7 +10,6 @@ using Android.Widget;
 using IO.Branch.Indexing;
 using IO.Branch.Referral.Util;
 
-using NorvaVio.Core;
 using Microsoft.Extensions.DependencyInjection;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Providers;

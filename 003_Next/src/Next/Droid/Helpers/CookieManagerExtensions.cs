@@ -1,7 +1,6 @@
 using Android.Webkit;
 using Microsoft.Extensions.DependencyInjection;
 using TelmeZo.Infrastructure;
-using TelmeZo.Infrastructure.BotMonitor;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Infrastructure.BotManager;
 

@@ -325,7 +325,7 @@ namespace Next.Droid.Activities.Start
                         // The CSO stub is pushed with search as its source context. Its page data
                         // travels only in csodepartmentparameters, because cSOParameters is passed
                         // as null.
-                        Navigate(cSOContentStubFragment, addToStack: true, disablePreviousFragment: false, tag: CSOContentStubFragment.TAG, useAnimations: true, currentTabType: ValvaVexTab.None, clearStackFirst: false, cSOParameters: null, isEnhancedPLP: false, sourceContextType:SourceContextType.Search, csodepartmentparameters: csoDepartmentParameters);
+                        Navigate(cSOContentStubFragment, addToStack: true, disablePreviousFragment: false, tag: CSOContentStubFragment.TAG, useAnimations: true, currentTabType: ValvaVexTab.None, clearStackFirst: false, cSOParameters: null, isEnhancedPLP: false, sourceContextType:SourceContextType.KeywordSearch, csodepartmentparameters: csoDepartmentParameters);
                     }
                 }
                 else

@@ -14,7 +14,6 @@ using TelmeZo.ViewModels;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Extensions;
-using AlmeTix.Shared.Managers.Interfaces;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.Interfaces;
@@ -47,7 +46,7 @@ namespace Next.Droid.Adapters.IntelligentRecommendation
 
         public SourceContextType SourceType { get; }
 
-        public IntelligentRecommendationAdapter(List<IRecommendedItem> items, SourceContextType sourceType = SourceContextType.Undefined, IKeywordSearch keywordSearch = null, string searchterm = null)
+        public IntelligentRecommendationAdapter(List<IRecommendedItem> items, SourceContextType sourceType = SourceContextType.UnknownSource, IKeywordSearch keywordSearch = null, string searchterm = null)
         {
             _recommendedItems = items;
             SourceType = sourceType;
@@ -129,7 +128,7 @@ namespace Next.Droid.Adapters.IntelligentRecommendation
         /// </summary>
         void SendIntelRecsAnalytics(int position)
         {
-            if (SourceType == SourceContextType.Search)
+            if (SourceType == SourceContextType.KeywordSearch)
             {
                 var item = Convert(_recommendedItems?.ElementAtOrDefault(position));
                 string autoSuggestValue = $"{item?.ProductTitle} {item?.Price}";

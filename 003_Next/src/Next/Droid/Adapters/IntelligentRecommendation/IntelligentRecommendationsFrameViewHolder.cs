@@ -8,7 +8,6 @@ using Next.Droid.Interfaces;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Enumerations;
-using AlmeTix.Shared.Models.API.Response;
 using AlmeTix.Shared.Providers.Interfaces;
 
 namespace Next.Droid.Adapters.IntelligentRecommendation
@@ -47,7 +46,7 @@ namespace Next.Droid.Adapters.IntelligentRecommendation
                 intellRootTitleText.Text = title;
             }
 
-            if (recommendedItems.Count > 0 && sourceContextType == SourceContextType.Search)
+            if (recommendedItems.Count > 0 && sourceContextType == SourceContextType.KeywordSearch)
                 InitSeeAllResultsButton();
 
             // Each call creates a new adapter. The keyword doubles as the search term used for

@@ -84,7 +84,7 @@ namespace Next.Droid.Adapters.KeywordSearch
             // e.g. keyword "red dress" gives title + " 'Red Dress'".
             string title = KeywordSearchViewModel.RecommendedItemsTitle + " '" + this.Keyword.ToTitleCase() + "'";
             var newRecommView = new Adapters.IntelligentRecommendation.IntelligentRecommendationsFrameViewHolder(recView, this.RecommendedItems,
-                SourceContextType.Search, title, this.Keyword, this.keywordSearch);
+                SourceContextType.KeywordSearch, title, this.Keyword, this.keywordSearch);
 
             return newRecommView.ItemView;
         }

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Microsoft.Extensions.DependencyInjection;
-using Next.Droid.ExtensionMethods.ValvaVex;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Models;

@@ -12,7 +12,6 @@ using AndroidX.ViewPager.Widget;
 using Bumptech.Glide;
 using Java.Lang;
 using Microsoft.Extensions.DependencyInjection;
-using Next.Droid.Bootstrap;
 using TelmeZo.Models;
 using TelmeZo.Models.SBChairs;
 using AlmeTix.Android.Helpers;

@@ -3,8 +3,6 @@ using Android.Graphics;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using Bumptech.Glide;
-using Next.Droid.Resources.Extensions;
-using AlmeTix.Android.AndroidInterfaceImplementations;
 using AlmeTix.Android.Controls;
 using AlmeTix.Android.Helpers;
 

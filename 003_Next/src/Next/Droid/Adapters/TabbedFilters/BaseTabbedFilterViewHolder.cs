@@ -5,12 +5,10 @@ using AndroidX.ConstraintLayout.Widget;
 using AndroidX.RecyclerView.Widget;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Platform.Interfaces;
-using TelmeZo.Providers.Interfaces;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Models.Styles;
 using AlmeTix.Shared.Providers;
-using TelmeZo.Providers.Helpers;
 
 namespace Next.Droid.Adapters.TabbedFilters
 {

@@ -1,13 +1,10 @@
 using IO.Branch.Indexing;
 using IO.Branch.Referral;
 using Next.Droid.Helpers;
-using TelmeZo.BackgroundTasks;
 using AlmeTix.Shared.Providers.Interfaces;
-using AlmeTix.Shared.ExtensionMethods;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Infrastructure.Branch;
 using AlmeTix.Shared.Models;
-using AlmeTix.Shared.Network;
 
 namespace Next.Droid.Platform.Infrastructure
 {
