@@ -95,7 +95,7 @@ namespace TelmeZo.ViewModels.CountdownTimer
             if (ItemNumber != itemNumber.AddDashesInItemCode())
             {
                 ItemNumber = itemNumber.AddDashesInItemCode();
-                var decisionResponse = await _monetateService.GetDecisionResponse(MonetatePageType.PLPLoad, ItemNumber);
+                var decisionResponse = await _monetateService.GetDecisionResponse(MonetatePageType.searchResults, ItemNumber);
                 _monetateService.FilterCountdownTimerContent(decisionResponse);
             }
         }
