@@ -17,6 +17,12 @@ namespace AlmeTix.Shared.Models
         public string[] AltImageImageURLs { get; set; }
         public string WasPrice { get; set; }
         public bool IsDiscounted { get; set; }
+        public bool IsInStock { get; set; }
+        public string FormattedCost { get; set; }
+        /// <summary>
+        /// Screen reader label, written by IPdpAccessibilityService.UpdateActiveColorAccessibilityLabel.
+        /// </summary>
+        public string AccessibilityLabel { get; set; }
         public bool IsFavouriteNoOption { get; set; }
         public ShotMedia Media { get; set; }
         public IList<PriceHistory> PriceHistory { get; set; }

@@ -128,7 +128,7 @@ namespace AlmeTix.Shared.VisualSearch
                 }
                 else
                 {
-                    AbortAnimation(HotspotPulseAnimationName);
+                    this.AbortAnimation(HotspotPulseAnimationName);
                 }
             }
         }
@@ -163,7 +163,7 @@ namespace AlmeTix.Shared.VisualSearch
             {
                 // The pulse is stopped first so it does not keep driving the body's scale and
                 // opacity against the selection animation below.
-                AbortAnimation(HotspotPulseAnimationName);
+                this.AbortAnimation(HotspotPulseAnimationName);
 
                 IsSelected = true;
 
@@ -182,7 +182,7 @@ namespace AlmeTix.Shared.VisualSearch
         {
             _essentials.BeginInvokeOnMainThread(() =>
             {
-                AbortAnimation(HotspotPulseAnimationName);
+                this.AbortAnimation(HotspotPulseAnimationName);
 
                 IsSelected = false;
 
