@@ -1,3 +1,4 @@
+using System;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Models.PersonalisedItems;
 using AlmeTix.Shared.Services.Order;

@@ -10,5 +10,9 @@ namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
         public string ItemNumber { get; set; }
         public string Title { get; set; }
         public List<Colourway> Colourways { get; set; } = new List<Colourway>();
+        /// <summary>
+        /// Loaded after the search, through IEpmProductSummaryService; null until then.
+        /// </summary>
+        public ProductSummary ProductSummary { get; set; }
     }
 }
