@@ -7,7 +7,7 @@ using Next.Droid.Platform.Controls;
 using System;
 using AlmeTix.Android.Controls;
 using AlmeTix.Shared.Enumerations;
-using AlmeTix.Shared.Helpers.Numerics;
+using static AlmeTix.Shared.Helpers.Numerics;
 using Xamarin.Essentials;
 using ResizableImageView = Next.Droid.Platform.Controls.ResizableImageView;
 

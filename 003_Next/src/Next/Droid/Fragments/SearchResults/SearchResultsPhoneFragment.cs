@@ -31,7 +31,7 @@ using AlmeTix.Shared.BloomreachPixel;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Epm.RealtimeServices.RealtimePersonalisationService;
 using AlmeTix.Shared.Extensions;
-using AlmeTix.Shared.Helpers.Numerics;
+using static AlmeTix.Shared.Helpers.Numerics;
 using AlmeTix.Shared.Messages.Favourites;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;

@@ -7,7 +7,7 @@ using Next.Droid.Resources.Styles;
 using AlmeTix.Android;
 using AlmeTix.Shared.Enumerations;
 using Orientation = AlmeTix.Shared.Enumerations.Orientation;
-using AlmeTix.Shared.Helpers.Numerics;
+using static AlmeTix.Shared.Helpers.Numerics;
 using static Android.Views.View;
 
 namespace Next.Droid.Platform.Controls

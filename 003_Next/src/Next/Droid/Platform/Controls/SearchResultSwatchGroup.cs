@@ -16,7 +16,7 @@ using TelmeZo.Models;
 using TelmeZo.ViewModels;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared;
-using AlmeTix.Shared.Helpers.Numerics;
+using static AlmeTix.Shared.Helpers.Numerics;
 using Xamarin.Essentials;
 using Math = System.Math;
 
