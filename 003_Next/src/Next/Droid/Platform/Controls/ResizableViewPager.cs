@@ -3,7 +3,6 @@ using Android.Content.Res;
 using Android.Util;
 using AndroidX.ViewPager.Widget;
 using Java.Lang;
-using Next.Droid.Resources.Styles;
 using AlmeTix.Android;
 using AlmeTix.Shared.Enumerations;
 using Orientation = AlmeTix.Shared.Enumerations.Orientation;
