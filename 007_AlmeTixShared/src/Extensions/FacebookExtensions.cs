@@ -21,7 +21,7 @@ namespace AlmeTix.Shared.Extensions
         /// must already be registered by then, or type initialization throws.
         /// </summary>
         static readonly Lazy<IItemCodeFormatProvider> ItemCodeFormatProvider = Ioc.Default.GetRequiredService<Lazy<IItemCodeFormatProvider>>();
-        public static string NormalizeItemNumber(string itemNumber)
+        public static string NormalizeItemNumber(this string itemNumber)
         {
             // Null and empty codes are returned unchanged and never reach the formatter.
             if (string.IsNullOrEmpty(itemNumber)) return itemNumber;
