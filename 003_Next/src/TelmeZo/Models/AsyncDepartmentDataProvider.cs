@@ -146,9 +146,8 @@ namespace TelmeZo.Models
                     if (_featureService.Value.IsFeatureActive("VipPreview"))
                     {
                         // With the preview feature on, sale-event navigation is fetched only
-                        // during the VIP preview or PremierYellow slots.
-                        if (_adminService.Value.CurrentSaleEventSlotStatus == SaleEventSlotStatus.VipPreview ||
-                            _adminService.Value.CurrentSaleEventSlotStatus == SaleEventSlotStatus.PremierYellow)
+                        // during the preview slot (VIP and PremierYellow customers).
+                        if (_adminService.Value.CurrentSaleEventSlotStatus == SaleEventSlotStatus.ActivePreviewSlot)
                         {
                             saleEventPrimaryNavResponseTask = _navigationService.Value.GetNavigationAsync();
                         }
