@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using TinyMessenger;
+using AlmeTix.Shared.Infrastructure;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
@@ -16,14 +17,14 @@ namespace AlmeTix.Shared.ViewModels
     public class SignOutBarViewModel : BaseViewModel, ISignOutBarViewModel
     {
         protected readonly ITinyMessengerHub messageHub;
-        protected readonly IKeychainProvider keychainProvider;
+        protected readonly IKeychainService keychainProvider;
         protected readonly IClientSession clientSession;
         protected readonly ITranslationProvider translationProvider;
         protected readonly IAnalyticsService analyticsProvider;
 
         public SignOutBarViewModel(
             ITinyMessengerHub messageHub,
-            IKeychainProvider keychainProvider,
+            IKeychainService keychainProvider,
             IClientSession clientSession,
             ITranslationProvider translationProvider,
             IAnalyticsService analyticsProvider)
