@@ -144,9 +144,9 @@ namespace AlmeTix.Shared.Pages.ProductList
         {
             // Favourite and set-item rows scale with text size but never shrink below their
             // defaults; the description row may shrink.
-            FavouriteRowHeight = Math.Max(DefaultFavouriteRowHeight, _dynamicTypeHelper.Body.Scale(DefaultFavouriteRowHeight));
-            DescriptionRowHeight = _dynamicTypeHelper.Body.Scale(DefaultDescriptionRowHeight);
-            SetItemRowHeight = Math.Max(DefaultSetItemRowHeight, _dynamicTypeHelper.Body.Scale(DefaultSetItemRowHeight));
+            FavouriteRowHeight = Math.Max(DefaultFavouriteRowHeight, _dynamicTypeHelper.Text.Scale(DefaultFavouriteRowHeight));
+            DescriptionRowHeight = _dynamicTypeHelper.Text.Scale(DefaultDescriptionRowHeight);
+            SetItemRowHeight = Math.Max(DefaultSetItemRowHeight, _dynamicTypeHelper.Text.Scale(DefaultSetItemRowHeight));
             
             // The estimated height of one row of cells, used for scroll offsets and the background
             // position; it has to add up the same rows the grid uses.
