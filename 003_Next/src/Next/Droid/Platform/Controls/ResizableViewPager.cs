@@ -3,11 +3,10 @@ using Android.Content.Res;
 using Android.Util;
 using AndroidX.ViewPager.Widget;
 using Java.Lang;
-using Next.Droid.Resources.Styles;
 using AlmeTix.Android;
 using AlmeTix.Shared.Enumerations;
 using Orientation = AlmeTix.Shared.Enumerations.Orientation;
-using AlmeTix.Shared.Helpers.Numerics;
+using static AlmeTix.Shared.Helpers.Numerics;
 using static Android.Views.View;
 
 namespace Next.Droid.Platform.Controls
