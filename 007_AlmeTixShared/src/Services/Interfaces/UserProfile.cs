@@ -1,4 +1,4 @@
-namespace AlmeTix.Shared.Services
+namespace AlmeTix.Shared.Services.Interfaces
 {
     /// <summary>
     /// The logged in user's profile as IUserProfileService keeps it; a brand may store a derived
