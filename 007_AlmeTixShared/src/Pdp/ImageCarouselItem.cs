@@ -4,8 +4,9 @@ namespace AlmeTix.Shared.Pdp
 {
     /// <summary>
     /// One page of the product image carousel: the image (and the one to load if it fails), its
-    /// screen reader label and UI test id, what a tap passes on, and, for a find-similar page, the
-    /// item to find similar ones for. A video page also carries the video's URL.
+    /// screen reader label and UI test id, what a tap or a long press passes on, and, for a
+    /// find-similar page, the item to find similar ones for. A video page also carries the
+    /// video's URL.
     /// </summary>
     public class ImageCarouselItem
     {
@@ -14,7 +15,7 @@ namespace AlmeTix.Shared.Pdp
                                  string accessibilityLabel,
                                  string automationId,
                                  object imageTappedCommandParameter = null,
-                                 IFindSimilarItemContext findSimilarItemContext = null,
+                                 object imageLongPressCommandParameter = null,
                                  bool isVideo = false,
                                  string videoUrl = null)
         {
@@ -23,7 +24,7 @@ namespace AlmeTix.Shared.Pdp
             AccessibilityLabel = accessibilityLabel;
             AutomationId = automationId;
             ImageTappedCommandParameter = imageTappedCommandParameter;
-            FindSimilarItemContext = findSimilarItemContext;
+            ImageLongPressCommandParameter = imageLongPressCommandParameter;
             IsVideo = isVideo;
             VideoUrl = videoUrl;
         }
@@ -33,7 +34,8 @@ namespace AlmeTix.Shared.Pdp
         public string AccessibilityLabel { get; }
         public string AutomationId { get; }
         public object ImageTappedCommandParameter { get; }
-        public IFindSimilarItemContext FindSimilarItemContext { get; }
+        public object ImageLongPressCommandParameter { get; }
+        public IFindSimilarItemContext FindSimilarItemContext { get; set; }
         public bool IsVideo { get; }
         public string VideoUrl { get; }
     }
