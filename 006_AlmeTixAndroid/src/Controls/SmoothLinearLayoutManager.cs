@@ -1,4 +1,5 @@
 using Android.Content;
+using Android.Graphics;
 using Android.Util;
 using AndroidX.RecyclerView.Widget;
 

@@ -147,6 +147,7 @@ namespace AndroidX.Fragment.App
             View = OnCreateView(LayoutInflater, container, null);
             if (View != null)
             {
+                View.SetTag(FragmentManager.FragmentTagKey, this);
                 if (_hidden) View.Visibility = ViewStates.Gone;
                 if (container != null && View.Parent == null) container.AddView(View);
                 OnViewCreated(View, null);
@@ -306,12 +307,21 @@ namespace AndroidX.Fragment.App
     public class FragmentManager : Java.Lang.Object
     {
         public const int PopBackStackInclusive = 1;
+        internal const int FragmentTagKey = 0x7f0b0000;
         readonly FragmentActivity _activity;
         internal readonly Fragment ParentFragment;
         readonly List<Fragment> _added = new List<Fragment>();
         readonly List<BackStackRecord> _backStack = new List<BackStackRecord>();
         readonly List<(FragmentLifecycleCallbacks Callbacks, bool Recursive)> _callbacks = new();
         int _nextId;
+
+        public static Fragment FindFragment(View view)
+        {
+            for (var v = view; v != null; v = v.Parent as View)
+                if (v.GetTag(FragmentTagKey) is Fragment fragment)
+                    return fragment;
+            throw new Java.Lang.IllegalStateException("View " + view + " does not have a Fragment set");
+        }
 
         internal FragmentManager(FragmentActivity activity, Fragment parent)
         {

@@ -205,6 +205,7 @@ namespace Android.Graphics
         public void LineTo(float x, float y) => Add(x, y);
         public void ArcTo(RectF oval, float startAngle, float sweepAngle) { Add(oval.Left, oval.Top); Add(oval.Right, oval.Bottom); }
         public void ArcTo(RectF oval, float startAngle, float sweepAngle, bool forceMoveTo) => ArcTo(oval, startAngle, sweepAngle);
+        public void ArcTo(float left, float top, float right, float bottom, float startAngle, float sweepAngle, bool forceMoveTo) => ArcTo(new RectF(left, top, right, bottom), startAngle, sweepAngle);
         public void AddArc(RectF oval, float startAngle, float sweepAngle) => ArcTo(oval, startAngle, sweepAngle);
         public void AddArc(float l, float t, float r, float b, float startAngle, float sweepAngle) => ArcTo(new RectF(l, t, r, b), startAngle, sweepAngle);
         public void AddRect(RectF r, Direction dir) { Add(r.Left, r.Top); Add(r.Right, r.Bottom); }
