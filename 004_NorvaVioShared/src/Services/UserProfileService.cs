@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using AlmeTix.Shared.Services;
 using AlmeTix.Shared.Services.Interfaces;
 
 namespace NorvaVio.Shared.Services
