@@ -241,6 +241,13 @@ namespace Xamarin.Forms.Platform.Android
     {
         public static float ToPixels(this Context self, double dp) => (float)Math.Ceiling(dp * self.Resources.DisplayMetrics.Density);
         public static double FromPixels(this Context self, double pixels) => pixels / self.Resources.DisplayMetrics.Density;
+        public static global::Android.App.Activity GetActivity(this Context self)
+        {
+            for (var context = self; context != null; context = (context as ContextWrapper)?.BaseContext)
+                if (context is global::Android.App.Activity activity)
+                    return activity;
+            return null;
+        }
     }
 
     public static class PageExtensions
