@@ -72,6 +72,9 @@ namespace AlmeTix.Shared.Services.Order
 
         public bool IsHighRiskItem { get; set; }
 
+        public string CistStoreName { get; set; }
+        public System.DateTimeOffset? CistDate { get; set; }
+
         public string ItemBrand { get; set; }
 
 

@@ -253,6 +253,7 @@ namespace Android.Graphics
         public float Ascent() => -TextSize * 0.93f;
         public float Descent() => TextSize * 0.24f;
         public FontMetrics GetFontMetrics() => new FontMetrics { Ascent = Ascent(), Descent = Descent(), Top = Ascent() * 1.1f, Bottom = Descent() * 1.1f };
+        public float GetFontMetrics(FontMetrics metrics) { var m = GetFontMetrics(); if (metrics != null) { metrics.Ascent = m.Ascent; metrics.Descent = m.Descent; metrics.Top = m.Top; metrics.Bottom = m.Bottom; metrics.Leading = m.Leading; } return m.Descent - m.Ascent + m.Leading; }
         public class FontMetrics : Java.Lang.Object { public float Ascent, Descent, Top, Bottom, Leading; }
         public class FontMetricsInt : Java.Lang.Object { public int Ascent, Descent, Top, Bottom, Leading; }
     }
