@@ -383,13 +383,13 @@ namespace Next.Droid.UIControllers
                 _bellButton.Visibility = ViewStates.Visible;
                 // FireAndForget does not wait, so the badge may update after this method has
                 // returned.
-                ToggleNotificationsIcon(true, forceRefresh).FireAndForget(nameof(UpdateBellButtonVisibility));
+                ToggleNotificationsIcon(true, forceRefresh).FireAndForget(null, nameof(UpdateBellButtonVisibility));
                 return;
             }
 
             _bellButton.Visibility = ViewStates.Gone;
             _bellBadgeTextView.Visibility = ViewStates.Gone;
-            ToggleNotificationsIcon(false, forceRefresh).FireAndForget(nameof(UpdateBellButtonVisibility));
+            ToggleNotificationsIcon(false, forceRefresh).FireAndForget(null, nameof(UpdateBellButtonVisibility));
         }
 
         public void UpdateOrderTrackingVisibility(bool isVisible)

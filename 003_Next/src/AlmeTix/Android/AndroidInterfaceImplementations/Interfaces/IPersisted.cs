@@ -1,4 +1,4 @@
-namespace Next.Droid.Fragments
+namespace AlmeTix.Android.AndroidInterfaceImplementations.Interfaces
 {
     /// <summary>
     /// Marks a tab's root page that is kept while the tab is hidden; a root page without it is
