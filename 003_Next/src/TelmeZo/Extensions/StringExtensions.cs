@@ -6,7 +6,7 @@ using AlmeTix.Shared.Providers;
 namespace TelmeZo.Extensions
 {
     /// <summary>
-    /// String helpers for the app's screens: translation, item codes and page addresses.
+    /// String helpers for the app's screens: translation, title case, item codes and page addresses.
     /// </summary>
     public static class StringExtensions
     {
@@ -21,6 +21,12 @@ namespace TelmeZo.Extensions
         /// </summary>
         public static string AddDashesInItemCode(this string itemCode) =>
             Ioc.Default.GetRequiredService<IItemCodeFormatProvider>().AddDashesInItemCode(itemCode);
+
+        /// <summary>
+        /// The text in title case, through the registered IStringFormatProvider.
+        /// </summary>
+        public static string ToTitleCase(this string text) =>
+            Ioc.Default.GetRequiredService<IStringFormatProvider>().ToTitleCase(text);
 
         public static bool NotNullOrEmpty(this string text) => !string.IsNullOrEmpty(text);
 
