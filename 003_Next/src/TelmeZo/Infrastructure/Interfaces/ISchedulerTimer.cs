@@ -9,6 +9,8 @@ namespace TelmeZo.Infrastructure.Interfaces
     {
         event EventHandler<SchedulerEventArgs> SchedulerElapsed;
 
+        double Interval { get; }
+
         void Start(double interval);
 
         void Stop();
