@@ -80,13 +80,13 @@ namespace TelmeZo.Services.Storefront
 
             switch (_navigationUrlParserService.GetNavigationUrlType(map.Url))
             {
-                case NavigationUrlType.Category:
+                case NavigationUrlType.ProductListPageCategory:
                     this.NavigateToProductListPageCategory(map.Url);
                     break;
-                case NavigationUrlType.Search:
+                case NavigationUrlType.ProductListPageKeyword:
                     this.NavigateToProductListPageKeyword(map.Url);
                     break;
-                case NavigationUrlType.StoreFront:
+                case NavigationUrlType.CMSStorefront:
                     this.NavigateToCMSStorefront(map.Url);
                     break;
             }
