@@ -61,9 +61,9 @@ public class BarcodeRecentScanItemViewHolder : RecyclerView.ViewHolder
         this.productImageView.ContentDescription = style?.Name ?? string.Empty;
         // Glide.With throws on a destroyed activity, so loading is skipped then and the view keeps
         // whatever image it had.
-        if (!string.IsNullOrEmpty(imageUrl) && !Platform.CurrentActivity.IsDestroyed)
+        if (!string.IsNullOrEmpty(imageUrl) && !Xamarin.Essentials.Platform.CurrentActivity.IsDestroyed)
         {
-            Glide.With(Platform.CurrentActivity).Load(imageUrl).Into(this.productImageView);
+            Glide.With(Xamarin.Essentials.Platform.CurrentActivity).Load(imageUrl).Into(this.productImageView);
         }
 
         this.itemDescriptionTextView.Text = style?.Name ?? string.Empty;
