@@ -72,7 +72,7 @@ namespace Next.Droid.Adapters.IntelligentRecommendation
                 var intellRec = _recommendedItems?.ElementAtOrDefault(position);
                 if (intellRec != null)
                 {
-                    Glide.With(Platform.CurrentActivity).Load(intellRec.ProductImage).Into(itemHolder.IntellRecImage);
+                    Glide.With(Xamarin.Essentials.Platform.CurrentActivity).Load(intellRec.ProductImage).Into(itemHolder.IntellRecImage);
 
                     itemHolder.IntellRecTitleText.Text = intellRec.ProductTitle;
                     itemHolder.IntellRecPriceText.Text = intellRec.FormattedPrice;

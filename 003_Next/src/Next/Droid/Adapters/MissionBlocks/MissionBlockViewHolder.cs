@@ -163,7 +163,7 @@ namespace Next.Droid.Adapters.MissionBlocks
             };
             
             // Glide is tied to the current activity rather than to this view's context.
-            Glide.With(Platform.CurrentActivity)
+            Glide.With(Xamarin.Essentials.Platform.CurrentActivity)
                 .Load(missionImage)
                 .Transition(DrawableTransitionOptions.WithCrossFade(150))
                 .Listener(requestListener)
