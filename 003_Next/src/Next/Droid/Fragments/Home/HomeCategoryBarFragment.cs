@@ -189,7 +189,7 @@ namespace Next.Droid.Fragments.Home
         /// <summary>
         /// Handlers only publish messages; any reaction is left to subscribers.
         /// </summary>
-        void MyAccount_Clicked(object sender, EventArgs e) => messenger.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.MyAccount));
+        void MyAccount_Clicked(object sender, EventArgs e) => messenger.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Open));
         void Country_Clicked(object sender, EventArgs e) => messenger.PublishAsync(new SelectedCountryInfoMessage());
         void StoreLocator_Clicked(object sender, EventArgs e)
         {
