@@ -83,11 +83,11 @@ namespace Next.Droid.Fragments.AppInbox
             _image.SetBackgroundColor(ColorExtensions.ToAndroid(_colorResources.Grey200Color));
             // Tinting changes the shared background drawable in place.
             _readDot.Background.SetTint((int)ColorExtensions.ToAndroid(_colorResources.PrimaryMainColor));
-            _androidLabelStyleApplicator.ApplyStyle(_receivedTime, LabelControlStyle.InboxCellTimeLabel.ToString());
+            _androidLabelStyleApplicator.ApplyStyle(_receivedTime, ControlStyleIds.InboxCellTimeLabel);
             _receivedTime.SetTextColor(ColorExtensions.ToAndroid(_colorResources.TextSecondaryColor));
-            _androidLabelStyleApplicator.ApplyStyle(_appInboxItemTitle, LabelControlStyle.InboxCellTitleLabel.ToString());
+            _androidLabelStyleApplicator.ApplyStyle(_appInboxItemTitle, ControlStyleIds.InboxCellTitleLabel);
             _appInboxItemTitle.SetTextColor(ColorExtensions.ToAndroid(_colorResources.TextPrimaryColor));
-            _androidLabelStyleApplicator.ApplyStyle(_appInboxItemSubHeader, LabelControlStyle.InboxCellSubHeaderLabel.ToString());
+            _androidLabelStyleApplicator.ApplyStyle(_appInboxItemSubHeader, ControlStyleIds.InboxCellSubHeaderLabel);
             _appInboxItemSubHeader.SetTextColor(ColorExtensions.ToAndroid(_colorResources.TextPrimaryColor));
             _appInboxLayout.SetBackgroundColor(ColorExtensions.ToAndroid(_colorResources.BackgroundPaperColor));
             _appInboxItemSeparator.SetBackgroundColor(ColorExtensions.ToAndroid(_colorResources.OtherDividerColor));
