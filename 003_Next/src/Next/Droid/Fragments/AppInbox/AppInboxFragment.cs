@@ -232,8 +232,8 @@ namespace Next.Droid.Fragments.AppInbox
 
         private void ApplyStyles()
         {
-            _buttonStyleApplicator.ApplyStyle(_enableNotificationsButton, ButtonControlStyle.InboxEnableNotificationsButton.ToString());
-            _buttonStyleApplicator.ApplyStyle(_enableNotificationsEmptyButton, ButtonControlStyle.InboxEnableNotificationsButton.ToString());
+            _buttonStyleApplicator.ApplyStyle(_enableNotificationsButton, ControlStyleIds.InboxEnableNotificationsButton);
+            _buttonStyleApplicator.ApplyStyle(_enableNotificationsEmptyButton, ControlStyleIds.InboxEnableNotificationsButton);
             _enableNotificationsButton.Text = _translationProvider.Translate("Enable Push Notifications");
             // Both buttons show the same text and are wired to the same handler; only one of them
             // is visible for a given message count.
