@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Android.Views;
 using Android.Widget;
-using Next.Droid.Listeners;
 using Object = Java.Lang.Object;
 using AlmeTix.Shared.Models;
 
