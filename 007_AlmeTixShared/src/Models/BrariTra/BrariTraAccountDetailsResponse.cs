@@ -1,4 +1,5 @@
 using System.Globalization;
+using Newtonsoft.Json;
 
 namespace AlmeTix.Shared.Models.BrariTra
 {
@@ -23,5 +24,12 @@ namespace AlmeTix.Shared.Models.BrariTra
         {
             return "£" + AvailableCredit.ToString("N2", CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// JSON of the card, as the key store keeps it; Deserialize reads it back.
+        /// </summary>
+        public string Serialize() => JsonConvert.SerializeObject(this);
+
+        public static BrariTraAccountDetailsResponse Deserialize(string json) => JsonConvert.DeserializeObject<BrariTraAccountDetailsResponse>(json);
     }
 }
