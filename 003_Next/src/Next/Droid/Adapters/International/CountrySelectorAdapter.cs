@@ -7,10 +7,8 @@ using AndroidX.RecyclerView.Widget;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Activities;
 using TelmeZo.ViewModels.International;
-using TelmeZo.ViewModels.Shipping;
 using System.Linq;
 using AlmeTix.Shared;
-using AlmeTix.Shared.Models.Address;
 using AlmeTix.Shared.Models.International;
 using AlmeTix.Shared.Providers.Interfaces;
 
