@@ -86,9 +86,7 @@ namespace AndroidX.AppCompat.App
 
         public new class Builder : Android.App.AlertDialog.Builder
         {
-            static readonly System.Reflection.FieldInfo DialogField = typeof(Android.App.AlertDialog.Builder).GetField("dialog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-
-            public Builder(Context context) : base(context) => DialogField.SetValue(this, new AlertDialog(context));
+            public Builder(Context context) : base(context, new AlertDialog(context)) { }
             public Builder(Context context, int themeResId) : this(context) { }
 
             public new AlertDialog Create() => (AlertDialog)base.Create();

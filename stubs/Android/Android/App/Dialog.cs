@@ -113,7 +113,8 @@ namespace Android.App
         public class Builder : Java.Lang.Object
         {
             readonly AlertDialog dialog;
-            public Builder(Context context) { dialog = new AlertDialog(context); Context = context; }
+            public Builder(Context context) : this(context, new AlertDialog(context)) { }
+            protected Builder(Context context, AlertDialog dialog) { this.dialog = dialog; Context = context; }
             public Builder(Context context, int themeResId) : this(context) { }
             public Context Context { get; }
             string S(int id) => Context.GetString(id);
