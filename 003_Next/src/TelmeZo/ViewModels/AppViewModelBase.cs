@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Helpers;
-using AlmeTix.Shared.Managers;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using Xamarin.Essentials;
