@@ -7,6 +7,26 @@ namespace AlmeTix.Shared.Models
     /// </summary>
     public class AppSavedItem
     {
+        public AppSavedItem()
+        {
+        }
+
+        /// <summary>
+        /// Wraps a bag item (a linked, configurable product) to be sent to the bag's link endpoint.
+        /// </summary>
+        public AppSavedItem(BagItem item)
+        {
+            ItemNumber = item.ItemNumber;
+            OptionCode = item.OptionNumber;
+            Brand = item.Brand;
+            ItemDescription = item.ItemName;
+            Price = item.Price.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            Chain = item.Chain;
+            LinkedItemNo = item.LinkedItemNo;
+            LinkedOptionNo = item.LinkedOptionNo;
+            BagItem = item;
+        }
+
         public int ItemId { get; set; }
         public string ItemNumber { get; set; }
         public string OptionCode { get; set; }

@@ -100,10 +100,11 @@ namespace TelmeZo.Services
             return SendAsync<T>(HttpMethod.Delete, requestUri, filter, requireHeadersAction, preProcessTasks: preProcessTasks, akamaiInclude: akamaiInclude);
         }
 
-        public async Task<T> GetAsync<T>(string requestUri, Func<JToken, JToken> filter = null, Action<HttpResponseHeaders, HttpStatusCode> requireHeadersAction = null, bool followRedirect = false, List<Task> preProcessTasks = null, bool akamaiInclude = false, bool preserveUrlCasing = false)
+        public async Task<T> GetAsync<T>(string requestUri, Func<JToken, JToken> filter = null, Action<HttpResponseHeaders, HttpStatusCode> requireHeadersAction = null, bool followRedirect = false, List<Task> preProcessTasks = null, bool akamaiInclude = false, bool preserveUrlCasing = false, bool parseContent = true, bool allowNoContent = false, bool skipCaching = false, bool includeAuthentication = true)
             where T : class
         {
-            return await SendAsync<T>(HttpMethod.Get, requestUri, filter, requireHeadersAction, followRedirect: followRedirect, akamaiInclude: akamaiInclude, preserveUrlCasing: preserveUrlCasing);
+            return await SendAsync<T>(HttpMethod.Get, requestUri, filter, requireHeadersAction, followRedirect: followRedirect, akamaiInclude: akamaiInclude, preserveUrlCasing: preserveUrlCasing,
+                parseContent: parseContent, allowNoContent: allowNoContent, noCache: skipCaching, includeAuthentication: includeAuthentication);
         }
 
         public Task<T> PatchAsync<T>(string requestUri, Func<JToken, JToken> filter = null, Action<HttpResponseHeaders, HttpStatusCode> requireHeadersAction = null, bool akamaiInclude = false)
@@ -147,9 +148,11 @@ namespace TelmeZo.Services
         }
 
         public async Task<HttpResponseMessage> SendRequestAsync(HttpMethod requestType, string requestUri, string jsonRequest = null, bool followRedirect = false,
-            byte[] byteArray = null, bool akamaiInclude = false, bool noCache = false, bool useAltClient = false, bool preserveUrlCasing = false)
+            byte[] byteArray = null, bool akamaiInclude = false, bool noCache = false, bool useAltClient = false, bool preserveUrlCasing = false, bool includeAuthentication = true)
         {
-            var client = useAltClient ? _altClient : _client;
+            // Without authentication the request goes from a new client that has none of the
+            // default (API key) headers.
+            var client = !includeAuthentication ? _httpClientFactory.CreateHttpClient() : useAltClient ? _altClient : _client;
 
             // The fragment is dropped first because it is never sent to the server. It must be
             // gone before lower-casing and the scheme checks below.
@@ -323,7 +326,8 @@ namespace TelmeZo.Services
         /// <param name="akamaiInclude"></param>
         /// <param name="preserveUrlCasing">For Url deeplinks when making calls</param>
         /// <returns></returns>
-        private async Task<T> SendAsync<T>(HttpMethod requestType, string requestUri, Func<JToken, JToken> filter, Action<HttpResponseHeaders, HttpStatusCode> requireHeadersAction, string jsonRequest = null, bool followRedirect = false, byte[] byteArray = null, List<Task> preProcessTasks = null, bool akamaiInclude = false, bool preserveUrlCasing = false)
+        private async Task<T> SendAsync<T>(HttpMethod requestType, string requestUri, Func<JToken, JToken> filter, Action<HttpResponseHeaders, HttpStatusCode> requireHeadersAction, string jsonRequest = null, bool followRedirect = false, byte[] byteArray = null, List<Task> preProcessTasks = null, bool akamaiInclude = false, bool preserveUrlCasing = false,
+            bool parseContent = true, bool allowNoContent = false, bool noCache = false, bool includeAuthentication = true)
         {
             // All requests would have to wait for any pre-process tasks like cookie updates etc...
             if (preProcessTasks != null)
@@ -334,7 +338,7 @@ namespace TelmeZo.Services
             }
 
             T result = default(T);
-            var responseMessage = await SendRequestAsync(requestType, requestUri, jsonRequest, followRedirect, byteArray, akamaiInclude, preserveUrlCasing: preserveUrlCasing);
+            var responseMessage = await SendRequestAsync(requestType, requestUri, jsonRequest, followRedirect, byteArray, akamaiInclude, noCache, preserveUrlCasing: preserveUrlCasing, includeAuthentication: includeAuthentication);
             HttpResponseMessage responseAltMessage = null;
 
             // If try to call ACTIVE API and it does not exist then try call the LIVE API
@@ -389,6 +393,16 @@ namespace TelmeZo.Services
             if (responseMessage.StatusCode == HttpStatusCode.Found || responseMessage.StatusCode == HttpStatusCode.Redirect || responseMessage.StatusCode == HttpStatusCode.Moved)
             {
                 requireHeadersAction?.Invoke(responseMessage.Headers, responseMessage.StatusCode);
+            }
+
+            if (!parseContent)
+            {
+                return result;
+            }
+
+            if (allowNoContent && responseMessage.StatusCode == HttpStatusCode.NoContent)
+            {
+                return Activator.CreateInstance<T>();
             }
 
             if (responseMessage.IsSuccessStatusCode)

@@ -14,21 +14,13 @@ using AlmeTix.Shared.CollectInStore;
 using AlmeTix.Shared.Helpers;
 using AlmeTix.Shared.Infrastructure;
 using AlmeTix.Shared.Models;
-using AlmeTix.Shared.Models.Addresses;
-using AlmeTix.Shared.Models.AppSavedItems;
-using AlmeTix.Shared.Models.AppSavedItems.Carrier;
 using AlmeTix.Shared.Models.CollectInStore;
-using AlmeTix.Shared.Models.Configuration;
-using AlmeTix.Shared.Models.Delivery;
 using AlmeTix.Shared.Models.Interfaces;
 using AlmeTix.Shared.Models.BrariTra;
 using AlmeTix.Shared.Models.PersonalisedItems;
-using AlmeTix.Shared.Models.Premier;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Services;
-using AlmeTix.Shared.Services.Delivery;
 using AlmeTix.Shared.Services.Interfaces;
-using AlmeTix.Shared.Services.Loqate;
 using AlmeTix.Shared.Services.Order;
 
 namespace TelmeZo.Services
@@ -225,7 +217,7 @@ namespace TelmeZo.Services
             string url = $"{visitorId}/{sessionId}/ApplePayExpress";
             RedirectData data = null;
             // The body is not parsed. The redirect target is taken from the response headers.
-            await apiRequestHandler.GetAsync<RedirectData>(url, parseContent: false, responseHeadersAction: (headers, statusCode) => data = GetRedirectDataFromHeaders(headers, statusCode));
+            await apiRequestHandler.GetAsync<RedirectData>(url, parseContent: false, requireHeadersAction: (headers, statusCode) => data = GetRedirectDataFromHeaders(headers, statusCode));
 
             return data;
         }

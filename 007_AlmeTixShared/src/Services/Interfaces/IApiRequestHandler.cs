@@ -30,9 +30,12 @@ namespace AlmeTix.Shared.Services.Interfaces
 
         /// <summary>
         /// requireHeadersAction receives the response headers and status code. Redirects are
-        /// followed only when followRedirect is true.
+        /// followed only when followRedirect is true. parseContent false leaves the body unread
+        /// (null result); allowNoContent makes a 204 reply an empty T instead of null; skipCaching
+        /// asks the server and proxies for a fresh reply; includeAuthentication false sends the
+        /// request without the handler's API key headers.
         /// </summary>
-        Task<T> GetAsync<T>(string requestUri, Func<JToken, JToken> filter = null, Action<HttpResponseHeaders, System.Net.HttpStatusCode> requireHeadersAction = null, bool followRedirect = false, List<Task> preProcessTasks = null, bool akamaiInclude = false, bool preserveUrlCasing = false) where T : class;
+        Task<T> GetAsync<T>(string requestUri, Func<JToken, JToken> filter = null, Action<HttpResponseHeaders, System.Net.HttpStatusCode> requireHeadersAction = null, bool followRedirect = false, List<Task> preProcessTasks = null, bool akamaiInclude = false, bool preserveUrlCasing = false, bool parseContent = true, bool allowNoContent = false, bool skipCaching = false, bool includeAuthentication = true) where T : class;
 
         Task<T> DeleteAsync<T>(string requestUri, Func<JToken, JToken> filter = null, Action<HttpResponseHeaders, System.Net.HttpStatusCode> requireHeadersAction = null, List<Task> preProcessTasks = null, bool akamaiInclude = false);
 
@@ -53,7 +56,7 @@ namespace AlmeTix.Shared.Services.Interfaces
         /// Returns the raw message, so the caller handles status and body. Every option defaults to
         /// off.
         /// </summary>
-        Task<HttpResponseMessage> SendRequestAsync(HttpMethod requestType, string requestUri, string jsonRequest = null, bool followRedirect = false, byte[] byteArray = null, bool akamaiInclude = false, bool noCache = false, bool useAltClient = false, bool preserveUrlCasing = false);
+        Task<HttpResponseMessage> SendRequestAsync(HttpMethod requestType, string requestUri, string jsonRequest = null, bool followRedirect = false, byte[] byteArray = null, bool akamaiInclude = false, bool noCache = false, bool useAltClient = false, bool preserveUrlCasing = false, bool includeAuthentication = true);
 
         /// <summary>
         /// The filter can pick or reshape part of the JSON before it is mapped to T.
