@@ -7,6 +7,9 @@ namespace AlmeTix.Shared.Enumerations
     {
         ViewProduct,
         NextCreditWebPage,
-        OtherWebPage
+        OtherWebPage,
+        Link,
+        NextCredit,
+        StartBrariTraApplication
     }
 }

@@ -83,7 +83,7 @@ namespace TelmeZo.Services
         /// URL types the web action service handles on its own. Banner actions resolving to one of
         /// these skip the in-app navigation fallback.
         /// </summary>
-        private readonly HashSet<NavigationUrlType> _supportedUrlTypes = new() { NavigationUrlType.Url, NavigationUrlType.Browser };
+        private readonly HashSet<NavigationUrlType> _supportedUrlTypes = new() { NavigationUrlType.ExternalWeb, NavigationUrlType.Browser };
         private const string MonetateDecisionEngineUrl = "https://engine.monetate.net/api/engine/v1/decide/next";
         /// <summary>
         /// Three states: null means unknown or the last check was inconclusive and will be retried,

@@ -10,6 +10,13 @@ namespace AlmeTix.Shared.Models.Monetate
         homepage,
         searchResults,
         quickview,
-        sofas
+        sofas,
+        Home,
+        PDP,
+        Bag,
+        product,
+        Browse,
+        List,
+        ShoppingBag
     }
 }
