@@ -10,5 +10,15 @@ namespace AlmeTix.Shared.Enumerations
         SizingGuideTableElement,
         SizingGuideHowToMeasureElement,
         SizingGuideErrorAlert,
+
+        // The names the sizing guide view model and its adapter give the same rows.
+        Logo = SizingGuideHeaderImageElement,
+        SwitchesLinks = SizingGuideControlsElement,
+        Controls = SizingGuideControlsElement,
+        Table = SizingGuideTableElement,
+        Measurements = SizingGuideTableElement,
+        Instructions = SizingGuideHowToMeasureElement,
+        HowToMeasure = SizingGuideHowToMeasureElement,
+        Error = SizingGuideErrorAlert,
     }
 }

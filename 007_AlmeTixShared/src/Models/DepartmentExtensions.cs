@@ -22,6 +22,15 @@ namespace AlmeTix.Shared.Models
             return saleUrlIdentifiers.Any(id => !string.IsNullOrEmpty(id) && url.IndexOf(id, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
+        /// <summary>
+        /// The sale/clearance department when it is not the clearance one.
+        /// </summary>
+        public static bool IsSaleDepartment(this Department department, IReadOnlyList<string> saleUrlIdentifiers) =>
+            department.IsSaleClearanceDepartment(saleUrlIdentifiers) && !department.IsClearanceDepartment();
+
+        public static bool IsClearanceDepartment(this Department department) =>
+            string.Equals(department?.Name, "clearance", StringComparison.OrdinalIgnoreCase);
+
         public static bool IsSaleClearanceDepartment(this Department department, IClientSession clientSession)
         {
             return department.IsSaleClearanceDepartment(clientSession?.ContentConfig?.NextUkSaleUrlIdentifiers);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
@@ -13,7 +14,7 @@ public static class SearchHistoryExtensions
 {
     public const string RecentSearchesKey = "recentSearches";
 
-    public static string GetSearchHint(this Department department, IClientSession clientSession, IStringProvider stringProvider, IAdminService adminService)
+    public static string GetSearchHint(this Department department, IReadOnlyList<string> saleUrlIdentifiers, IStringProvider stringProvider, IAdminService adminService)
     {
         if (department != null)
         {
@@ -23,7 +24,7 @@ public static class SearchHistoryExtensions
             {
                 return string.Format(stringProvider.SearchBarInterpolatedHint, adminService.SaleEventBrandingName);
             }
-            else if (department.IsSaleClearanceDepartment(clientSession))
+            else if (department.IsSaleClearanceDepartment(saleUrlIdentifiers))
             {
                 return string.Format(stringProvider.SearchBarInterpolatedHint, department.GetDisplayNameForPrimaryNav());
             }
@@ -35,7 +36,7 @@ public static class SearchHistoryExtensions
         return stringProvider.SearchBarHint;
     }
 
-    public static string GetSearchKey(this Department department, IClientSession clientSession, IAdminService adminService)
+    public static string GetSearchKey(this Department department, IReadOnlyList<string> saleUrlIdentifiers, IAdminService adminService)
     {
 
         if (department != null)
@@ -46,7 +47,7 @@ public static class SearchHistoryExtensions
                 // branding change keeps the same saved searches.
                 return RecentSearchesKey+"-" + adminService.SaleEventCodeName;
             }
-            else if (department.IsSaleClearanceDepartment(clientSession))
+            else if (department.IsSaleClearanceDepartment(saleUrlIdentifiers))
             {
                 // Keyed by display name, so renaming a clearance department moves it to a new,
                 // empty history.

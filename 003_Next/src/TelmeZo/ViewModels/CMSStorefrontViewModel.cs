@@ -17,7 +17,6 @@ using AlmeTix.Shared.Configuration;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Helpers;
-using AlmeTix.Shared.Infrastructure.Exponea;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Messages.Analytics;
 using AlmeTix.Shared.Models;
@@ -388,7 +387,7 @@ namespace TelmeZo.ViewModels
             var messenger = Ioc.Default.GetRequiredService<ITinyMessengerHub>();
             // These resolves discard their results. They only require the services to be
             // registered.
-            Ioc.Default.GetRequiredService<ExponeaTrackingService>();
+            Ioc.Default.GetRequiredService<IExponeaTrackingService>();
             Ioc.Default.GetRequiredService<IAnalyticsService>();
 
             if (!string.IsNullOrEmpty(itemNumber))

@@ -194,15 +194,15 @@ namespace TelmeZo.ViewModels
                 var formattedKeyword = FormatKeyword(keyword);
                 // The search URL is built from the department API URL with "/navigation" removed,
                 // e.g. ".../sale/navigation" becomes ".../sale/search?Keyword=...".
-                _messengerHub.PublishAsync(new CategorySelectedMessage($"{Department.ApiUrl.Replace("/navigation", string.Empty)}/search?Keyword={formattedKeyword}", SearchType.SaleClearanceSearch));
+                _messengerHub.PublishAsync(new CategorySelectedMessage($"{Department.ApiUrl.Replace("/navigation", string.Empty)}/search?Keyword={formattedKeyword}", Department.IsClearanceDepartment() ? SearchType.ClearanceKeyword : SearchType.SaleKeyword));
             }
             else if (Department?.IsSaleEventDepartment == true)
             {
-                _messengerHub.PublishAsync(new PerformKeywordSearchMessage(keyword, searchType: SearchType.SalePageSearch, isSuggestion: isSuggestion));
+                _messengerHub.PublishAsync(new PerformKeywordSearchMessage(keyword, searchType: SearchType.SaleEventKeyword, isSuggestion: isSuggestion));
             }
             else
             {
-                _messengerHub.PublishAsync(new PerformKeywordSearchMessage(keyword, searchType: SearchType.KeywordSearch, isSuggestion: isSuggestion));
+                _messengerHub.PublishAsync(new PerformKeywordSearchMessage(keyword, searchType: SearchType.Keyword, isSuggestion: isSuggestion));
             }
         }
 

@@ -82,8 +82,8 @@ namespace TelmeZo.ViewModels
                 {
                     // Any failure while loading is logged, and the app is forced into the
                     // service-issue contingency state.
-                    _loggingProvider.TrackEvent(contingencyMessage: "Publish ContingencyMessage", origin: "PhoneAppViewModel - InitAsync");
-                    _contingencyModeProvider.ForceState(ContingencyState.ForceServiceIssue);
+                    _loggingProvider.TrackEvent("Publish ContingencyMessage", new System.Collections.Generic.Dictionary<string, string> { { "origin", "PhoneAppViewModel - InitAsync" } });
+                    _contingencyModeProvider.ForceState(ContingencyState.ForcedContingency);
                 }
             }
         }

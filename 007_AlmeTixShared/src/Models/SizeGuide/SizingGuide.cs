@@ -62,6 +62,10 @@ namespace AlmeTix.Shared.Models.SizeGuide
 
     public class SizeGuideTable
     {
+        /// <summary>
+        /// The table's anchor, which its link's Url names after "#".
+        /// </summary>
+        public string Id { get; set; }
         public string Title { get; set; }
         public IList<SizingGuideRow> Rows { get; set; }
     }

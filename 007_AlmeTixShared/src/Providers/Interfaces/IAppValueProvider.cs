@@ -639,6 +639,13 @@ namespace AlmeTix.Shared.Providers.Interfaces
         /// </summary>
         NextAdsConfig NextAdsPageId { get; }
 
+        /// <summary>
+        /// The URL parts that mark the sale/clearance department, as the content configuration
+        /// gives them.
+        /// </summary>
+        IReadOnlyList<string> NextUkSaleUrlIdentifiers =>
+            (Ioc.Default.GetService(typeof(IClientSession)) as IClientSession)?.ContentConfig?.NextUkSaleUrlIdentifiers;
+
         string IMSearchBaseUrl { get; }
 
         string IMSearchHiResSuffix { get; }
