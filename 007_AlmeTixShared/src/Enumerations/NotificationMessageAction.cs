@@ -6,6 +6,7 @@ namespace AlmeTix.Shared.Enumerations
         AddedToBag,
         RemovedFromSaveForLater,
         AddToSaveForLater,
-        Error
+        Error,
+        RemovedWithUndoButton
     }
 }

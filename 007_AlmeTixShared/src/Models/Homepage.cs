@@ -5,5 +5,11 @@ namespace AlmeTix.Shared.Models
     /// </summary>
     public class Homepage
     {
+        public HomepageContent Content { get; set; }
+    }
+
+    public class HomepageContent
+    {
+        public HomePageContentStorefront Storefront { get; set; }
     }
 }

@@ -52,7 +52,8 @@ namespace TelmeZo.ViewModels
                             appSettingsProvider.CMSHomepagePageId;
             // With no page id configured the context falls back to the "root" source.
             _nativeHomepageContext = cmsContentContextFactory.CreateContext(
-                new AlmeTix.Shared.CmsContent.Service.CmsContentSource(pageId ?? "root"));
+                new AlmeTix.Shared.CmsContent.Service.CmsContentSource(pageId ?? "root"),
+                AlmeTix.Shared.CmsContent.Context.CmsContentRequestSource.Component);
         }
 
         public const string AdTrayScreenName = "HomepageAdTray";
@@ -66,6 +67,11 @@ namespace TelmeZo.ViewModels
         public bool DidDismissAdTray { get; set; }
 
         public StorefrontContent LandscapeStorefrontContent { get; set; }
+
+        /// <summary>
+        /// Raised when the homepage's storefront content (either orientation) or banner changes.
+        /// </summary>
+        public StorefrontContent HomepageStorefrontContent => PortraitStorefrontContent;
 
         public bool showTimeRelease;
         public string timeReleaseDate;
@@ -271,7 +277,7 @@ namespace TelmeZo.ViewModels
                     if (!string.IsNullOrEmpty(bannerReg?.ImageURL))
                     {
                         BannerContent = bannerReg;
-                        Ioc.Default.GetRequiredService<NextImageService>().ExecutePreloadImage(bannerReg?.ImageURL);
+                        Ioc.Default.GetRequiredService<IImageService>().ExecutePreloadImage(bannerReg?.ImageURL);
                     }
                     else
                     {
