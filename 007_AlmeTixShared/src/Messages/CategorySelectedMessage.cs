@@ -56,7 +56,10 @@ namespace AlmeTix.Shared.Messages
             CanonicalUrl = canonicalUrl;
         }
 
-        public CategorySelectedMessage(string apiUrl, string url, Department departmentCategory,SearchType searchType=SearchType.Category, string canonicalUrl = null)
+        /// <summary>
+        /// Takes the canonical URL in fifth place; shorter calls go to the overload above.
+        /// </summary>
+        public CategorySelectedMessage(string apiUrl, string url, Department departmentCategory,SearchType searchType, string canonicalUrl)
         {
             ApiUrl = apiUrl;
             Url = url;

@@ -13,6 +13,7 @@ namespace AlmeTix.Shared.Models
         public string NavType { get; set; }
         public string ApiUrl { get; set; }
         public string Url { get; set; }
+        public string CanonicalUrl { get; set; }
         public string DepartmentImage { get; set; }
         public string SearchFilter { get; set; }
         public bool IsNew { get; set; }

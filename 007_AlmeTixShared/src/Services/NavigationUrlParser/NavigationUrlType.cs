@@ -44,5 +44,6 @@ public enum NavigationUrlType
     SaleEventSlotManagement,
     SaleEventShopNow,
     OsaPlp,
-    LingeriePass
+    LingeriePass,
+    CmsPathOnlyHeroCategory
 }

@@ -146,7 +146,7 @@ public class CategoriesViewModel : BaseViewModel
         var url = GetCategoryUrl(categoryIndex);
         var navUrlType = _navigationUrlParserService.GetNavigationUrlType(url);
         
-        return navUrlType == NavigationUrlType.StorefrontId;
+        return navUrlType == NavigationUrlType.CMSStorefront;
     }
 
     public bool IsSaleEvent()
@@ -160,11 +160,11 @@ public class CategoriesViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// Department may be null here; what happens then depends on the IsNewInEnabled extension.
+    /// A missing department has no New In header.
     /// </summary>
     public bool IsNewInHeaderActive()
     {
-        return Department.IsNewInEnabled(_featureService);
+        return Department?.IsNewInEnabled == true && _featureService.IsFeatureActive("NewInHeader");
     }
     
     //void method
@@ -282,7 +282,7 @@ public class CategoriesViewModel : BaseViewModel
 
         switch (_navigationUrlParserService.GetNavigationUrlType(url))
         {
-            case NavigationUrlType.StorefrontId:
+            case NavigationUrlType.CMSStorefront:
                 var contentPageEventData = new CMSStorefrontSelectedMessage
                 {
                     PageId = url
@@ -293,13 +293,13 @@ public class CategoriesViewModel : BaseViewModel
                 specificContent = true;
                 break;
 
-            case NavigationUrlType.StorefrontSearch:
+            case NavigationUrlType.ProductListPageKeyword:
                 var keyword = _navigationUrlParserService.ReturnProductListPageKeyword(url);
-                _messengerHub.PublishAsync(new PerformKeywordSearchMessage(keyword, null, SearchType.Storefront));
+                _messengerHub.PublishAsync(new PerformKeywordSearchMessage(keyword, null, SearchType.StoreFront));
                 specificContent = true;
 
                 break;
-            case NavigationUrlType.CmsV3PlusCategory:
+            case NavigationUrlType.ProductListPageCategory:
                 var cmsCategoryUrl = _cmsUrlProvider.GetCMSCategoryUrl(url!);
                 
                 // The message is given an empty Department when none is set, so its department
@@ -312,7 +312,7 @@ public class CategoriesViewModel : BaseViewModel
                 // Hero categories load through the row's ApiUrl, not the parsed url. The url is
                 // still passed along with the message.
                 var categoryUrl = GetCategoryApiUrl(categoryIndex);
-                _messengerHub.PublishAsync(new CategorySelectedMessage(categoryUrl, url, null, SearchType.HeroCategory));
+                _messengerHub.PublishAsync(new CategorySelectedMessage(categoryUrl, url, null, SearchType.Category));
                 specificContent = true;
                 break;
             // A category with no child collections opens straight as a list. Otherwise nothing is

@@ -110,20 +110,20 @@ namespace TelmeZo.ViewModels.NewMenuLayout
             {
                 _messengerHub.PublishAsync(new CategorySelectedMessage(CollectionApiUrl(collectionIndex), null, Department, SearchType.Category, null));
             }
-            else if (navigationUrlType == NavigationUrlType.NoInformation)
+            else if (navigationUrlType == NavigationUrlType.Unknown)
             {
                 _messengerHub.PublishAsync(new CategorySelectedMessage(CollectionApiUrl(collectionIndex), null, Department, SearchType.Category, null));
             }
-            else if (navigationUrlType == NavigationUrlType.External)
+            else if (navigationUrlType == NavigationUrlType.ExternalWeb)
             {
                 // The "#browser" marker is removed before the URL is handed off to be opened
                 // externally.
                 var url = CollectionUrl(collectionIndex).Replace("#browser", string.Empty);
                 _messengerHub.PublishAsync(new LaunchExternalUrlMessage(this, url, null, null));
             }
-            else if (navigationUrlType == NavigationUrlType.Store)
+            else if (navigationUrlType == NavigationUrlType.CMSStorefront)
             {
-                _messengerHub.PublishAsync(new CategorySelectedMessage(CollectionApiUrl(collectionIndex), null, Department, SearchType.Store, null));
+                _messengerHub.PublishAsync(new CategorySelectedMessage(CollectionApiUrl(collectionIndex), null, Department, SearchType.StoreFront, null));
             }
             else if (Department.IsSaleClearanceDepartment(_valueProvider.NextUkSaleUrlIdentifiers) && _clientSession.Country.CountryCode.Equals("GB", StringComparison.OrdinalIgnoreCase))
             {
@@ -132,13 +132,13 @@ namespace TelmeZo.ViewModels.NewMenuLayout
             else if (CollectionCanonicalUrl(collectionIndex).Contains("/f/") || CollectionCanonicalUrl(collectionIndex).Contains("/filters/") || CollectionUrl(collectionIndex).Contains("__"))
             {
                 var url = CollectionCanonicalUrl(collectionIndex);
-                var replaceUrl = _cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.WithDefaultFilter, true);
+                var replaceUrl = _cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.Category, true);
                 // When the CMS provider cannot map the canonical URL, the collection's API URL is
                 // used.
                 replaceUrl = string.IsNullOrEmpty(replaceUrl) ? CollectionApiUrl(collectionIndex) : replaceUrl;
                 
                 // A sofa collection keeps its dedicated search type even on the filtered path.
-                var searchType = replaceUrl.Contains("sofa-collection") ? SearchType.SofaCollection : SearchType.WithDefaultFilter;
+                var searchType = replaceUrl.Contains("sofa-collection") ? SearchType.SBC : SearchType.Category;
 
                 _messengerHub.PublishAsync(new CategorySelectedMessage(replaceUrl, replaceUrl, Department, searchType, CollectionCanonicalUrl(collectionIndex)));
             }
@@ -146,7 +146,7 @@ namespace TelmeZo.ViewModels.NewMenuLayout
             {
                 var apiUrl = CollectionApiUrl(collectionIndex);
                 
-                if (navigationUrlType == NavigationUrlType.ExternalFlowers)
+                if (navigationUrlType == NavigationUrlType.FlowersExternalLink)
                 {
                     if (_flowersLinkSelected == false)
                     {
@@ -159,17 +159,17 @@ namespace TelmeZo.ViewModels.NewMenuLayout
                             _flowersLinkSelected = false;
                             // res.Result rethrows if the request faulted, and an empty string is
                             // published when the response was not OK.
-                            _messengerHub.PublishAsync(new CategorySelectedMessage(res.Result, null, Department, SearchType.WithDefaultFilter, null));
+                            _messengerHub.PublishAsync(new CategorySelectedMessage(res.Result, null, Department, SearchType.Category, null));
                         });
                     }
                 }
                 else if (apiUrl.Contains("sofa-collection"))
                 {
-                    _messengerHub.PublishAsync(new CategorySelectedMessage(apiUrl, CollectionUrl(collectionIndex), Department, SearchType.SofaCollection, CollectionCanonicalUrl(collectionIndex)));
+                    _messengerHub.PublishAsync(new CategorySelectedMessage(apiUrl, CollectionUrl(collectionIndex), Department, SearchType.SBC, CollectionCanonicalUrl(collectionIndex)));
                 }
                 else
                 {
-                    _messengerHub.PublishAsync(new CategorySelectedMessage(apiUrl, CollectionUrl(collectionIndex), Department, SearchType.WithDefaultFilter, CollectionCanonicalUrl(collectionIndex)));
+                    _messengerHub.PublishAsync(new CategorySelectedMessage(apiUrl, CollectionUrl(collectionIndex), Department, SearchType.Category, CollectionCanonicalUrl(collectionIndex)));
                 }
             }
         }
@@ -194,7 +194,7 @@ namespace TelmeZo.ViewModels.NewMenuLayout
                         flowerFilterUrl = flowerFilterUrl.Split("?")[0];
                     }
                 }
-                return _cmsUrlProvider.GetCMSCategoryUrl(flowerFilterUrl, SearchType.WithDefaultFilter, false);
+                return _cmsUrlProvider.GetCMSCategoryUrl(flowerFilterUrl, SearchType.Category, false);
             }
             return string.Empty;
         }
@@ -210,7 +210,7 @@ namespace TelmeZo.ViewModels.NewMenuLayout
                     // categories.
                     if (CollectionApiUrl(index).Contains("keyword=*"))
                     {
-                        _messengerHub.PublishAsync(new CategorySelectedMessage(CollectionApiUrl(index), null, Department, Department.Name.Equals("sale", StringComparison.OrdinalIgnoreCase) ? SearchType.Sale : SearchType.Clearance, null));
+                        _messengerHub.PublishAsync(new CategorySelectedMessage(CollectionApiUrl(index), null, Department, Department.Name.Equals("sale", StringComparison.OrdinalIgnoreCase) ? SearchType.SaleKeyword : SearchType.ClearanceKeyword, null));
                     }
                     else
                     {
@@ -231,7 +231,7 @@ namespace TelmeZo.ViewModels.NewMenuLayout
 
                         // A department named "sale" in any case maps to Sale; every other name
                         // maps to Clearance.
-                        _messengerHub.PublishAsync(new SaleClearanceStoreFrontMessage(string.Equals(Department.Name, "sale", StringComparison.OrdinalIgnoreCase) ? SearchType.Sale : SearchType.Clearance, categories));
+                        _messengerHub.PublishAsync(new SaleClearanceStoreFrontMessage(string.Equals(Department.Name, "sale", StringComparison.OrdinalIgnoreCase) ? SearchType.SaleCategory : SearchType.ClearanceCategory, categories));
                     }
                 }
             }
