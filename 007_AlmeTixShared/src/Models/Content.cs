@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace AlmeTix.Shared.Models
 {
     /// <summary>
@@ -9,5 +11,24 @@ namespace AlmeTix.Shared.Models
         public bool RequestFailed { get; set; }
         public ShotMedia Media { get; set; }
         public ProductStyle Style { get; set; }
+        /// <summary>
+        /// The catalogue's hierarchy down to the product's spreads and shots.
+        /// </summary>
+        public List<ContentDepartment> Departments { get; set; }
+    }
+
+    public class ContentDepartment
+    {
+        public List<ContentCollection> Collections { get; set; }
+    }
+
+    public class ContentCollection
+    {
+        public List<Story> Stories { get; set; }
+    }
+
+    public class Story
+    {
+        public List<Spread> Spreads { get; set; }
     }
 }
