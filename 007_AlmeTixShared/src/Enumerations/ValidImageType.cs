@@ -16,6 +16,8 @@ namespace AlmeTix.Shared.Enumerations
         AltItemZoom,
         Item_Product,
         Item_Zoom,
-        Item_Thumbnail
+        Item_Thumbnail,
+        ThumbnailView,
+        ThumbColorBg
     }
 }

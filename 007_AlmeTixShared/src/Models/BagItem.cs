@@ -47,6 +47,8 @@ namespace AlmeTix.Shared.Services.Order
 
 		public double Price { get; set; }
 
+		public double OriginalPrice { get; set; }
+
 		public string ItemCategory { get; set; }
 
 		public string Brand { get; set; }

@@ -35,6 +35,10 @@ namespace AlmeTix.Shared.Models
         public string Name { get; set; }
         public string Brand { get; set; }
         public string Price { get; set; }
+        /// <summary>
+        /// The price before a markdown, one amount or a range.
+        /// </summary>
+        public string OriginalPrice { get; set; }
         public string ShortDescription { get; set; }
         public List<SubStyle> SubStyle { get; set; }
         public string Target { get; set; }

@@ -6,6 +6,9 @@ namespace AlmeTix.Shared.Models.Monetate
     public class CountDownTimerResponse
     {
         public string EndInUtc { get; set; }
-        public bool ShowBanner { get; set; }
+        /// <summary>
+        /// "True" when the banner is to be shown, as the service writes it.
+        /// </summary>
+        public string ShowBanner { get; set; }
     }
 }
