@@ -5,6 +5,23 @@ namespace AlmeTix.Shared.BloomreachPixel
     /// </summary>
     public class PixelTrackData
     {
+        /// <summary>
+        /// searchTerm is what the event is about (a search term, page, category or product name),
+        /// groupType the page or group it belongs to; direct is passed on to the tracking service.
+        /// </summary>
+        public PixelTrackData(PixelTrackType pixelTrackType, bool direct = true, string searchTerm = null, string groupType = null, string url = null)
+        {
+            PixelTrackType = pixelTrackType;
+            EventType = pixelTrackType.ToString();
+            Direct = direct;
+            SearchTerm = searchTerm;
+            GroupType = groupType;
+            Url = url;
+        }
+
+        public PixelTrackType PixelTrackType { get; }
+        public bool Direct { get; }
+        public string Url { get; set; }
         public string EventType { get; set; }
         public string GroupType { get; set; }
         public string SearchTerm { get; set; }

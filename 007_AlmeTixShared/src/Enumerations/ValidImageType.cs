@@ -18,6 +18,8 @@ namespace AlmeTix.Shared.Enumerations
         Item_Zoom,
         Item_Thumbnail,
         ThumbnailView,
-        ThumbColorBg
+        ThumbColorBg,
+        full,
+        thumb
     }
 }

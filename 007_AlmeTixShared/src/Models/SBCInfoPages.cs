@@ -7,5 +7,9 @@ namespace AlmeTix.Shared.Models
     {
         public string PageTitle { get; set; }
         public bool IsTermsAndConditions { get; set; }
+        /// <summary>
+        /// A terms page's sections, filled from the product's terms when the page is opened.
+        /// </summary>
+        public System.Collections.Generic.List<Catalogue.Entities.SofasBedsChairs.Content> TAndCSections { get; set; }
     }
 }

@@ -646,6 +646,11 @@ namespace AlmeTix.Shared.Providers.Interfaces
         IReadOnlyList<string> NextUkSaleUrlIdentifiers =>
             (Ioc.Default.GetService(typeof(IClientSession)) as IClientSession)?.ContentConfig?.NextUkSaleUrlIdentifiers;
 
+        /// <summary>
+        /// The content delivery network's address from the app configuration.
+        /// </summary>
+        string CdnUrl => (Ioc.Default.GetService(typeof(IClientSession)) as IClientSession)?.AppConfig?.CdnUrl;
+
         string IMSearchBaseUrl { get; }
 
         string IMSearchHiResSuffix { get; }
