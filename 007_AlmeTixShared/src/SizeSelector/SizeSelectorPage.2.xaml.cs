@@ -111,7 +111,7 @@ namespace AlmeTix.Shared.SizeSelector
                                     }.Column(0)
                                      .Bind(VisualElement.IsVisibleProperty, nameof(SizeOption.IsSelected)),
                                 }
-                            }.Bind(Layout.PaddingProperty, "BindingContext.SafeAreaPadding", BindingMode.OneWay, source: this),
+                            }.Bind(Xamarin.Forms.Layout.PaddingProperty, "BindingContext.SafeAreaPadding", BindingMode.OneWay, source: this),
 
                             new BoxView
                             {

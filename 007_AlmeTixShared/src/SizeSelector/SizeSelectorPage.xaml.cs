@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using AlmeTix.Shared.Behaviors;
 using AlmeTix.Shared.Controls;
 using AlmeTix.Shared.Converters;
@@ -20,6 +21,19 @@ namespace AlmeTix.Shared.SizeSelector
         private CollectionView SizeOptionsCollectionView;
         private SizingGuideView SizeGuideControl;
         private Button AddToBagButton;
+
+        public SizeSelectorPage()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Slides the page down out of sight.
+        /// </summary>
+        public async Task TranslatePageToAsync()
+        {
+            await this.TranslateTo(0, Height, 300);
+        }
 
         /// <summary>
         /// Throws if the key is absent from the application resources.
@@ -234,7 +248,7 @@ namespace AlmeTix.Shared.SizeSelector
             sizeOptionsFade.SetBinding(FadeOnBoolChangedBehavior.ShouldFadeProperty, new Binding("BindingContext.ShouldChangeGuideVisibility", BindingMode.TwoWay, source: this));
             SizeOptionsCollectionView.Behaviors.Add(sizeOptionsFade);
             SizeOptionsCollectionView.Header = new BoxView { Color = (Color)GetResource("OtherDividerColor"), HeightRequest = 1 };
-            SizeOptionsCollectionView.ItemTemplate = new DataTemplate(LoadSizeOptionTemplate);
+            SizeOptionsCollectionView.ItemTemplate = new DataTemplate(CreateSizeOptionTemplate);
             contentGrid.Children.Add(SizeOptionsCollectionView);
 
             SizeGuideControl = new SizingGuideView { StyleId = "SizeGuideControl" };
