@@ -16,8 +16,8 @@ namespace AlmeTix.Shared.ProductPeek
 
         protected override void LayoutChildren(double x, double y, double width, double height)
         {
-            View carouselLayout = FindByName<View>("CarouselLayout");
-            View optionsLayout = FindByName<View>("OptionsLayout");
+            View carouselLayout = this.FindByName<View>("CarouselLayout");
+            View optionsLayout = this.FindByName<View>("OptionsLayout");
 
             double aspectRatio;
             double optionsHeight;
@@ -48,9 +48,9 @@ namespace AlmeTix.Shared.ProductPeek
                 double imageY = (height - (actualHeight + optionsHeight + OptionLayoutSpacer)) / 2;
                 double optionsY = imageY + actualHeight + OptionLayoutSpacer;
 
-                Layout.LayoutChildIntoBoundingRegion(carouselLayout, new Rectangle(imageX, imageY, actualWidth, actualHeight));
+                Xamarin.Forms.Layout.LayoutChildIntoBoundingRegion(carouselLayout, new Rectangle(imageX, imageY, actualWidth, actualHeight));
                 // Options share the image's x and width so they sit directly beneath it.
-                Layout.LayoutChildIntoBoundingRegion(optionsLayout, new Rectangle(imageX, optionsY, actualWidth, optionsHeight));
+                Xamarin.Forms.Layout.LayoutChildIntoBoundingRegion(optionsLayout, new Rectangle(imageX, optionsY, actualWidth, optionsHeight));
             }
             else
             {
@@ -71,8 +71,8 @@ namespace AlmeTix.Shared.ProductPeek
                 // Options are centred vertically on their own, not aligned to the image top.
                 double optionsY = (height - optionsHeight) / 2;
 
-                Layout.LayoutChildIntoBoundingRegion(carouselLayout, new Rectangle(imageX, imageY, actualWidth, actualHeight));
-                Layout.LayoutChildIntoBoundingRegion(optionsLayout, new Rectangle(optionsX, optionsY, optionsWidth, optionsHeight));
+                Xamarin.Forms.Layout.LayoutChildIntoBoundingRegion(carouselLayout, new Rectangle(imageX, imageY, actualWidth, actualHeight));
+                Xamarin.Forms.Layout.LayoutChildIntoBoundingRegion(optionsLayout, new Rectangle(optionsX, optionsY, optionsWidth, optionsHeight));
             }
         }
     }

@@ -143,10 +143,12 @@ namespace AlmeTix.Shared.SizeSelector
         /// <summary>
         /// ShowNone when the product has no guide or neither sizing guide feature is on.
         /// </summary>
-        public SizingGuideVisibility ShouldShowSizingGuideElement(bool hasSizingGuide)
+        public SizingGuideVisibility ShouldShowSizingGuideElement(bool hasSizingGuide) => SizingGuideVisibilityFor(_featureService, hasSizingGuide);
+
+        internal static SizingGuideVisibility SizingGuideVisibilityFor(IFeatureService featureService, bool hasSizingGuide)
         {
-            var legacy = _featureService.IsFeatureActive(FeatureConstants.LegacySizingGuide);
-            var newDesign = _featureService.IsFeatureActive(FeatureConstants.NewSizingGuide);
+            var legacy = featureService.IsFeatureActive(FeatureConstants.LegacySizingGuide);
+            var newDesign = featureService.IsFeatureActive(FeatureConstants.NewSizingGuide);
             if (!hasSizingGuide || (!legacy && !newDesign))
                 return SizingGuideVisibility.ShowNone;
             return legacy && newDesign ? SizingGuideVisibility.ShowBoth : legacy ? SizingGuideVisibility.ShowLegacy : SizingGuideVisibility.ShowNewDesign;
