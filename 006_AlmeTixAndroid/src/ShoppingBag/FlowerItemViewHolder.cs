@@ -156,7 +156,7 @@ namespace AlmeTix.Android.ShoppingBag
                 // The message sets showingProductDetails to false, and the current activity is
                 // then sent back, so this row returns to the previous screen instead of staying on
                 // the bag.
-                ProductSelectedMessage productSelectedMessage = new ProductSelectedMessage(itemNumber: _itemNumber, showingProductDetails: false, activity: SourceContextType.ShoppingBag, image: _itemImage);
+                ProductSelectedMessage productSelectedMessage = new ProductSelectedMessage(itemNumber: _itemNumber, showingProductDetails: false, sourceContext: SourceContextType.ShoppingBag, image: _itemImage);
                 _messengerHub.PublishAsync(productSelectedMessage);
                 // If the context or its activity is null, the message is still published but no
                 // back navigation happens.

@@ -139,7 +139,7 @@ namespace AlmeTix.Android.ShoppingBag
 			}
             else
             {
-                ProductSelectedMessage productSelectedMessage = new ProductSelectedMessage(itemNumber:_itemNumber, activity:SourceContextType.ShoppingBag, image:_itemImage);
+                ProductSelectedMessage productSelectedMessage = new ProductSelectedMessage(itemNumber:_itemNumber, sourceContext: SourceContextType.ShoppingBag, image:_itemImage);
                 _messengerHub.PublishAsync(productSelectedMessage);
             }
 		}

@@ -101,22 +101,22 @@ namespace AlmeTix.Android.WebViewClients
         /// </summary>
         protected void OnCanGoBackChanged(bool canGoBack)
         {
-            _boolEventManager.RaiseEvent(this, new BoolEventArgs(canGoBack), nameof(CanGoBackChanged));
+            _boolEventManager.HandleEvent(this, new BoolEventArgs(canGoBack), nameof(CanGoBackChanged));
         }
 
         protected void OnPageFinished()
         {
-            _eventManager.RaiseEvent(this, EventArgs.Empty, nameof(PageFinished));
+            _eventManager.HandleEvent(this, EventArgs.Empty, nameof(PageFinished));
         }
 
         protected void OnPageLoaded()
         {
-            _eventManager.RaiseEvent(this, EventArgs.Empty, nameof(PageLoaded));
+            _eventManager.HandleEvent(this, EventArgs.Empty, nameof(PageLoaded));
         }
 
         protected void OnFragmentClosedRequested()
         {
-            _eventManager.RaiseEvent(this, EventArgs.Empty, nameof(FragmentClosedRequested));
+            _eventManager.HandleEvent(this, EventArgs.Empty, nameof(FragmentClosedRequested));
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace AlmeTix.Android.WebViewClients
         /// </summary>
         public void OnContentLoaded()
         {
-            _eventManager.RaiseEvent(this, EventArgs.Empty, nameof(ContentLoaded));
+            _eventManager.HandleEvent(this, EventArgs.Empty, nameof(ContentLoaded));
         }
     }
 }

@@ -14,5 +14,10 @@ namespace AlmeTix.Shared.DependencyInjection
         {
             return ActivatorUtilities.CreateInstance<T>(serviceProvider, parameters);
         }
+
+        public static object Construct(this IServiceProvider serviceProvider, Type type, params object[] parameters)
+        {
+            return ActivatorUtilities.CreateInstance(serviceProvider, type, parameters);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -17,6 +18,7 @@ using AlmeTix.Shared.Models.Monetate;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
+using AlmeTix.Shared.Services.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace AlmeTix.Shared.LingeriePass

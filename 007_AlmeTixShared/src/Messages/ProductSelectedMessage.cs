@@ -50,6 +50,31 @@ public class ProductSelectedMessage : ITinyMessage
     }
     
     /// <summary>
+    /// Named form for lists and the bag: where the product was picked, and its item number or
+    /// clearance entry. showingProductDetails false asks for the product without its details
+    /// screen being kept open.
+    /// </summary>
+    public ProductSelectedMessage(
+        SourceContextType sourceContext,
+        string itemNumber = null,
+        ClearanceItemInfoItem clearanceItem = null,
+        SearchType searchType = SearchType.Category,
+        bool isSpecialEventItem = false,
+        bool showingProductDetails = true,
+        string image = null,
+        string categoryName = null)
+    {
+        Source = sourceContext;
+        ItemNumber = itemNumber;
+        ClearanceItemInfoItem = clearanceItem;
+        SearchType = searchType;
+        IsSpecialEventItem = isSpecialEventItem;
+        ShowingProductDetails = showingProductDetails;
+        ImageUrl = image;
+        CategoryName = categoryName;
+    }
+
+    /// <summary>
     /// Sets only the link and source, so PageReference, ItemNumber and the other get-only details
     /// stay null or false.
     /// </summary>
@@ -87,5 +112,8 @@ public class ProductSelectedMessage : ITinyMessage
     public bool IsPersonalised { get; }
     public bool IsFreeGift { get; }
     public string ImageUrl { get; }
+    public bool IsSpecialEventItem { get; }
+    public bool ShowingProductDetails { get; } = true;
+    public string CategoryName { get; }
     public Content PreFetchedContent { get; set; }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace AlmeTix.Shared.Services.Order
 {
@@ -77,6 +79,39 @@ namespace AlmeTix.Shared.Services.Order
 
         public string ItemBrand { get; set; }
 
+        /// <summary>
+        /// The price as the bag sends it for display, e.g. for gifts and add-ons.
+        /// </summary>
+        public string PriceFormatted { get; set; }
+
+        /// <summary>
+        /// Set on the first add-on of a bag, which carries the add-ons' header.
+        /// </summary>
+        public bool IsFirstAddon { get; set; }
+
+        /// <summary>
+        /// The card message of a custom item (flowers, gift cards): the value of its custom field
+        /// named like "message"; null when it has none.
+        /// </summary>
+        public string CustomItemPersonalisedMessage =>
+            CustomItemFields?.FirstOrDefault(f => f.Field?.IndexOf("message", StringComparison.OrdinalIgnoreCase) >= 0)?.Value;
+
+        /// <summary>
+        /// A collect-in-store item is reserved at a store, which the bag names.
+        /// </summary>
+        public bool IsCistItem => !string.IsNullOrEmpty(CistStoreName);
+
+        /// <summary>
+        /// Quantity can be changed when the bag allows it and more than one may be ordered.
+        /// </summary>
+        public bool CanEditQuantity() => CanUpdateQuantity && MaxQuantity > 1;
+
+        /// <summary>
+        /// A collect-in-store item shows where it is reserved instead of the delivery stock
+        /// message, e.g. "Collect from Leeds".
+        /// </summary>
+        public string StockMessageConsideringCollectInStore() =>
+            IsCistItem ? $"Collect from {CistStoreName}" : StockMessage;
 
     }
 }

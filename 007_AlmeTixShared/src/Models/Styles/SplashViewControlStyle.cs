@@ -21,10 +21,10 @@ namespace AlmeTix.Shared.Models.Styles
 
         public Color BackgroundColor { get; }
         public string SpinnerImageName { get; }
-        public int SpinnerImageWidth { get; }
-        public int SpinnerImageHeight { get; }
+        public int? SpinnerImageWidth { get; }
+        public int? SpinnerImageHeight { get; }
         public string LogoImageName { get; }
-        public int LogoImageWidth { get; }
-        public int LogoImageHeight { get; }
+        public int? LogoImageWidth { get; }
+        public int? LogoImageHeight { get; }
     }
 }

@@ -8,6 +8,6 @@ namespace AlmeTix.Shared.Models.Styles
     public class TabBarControlStyle : ControlStyle
     {
         public Color? BackgroundColor { get; set; }
-        public Color? BagBadgeColor { get; set; }
+        public Color BagBadgeColor { get; set; }
     }
 }

@@ -21,7 +21,12 @@ namespace AlmeTix.Shared.Services.Interfaces
         /// <summary>
         /// Notifications are denied.
         /// </summary>
-        Denied
+        Denied,
+
+        /// <summary>
+        /// Notifications are granted (the platform's name for Granted).
+        /// </summary>
+        Authorized = Granted
     }
 
     /// <summary>
