@@ -1,7 +1,9 @@
 using System;
 using Android.Graphics;
 using Android.Webkit;
+using Microsoft.Extensions.DependencyInjection;
 using AlmeTix.Android.Constants;
+using AlmeTix.Shared;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Services.NavigationUrlParser;
@@ -28,6 +30,25 @@ namespace AlmeTix.Android.WebViewClients
             "try { if (window.location.href.indexOf('zendesk') > -1) { document.getElementsByClassName('topnav')[0].style.display = 'none'; } } catch { }";
 
         /// <summary>
+        /// The help centre's links to these pages open the app's own screens; the help centre
+        /// is told it shows inside the app before any page loads.
+        /// </summary>
+        public ZendeskWebViewClient()
+        {
+            _webActionService = Ioc.Default.GetRequiredService<IWebActionService>();
+            _zendeskUrlProvider = Ioc.Default.GetRequiredService<IZendeskUrlProvider>();
+            _navigationUrlParserService = Ioc.Default.GetRequiredService<INavigationUrlParserService>();
+            _supportedUrlTypes = new[]
+            {
+                NavigationUrlType.HomePage, NavigationUrlType.ProductListPageCategory, NavigationUrlType.CMSStorefront,
+                NavigationUrlType.ProductListPageKeyword, NavigationUrlType.StoreLocator, NavigationUrlType.ProductDetailsPage,
+                NavigationUrlType.ShoppingBag, NavigationUrlType.Faq, NavigationUrlType.Help, NavigationUrlType.MyAccount,
+                NavigationUrlType.Telephone, NavigationUrlType.Email
+            };
+            SetupZendeskCookie();
+        }
+
+        /// <summary>
         /// Returning true stops the WebView loading the URL; false lets the page navigate normally.
         /// </summary>
         public override bool ShouldOverrideUrlLoading(WebView view, string url)
@@ -39,7 +60,7 @@ namespace AlmeTix.Android.WebViewClients
 
             NavigationUrlType navigationUrlType = _navigationUrlParserService.GetNavigationUrlType(url, true);
 
-            if (navigationUrlType == NavigationUrlType.None)
+            if (navigationUrlType == NavigationUrlType.Unknown)
             {
                 return false;
             }
@@ -50,20 +71,20 @@ namespace AlmeTix.Android.WebViewClients
 
             switch (navType)
             {
-                case NavigationUrlType.NavBar:
-                case NavigationUrlType.PLP:
-                case NavigationUrlType.Share:
-                case NavigationUrlType.Search:
-                case NavigationUrlType.Storelocator:
+                case NavigationUrlType.HomePage:
+                case NavigationUrlType.ProductListPageCategory:
+                case NavigationUrlType.CMSStorefront:
+                case NavigationUrlType.ProductListPageKeyword:
+                case NavigationUrlType.StoreLocator:
                     // request that the fragment is closed
                     OnFragmentClosedRequested();
                     return true;
-                case NavigationUrlType.PDP:
-                case NavigationUrlType.Basket:
-                case NavigationUrlType.Fap:
+                case NavigationUrlType.ProductDetailsPage:
+                case NavigationUrlType.ShoppingBag:
+                case NavigationUrlType.Faq:
                 case NavigationUrlType.Help:
                 case NavigationUrlType.MyAccount:
-                case NavigationUrlType.Phone:
+                case NavigationUrlType.Telephone:
                 case NavigationUrlType.Email:
                     return true;
                 default:
