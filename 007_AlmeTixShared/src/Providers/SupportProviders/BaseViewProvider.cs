@@ -7,8 +7,9 @@ using Xamarin.Forms;
 namespace AlmeTix.Shared.Providers.SupportProviders
 {
     /// <summary>
-    /// Keeps which view type is shown for each view model type. A view model is looked up under
-    /// the exact type it was registered with (an interface or a class).
+    /// Keeps which view type is shown for each view model type. A view model type is looked up
+    /// under itself first, then under the interfaces it implements, so a view registered for an
+    /// interface serves every implementation of it.
     /// </summary>
     public abstract class BaseViewProvider : IViewProvider
     {
@@ -34,7 +35,7 @@ namespace AlmeTix.Shared.Providers.SupportProviders
 
         public bool IsRegistered<TViewModel>() where TViewModel : class
         {
-            return _viewTypeLookup.ContainsKey(typeof(TViewModel));
+            return TryGetViewType(typeof(TViewModel), out _);
         }
 
         protected Type GetViewTypeForViewModel<TViewModel>()
@@ -44,12 +45,30 @@ namespace AlmeTix.Shared.Providers.SupportProviders
 
         protected Type GetViewTypeForViewModel(Type viewModelType)
         {
-            if (!_viewTypeLookup.TryGetValue(viewModelType, out Type viewType))
+            if (!TryGetViewType(viewModelType, out Type viewType))
             {
                 throw new InvalidOperationException($"No ViewModel-View registration exists for ViewModel type '{viewModelType.Name}'.");
             }
 
             return viewType;
+        }
+
+        private bool TryGetViewType(Type viewModelType, out Type viewType)
+        {
+            if (_viewTypeLookup.TryGetValue(viewModelType, out viewType))
+            {
+                return true;
+            }
+
+            foreach (var interfaceType in viewModelType.GetInterfaces())
+            {
+                if (_viewTypeLookup.TryGetValue(interfaceType, out viewType))
+                {
+                    return true;
+                }
+            }
+
+            return false;
         }
 
         /// <summary>
