@@ -1,0 +1,17 @@
+using AlmeTix.Shared.Plp.ItemView;
+using Xamarin.Forms.Xaml;
+
+namespace AlmeTix.Shared.Plp
+{
+    public partial class DefaultTwoPanePlpItemView : BasePlpItemView
+    {
+        /// <summary>
+        /// Loading placeholder with one grey block for each of the image, description and controls
+        /// sections.
+        /// </summary>
+        public DefaultTwoPanePlpItemView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,9 +1,0 @@
-namespace AlmeTix.Shared.SaleEvent.Search
-{
-    /// <summary>
-    /// Empty type. SearchFilterHelper uses Models.SearchFilter, not this class.
-    /// </summary>
-    public class SearchFilter
-    {
-    }
-}
