@@ -7,7 +7,6 @@ using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Plp.Item;
 using AlmeTix.Shared.Services.Order;
 using AlmeTix.Shared.SizeSelection;
-using AlmeTix.Shared.ViewModels.Payment;
 using EpmPlpModels = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
 using SearchItem = AlmeTix.Shared.Models.SearchItem;
 

@@ -345,7 +345,7 @@ namespace AlmeTix.Shared.ViewModels.ProductList
                     [_firebaseStrings.Value] = selectItem.Price
                 };
 
-                _analyticsProvider.SendEventToFirebase(_firebaseStrings.SelectItem, new List<SearchItem>() { selectItem }, parameters);
+                _analyticsProvider.SendEventToFirebase(_firebaseStrings.SelectItem, "PLP Selected Item", new List<SearchItem>() { selectItem }, parameters);
                 
                 // The web discount flag is only passed on for non-international shoppers.
                 var isDiscountOnWebProduct = selectItem.IsDiscount && !_internationalService.IsInternational;
@@ -368,7 +368,7 @@ namespace AlmeTix.Shared.ViewModels.ProductList
             if (product.IsFavourite)
             {
                 SetIsFavourite(product, false);
-                _favouritesService.RemoveFromFavourites(product.ItemNumber, () => SetIsFavourite(product, true));
+                _favouritesService.RemoveFromFavourites(product.ItemNumber, product.Title, () => SetIsFavourite(product, true));
 
                 _analyticsProvider.SendEventToFirebase(AnalyticsCategoryFavourites, AnalyticsActionRemoveFromFavourites, string.Format(AnalyticsLabelFavourites, product.ItemNumber, product.Title));
             }
@@ -383,7 +383,9 @@ namespace AlmeTix.Shared.ViewModels.ProductList
                 }
 
                 SetIsFavourite(product, true);
-                _favouritesService.AddToFavourites(product.ItemNumber, product.Title, product.ImageUrl, product.CurrentPrice, () => SetIsFavourite(product, false));
+                var searchItem = _searchItems.FirstOrDefault(p => p.ItemNumber == itemNumber);
+                _favouritesService.AddToFavourites(product.ItemNumber, product.Title, product.ImageUrl, product.CurrentPrice, searchItem?.Brand, searchItem?.ProductName,
+                    searchItem?.TPStyleDescription, searchItem?.TPSearchDescription, () => SetIsFavourite(product, false), null, searchItem?.Department);
 
                 _analyticsProvider.SendEventToFirebase(AnalyticsCategoryFavourites, AnalyticsActionAddToFavourites, string.Format(AnalyticsLabelFavourites, product.ItemNumber, product.Title));
             }
