@@ -9,6 +9,11 @@ namespace AlmeTix.Shared.Models
     {
         public string Name { get; set; }
         public string OptionNumber { get; set; }
+        /// <summary>
+        /// The option's size code in the sale-event services, which the sale-event bag stores as
+        /// its option number.
+        /// </summary>
+        public string SaleEventOptionSizeCode { get; set; }
         public string Price { get; set; }
         public string OriginalPrice { get; set; }
         public string FormattedPrice { get; set; }

@@ -14,6 +14,7 @@ namespace AlmeTix.Shared.Models
     public class Search
     {
         public SearchResults SearchResults { get; set; }
+        public List<SearchFilter> SearchFilter { get; set; }
     }
 
     /// <summary>

@@ -15,6 +15,7 @@ using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.SaleEvent.Search;
+using SearchResponse = AlmeTix.Shared.Models.SearchResponse;
 using AlmeTix.Shared.ViewModels;
 
 namespace TelmeZo.ViewModels

@@ -25,6 +25,7 @@ using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.Providers.Utilities;
 using AlmeTix.Shared.SaleEvent.Search;
+using SearchResponse = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels.SearchResponse;
 using AlmeTix.Shared.StockFilters;
 using EnrichedFiltersResponse = AlmeTix.Shared.Models.EnrichedFiltersResponse;
 using SearchCategoryThumbnail = AlmeTix.Shared.Models.SearchCategoryThumbnail;
