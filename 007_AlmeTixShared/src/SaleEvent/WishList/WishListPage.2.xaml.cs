@@ -1,6 +1,4 @@
-using AlmeTix.Shared.Abstraction.Analytics;
 using AlmeTix.Shared.AddToBagNotification;
-using AlmeTix.Shared.Deeplinks;
 using AlmeTix.Shared.Forms;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
