@@ -43,6 +43,8 @@ namespace AlmeTix.Shared.Services.Order
 
 		public string OptionNumber { get; set; }
 
+		public string ItemVariant { get; set; }
+
 		public int Quantity { get; set; }
 
 		public double Price { get; set; }

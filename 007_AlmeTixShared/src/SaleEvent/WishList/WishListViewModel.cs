@@ -210,11 +210,11 @@ namespace AlmeTix.Shared.SaleEvent.WishList
             var parameters =
                 new Dictionary<string, string>
                 {
-                    { "item_sale_event", _adminService.CurrentSaleEvent?.AnalyticsName() ?? "" },
+                    { "item_sale_event", _adminService.CurrentSaleEvent?.AnalyticsName ?? "" },
                     { "origin", "sales wishlist" },
                     { "sale_status", _adminService.CurrentSaleEventSlotStatus.SaleStatusAnalyticsName() }
                 };
-            var addToBagMessage = new AddToBagMessage(bagItem, isFreezeOnly: false, SourceContextType.SaleEvent, parameters);
+            var addToBagMessage = new AddToBagMessage(bagItem, openShoppingBag: false, SourceContextType.SaleEvent, parameters);
             // Not awaited. The outcome comes back through AddedToBagMessageReceived.
             _messenger.PublishAsync(addToBagMessage);
         }
