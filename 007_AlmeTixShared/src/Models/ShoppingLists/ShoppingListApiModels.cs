@@ -1,3 +1,5 @@
+using AlmeTix.Shared.Enumerations;
+
 namespace AlmeTix.Shared.Models.ShoppingLists
 {
     /// <summary>
@@ -12,6 +14,8 @@ namespace AlmeTix.Shared.Models.ShoppingLists
     /// </summary>
     public class FavouriteItem
     {
+        public string ItemNumber { get; set; }
+        public string OptionCode { get; set; }
     }
 
     /// <summary>
@@ -19,5 +23,8 @@ namespace AlmeTix.Shared.Models.ShoppingLists
     /// </summary>
     public class ShoppingListMetaData
     {
+        public int ListId { get; set; }
+        public ShoppingListType ListType { get; set; }
+        public int ItemCount { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using AlmeTix.Shared.Plp;
 using System;
+using System.Collections.Generic;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Models.ShoppingList;
 using AlmeTix.Shared.ViewModels.ShoppingListViewModels;
@@ -34,22 +35,25 @@ namespace AlmeTix.Shared.ViewModels.ProductList
             _favouritesDataContext = favouritesDataContext;
         }
 
-        public void AddToFavourites(string itemNumber, string title, string imageUrl, string price, Action revertAction)
+        public void AddToFavourites(string itemNumber, string title, string imageUrl, string price, string brand,
+            string productName, string tpStyleDescription, string tpSearchDescription, Action revertAction, string legalWarning, string department, IDictionary<string, object> additionalAnalyticsAttributes = null)
         {
-            var shoppingListItem = new ShoppingListItem(itemNumber, "-1", title, imageUrl, price, null);
+            var shoppingListItem = new ShoppingListItem(itemNumber, "-1", title, imageUrl, price, null, brand, productName, tpStyleDescription, tpSearchDescription, legalWarning, department, additionalAnalyticsAttributes);
             // Fire and forget: the task is not awaited, so failures are not seen here and
             // revertAction is left to the data context.
             _favouritesDataContext.AddFavourite(shoppingListItem, SourceContextType.SearchResultsPage, revertAction).ConfigureAwait(false);
         }
 
-        public void RemoveFromFavourites(string itemNumber, Action revertAction)
+        public void RemoveFromFavourites(string itemNumber, string itemTitle, Action revertAction)
         {
-            _favouritesDataContext.RemoveFavourite(itemNumber, "-1", SourceContextType.SearchResultsPage, revertAction).ConfigureAwait(false);
+            _favouritesDataContext.RemoveFavourite(itemNumber, itemTitle, "-1", SourceContextType.SearchResultsPage, revertAction).ConfigureAwait(false);
         }
 
         public bool HasMaxedFavourites()
         {
             return _favouritesDataContext.CheckFavouritesHasExceeded();
         }
+
+        public bool IsFavourite(string itemNumber) => _favouritesDataContext.IsFavourite(itemNumber);
     }
 }
