@@ -8,6 +8,7 @@ namespace AlmeTix.Shared.Enumerations
         NoIssue,
         NoInternet,
         ForcedContingency,
-        FullOutage
+        FullOutage,
+        Redirection
     }
 }

@@ -6,6 +6,8 @@ using AlmeTix.Shared.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
+using iOS = Xamarin.Forms.PlatformConfiguration.iOS;
+using Page = Xamarin.Forms.PlatformConfiguration.iOSSpecific.Page;
 
 namespace AlmeTix.Shared.Pages.Contingency
 {
