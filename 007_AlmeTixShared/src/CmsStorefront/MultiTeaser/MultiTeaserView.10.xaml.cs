@@ -1,7 +1,7 @@
 using System.Reactive.Linq;
 using AlmeTix.Shared.CmsContent.Module;
+using AlmeTix.Shared.Controls;
 using AlmeTix.Shared.Forms;
-using AlmeTix.Shared.Forms.Factories.DataTemplateSelectors.Recyclers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -16,7 +16,7 @@ public partial class MultiTeaserView : ContentView
         {
             var stackLayout = new CmsStackLayout();
             stackLayout.SetBinding(MarginProperty, nameof(MultiTeaserViewModel.Margin));
-            stackLayout.SetBinding(Layout.PaddingProperty, nameof(MultiTeaserViewModel.Padding));
+            stackLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, nameof(MultiTeaserViewModel.Padding));
             stackLayout.SetBinding(CmsStackLayout.HorizontalSpacingProperty, nameof(MultiTeaserViewModel.HorizontalSpacing));
             stackLayout.SetBinding(CmsStackLayout.VerticalSpacingProperty, nameof(MultiTeaserViewModel.VerticalSpacing));
             // The column count follows TeaserCount rather than a fixed number.
