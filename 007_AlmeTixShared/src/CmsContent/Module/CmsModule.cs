@@ -173,4 +173,24 @@ namespace AlmeTix.Shared.CmsContent.Module
         public double GutterPadding { get; }
         public double GutterPaddingStacked { get; }
     }
+
+    /// <summary>
+    /// A banner that opens like an accordion: the header modules show while it is closed, the open
+    /// header modules replace them while it is open, and the body modules show below.
+    /// </summary>
+    public class CmsBannerAccordion : CmsModule
+    {
+        public CmsBannerAccordion(CmsContentContext context, string originalJson, string contentId, string placement, string backgroundColor,
+            IReadOnlyList<ICmsModule> headerModules, IReadOnlyList<ICmsModule> openHeaderModules, IReadOnlyList<ICmsModule> bodyModules)
+            : base(context, originalJson, contentId, CmsModuleType.BannerAccordion, null, placement, null, backgroundColor, null)
+        {
+            HeaderModules = headerModules ?? new List<ICmsModule>();
+            OpenHeaderModules = openHeaderModules ?? new List<ICmsModule>();
+            BodyModules = bodyModules ?? new List<ICmsModule>();
+        }
+
+        public IReadOnlyList<ICmsModule> HeaderModules { get; }
+        public IReadOnlyList<ICmsModule> OpenHeaderModules { get; }
+        public IReadOnlyList<ICmsModule> BodyModules { get; }
+    }
 }

@@ -55,8 +55,8 @@ namespace AlmeTix.Shared.CmsContent.Module
         public string ContentId { get; }
         public string Link { get; }
         public CmsModuleItemStyle LinkStyle { get; }
-        public string TeaserTitle { get; }
-        public string KickerText { get; }
+        public string TeaserTitle { get; set; }
+        public string KickerText { get; set; }
         public string Text { get; }
         public IReadOnlyList<CmsModulePicture> Pictures { get; }
 

@@ -8,7 +8,6 @@ using AlmeTix.Shared.ObjectModel;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Services.Order;
 using AlmeTix.Shared.Services.Interfaces;
-using AlmeTix.Shared.CmsContent.Extensions;
 using AlmeTix.Shared.CmsContent.Models;
 
 namespace AlmeTix.Shared.CmsStorefront.BannerAccordion;
