@@ -34,7 +34,7 @@ namespace AlmeTix.Shared.CollectInStore
             Resources.Add("ErrorTextStyle", errorTextStyle);
 
             Resources.Add("StoreDetailLineDataTemplate", new DataTemplate(LoadStoreDetailLineTemplate));
-            Resources.Add("StoreDetailsDataTemplate", new DataTemplate(LoadStoreDetailsTemplate));
+            Resources.Add("StoreDetailsDataTemplate", new DataTemplate(CreateStoreRowView));
 
             var mainGrid = new Grid
             {

@@ -5,9 +5,21 @@ namespace AlmeTix.Shared.CollectInStore
 {
     public partial class CollectInStoreView : ContentView
     {
+        private Grid LoadingSpinnerGrid;
+
         public CollectInStoreView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// One line of a store's address, as StoreDetailsRow.StoreDetails lists them.
+        /// </summary>
+        private object LoadStoreDetailLineTemplate()
+        {
+            var line = new Label { TextColor = (Color)FindResource("PrimaryTextColor") };
+            line.SetBinding(Label.TextProperty, ".");
+            return line;
         }
 
         void CollectInStore_Loaded(System.Object sender, System.EventArgs e)

@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Input;
-using PreferenceManager.Services.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
