@@ -224,6 +224,16 @@ namespace AlmeTix.Shared.Controls
             ItemsLayout = new GridItemsLayout(indexColumns, ItemsLayoutOrientation.Vertical);
         }
 
+        protected override void OnPropertyChanged(string propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+            // A letter chosen in the selector brings its group to the top.
+            if (propertyName == nameof(ScrollToGroupIndex))
+            {
+                ScrollTo(0, ScrollToGroupIndex, ScrollToPosition.Start);
+            }
+        }
+
         public double BrandLabelHeight
         {
             get
