@@ -1,10 +1,8 @@
 using System.Reactive.Linq;
 using Microsoft.Extensions.DependencyInjection;
-using AlmeTix.Shared.Clients;
 using AlmeTix.Shared.Controls;
 using AlmeTix.Shared.Effects;
 using AlmeTix.Shared.Forms;
-using AlmeTix.Shared.Forms.Helpers;
 using AlmeTix.Shared.Forms.MarkupExtensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
