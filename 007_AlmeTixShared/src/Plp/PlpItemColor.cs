@@ -17,6 +17,8 @@ namespace AlmeTix.Shared.Plp
         public string AccessibilityLabel { get; set; }
         public bool IsDiscountedItem { get; set; }
         public bool IsSpecialOffer { get; set; }
+        public bool IsBrandedMarkdownItem { get; set; }
+        public bool IsFurtherReductions { get; set; }
         public bool IsFavourite { get; set; }
         public bool ShowIsFavourite { get; set; }
         public bool ShowRating { get; set; }
