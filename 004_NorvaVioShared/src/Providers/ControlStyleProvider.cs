@@ -63,11 +63,11 @@ namespace NorvaVio.Shared.Providers
         {
             ViewControlStyle viewControlStyle;
 
-            // Only the phone and tablet layouts get a style. Any other platform type returns null,
+            // Only the phone and tablet layouts get a style. Any other idiom returns null,
             // so callers must handle a missing bag notification style.
-            switch (PlatformType)
+            switch (IdiomType)
             {
-                case PlatformType.Phone:
+                case IdiomType.Phone:
                     Color? backgroundColorPhone = ColorResources.BackgroundDefaultColor;
                     Color? borderColorPhone = ColorResources.OtherDividerColor;
                     Thickness borderThickness = new Thickness(1);
@@ -80,7 +80,7 @@ namespace NorvaVio.Shared.Providers
                     // visibility.
                     viewControlStyle = new ViewControlStyle(backgroundColor: backgroundColorPhone, borderColor: borderColorPhone, borderThickness: borderThickness, cornerRadius: cornerRadius, visible: false);
                     break;
-                case PlatformType.Tablet:
+                case IdiomType.Tablet:
                     Color? backgroundColorTablet = ColorResources.BackgroundDefaultColor;
 
                     // Tablets get only the background colour, with no border, corner radius or
@@ -237,20 +237,20 @@ namespace NorvaVio.Shared.Providers
             // it, which C# definite assignment requires before it is passed on.
             Thickness? padding;
 
-            switch (PlatformType)
+            switch (IdiomType)
             {
-                case PlatformType.Phone:
+                case IdiomType.Phone:
                     // Thickness takes left, top, right, bottom. Phones get 5 at the sides and 9
                     // above and below, for a taller, narrower button.
                     padding = new Thickness(5, 9, 5, 9);
                     break;
-                case PlatformType.Tablet:
+                case IdiomType.Tablet:
                     // Tablets swap the phone values: 9 at the sides and 5 above and below, for a
                     // wider, flatter button.
                     padding = new Thickness(9, 5, 9, 5);
                     break;
                 default:
-                    // An unknown platform type passes null padding, so the button keeps the
+                    // An unknown idiom passes null padding, so the button keeps the
                     // padding it gets from the base style or control.
                     padding = null;
                     break;
@@ -299,9 +299,9 @@ namespace NorvaVio.Shared.Providers
             // Phone and tablet titles differ in colour and alignment: phones use the brand bar
             // content colour, tablets use the primary text colour and centre the text. Other
             // platforms get null.
-            switch (PlatformType)
+            switch (IdiomType)
             {
-                case PlatformType.Phone:
+                case IdiomType.Phone:
                     FontDescriptor phoneFontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Heading1);
                     float phoneFontSize = 15;
                     FontAttributes phoneFontAttributes = FontAttributes.None;
@@ -312,7 +312,7 @@ namespace NorvaVio.Shared.Providers
                     // null assignment would make it throw.
                     labelControlStyle = new LabelControlStyle(fontDescriptor: phoneFontDescriptor, fontSize: phoneFontSize, fontAttributes: phoneFontAttributes, textColor: phoneFontColor, textCaseRequest: phoneTextCaseRequest.Value);
                     break;
-                case PlatformType.Tablet:
+                case IdiomType.Tablet:
                     FontDescriptor tabletFontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Heading1);
                     float tabletFontSize = 15;
                     FontAttributes tabletFontAttributes = FontAttributes.None;
@@ -340,14 +340,14 @@ namespace NorvaVio.Shared.Providers
             // Despite the method name, both layouts request TitleCase here, not UpperCase.
             LabelControlStyle labelControlStyle;
 
-            switch (PlatformType)
+            switch (IdiomType)
             {
-                case PlatformType.Phone:
+                case IdiomType.Phone:
                     // These positional arguments are font, size, attributes and text colour, in
                     // that order. The phone layout uses the brand bar content colour.
                     labelControlStyle = new LabelControlStyle(FontProvider.GetFont(ValvaVexFontWeight.Heading1), 15, FontAttributes.None, ColorResources.OtherBrandBarContentColor, textCaseRequest: TextCaseRequest.TitleCase);
                     break;
-                case PlatformType.Tablet:
+                case IdiomType.Tablet:
                     // The fifth positional argument is the horizontal text alignment, which
                     // centres the title on tablets only.
                     labelControlStyle = new LabelControlStyle(FontProvider.GetFont(ValvaVexFontWeight.Heading1), 15, FontAttributes.None, ColorResources.TextPrimaryColor, TextAlignment.Center, textCaseRequest: TextCaseRequest.TitleCase);

@@ -18,5 +18,10 @@ namespace AlmeTix.Shared.Enumerations
         Black,
         BlackItalic,
         CompressedMedium,
+        /// <summary>
+        /// Named by role rather than stroke: the brand's body text and first-level heading faces.
+        /// </summary>
+        Normal,
+        Heading1,
     }
 }
