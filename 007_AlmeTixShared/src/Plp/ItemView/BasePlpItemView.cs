@@ -1,7 +1,10 @@
 using System;
+using System.Windows.Input;
+using CommunityToolkit.Mvvm.Input;
 using Microsoft.Extensions.DependencyInjection;
 using AlmeTix.Shared.Controls;
 using AlmeTix.Shared.Providers.Interfaces;
+using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using Xamarin.Forms;
 
 namespace AlmeTix.Shared.Plp.ItemView
@@ -29,6 +32,38 @@ namespace AlmeTix.Shared.Plp.ItemView
 
         public static readonly BindableProperty ItemViewLayoutProperty =
             BindableProperty.Create(nameof(ItemViewLayout), typeof(PlpItemViewLayout), typeof(BasePlpItemView), PlpItemViewLayout.TwoPane, propertyChanged: OnSizePropertyChanged);
+
+        /// <summary>
+        /// The platform's reader of on-screen image data, for the transition into the product page.
+        /// </summary>
+        protected static readonly Lazy<IImageViewDataProvider> ImageViewDataProvider =
+            new Lazy<IImageViewDataProvider>(() => Ioc.Default.GetService<IImageViewDataProvider>());
+
+        public BasePlpItemView()
+        {
+            GoToPdpCommand = new RelayCommand<object>(GoToPdp);
+            ToggleFavouriteCommand = new RelayCommand<object>(p => (Parent?.BindingContext as IPlpCanToggleFavourite)?.ToggleFavouriteCommand.Execute(p));
+        }
+
+        /// <summary>
+        /// Taps are passed to the list's view model in the parent's BindingContext; a tapped colour
+        /// first gets the tile's active colour and image data (GetActivePlpItemColor).
+        /// </summary>
+        public ICommand GoToPdpCommand { get; }
+
+        public ICommand ToggleFavouriteCommand { get; }
+
+        /// <summary>
+        /// The colour the tile shows now, with the data of its image on screen; tiles with an image
+        /// or carousel override it. The base returns the colour it is given.
+        /// </summary>
+        public virtual PlpItemColor GetActivePlpItemColor(PlpItemColor plpItemColor) => plpItemColor;
+
+        private void GoToPdp(object parameter)
+        {
+            var target = parameter is PlpItemColor color ? GetActivePlpItemColor(color) : parameter;
+            (Parent?.BindingContext as IPlpCanGoToPdp)?.GoToPdpCommand.Execute(target);
+        }
 
         public static PlpItemViewSection GetSection(BindableObject view) => (PlpItemViewSection)view.GetValue(SectionProperty);
 
