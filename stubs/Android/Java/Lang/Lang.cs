@@ -136,6 +136,7 @@ namespace Java.Lang
         public static double Abs(double a) => System.Math.Abs(a);
         public static double Max(double a, double b) => System.Math.Max(a, b);
         public static double Min(double a, double b) => System.Math.Min(a, b);
+        public static double Floor(double a) => System.Math.Floor(a);
     }
 
     public class RuntimeException : Exception
