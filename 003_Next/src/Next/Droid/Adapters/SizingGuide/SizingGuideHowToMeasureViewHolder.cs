@@ -6,7 +6,6 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Bumptech.Glide;
 using Bumptech.Glide.Load;
-using Next.Droid.Resources.Extensions;
 using Square.OkHttp3;
 using AlmeTix.Android.AndroidInterfaceImplementations;
 using AlmeTix.Android.Controls;

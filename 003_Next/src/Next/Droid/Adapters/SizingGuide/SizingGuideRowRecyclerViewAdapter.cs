@@ -10,7 +10,7 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Next.Droid.Activities;
 using AlmeTix.Android.Providers.SupportProviders;
-using AlmeTix.Models.SizeGuide;
+using AlmeTix.Shared.Models.SizeGuide;
 using AlmeTix.Shared.Providers.Interfaces;
 
 namespace Next.Droid.Adapters.SizingGuide
