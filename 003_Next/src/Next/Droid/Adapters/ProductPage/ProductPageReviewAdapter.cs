@@ -1,11 +1,9 @@
 using AndroidX.RecyclerView.Widget;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Enumerations;
-using AlmeTix.Shared.Helpers.Hybrid;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.ViewModels;
-using Next.Droid.Helpers.Activity;
 using TelmeZo.Extensions;
 using Android.Views;
 using System.Linq;
@@ -29,7 +27,7 @@ namespace Next.Droid.Adapters.ProductPage
 
             // The summary header is added only in normal app mode. This also changes the view
             // model's list, so ItemCount counts the header.
-            if(TelmeZo.Infrastructure.DeviceDetail.Current.Client.AppMode == AppMode.Normal)
+            if(TelmeZo.Infrastructure.DeviceDetail.Current.Client.AppMode == TelmeZo.Infrastructure.AppMode.Normal)
             {
                 viewModel.AddReviewHeaderItem();
             }
@@ -209,10 +207,10 @@ namespace Next.Droid.Adapters.ProductPage
                     case ReviewResponseType.Header:
                         ProcessHeader(holder);
                         break;
-                    case ReviewResponseType.Review:
+                    case ReviewResponseType.CustomerReview:
                         ProcessReviewHolder(holder, responseObject);
                         break;
-                    case ReviewResponseType.Response:
+                    case ReviewResponseType.ClientReply:
                         ProcessReviewResponseHolder(holder, responseObject);
                         break;
                 }
@@ -228,11 +226,11 @@ namespace Next.Droid.Adapters.ProductPage
                     vh = new ReviewsSummaryHolder(LayoutInflater.From(parent.Context)
                                                          .Inflate(Resource.Layout.view_product_page_review_summary, parent, false));
                     break;
-                case (int)ReviewResponseType.Review:
+                case (int)ReviewResponseType.CustomerReview:
                     vh = new ReviewsHolder(LayoutInflater.From(parent.Context)
                                          .Inflate(Resource.Layout.item_product_review, parent, false));
                     break;
-                case (int)ReviewResponseType.Response:
+                case (int)ReviewResponseType.ClientReply:
                     vh = new ReviewsResponseHolder(LayoutInflater.From(parent.Context)
                                                        .Inflate(Resource.Layout.response_item_prod_page_review, parent, false));
                     break;
