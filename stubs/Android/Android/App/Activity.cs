@@ -180,6 +180,11 @@ namespace Android.App
         public Type ParentActivity { get; set; }
     }
 
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ApplicationAttribute : Attribute
+    {
+    }
+
 
 
 

@@ -26,7 +26,6 @@ using AlmeTix.Shared.Messages.International;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Services.Interfaces;
-using AlmeTix.Shared.Utils;
 
 using Next.Droid.Widget;
 using TelmeZo.Messages;
