@@ -169,6 +169,7 @@ namespace AndroidX.RecyclerView.Widget
             public int LayoutPosition => Position;
             public int BindingAdapterPosition => Position;
             public int AbsoluteAdapterPosition => Position;
+            public Adapter BindingAdapter { get; private set; }
             public int ItemViewType { get; internal set; }
             public long ItemId { get; internal set; } = NoPosition;
             public bool IsRecyclable => _recyclable;
@@ -177,6 +178,7 @@ namespace AndroidX.RecyclerView.Widget
             internal void Bind(Adapter adapter, int position)
             {
                 Position = position;
+                BindingAdapter = adapter;
                 ItemId = adapter.HasStableIds ? adapter.GetItemId(position) : NoPosition;
                 adapter.OnBindViewHolder(this, position, new List<Java.Lang.Object>());
             }

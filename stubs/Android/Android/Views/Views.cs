@@ -240,6 +240,14 @@ namespace Android.Views
         public override Content.Res.Resources Resources => overrideResources ?? base.Resources;
     }
 
+    public abstract class OrientationEventListener : Java.Lang.Object
+    {
+        protected OrientationEventListener(Context context) { }
+        public bool Enabled { get; private set; }
+        public virtual void Enable() => Enabled = true;
+        public abstract void OnOrientationChanged(int orientation);
+    }
+
     public class ScaleGestureDetector : Java.Lang.Object
     {
         readonly IOnScaleGestureListener listener;

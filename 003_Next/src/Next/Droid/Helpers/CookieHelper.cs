@@ -2,7 +2,6 @@ using System;
 using Android.Webkit;
 using Microsoft.Extensions.DependencyInjection;
 using TelmeZo.Infrastructure;
-using TelmeZo.Infrastructure.BotMonitor;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Infrastructure.BotManager;
 using AlmeTix.Shared.SaleEvent;

@@ -60,7 +60,7 @@ namespace Next.Droid.Activities.Start
     /// navigation. This class handles deep-link analytics, push and in-app message setup,
     /// orientation, loyalty-pass screens and the restart that follows a content change.
     /// </summary>
-    public abstract class StartBaseActivity : BaseActivity<PhoneAppViewModel>, Java.Lang.Thread.IUncaughtExceptionHandler, IHasToolbarController, IBranchBUOSessionInterface
+    public abstract class StartBaseActivity : BaseActivity<PhoneAppViewModel>, Java.Lang.Thread.IUncaughtExceptionHandler, IHasToolbarController, IBranchBUOSessionInterface, INotifyConfigurationChanged
     {
         public abstract IToolbarUIController ToolbarController { get; }
 
@@ -644,7 +644,7 @@ namespace Next.Droid.Activities.Start
             base.OnConfigurationChanged(newConfig);
             // Listeners are held through weak references, so subscribers that are not removed do
             // not keep this activity alive.
-            _weakEventManager.RaiseEvent(new ConfigurationChangedEventArgs(newConfig), EventArgs.Empty, nameof(ConfigurationChanged));
+            _weakEventManager.RaiseEvent(this, new ConfigurationChangedEventArgs(newConfig), nameof(ConfigurationChanged));
             if (_valueProvider.ForceSupportedOrientations != ForceOrientation.Default)
             {
                 AnalyticsService.TrackDeviceOrientation(false);

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using AlmeTix.Shared.Emarsys;
+using System.Reactive.Linq;
 using AlmeTix.Shared.Infrastructure;
 
 namespace Next.Droid.Platform.Services;
@@ -29,7 +29,6 @@ using Xamarin.Forms;
 using AndroidX.Core.App;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
-using AlmeTix.Shared.Locators;
 using AlmeTix.Shared.Models.BrariTra;
 using AlmeTix.Shared.Services.Order;
 using AlmeTix.Shared.Providers.Interfaces;
@@ -45,7 +44,6 @@ using AlmeTix.Shared.UspBanner;
 using AlmeTix.Shared.Epm.RealtimeServices.RealtimePersonalisationService;
 using AlmeTix.Shared.Epm.RealtimeServices.RealtimeIngressService;
 using AlmeTix.Shared.CmsControl;
-using AlmeTix.Shared.Factories;
 using AlmeTix.Shared.Models.International;
 using Ioc = AlmeTix.Shared.Ioc;
 
