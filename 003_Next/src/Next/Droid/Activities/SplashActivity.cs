@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Content;
+using Android.Content.PM;
 using Android.OS;
 using AndroidX.AppCompat.App;
 using Xamarin.Essentials;
@@ -8,8 +9,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
-using AlmeTix.Android.Activities;
-using AlmeTix.Android.Controllers;
 using AlmeTix.Android.Extensions;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
@@ -27,7 +26,6 @@ using AlmeTix.Shared.ViewModels;
 using Next.Droid.Activities.Start;
 using Android.Views;
 using Android.Graphics;
-using Next.Droid.Controllers;
 using Next.Droid.Platform.Services;
 using TelmeZo.Messages.Braritra;
 using TelmeZo.Services;
@@ -35,8 +33,6 @@ using TelmeZo.ViewModels;
 using TinyMessenger;
 using Xamarin.Forms;
 using ExponeaSDK;
-using TelmeZo.Common.Misc;
-using TelmeZo.Constants;
 
 namespace Next.Droid.Activities
 {
