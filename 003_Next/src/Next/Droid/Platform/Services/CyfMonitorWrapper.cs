@@ -1,5 +1,3 @@
-using TelmeZo.Infrastructure.Enumerations;
-using TelmeZo.Services.DeviceInfo;
 using AlmeTix.Shared.Helpers;
 using AlmeTix.Shared.Infrastructure.BotManager;
 using AlmeTix.Shared;
