@@ -197,7 +197,7 @@ namespace AlmeTix.Shared.SizeSelector
             foreach (var option in SizeOptions)
                 option.IsSelected = option == SelectedSizeOption;
 
-            if (SelectedSizeOption is null)
+            if (SelectedSizeOption is null || !SelectedSizeOption.IsEnabled)
                 return;
 
             _analytics.SendEventToFirebase(AnalyticsConstants.SizeSelector.Category, AnalyticsConstants.SizeSelector.ParameterSizeSelect, SelectedSizeOption.Text);
