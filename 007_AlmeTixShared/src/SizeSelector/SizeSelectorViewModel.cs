@@ -103,7 +103,7 @@ namespace AlmeTix.Shared.SizeSelector
             set => SetProperty(ref _shouldChangeGuideVisibility, value);
         }
 
-        public string MainHeaderText => _translationProvider.Translate(IsSizingGuideOpen ? "Sizing Guide" : "Choose Size");
+        public string MainHeaderText => _translationProvider.Translate(IsSizingGuideOpen ? "Sizing Guide" : IsGiftCard ? "Choose Value" : "Choose Size");
 
         public string GuideButtonText => _translationProvider.Translate("View Sizing Guide");
 
@@ -163,6 +163,7 @@ namespace AlmeTix.Shared.SizeSelector
             SizingGuideVisibility = sizeGuide;
             IsGiftCard = isGiftCard;
             IsPremiumBrand = isPremiumBrand;
+            OnPropertyChanged(nameof(MainHeaderText));
 
             options ??= Array.Empty<ItemInfoOption>();
             // Prices are shown beside the sizes only when the sizes are priced differently.
