@@ -45,7 +45,7 @@ namespace ValvaVexClient.Shared
         .AddSingleton<ICountryProvider, CountryProvider>()
         .AddSingleton<IStringFormatProvider, StringFormatProvider>()
         .AddSingleton<IAppValueProvider, AppValueProvider>()
-        .AddSingleton<IStringProvider, StringProvider>()
+        .AddSingleton<IStringProvider, NorvaVio.Shared.Providers.StringProvider>()
         .AddSingleton<UserProfileService<UserProfile>>(
           typeof(IUserProfileService<UserProfile>),
           typeof(IUserProfileService),

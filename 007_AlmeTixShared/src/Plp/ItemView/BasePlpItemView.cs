@@ -43,6 +43,7 @@ namespace AlmeTix.Shared.Plp.ItemView
         {
             GoToPdpCommand = new RelayCommand<object>(GoToPdp);
             ToggleFavouriteCommand = new RelayCommand<object>(p => (Parent?.BindingContext as IPlpCanToggleFavourite)?.ToggleFavouriteCommand.Execute(p));
+            ProductPeekCommand = new RelayCommand<object>(p => (Parent?.BindingContext as IPlpViewModel)?.ProductPeekCommand.Execute(p));
         }
 
         /// <summary>
@@ -52,6 +53,11 @@ namespace AlmeTix.Shared.Plp.ItemView
         public ICommand GoToPdpCommand { get; }
 
         public ICommand ToggleFavouriteCommand { get; }
+
+        /// <summary>
+        /// A long press on the tile's image shows the product's peek.
+        /// </summary>
+        public ICommand ProductPeekCommand { get; }
 
         /// <summary>
         /// The colour the tile shows now, with the data of its image on screen; tiles with an image
