@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using AlmeTix.Shared.Models;
-using AlmeTix.Shared.Plp.Item;
 
 namespace AlmeTix.Shared.Plp
 {
@@ -24,11 +22,6 @@ namespace AlmeTix.Shared.Plp
         public bool IsNewIn { get; set; }
         public bool IsPetite { get; set; }
         public bool IsTall { get; set; }
-        /// <summary>
-        /// For a product set: the lead item and the other items of the set.
-        /// </summary>
-        public PlpItemSetItem ItemSetMainItem { get; set; }
-        public IList<PlpItemSetItem> ItemSetOtherItems { get; set; }
         public bool IsFavourite { get; set; }
         public bool ShowIsFavourite { get; set; }
         public bool ShowRating { get; set; }
