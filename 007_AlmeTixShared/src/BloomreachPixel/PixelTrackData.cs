@@ -6,22 +6,20 @@ namespace AlmeTix.Shared.BloomreachPixel
     public class PixelTrackData
     {
         /// <summary>
-        /// searchTerm is what the event is about (a search term, page, category or product name),
-        /// groupType the page or group it belongs to; direct is passed on to the tracking service.
+        /// direct tells whether the event was sent straight from a page (a view) rather than from
+        /// a user action; url is the page or term the event belongs to.
         /// </summary>
-        public PixelTrackData(PixelTrackType pixelTrackType, bool direct = true, string searchTerm = null, string groupType = null, string url = null)
+        public PixelTrackData(PixelTrackType type, bool direct = false, string url = null, string searchTerm = null)
         {
-            PixelTrackType = pixelTrackType;
-            EventType = pixelTrackType.ToString();
+            Type = type;
             Direct = direct;
-            SearchTerm = searchTerm;
-            GroupType = groupType;
             Url = url;
+            SearchTerm = searchTerm;
         }
 
-        public PixelTrackType PixelTrackType { get; }
+        public PixelTrackType Type { get; }
         public bool Direct { get; }
-        public string Url { get; set; }
+        public string Url { get; }
         public string EventType { get; set; }
         public string GroupType { get; set; }
         public string SearchTerm { get; set; }
@@ -33,5 +31,25 @@ namespace AlmeTix.Shared.BloomreachPixel
         public string CategoryID { get; set; }
         public string Bag { get; set; }
         public string OrderID { get; set; }
+    }
+
+    public enum PixelTrackType
+    {
+        Action,
+        Category,
+        CategoryPage,
+        Custom,
+        EventTracking,
+        HomepageLanding,
+        KeywordSearch,
+        Navigate,
+        PixelTrackCart,
+        PlpPage,
+        ProductViewed,
+        Purchase,
+        Search,
+        UserAction,
+        ViewProduct,
+        VisitPage
     }
 }

@@ -1,3 +1,5 @@
+using AlmeTix.Shared.Models.ShoppingList;
+
 namespace AlmeTix.Shared.Infrastructure
 {
     /// <summary>
@@ -17,6 +19,17 @@ namespace AlmeTix.Shared.Infrastructure
         {
             ProductDescription = item?.Name;
             ProductDepartment = style?.Category;
+        }
+
+        /// <summary>
+        /// A favourite as a wishlist event describes it: its title, department, and the number of
+        /// favourites the list then holds.
+        /// </summary>
+        public ExponeaProduct(ShoppingListItem item, ShoppingListResult favourites)
+        {
+            ProductDescription = item?.ItemDescription;
+            ProductDepartment = item?.Department;
+            ProductQuantity = favourites?.ShoppingListItems?.Count ?? 0;
         }
 
         public string ProductDescription { get; set; }

@@ -15,6 +15,7 @@ namespace AlmeTix.Shared.Models
     {
         public SearchResults SearchResults { get; set; }
         public SearchSearchConfiguration SearchConfig { get; set; }
+        public List<SearchFilter> SearchFilter { get; set; }
     }
 
     /// <summary>
