@@ -20,6 +20,9 @@ namespace AlmeTix.Shared.Enumerations
         ThumbnailView,
         ThumbColorBg,
         full,
-        thumb
+        thumb,
+        Main,
+        Search,
+        Swatch
     }
 }

@@ -9,6 +9,7 @@ namespace AlmeTix.Shared.Models
     public class SearchResponse
     {
         public Search Search { get; set; }
+        public Currency Currency { get; set; }
     }
 
     public class Search

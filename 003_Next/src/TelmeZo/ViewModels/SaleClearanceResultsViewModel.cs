@@ -7,7 +7,6 @@ using Microsoft.Extensions.DependencyInjection;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Infrastructure;
-using AlmeTix.Shared.MessageBroker.Messages;
 using AlmeTix.Shared.Models;
 using TelmeZo.Services.Interfaces;
 
@@ -248,7 +247,7 @@ namespace TelmeZo.ViewModels
 
             if (searchItem.History != null)
             {
-                clearanceItemInfoItem.History = new History
+                clearanceItemInfoItem.History = new ClearanceItemInfoItemHistory
                 {
                     PriceHistory = searchItem.History?.PriceHistory
                 };
@@ -288,7 +287,7 @@ namespace TelmeZo.ViewModels
 
         private static SearchType DiscoverSearchTypeFromUrl(string url)
         {
-            var searchType = SearchType.Default;
+            var searchType = SearchType.Undefined;
             if (url?.ToLower().Contains("keyword") == true)
             {
                 if (url.ToLower().Contains("sale"))
@@ -301,7 +300,7 @@ namespace TelmeZo.ViewModels
                 }
                 else
                 {
-                    searchType = SearchType.DefaultKeyword;
+                    searchType = SearchType.Keyword;
                 }
             }
             return searchType;
