@@ -1,3 +1,4 @@
+using AlmeTix.Shared.Services.Order;
 using AlmeTix.Shared.Models.ShoppingList;
 
 namespace AlmeTix.Shared.Infrastructure
@@ -30,6 +31,27 @@ namespace AlmeTix.Shared.Infrastructure
             ProductDescription = item?.ItemDescription;
             ProductDepartment = item?.Department;
             ProductQuantity = favourites?.ShoppingListItems?.Count ?? 0;
+        }
+
+        /// <summary>
+        /// A bag line in a cart event: its description and department, and the number of items
+        /// the bag then holds.
+        /// </summary>
+        public ExponeaProduct(MobileShoppingBagItem item, System.Collections.Generic.List<MobileShoppingBagItem> bagItems)
+        {
+            ProductDescription = item?.Description;
+            ProductDepartment = item?.Department;
+            ProductQuantity = System.Linq.Enumerable.Sum(bagItems ?? new System.Collections.Generic.List<MobileShoppingBagItem>(), i => i?.Quantity ?? 0);
+        }
+
+        /// <summary>
+        /// An item added to or saved from the bag, before the bag reports it as a line.
+        /// </summary>
+        public ExponeaProduct(BagItem item, System.Collections.Generic.List<MobileShoppingBagItem> bagItems)
+        {
+            ProductDescription = item?.ItemName;
+            ProductDepartment = item?.ItemCategory;
+            ProductQuantity = System.Linq.Enumerable.Sum(bagItems ?? new System.Collections.Generic.List<MobileShoppingBagItem>(), i => i?.Quantity ?? 0);
         }
 
         public string ProductDescription { get; set; }

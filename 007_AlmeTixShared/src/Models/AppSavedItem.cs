@@ -27,6 +27,27 @@ namespace AlmeTix.Shared.Models
             BagItem = item;
         }
 
+        /// <summary>
+        /// A bag line saved for later. A relative item link is made absolute on the session's web
+        /// root, so the saved item opens from any later session.
+        /// </summary>
+        public AppSavedItem(MobileShoppingBagItem item, AlmeTix.Shared.Providers.IClientSession clientSession)
+        {
+            ItemId = item.ItemID;
+            ItemNumber = item.ItemNumber;
+            OptionCode = item.OptionNo;
+            Brand = item.ItemBrand;
+            ItemDescription = item.Description;
+            SizeDescription = item.SizeDescription;
+            ImageUrl = item.Image;
+            ItemUrl = item.Url != null && !item.Url.StartsWith("http") && clientSession?.AppConfig?.WebRootUrl != null
+                ? clientSession.AppConfig.WebRootUrl.TrimEnd('/') + "/" + item.Url.TrimStart('/')
+                : item.Url;
+            Price = item.Price;
+            Chain = item.Chain;
+            IsDiscount = item.IsDiscount;
+        }
+
         public int ItemId { get; set; }
         public string ItemNumber { get; set; }
         public string OptionCode { get; set; }

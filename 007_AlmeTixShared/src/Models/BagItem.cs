@@ -51,6 +51,12 @@ namespace AlmeTix.Shared.Services.Order
 
 		public double OriginalPrice { get; set; }
 
+		public bool IsMarkdownItem => OriginalPrice > Price;
+
+		public AlmeTix.Shared.Enumerations.MarkdownType MarkdownType { get; set; }
+
+		public bool IsPremiumBrand { get; set; }
+
 		public string ItemCategory { get; set; }
 
 		public string Brand { get; set; }

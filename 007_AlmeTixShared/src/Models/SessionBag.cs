@@ -28,6 +28,15 @@ namespace AlmeTix.Shared.Services.Order
         public int Version { get; set; }
         public string MultiBuyDescription { get; set; }
         public bool BagUpdateFailed { get; set; }
+        /// <summary>
+        /// Why the last bag update was refused (a collect-in-store item that could not be added),
+        /// empty when it went through.
+        /// </summary>
+        public string BagUpdateStatusMessage { get; set; }
+        /// <summary>
+        /// Free gift offers the bag's items could still qualify for.
+        /// </summary>
+        public IReadOnlyList<Promotion> PotentialFreeGiftPromotions { get; set; }
 
         /// <summary>
         /// Sets BagUpdateFailed only; nothing here clears it, so once set it stays true on this

@@ -17,9 +17,9 @@ public class AddedToBagMessage : ITinyMessage
 
     public SourceContextType Source { get; }
 
-    public AddedToBagMessage(bool success, IEnumerable<BagItem> bagItems, SourceContextType source = SourceContextType.UnknownSource)
+    public AddedToBagMessage(bool hasAddedToBag, IEnumerable<BagItem> bagItems, SourceContextType source = SourceContextType.UnknownSource)
     {
-        Success = success;
+        Success = hasAddedToBag;
         BagItems = bagItems;
         Source = source;
     }

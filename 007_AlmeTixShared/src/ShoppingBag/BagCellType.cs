@@ -26,5 +26,9 @@ public enum BagCellType
     CollectInStoreHeader,
     CollectInStoreItem,
     ApplePayExpressHeader,
-    CmsContent
+    CmsContent,
+    NextAdSkinnyBanner,
+    NextAdAdvertBanner,
+    RejectedFreeGiftItem,
+    Footer
 }

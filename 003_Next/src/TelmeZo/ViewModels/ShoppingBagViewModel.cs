@@ -1100,7 +1100,7 @@ namespace TelmeZo.ViewModels
 						ItemNumber = _itemCodeFormatProvider.RemoveDashesInItemCode(customItemModel.ItemId),
 						ItemName = "Giftcard",
 						OptionNumber = customItemModel.Option,
-						Price = customItemModel.Price,
+						Price = (double)customItemModel.Price,
 						Quantity = customItemModel.Qty
 					};
 					_exponeaTrackingService.TrackCartUpdateEvent("add_to_cart", new ExponeaProduct(bagItem, BagItems.Select((IShoppingBagItemViewModel x) => x.BagItem).ToList()));
@@ -1396,7 +1396,7 @@ namespace TelmeZo.ViewModels
 					{
 						text = brand + " " + text;
 					}
-					_messengerHub.PublishAsync(new NotificationAlertBoxMessage(NotificationMessagePosition.Position_Top, text));
+					_messengerHub.PublishAsync(new NotificationAlertBoxMessage(NotificationMessagePosition.Position_Top, text, NotificationMessageAction.RemovedFromBag));
 					StopTimerAction();
 				}
 				else
@@ -1491,7 +1491,7 @@ namespace TelmeZo.ViewModels
 			appSavedItem.ImageUrl = _akamaiImageryHelper.Resize(SaveForLaterBaseImageUrl(_itemCodeFormatProvider.RemoveDashesInItemCode(appSavedItem.ItemNumber)), 132);
 			// Moving an item to the bag goes through the same AddToBagMessage path as any other
 			// add, with quantity 1 and the SaveForLater source.
-			_messengerHub.PublishAsync(new AddToBagMessage(appSavedItem.ItemNumber, appSavedItem.OptionCode, isPersonalisedItem: false, 1, appSavedItem.LinkedItemNo, appSavedItem.LinkedOptionNo, SourceContextType.SaveForLater, null, appSavedItem.ItemUrl));
+			_messengerHub.PublishAsync(new AddToBagMessage(appSavedItem.ItemNumber, appSavedItem.OptionCode, openShoppingBag: false, 1, appSavedItem.LinkedItemNo, appSavedItem.LinkedOptionNo, SourceContextType.SaveForLater, null, appSavedItem.ItemUrl));
 		}
 
 		/// <summary>
@@ -1515,7 +1515,7 @@ namespace TelmeZo.ViewModels
 		public void NavigateToDepartmentLandingPage(int itemPosition)
 		{
 			string navigationUrlAt = GetNavigationUrlAt(itemPosition);
-			_messengerHub.PublishAsync(new CategorySelectedMessage(navigationUrlAt, SearchType.Department));
+			_messengerHub.PublishAsync(new CategorySelectedMessage(navigationUrlAt, SearchType.Category));
 		}
 
 		public string GetNavigationUrlAt(int itemPosition)
@@ -1569,14 +1569,14 @@ namespace TelmeZo.ViewModels
 			}
 			else if (isBrandedMarkdownItem)
 			{
-				ProductSelectedMessage message = new ProductSelectedMessage(null, bagItem.ItemNumber, null, null, null, null, null, null, SourceContextType.ShoppingBag, SearchType.Department, isBrandedMarkdownItem: true, isFromHistory: false, isFromRecommender: false, bagItem.Image);
+				ProductSelectedMessage message = new ProductSelectedMessage(null, bagItem.ItemNumber, null, null, null, null, null, null, SourceContextType.ShoppingBag, SearchType.Category, isBrandedMarkdownItem: true, isFromHistory: false, isFromRecommender: false, bagItem.Image);
 				_messengerHub.PublishAsync(message);
 			}
 			else
 			{
 				// In sale event mode, the zoom image is derived by replacing "ShoppingBag" with
 				// "IphoneZoom" in the bag image URL.
-				ProductSelectedMessage message2 = new ProductSelectedMessage(null, bagItem.ItemNumber, null, null, null, null, null, null, SourceContextType.ShoppingBag, SearchType.Department, isBrandedMarkdownItem: false, isFromHistory: false, isFromRecommender: false, _clientSession.IsSaleEventMode ? bagItem.Image.Replace("ShoppingBag", "IphoneZoom") : bagItem.Image);
+				ProductSelectedMessage message2 = new ProductSelectedMessage(null, bagItem.ItemNumber, null, null, null, null, null, null, SourceContextType.ShoppingBag, SearchType.Category, isBrandedMarkdownItem: false, isFromHistory: false, isFromRecommender: false, _clientSession.IsSaleEventMode ? bagItem.Image.Replace("ShoppingBag", "IphoneZoom") : bagItem.Image);
 				_messengerHub.PublishAsync(message2);
 			}
 		}
@@ -1907,7 +1907,7 @@ namespace TelmeZo.ViewModels
 				List<BagCellItem> list = new List<BagCellItem>();
 				if (!string.IsNullOrWhiteSpace(BannerUri) && !IsSaleEventMode)
 				{
-					list.Add(new BagCellItem(_translationProvider, BagCellType.MainBanner));
+					list.Add(new BagCellItem(_translationProvider, BagCellType.ImageBanner));
 				}
 				IReadOnlyList<IShoppingBagItemViewModel> bagItems = BagItems;
 				// Personalised items can trigger two rebuilt-bag notices: one for flowers, and one
@@ -1920,12 +1920,12 @@ namespace TelmeZo.ViewModels
 						select bi;
 					if (source.Any((IShoppingBagItemViewModel pbi) => pbi.BagItem?.CustomItemType == "Flowers"))
 					{
-						BagCellItem item = new BagCellItem(_translationProvider, BagCellType.Header, BagNotificationType.BagContainsRebuiltItemsFlowers);
+						BagCellItem item = new BagCellItem(_translationProvider, BagCellType.BagNotification, BagNotificationType.PersonalisedFlowers);
 						list.Add(item);
 					}
 					if (source.Any((IShoppingBagItemViewModel pbi) => !"Flowers".Equals(pbi.BagItem?.CustomItemType, StringComparison.CurrentCultureIgnoreCase) && !"AddOn".Equals(pbi.BagItem?.CustomItemType, StringComparison.CurrentCultureIgnoreCase)))
 					{
-						BagCellItem item2 = new BagCellItem(_translationProvider, BagCellType.Header, BagNotificationType.BagContainsRebuiltItems);
+						BagCellItem item2 = new BagCellItem(_translationProvider, BagCellType.BagNotification, BagNotificationType.PersonalisedGift);
 						list.Add(item2);
 					}
 					// This strips image personalisation fields and starts the flowers expiry
@@ -1934,24 +1934,24 @@ namespace TelmeZo.ViewModels
 				}
 				if (BagItems?.Any((IShoppingBagItemViewModel bi) => bi?.BagItem?.IsGiftCard == true) == true)
 				{
-					BagCellItem item3 = new BagCellItem(_translationProvider, BagCellType.Header, BagNotificationType.GiftCardDisclaimer);
+					BagCellItem item3 = new BagCellItem(_translationProvider, BagCellType.BagNotification, BagNotificationType.GiftCard);
 					list.Add(item3);
 				}
 				if (IsStaffDescrepancy)
 				{
-					BagCellItem item4 = new BagCellItem(_translationProvider, BagCellType.Header, BagNotificationType.StaffBagDescrepancyError);
+					BagCellItem item4 = new BagCellItem(_translationProvider, BagCellType.BagNotification, BagNotificationType.StaffDescrepancy);
 					_analyticsService.SendEventToFirebase("app_error", "error_type", "app_staff_bag_discrepancy");
 					list.Add(item4);
 				}
 				if (IsRegularDescrepancy)
 				{
-					BagCellItem item5 = new BagCellItem(_translationProvider, BagCellType.Header, BagNotificationType.BagDescrepancyError);
+					BagCellItem item5 = new BagCellItem(_translationProvider, BagCellType.BagNotification, BagNotificationType.Descrepancy);
 					_analyticsService.SendEventToFirebase("app_error", "error_type", "app_bag_discrepancy");
 					list.Add(item5);
 				}
 				if (_featureService.IsFeatureActive("applepayexpress") && BagItems.Count > 0 && !_clientSession.IsLoggedIn && !_clientSession.IsSoftLoggedIn)
 				{
-					list.Add(new BagCellItem(_translationProvider, BagCellType.AApServices));
+					list.Add(new BagCellItem(_translationProvider, BagCellType.ApplePayExpressHeader));
 				}
 				if (_featureService.IsFeatureActive("NextAds") && !IsSaleEventMode && !string.IsNullOrEmpty(_valueProvider.NextAdsPageId?.SkinnyAdsBagOsa) && BagItems.Count > 0)
 				{
@@ -1961,7 +1961,7 @@ namespace TelmeZo.ViewModels
 				AddCollectInStoreItemsToBagCellItems(list, BagItems);
 				if (_featureService.IsFeatureActive("PromotionalCode") && BagItems?.Count > 0)
 				{
-					list.Add(new BagCellItem(_translationProvider, BagCellType.PromotionalCodeEntry));
+					list.Add(new BagCellItem(_translationProvider, BagCellType.PromoCode));
 				}
 				if (_featureService.IsFeatureActive("OnScreenAdvertising") && GoogleAdLoaded && !IsSaleEventMode)
 				{
@@ -1981,7 +1981,7 @@ namespace TelmeZo.ViewModels
 					}
 					if (_featureService.IsFeatureActive("IntelRecsRibbons") && _recommendationLists?.Count > 0 && !IsSaleEventMode)
 					{
-						list.AddRange(RecommendationLists?.Select((MonetateRecommendationList rf) => new BagCellItem(_translationProvider, BagCellType.PanelsSlider)
+						list.AddRange(RecommendationLists?.Select((MonetateRecommendationList rf) => new BagCellItem(_translationProvider, BagCellType.Recommendations)
 						{
 							RecommendationFeed = rf
 						}));
@@ -1994,11 +1994,11 @@ namespace TelmeZo.ViewModels
 						{
 							savedItem.ImageUrl = _akamaiImageryHelper.Resize(SaveForLaterBaseImageUrl(_itemCodeFormatProvider.RemoveDashesInItemCode(savedItem.ItemNumber)), 132);
 						});
-						list.AddRange(SavedItems?.Select((AppSavedItem si) => new BagCellItem(_translationProvider, BagCellType.SavedFoLater)
+						list.AddRange(SavedItems?.Select((AppSavedItem si) => new BagCellItem(_translationProvider, BagCellType.SavedItem)
 						{
 							SavedDataItem = si
 						}) ?? new List<BagCellItem>());
-						list.Add(new BagCellItem(_translationProvider, BagCellType.SavedForLaterFooter));
+						list.Add(new BagCellItem(_translationProvider, BagCellType.SaveForLaterFooter));
 						if (SavedItems?.Count > 0)
 						{
 							flag = false;
@@ -2036,7 +2036,7 @@ namespace TelmeZo.ViewModels
 				// e-voucher, then plain item when nothing matched.
 				if (item.BagItem.IsFreeGiftItem)
 				{
-					bagCellItem = ((!item.BagItem.Rejected) ? new BagCellItem(_translationProvider, BagCellType.FreeGiftItem)
+					bagCellItem = ((!item.BagItem.Rejected) ? new BagCellItem(_translationProvider, BagCellType.GiftItem)
 					{
 						BagItemViewModel = (ShoppingBagItemViewModel)item
 					} : new BagCellItem(_translationProvider, BagCellType.RejectedFreeGiftItem)
@@ -2046,7 +2046,7 @@ namespace TelmeZo.ViewModels
 				}
 				if ((item.BagItem.CustomItemType?.Equals("Addon", StringComparison.OrdinalIgnoreCase) ?? false) || (item.BagItem.CustomItemType?.Equals("Flowers", StringComparison.OrdinalIgnoreCase) ?? false))
 				{
-					bagCellItem = new BagCellItem(_translationProvider, BagCellType.PersonalisedItemChild)
+					bagCellItem = new BagCellItem(_translationProvider, BagCellType.FlowerItem)
 					{
 						BagItemViewModel = (ShoppingBagItemViewModel)item
 					};
@@ -2060,14 +2060,14 @@ namespace TelmeZo.ViewModels
 				}
 				if (_valueProvider.EvoucherPublicationCodes?.Contains(item.BagItem?.PublicationCode) ?? false)
 				{
-					bagCellItem = new BagCellItem(_translationProvider, BagCellType.Evoucher)
+					bagCellItem = new BagCellItem(_translationProvider, BagCellType.EvoucherItem)
 					{
 						BagItemViewModel = (ShoppingBagItemViewModel)item
 					};
 				}
 				if (bagCellItem == null)
 				{
-					bagCellItem = new BagCellItem(_translationProvider, BagCellType.Item)
+					bagCellItem = new BagCellItem(_translationProvider, BagCellType.BagItem)
 					{
 						BagItemViewModel = (ShoppingBagItemViewModel)item
 					};
@@ -2105,7 +2105,7 @@ namespace TelmeZo.ViewModels
 				ShoppingBagItemViewModel shoppingBagItemViewModel = item.FirstOrDefault() as ShoppingBagItemViewModel;
 				if (shoppingBagItemViewModel != null)
 				{
-					tableViewItems.Add(new BagCellItem(_translationProvider, BagCellType.CollectInStoreCollectSectionHeader)
+					tableViewItems.Add(new BagCellItem(_translationProvider, BagCellType.CollectInStoreHeader)
 					{
 						BagItemViewModel = shoppingBagItemViewModel
 					});
@@ -2114,7 +2114,7 @@ namespace TelmeZo.ViewModels
 						ShoppingBagItemViewModel shoppingBagItemViewModel2 = item2 as ShoppingBagItemViewModel;
 						if (shoppingBagItemViewModel2 != null)
 						{
-							BagCellItem item3 = new BagCellItem(_translationProvider, BagCellType.CollectInStoreCollectItem)
+							BagCellItem item3 = new BagCellItem(_translationProvider, BagCellType.CollectInStoreItem)
 							{
 								BagItemViewModel = shoppingBagItemViewModel2
 							};

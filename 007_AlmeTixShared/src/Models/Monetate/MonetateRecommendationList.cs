@@ -7,6 +7,24 @@ namespace AlmeTix.Shared.Models.Monetate
     /// </summary>
     public class MonetateRecommendationList
     {
+        /// <summary>
+        /// Two lists are the same when they have the same title and the same items, by item number,
+        /// in the same order.
+        /// </summary>
+        public static IEqualityComparer<MonetateRecommendationList> EqualityComparer { get; } = new ContentComparer();
+
+        private class ContentComparer : IEqualityComparer<MonetateRecommendationList>
+        {
+            public bool Equals(MonetateRecommendationList x, MonetateRecommendationList y) =>
+                ReferenceEquals(x, y) || (x != null && y != null
+                    && x.Title?.text == y.Title?.text && x.Title?.component == y.Title?.component
+                    && System.Linq.Enumerable.SequenceEqual(
+                        System.Linq.Enumerable.Select(x.Items ?? new List<MonetateProductFeed>(), i => i?.ItemNumber),
+                        System.Linq.Enumerable.Select(y.Items ?? new List<MonetateProductFeed>(), i => i?.ItemNumber)));
+
+            public int GetHashCode(MonetateRecommendationList obj) => (obj?.Title?.text ?? string.Empty).GetHashCode();
+        }
+
         public MonetateTitle Title { get; set; }
         public List<MonetateProductFeed> Items { get; set; } = new List<MonetateProductFeed>();
         public string Url { get; set; }

@@ -15,6 +15,8 @@ namespace AlmeTix.Shared.Models.PersonalisedItems
         public bool ItemAddedIntoShoppingBag { get; set; }
         public string PrintJobRef { get; set; }
         public decimal Price { get; set; }
+        public decimal OriginalPrice { get; set; }
+        public bool IsMarkdownItem => OriginalPrice > Price;
 
         public string ImageUrl { get; set; }
 

@@ -76,6 +76,7 @@ namespace AlmeTix.Shared.Providers.Interfaces
 		string ListName { get; }
 		string OriginalPrice { get; }
 		string MarkdownItem { get; }
+		string MarkdownType { get; }
 		string Action { get; }
 		string ItemPressHold { get; }
 		string StockStatus { get; }
