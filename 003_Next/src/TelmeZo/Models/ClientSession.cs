@@ -41,6 +41,11 @@ namespace TelmeZo.Models
     {
         public static ClientSession Current { get; private set; }
 
+        /// <summary>
+        /// Branch's logged-in state: set when a web page signs the customer in.
+        /// </summary>
+        public static bool BranchLoggedInState { get; set; }
+
         public event PropertyChangedEventHandler PropertyChanged;
         public event PropertyChangedEventHandler CurrentSessionPropertyChanged;
 

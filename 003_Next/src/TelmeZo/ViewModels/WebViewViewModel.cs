@@ -268,7 +268,7 @@ public class WebViewViewModel : BaseViewModel
         }
         else
         {
-          _messageHub.PublishMessage(new AnalyticsMessage(screenName, null));
+          _messageHub.PublishMessage(new AnalyticsMessage(screenName));
         }
       }
     }
