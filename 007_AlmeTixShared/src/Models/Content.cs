@@ -12,6 +12,10 @@ namespace AlmeTix.Shared.Models
         public ShotMedia Media { get; set; }
         public ProductStyle Style { get; set; }
         /// <summary>
+        /// The colour shown, with the options (sizes) it can be bought in.
+        /// </summary>
+        public ItemOptionInfo Colour { get; set; }
+        /// <summary>
         /// The catalogue's hierarchy down to the product's spreads and shots.
         /// </summary>
         public List<ContentDepartment> Departments { get; set; }

@@ -6,5 +6,10 @@ namespace AlmeTix.Shared.Models
     public class PremiumBrand
     {
         public string StorefrontPageId { get; set; }
+        public string BrandName { get; set; }
+        /// <summary>
+        /// The brand's own hosted site, shown for its storefront pages.
+        /// </summary>
+        public string HostedSiteUrl { get; set; }
     }
 }

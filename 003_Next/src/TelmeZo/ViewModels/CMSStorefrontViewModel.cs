@@ -205,14 +205,14 @@ namespace TelmeZo.ViewModels
             var navigationUrlType = _navigationUrlParserService.GetNavigationUrlType(url);
             switch (navigationUrlType)
             {
-                case NavigationUrlType.CategoryCMS:
-                    var categoryCmsUrl = _cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.CategoryCms);
+                case NavigationUrlType.ProductListPageCategory:
+                    var categoryCmsUrl = _cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.Category);
                     StorefrontListener.HandleCategoryLink(categoryCmsUrl);
                     break;
                 case NavigationUrlType.BrandsAZ:
                     StorefrontListener.HandleBrandsAZLink(url);
                     break;
-                case NavigationUrlType.Storefront:
+                case NavigationUrlType.CMSStorefront:
                     var cmsStorefrontUrl = _cmsUrlProvider.GetCMSStorefront(url);
                     StorefrontListener.HandleStorefrontLink(cmsStorefrontUrl);
                     _analyticsService.SendEventToFirebase("webview", "storefront", cmsStorefrontUrl);
@@ -223,7 +223,7 @@ namespace TelmeZo.ViewModels
                 case NavigationUrlType.ExternalWeb:
                     StorefrontListener.HandleExternalWeb(url);
                     break;
-                case NavigationUrlType.Homepage:
+                case NavigationUrlType.HomePage:
                     StorefrontListener.HandleHomepage(url);
                     break;
                 case NavigationUrlType.MyAccount:
@@ -235,39 +235,39 @@ namespace TelmeZo.ViewModels
                 case NavigationUrlType.ProductDetailsPage:
                     StorefrontListener.HandleProductDetailsPageLink(url);
                     break;
-                case NavigationUrlType.EvoucherProductDetailsPage:
+                case NavigationUrlType.Evouchers:
                     StorefrontListener.HandleEvouchersProductDetailsPageLink(url);
                     break;
-                case NavigationUrlType.ExactKeywordSearch:
-                    var cmsKeywordSearchUri = _cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.KeywordSearch);
+                case NavigationUrlType.ProductListPageKeyword:
+                    var cmsKeywordSearchUri = _cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.Keyword);
                     StorefrontListener.HandleKeywordSearch(cmsKeywordSearchUri);
                     break;
                 case NavigationUrlType.Telephone:
                     StorefrontListener.HandleTelephone(url);
                     break;
-                // The plain and "Active" sale variants map to the same clearance search type for
-                // each gender.
-                case NavigationUrlType.MensSaleClearance:
-                case NavigationUrlType.MensSaleClearanceActive:
-                    StorefrontListener.HandleSaleClearanceLink(_cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.MensSaleClearance));
+                // Sale and clearance lists, by category or keyword, open through the sale and
+                // clearance link handler with the list's search type.
+                case NavigationUrlType.ProductListPageSaleCategory:
+                case NavigationUrlType.ProductListPageSaleKeyword:
+                    StorefrontListener.HandleSaleClearanceLink(_cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.SaleCategory));
                     break;
-                case NavigationUrlType.WomensSaleClearance:
-                case NavigationUrlType.WomensSaleClearanceActive:
-                    StorefrontListener.HandleSaleClearanceLink(_cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.WomensSaleClearance));
+                case NavigationUrlType.ProductListPageClearanceCategory:
+                case NavigationUrlType.ProductListPageClearanceKeyword:
+                    StorefrontListener.HandleSaleClearanceLink(_cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.ClearanceCategory));
                     break;
-                case NavigationUrlType.HelpLink:
+                case NavigationUrlType.Help:
                     StorefrontListener.HandleHelpLink(url);
                     break;
-                case NavigationUrlType.ViewBag:
+                case NavigationUrlType.ShoppingBag:
                     ViewBag();
                     break;
                 case NavigationUrlType.Checkout:
                     Checkout();
                     break;
-                case NavigationUrlType.CmsStorefrontSofasProductDetailsPageLink:
+                case NavigationUrlType.SofasChairs:
                     CmsStorefrontSofasProductDetailsPageLink(url);
                     break;
-                case NavigationUrlType.GiftCardProductDetailsPage:
+                case NavigationUrlType.GiftCards:
                     StorefrontListener.HandleGiftCardsProductDetailsPageLink(url);
                     break;
                 case NavigationUrlType.AddToBag:
@@ -387,7 +387,7 @@ namespace TelmeZo.ViewModels
             var messenger = Ioc.Default.GetRequiredService<ITinyMessengerHub>();
             // These resolves discard their results. They only require the services to be
             // registered.
-            Ioc.Default.GetRequiredService<IExponeaTrackingService>();
+            Ioc.Default.GetRequiredService<AlmeTix.Shared.Infrastructure.IExponeaTrackingService>();
             Ioc.Default.GetRequiredService<IAnalyticsService>();
 
             if (!string.IsNullOrEmpty(itemNumber))
