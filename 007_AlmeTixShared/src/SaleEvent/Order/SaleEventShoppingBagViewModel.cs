@@ -82,7 +82,7 @@ namespace AlmeTix.Shared.SaleEvent.Order
                         CurrencySymbol = _clientSession.CurrentSession.Bag.CurrencySymbol,
                         FinalOrderValue = 0.0,
                         ItemCount = 0,
-                        Items = SaleEventBagItems?.Select(sebi => sebi.BagItem).ToList() ?? Array.Empty<MobileShoppingBagItem>(),
+                        Items = SaleEventBagItems?.Select(sebi => sebi.BagItem).ToList() ?? new List<MobileShoppingBagItem>(),
                     };
                 }
                 return;
@@ -116,7 +116,7 @@ namespace AlmeTix.Shared.SaleEvent.Order
                     Description = i.ItemDescription,
                     SizeDescription = _clientSession.IsSaleEventMode ? i.ItemOptions?.Find(o => o.OptionNumber == i.OptionNumber)?.OptionDescription ?? i.SizeCode : i.SizeCode,
                     IsSalePrice = true,
-                    Image = FixSofaImageUrl(i.Image)
+                    Image = FixSofaImageUrl(i.ImageURL)
                 };
 
                 item.Editing = false;
@@ -124,7 +124,7 @@ namespace AlmeTix.Shared.SaleEvent.Order
                 item.SelectedQuantity = i.Quantity;
                 // The quantity picker always offers 1 to 9, whatever QuantityList says.
                 item.AvailableQuantities = Enumerable.Range(1, 9).ToArray();
-                item.AvailableOptions = i.ItemOptions?.ConvertAll(io => new ItemInfoOption(_translationProvider, _clientSession)
+                item.AvailableOptions = i.ItemOptions?.ConvertAll(io => new ItemInfoOption
                 {
                     Name = io.OptionDescription,
                     OptionNumber = io.SizeCode
@@ -142,9 +142,9 @@ namespace AlmeTix.Shared.SaleEvent.Order
                     Name = _clientSession.CurrentSession.Bag.Name,
                     Currency = _clientSession.CurrentSession.Bag.Currency,
                     CurrencySymbol = _clientSession.CurrentSession.Bag.CurrencySymbol,
-                    FinalOrderValue = (double)(ssbResponse.BasketItems?.Where(bi => bi.StockStatus != 3).Sum(bi => bi.Price * bi.Quantity) ?? decimal.Zero),
-                    ItemCount = ssbResponse.BasketItems?.Where(bi => bi.StockStatus != 3).Sum(bi => bi.Quantity) ?? 0,
-                    Items = SaleEventBagItems?.Select(sebi => sebi.BagItem).ToList() ?? Array.Empty<MobileShoppingBagItem>(),
+                    FinalOrderValue = (double)(ssbResponse.BasketItems?.Where(bi => (int)bi.StockStatus != 3).Sum(bi => bi.Price * bi.Quantity) ?? decimal.Zero),
+                    ItemCount = ssbResponse.BasketItems?.Where(bi => (int)bi.StockStatus != 3).Sum(bi => bi.Quantity) ?? 0,
+                    Items = SaleEventBagItems?.Select(sebi => sebi.BagItem).ToList() ?? new List<MobileShoppingBagItem>(),
                 };
             }
         }
