@@ -11,4 +11,10 @@ public static class FeatureServiceExtensions
     /// </summary>
     public static bool IsOnlyOfflineFavouritesFeatureActive(this IFeatureService featureService) =>
         featureService.IsFeatureActive(FeatureConstants.OfflineFavourites);
+
+    /// <summary>
+    /// Favourites are offered when either the favourites feature or offline favourites is on.
+    /// </summary>
+    public static bool IsAnyFavouritesFeatureActive(this IFeatureService featureService) =>
+        featureService.IsFeatureActive(FeatureConstants.Favourites) || featureService.IsOnlyOfflineFavouritesFeatureActive();
 }

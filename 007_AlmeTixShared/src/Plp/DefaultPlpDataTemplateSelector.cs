@@ -6,7 +6,7 @@ using Xamarin.Forms;
 namespace AlmeTix.Shared.Plp
 {
     public class DefaultPlpDataTemplateSelector<T> : DataTemplateSelector, IPlpDataTemplateSelector
-        where T : IPlpItemView
+        where T : class, IPlpItemView
     {
         private DataTemplate LoadingTemplateTwoPane { get; }
         private DataTemplate LoadingTemplateThreePane { get; }

@@ -1,4 +1,5 @@
 using AlmeTix.Shared.AddToBagNotification;
+using AlmeTix.Shared.DependencyInjection;
 using AlmeTix.Shared.Forms;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
@@ -9,13 +10,15 @@ namespace AlmeTix.Shared.SaleEvent.WishList
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class WishListPage : ContentPage
     {
+        private WishListViewModel ViewModel { get; }
+
         public WishListPage()
         {
             InitializeComponent();
 
             // An empty back-button title leaves only the arrow on the next page pushed from here.
             NavigationPage.SetBackButtonTitle(this, string.Empty);
-            ViewModel = new WishListViewModel();
+            ViewModel = Ioc.Default.Construct<WishListViewModel>();
             // The item template's RelativeSource bindings look up an ancestor of type
             // WishListViewModel, so the binding context must be that type.
             BindingContext = ViewModel;

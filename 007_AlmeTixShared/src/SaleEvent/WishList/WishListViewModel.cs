@@ -287,7 +287,7 @@ namespace AlmeTix.Shared.SaleEvent.WishList
             void sizeSelected(ItemInfoOption selectedSize) => SetActiveOption(wishListItem, selectedSize);
             void clickOption(LaunchSizeSelectorMessage.AddToBagOptions addToBagOptions) => AddToBag(wishListItem);
 
-            var message = new LaunchSizeSelectorMessage(sizeSelected, clickOption, isSelectOnly: false, isFromOOS: false, wishListItem.Name, itemOptions: wishListItem.ItemOptions, isSaleEventFilter: true);
+            var message = new LaunchSizeSelectorMessage(sizeSelected, clickOption, isSideAddToBagClicked: false, hasSizeGuide: false, wishListItem.Name, productItemInfoOptions: wishListItem.ItemOptions);
             _messenger.PublishAsync(message);
             SendActionEventToFirebase(wishListItem.ItemNumber, "size_selector_open");
         }
