@@ -2,7 +2,10 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using CommunityToolkit.Mvvm.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection;
+using TinyMessenger;
 using AlmeTix.Shared.Enumerations;
+using AlmeTix.Shared.Messages;
+using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.ShoppingList;
 using AlmeTix.Shared.Models.ShoppingLists;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
@@ -53,5 +56,17 @@ namespace AlmeTix.Shared.ViewModels.ShoppingListViewModels
             => await TrackingService.RemoveShoppingListItem(ShoppingListType, listId, item.ItemNumber, optionCode) != null;
 
         protected Task<List<ShoppingListMetaData>> RetrieveShoppingListMetaData() => TrackingService.GetAllListsMetaData();
+
+        /// <summary>
+        /// Opens the item's product page from the list, carrying the tapped picture to it.
+        /// </summary>
+        public static void NavigateToSelectedItem(string itemNumber, TransitionImageData imageViewMetaData)
+            => Ioc.Default.GetRequiredService<ITinyMessengerHub>().PublishAsync(new ProductSelectedMessage(itemNumber, itemNumber, source: SourceContextType.FavouritesPage, imageViewMetaData: imageViewMetaData));
+
+        /// <summary>
+        /// An item saved with a linked item (a configured product) opens its page without a picture.
+        /// </summary>
+        public static void NavigateToSelectedConfigurableItem(string itemNumber)
+            => Ioc.Default.GetRequiredService<ITinyMessengerHub>().PublishAsync(new ProductSelectedMessage(itemNumber, itemNumber, source: SourceContextType.FavouritesPage));
     }
 }
