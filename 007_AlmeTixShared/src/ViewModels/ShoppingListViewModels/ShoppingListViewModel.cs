@@ -25,7 +25,7 @@ namespace AlmeTix.Shared.ViewModels.ShoppingListViewModels
 
         protected abstract ShoppingListType ShoppingListType { get; }
 
-        protected int ActiveShoppingList { get; set; }
+        public int ActiveShoppingList { get; protected set; }
 
         protected abstract void SetShoppingList(ShoppingListResult shoppingListResult);
 
@@ -56,6 +56,12 @@ namespace AlmeTix.Shared.ViewModels.ShoppingListViewModels
             => await TrackingService.RemoveShoppingListItem(ShoppingListType, listId, item.ItemNumber, optionCode) != null;
 
         protected Task<List<ShoppingListMetaData>> RetrieveShoppingListMetaData() => TrackingService.GetAllListsMetaData();
+
+        /// <summary>
+        /// Has the API drop the list's invalid items and keeps the list it gives back.
+        /// </summary>
+        public async Task PurgeShoppingList(ShoppingListType shoppingListType, int listId)
+            => SetShoppingList(await TrackingService.PurgeShoppingList(shoppingListType, listId));
 
         /// <summary>
         /// Opens the item's product page from the list, carrying the tapped picture to it.
