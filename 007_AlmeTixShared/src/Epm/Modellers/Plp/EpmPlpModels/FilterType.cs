@@ -17,6 +17,8 @@ namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
         Feat,
         Filter,
         Price,
-        Link
+        Link,
+        Range,
+        Category
     }
 }

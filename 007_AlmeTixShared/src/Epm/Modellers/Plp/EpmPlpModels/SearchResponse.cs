@@ -11,5 +11,7 @@ namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
         public string Title { get; set; }
         public string RedirectUrl { get; set; }
         public List<SearchItem> Items { get; set; } = new List<SearchItem>();
+        public List<Filter> Filters { get; set; } = new List<Filter>();
+        public Sorting Sorting { get; set; }
     }
 }
