@@ -84,6 +84,15 @@ namespace AlmeTix.Shared.GiftCards
             _stringProvider = stringProvider;
             _postCodeService = postCodeService;
             FindPostcodeEnabled = true;
+            // ConfirmButtonEnabled is raised whenever a field's validity changes; the confirm
+            // command then asks CanConfirm again, so the button bound to it follows.
+            PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(ConfirmButtonEnabled))
+                {
+                    _confirmCommand?.NotifyCanExecuteChanged();
+                }
+            };
         }
 
         private void InitializeValidation()
