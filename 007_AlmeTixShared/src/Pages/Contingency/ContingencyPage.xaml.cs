@@ -73,6 +73,8 @@ namespace AlmeTix.Shared.Pages.Contingency
                 case ContingencyState.NoInternet:
                     _currentContent = new NoInternetContentView();
                     break;
+                // A contingency forced by the content config shows the outage notice.
+                case ContingencyState.ForcedContingency:
                 case ContingencyState.FullOutage:
                     _currentContent = new FullOutageContentView();
                     break;
