@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using AlmeTix.Shared.Controls;
 using Xamarin.Forms;
 
 namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
@@ -28,7 +29,7 @@ namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
 
 				var teaserLayout = new CmsStackLayout();
 				teaserLayout.SetBinding(View.MarginProperty, nameof(MultiTeaserViewModel.Margin));
-				teaserLayout.SetBinding(Layout.PaddingProperty, nameof(MultiTeaserViewModel.Padding));
+				teaserLayout.SetBinding(Xamarin.Forms.Layout.PaddingProperty, nameof(MultiTeaserViewModel.Padding));
 				teaserLayout.SetBinding(CmsStackLayout.HorizontalSpacingProperty, nameof(MultiTeaserViewModel.HorizontalSpacing));
 				teaserLayout.SetBinding(CmsStackLayout.ColumnWidthPercentagesProperty, new Binding(
 					nameof(MultiTeaserViewModel.VariableWidthValue),
@@ -41,24 +42,6 @@ namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
 
 				return container;
 			});
-		}
-
-		/// <summary>
-		/// Looks in this view's resources first, then the application's. A missing key throws
-		/// KeyNotFoundException, so a wrong key fails when the template is inflated rather than
-		/// yielding null.
-		/// </summary>
-		object FindResource(string key)
-		{
-			if (Resources != null && Resources.TryGetValue(key, out var value))
-			{
-				return value;
-			}
-			if (Application.Current?.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-			{
-				return value;
-			}
-			throw new KeyNotFoundException($"StaticResource not found for key {key}");
 		}
 	}
 }
