@@ -16,17 +16,11 @@ using AlmeTix.Shared.Constants;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
 using AlmeTix.Shared.Infrastructure;
-using AlmeTix.Shared.Logging;
-using AlmeTix.Shared.Models.ClickAndCollect;
-using AlmeTix.Shared.Models.ClientSession;
-using AlmeTix.Shared.Models.Epm;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
-using AlmeTix.Shared.Providers.Utilities;
 using AlmeTix.Shared.SaleEvent.Search;
 using SearchResponse = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels.SearchResponse;
-using AlmeTix.Shared.StockFilters;
 using EnrichedFiltersResponse = AlmeTix.Shared.Models.EnrichedFiltersResponse;
 using SearchCategoryThumbnail = AlmeTix.Shared.Models.SearchCategoryThumbnail;
 

@@ -15,7 +15,6 @@ using AlmeTix.Shared;
 using AlmeTix.Shared.Epm;
 using AlmeTix.Shared.Epm.Modellers.Plp;
 using AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
-using AlmeTix.Shared.Epm.Modellers.Search;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Epm.RealtimeServices.RealtimeIngressService;
 using AlmeTix.Shared.Extensions;
@@ -37,6 +36,8 @@ using AlmeTix.Shared.ViewModels.Interfaces;
 using AlmeTix.Shared.Services.Interfaces;
 using TelmeZo.Enumerations;
 using TelmeZo.Extensions;
+using SearchItem = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels.SearchItem;
+using SearchResponse = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels.SearchResponse;
 
 namespace TelmeZo.ViewModels
 {
