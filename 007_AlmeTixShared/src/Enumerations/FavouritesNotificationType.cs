@@ -10,5 +10,18 @@ namespace AlmeTix.Shared.Enumerations
         ExceededNotification,
         SignInNotification,
         FavouritesContent,
+
+        // The rows the favourites page and its adapter name: a favourite (ItemCell, or
+        // NoNotification for a row without a notice) and the notices above the list.
+        NoNotification,
+        ItemCell,
+        NoFavouritesWhenViewDidLoad,
+        LoggedOutFavouritesNotSynced,
+        InvalidItemsInFavourites,
+        FavouritesExceeded,
+        ItemsExceeded,
+        ItemsSoldSeparately,
+        OutOfStockItem,
+        ConfirmEditsQuestion,
     }
 }

@@ -1,4 +1,5 @@
 using AlmeTix.Shared;
+using AlmeTix.Shared.ViewModels;
 using AlmeTix.Shared.ViewModels.ShoppingListViewModels;
 using TelmeZo.Extensions;
 using AlmeTix.Shared.Models.ShoppingList;
