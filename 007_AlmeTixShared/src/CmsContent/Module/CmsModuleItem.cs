@@ -43,9 +43,9 @@ namespace AlmeTix.Shared.CmsContent.Module
             AspectRatio = aspectRatio;
             CallToActionLabel = callToAction;
             CallToActionDisabled = callToActionDisabled;
-            TitleStyle = titleStyle;
-            KickerStyle = kickerStyle;
-            AriaLabel = ariaLabel;
+            TitleTextStyling = titleStyle;
+            KickerTextStyling = kickerStyle;
+            AccessibilityText = ariaLabel;
             ItalicKeyword = italicKeyword;
             IsNextAds = isNextAds;
             ExternalId = externalId;
@@ -75,9 +75,9 @@ namespace AlmeTix.Shared.CmsContent.Module
         /// </summary>
         public bool CallToActionVisible => !CallToActionDisabled && !string.IsNullOrEmpty(CallToActionLabel);
 
-        public CmsTextStyle TitleStyle { get; }
-        public CmsTextStyle KickerStyle { get; }
-        public string AriaLabel { get; }
+        public CmsTextStyle TitleTextStyling { get; }
+        public CmsTextStyle KickerTextStyling { get; }
+        public string AccessibilityText { get; }
         public string ItalicKeyword { get; }
         public bool IsNextAds { get; }
         public string ExternalId { get; }

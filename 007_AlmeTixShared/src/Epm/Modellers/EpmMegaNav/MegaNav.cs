@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using AlmeTix.Shared.Models;
+
 namespace AlmeTix.Shared.Epm.Modellers.EpmMegaNav
 {
     /// <summary>
@@ -6,5 +9,6 @@ namespace AlmeTix.Shared.Epm.Modellers.EpmMegaNav
     /// </summary>
     public class MegaNav
     {
+        public List<Department> Departments { get; set; }
     }
 }
