@@ -124,6 +124,12 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.StoreLocatorHeaderButtonSelected, GetStoreLocatorHeaderButtonSelectedStyle() },
                 { ControlStyleIds.StoreLocatorLocateMeButton, GetStoreLocatorLocateMeButtonStyle() },
                 { ControlStyleIds.StoreLocatorStoreNameLabel, GetStoreLocatorStoreNameLabelStyle() },
+                { ControlStyleIds.ContingencyTitleLarge, GetContingencyTitleLargeLabelStyle() },
+                { ControlStyleIds.ContingencyTitle, GetContingencyTitleLabelStyle() },
+                { ControlStyleIds.ContingencyParagraph1, GetContingencyParagraph1LabelStyle() },
+                { ControlStyleIds.ContingencyParagraph1Medium, GetContingencyParagraph1MediumLabelStyle() },
+                { ControlStyleIds.ContingencyParagraph2, GetContingencyParagraph2LabelStyle() },
+                { ControlStyleIds.ContingencyFooterText, GetContingencyFooterLabelStyle() },
             };
         }
 

@@ -702,6 +702,18 @@ public static class ControlStyleIds
 
     public const string PrimaryPushButton = nameof(PrimaryPushButton);
 
+    public const string ContingencyTitleLarge = nameof(ContingencyTitleLarge);
+
+    public const string ContingencyTitle = nameof(ContingencyTitle);
+
+    public const string ContingencyParagraph1 = nameof(ContingencyParagraph1);
+
+    public const string ContingencyParagraph1Medium = nameof(ContingencyParagraph1Medium);
+
+    public const string ContingencyParagraph2 = nameof(ContingencyParagraph2);
+
+    public const string ContingencyFooterText = nameof(ContingencyFooterText);
+
     /// <summary>
     /// This is the SaleEvent form of PrimaryPushButton, kept under a separate key.
     /// </summary>
