@@ -336,7 +336,7 @@ namespace AlmeTix.Shared.GiftCards
             };
             // Two-way binding to the page's binding context, not the row's own, so the row's
             // padding follows SafeAreaPadding wherever this grid sits.
-            rowGrid.SetBinding(Layout.PaddingProperty, new Binding("BindingContext.SafeAreaPadding", BindingMode.TwoWay, source: this));
+            rowGrid.SetBinding(Xamarin.Forms.Layout.PaddingProperty, new Binding("BindingContext.SafeAreaPadding", BindingMode.TwoWay, source: this));
             var toggleTap = new TapGestureRecognizer();
             // Both option rows bind the same toggle command, so tapping either row goes through
             // one command.

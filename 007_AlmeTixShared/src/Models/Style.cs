@@ -37,6 +37,8 @@ namespace AlmeTix.Shared.Models
         public string Price { get; set; }
         public string ShortDescription { get; set; }
         public List<SubStyle> SubStyle { get; set; }
+        public GiftCardDeliveryOptions DeliveryOptions { get; set; }
+        public List<System.DateTime> ExcludedDeliveryDates { get; set; }
         public string Target { get; set; }
         public string FitLabel { get; set; }
         public ShotMedia Media { get; set; }
