@@ -1,0 +1,35 @@
+using AlmeTix.Shared.CmsStorefront;
+using AlmeTix.Shared.Controls;
+using Xamarin.Forms;
+
+namespace AlmeTix.Shared.CmsControl
+{
+    /// <summary>
+    /// The view of a CmsContentViewModel: its storefront modules stacked as on the home page. The
+    /// height it is laid out at goes back to the view model.
+    /// </summary>
+    public class CmsContentView : ContentView
+    {
+        public CmsContentView()
+        {
+            var modules = new CmsStorefrontStackLayout
+            {
+                ItemTemplateSelector = new CmsStorefrontDataTemplateSelector(),
+            };
+            modules.SetBinding(CmsStorefrontStackLayout.ItemsSourceProperty, nameof(CmsContentViewModel.CmsStorefrontViewModels));
+            Content = new MeasuredFormsContent
+            {
+                Content = new StackLayout { Spacing = 16, VerticalOptions = LayoutOptions.Start, Children = { modules } },
+            };
+        }
+
+        protected override void OnSizeAllocated(double width, double height)
+        {
+            base.OnSizeAllocated(width, height);
+            if (BindingContext is CmsContentViewModel viewModel)
+            {
+                viewModel.Height = height;
+            }
+        }
+    }
+}
