@@ -5,10 +5,10 @@ using Xamarin.Forms;
 namespace AlmeTix.Shared.CmsControl
 {
     /// <summary>
-    /// The view of a CmsContentViewModel: its storefront modules stacked as on the home page. The
-    /// height it is laid out at goes back to the view model.
+    /// The page of a CmsContentViewModel (a page, as the fragment provider hosts it): its storefront
+    /// modules stacked as on the home page. The height it is laid out at goes back to the view model.
     /// </summary>
-    public class CmsContentView : ContentView
+    public class CmsContentView : ContentPage
     {
         public CmsContentView()
         {
