@@ -10,7 +10,6 @@ namespace AlmeTix.Shared.DependencyInjection
         /// parameters of their types, the rest come from the service provider.
         /// </summary>
         public static T Construct<T>(this IServiceProvider serviceProvider, params object[] parameters)
-            where T : class
         {
             return ActivatorUtilities.CreateInstance<T>(serviceProvider, parameters);
         }
