@@ -103,7 +103,7 @@ namespace AlmeTix.Shared.SizeSelector
             set => SetProperty(ref _shouldChangeGuideVisibility, value);
         }
 
-        public string MainHeaderText => _translationProvider.Translate(IsSizingGuideOpen ? "Sizing Guide" : "Choose Size");
+        public string MainHeaderText => _translationProvider.Translate(IsSizingGuideOpen ? "Sizing Guide" : IsGiftCard ? "Choose Value" : "Choose Size");
 
         public string GuideButtonText => _translationProvider.Translate("View Sizing Guide");
 
@@ -163,6 +163,7 @@ namespace AlmeTix.Shared.SizeSelector
             SizingGuideVisibility = sizeGuide;
             IsGiftCard = isGiftCard;
             IsPremiumBrand = isPremiumBrand;
+            OnPropertyChanged(nameof(MainHeaderText));
 
             options ??= Array.Empty<ItemInfoOption>();
             // Prices are shown beside the sizes only when the sizes are priced differently.
@@ -197,7 +198,7 @@ namespace AlmeTix.Shared.SizeSelector
             foreach (var option in SizeOptions)
                 option.IsSelected = option == SelectedSizeOption;
 
-            if (SelectedSizeOption is null)
+            if (SelectedSizeOption is null || !SelectedSizeOption.IsEnabled)
                 return;
 
             _analytics.SendEventToFirebase(AnalyticsConstants.SizeSelector.Category, AnalyticsConstants.SizeSelector.ParameterSizeSelect, SelectedSizeOption.Text);
