@@ -16,6 +16,13 @@ namespace AlmeTix.Shared.Enumerations
         AltItemZoom,
         Item_Product,
         Item_Zoom,
-        Item_Thumbnail
+        Item_Thumbnail,
+        ThumbnailView,
+        ThumbColorBg,
+        full,
+        thumb,
+        Main,
+        Search,
+        Swatch
     }
 }

@@ -49,6 +49,14 @@ namespace AlmeTix.Shared.Services.Order
 
 		public double Price { get; set; }
 
+		public double OriginalPrice { get; set; }
+
+		public bool IsMarkdownItem => OriginalPrice > Price;
+
+		public AlmeTix.Shared.Enumerations.MarkdownType MarkdownType { get; set; }
+
+		public bool IsPremiumBrand { get; set; }
+
 		public string ItemCategory { get; set; }
 
 		public string Brand { get; set; }

@@ -9,11 +9,13 @@ namespace AlmeTix.Shared.Models
     public class SearchResponse
     {
         public Search Search { get; set; }
+        public Currency Currency { get; set; }
     }
 
     public class Search
     {
         public SearchResults SearchResults { get; set; }
+        public SearchSearchConfiguration SearchConfig { get; set; }
         public List<SearchFilter> SearchFilter { get; set; }
     }
 
