@@ -192,6 +192,7 @@ namespace Android.Content
         public string DataHost { get; set; }
         public string[] DataSchemes { get; set; }
         public string[] DataHosts { get; set; }
+        public string[] DataPaths { get; set; }
         public bool AutoVerify { get; set; }
         public string Label { get; set; }
         public int Priority { get; set; }
