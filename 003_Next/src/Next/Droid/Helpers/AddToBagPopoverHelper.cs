@@ -96,7 +96,7 @@ namespace Next.Droid.Helpers
 
                             TextView notiAddedLabel = layout.FindViewById<TextView>(Resource.Id.bagNotification_addedLabel);
                             notiAddedLabel.Text = notiAddedLabel.Text.Translate();
-                            _labelStyleApplicator.ApplyStyle(notiAddedLabel, LabelStyle.BagNotificationItemAddedLabel);
+                            _labelStyleApplicator.ApplyStyle(notiAddedLabel, ControlStyleIds.BagNotificationItemAddedLabel);
 
                             Button notiViewBagButton = layout.FindViewById<Button>(Resource.Id.bagNotification_viewBagButton);
                             notiViewBagButton.Translate();
@@ -164,7 +164,7 @@ namespace Next.Droid.Helpers
         private void SetupBrandedMarkdown(View layout)
         {
             var bagItemSaleLabel = layout.FindViewById<TextView>(Resource.Id.BagNotificationItemSaleLabel);
-            _labelStyleApplicator.ApplyStyle(bagItemSaleLabel, LabelStyle.BagNotificationPriceLabel);
+            _labelStyleApplicator.ApplyStyle(bagItemSaleLabel, ControlStyleIds.BagNotificationPriceLabel);
             bagItemSaleLabel.Visibility = ViewStates.Visible;
             bagItemSaleLabel.Text = "Offer".Translate();
             bagItemSaleLabel.SetTextColor(_colorResources.BrandedMarkdownColor.ToAndroid());
@@ -173,7 +173,7 @@ namespace Next.Droid.Helpers
         private void SetupSaleEventText(View layout)
         {
             var bagItemSaleLabel = layout.FindViewById<TextView>(Resource.Id.bagNotification_saleLabel);
-            _labelStyleApplicator.ApplyStyle(bagItemSaleLabel, LabelStyle.BagNotificationPriceLabel);
+            _labelStyleApplicator.ApplyStyle(bagItemSaleLabel, ControlStyleIds.BagNotificationPriceLabel);
             bagItemSaleLabel.Visibility = ViewStates.Visible;
             bagItemSaleLabel.Text = _translationProvider.Translate("Sale Price");
             bagItemSaleLabel.SetTextColor(_colorResources.OtherSaleColor.ToAndroid());
@@ -182,7 +182,7 @@ namespace Next.Droid.Helpers
         private void SetupPrice(View layout, ShoppingBagItemViewModel bagItem)
         {
             TextView notiItemPrice = layout.FindViewById<TextView>(Resource.Id.bagNotification_itemPriceLabel);
-            _labelStyleApplicator.ApplyStyle(notiItemPrice, LabelStyle.BagNotificationPriceLabel);
+            _labelStyleApplicator.ApplyStyle(notiItemPrice, ControlStyleIds.BagNotificationPriceLabel);
 
             // A null price relies on FormattedPrice's own handling, and any null result is shown
             // as an empty string.
@@ -202,10 +202,10 @@ namespace Next.Droid.Helpers
         private void SetupItemInfoBackground(View layout)
         {
             LinearLayout itemInfoView = layout.FindViewById<LinearLayout>(Resource.Id.bag_item_info_view);
-            _viewStyleApplicator.ApplyStyle(itemInfoView, ViewStyle.BagItemInfoView);
+            _viewStyleApplicator.ApplyStyle(itemInfoView, ControlStyleIds.BagItemInfoView);
 
             LinearLayout popupView = layout.FindViewById<LinearLayout>(Resource.Id.bag_notification_view);
-            _viewStyleApplicator.ApplyStyle(popupView, ViewStyle.BagNotificationView);
+            _viewStyleApplicator.ApplyStyle(popupView, ControlStyleIds.BagNotificationView);
         }
 
         private void SetupTitleAndBrand(View layout, ShoppingBagItemViewModel bagItem)
@@ -220,20 +220,20 @@ namespace Next.Droid.Helpers
             if (_valueProvider.ShowBrandLabelOnAddToBagPopup)
             {
                 itemBrand.Text = !string.IsNullOrEmpty(bagItem?.BagItem?.ItemBrand) ? bagItem?.BagItem?.ItemBrand : string.Empty;
-                _labelStyleApplicator.ApplyStyle(itemBrand, LabelStyle.BagNotificationBrandLabel);
+                _labelStyleApplicator.ApplyStyle(itemBrand, ControlStyleIds.BagNotificationBrandLabel);
             }
             else
             {
                 itemBrand.Visibility = ViewStates.Gone;
             }
 
-            _labelStyleApplicator.ApplyStyle(itemTitle, LabelStyle.BagNotificationTitleLabel);
+            _labelStyleApplicator.ApplyStyle(itemTitle, ControlStyleIds.BagNotificationTitleLabel);
         }
 
         private void SetupSizeText(View layout, ShoppingBagItemViewModel bagItem)
         {
             TextView notiItemSize = layout.FindViewById<TextView>(Resource.Id.bagNotification_itemSizeLabel);
-            _labelStyleApplicator.ApplyStyle(notiItemSize, LabelStyle.BagNotificationDetailLabel);
+            _labelStyleApplicator.ApplyStyle(notiItemSize, ControlStyleIds.BagNotificationDetailLabel);
             notiItemSize.Text = ("Size".Translate()) + ": " + (bagItem?.BagItem?.SizeDescription ?? string.Empty);
         }
 
@@ -269,7 +269,7 @@ namespace Next.Droid.Helpers
         private void SetupViewBagButton(View layout, PopupWindow addToBagPopup)
         {
             Button notiViewBagButton = layout.FindViewById<Button>(Resource.Id.bagNotification_viewBagButton);
-            _buttonStyleApplicator.ApplyStyle(notiViewBagButton, ButtonStyle.BagNotificationViewBagButton);
+            _buttonStyleApplicator.ApplyStyle(notiViewBagButton, ControlStyleIds.BagNotificationViewBagButton);
             notiViewBagButton.Click += (s, ev) =>
             {
                 // Analytics
@@ -308,7 +308,7 @@ namespace Next.Droid.Helpers
         private void SetupCheckoutButton(View layout, PopupWindow addToBagPopup)
         {
             Button checkoutButton = layout.FindViewById<Button>(Resource.Id.bagNotification_checkoutButton);
-            _buttonStyleApplicator.ApplyStyle(checkoutButton, ButtonStyle.PrimaryPushButton);
+            _buttonStyleApplicator.ApplyStyle(checkoutButton, ControlStyleIds.PrimaryPushButton);
             checkoutButton.Translate();
 
             // Checkout is dimmed to half opacity and disabled when the bag has no quantity.
@@ -392,8 +392,8 @@ namespace Next.Droid.Helpers
 
                 flowersNoticeText.Text = _translationProvider.Translate("We'll hold your flowers order for 30 minutes");
 
-                _labelStyleApplicator.ApplyStyle(flowersNoticeText, LabelStyle.BagNotificationDetailLabel);
-                _labelStyleApplicator.ApplyStyle(withAddonText, LabelStyle.BagNotificationDetailLabel);
+                _labelStyleApplicator.ApplyStyle(flowersNoticeText, ControlStyleIds.BagNotificationDetailLabel);
+                _labelStyleApplicator.ApplyStyle(withAddonText, ControlStyleIds.BagNotificationDetailLabel);
             }
             else
             {

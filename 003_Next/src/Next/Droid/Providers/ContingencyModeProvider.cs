@@ -30,7 +30,7 @@ namespace Next.Droid.Providers
             _fragmentProvider = fragmentProvider;
             // Static event holds a reference to this provider until Dispose unsubscribes; each
             // resumed screen re-checks whether the notice should show or hide.
-            Platform.ActivityStateChanged += Platform_ActivityStateChanged;
+            Xamarin.Essentials.Platform.ActivityStateChanged += Platform_ActivityStateChanged;
         }
         #endregion
 
@@ -61,7 +61,7 @@ namespace Next.Droid.Providers
         /// </summary>
         private static AppCompatActivity GetActivity()
         {
-            if (!(Platform.CurrentActivity is AppCompatActivity activity))
+            if (!(Xamarin.Essentials.Platform.CurrentActivity is AppCompatActivity activity))
                 return null;
 
             if ((activity.IsFinishing) || (activity.IsDestroyed))
@@ -153,7 +153,7 @@ namespace Next.Droid.Providers
             {
                 if (disposing)
                 {
-                    Platform.ActivityStateChanged -= Platform_ActivityStateChanged;
+                    Xamarin.Essentials.Platform.ActivityStateChanged -= Platform_ActivityStateChanged;
                 }
 
                 _disposedValue = true;

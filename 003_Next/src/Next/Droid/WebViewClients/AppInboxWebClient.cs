@@ -44,7 +44,7 @@ namespace Next.Droid.WebViewClients
 					{
 						if (!string.IsNullOrWhiteSpace(deepLink))
 						{
-							_ = _messengerHub.PublishAsync(new DeepLinkMessage(deepLink, NavigationUrlType.Navigation));
+							_ = _messengerHub.PublishAsync(new DeepLinkMessage(deepLink, NavigationUrlType.Unknown));
 						}
 					}
 				});

@@ -189,7 +189,7 @@ namespace Next.Droid.Fragments.AppInbox
                 if (!string.IsNullOrWhiteSpace(url))
                 {
                     // The returned task is not awaited.
-                    _messengerHub.PublishAsync(new DeepLinkMessage(url, NavigationUrlParser.NavigationUrlType.External));
+                    _messengerHub.PublishAsync(new DeepLinkMessage(url, NavigationUrlParser.NavigationUrlType.ExternalWeb));
                 }
             }
         }
