@@ -23,5 +23,7 @@ namespace AlmeTix.Shared.Enumerations
         Promotion = 14,
         SaleEventKeyword,
         SaleEventCategory,
+        Discover,
+        Advertising,
     }
 }
