@@ -12,6 +12,11 @@ namespace AlmeTix.Shared.Enumerations
         StoreLocator,
         Favourites,
         Bag,
-        MyAccount
+        MyAccount,
+        Home,
+        Menu,
+        LingeriePass,
+        VisualSearch,
+        NoNavBar
     }
 }

@@ -306,11 +306,11 @@ namespace Next.Droid.Activities.Start
                             // has run.
                             Task.Run(async () => 
                             {
-                                if (_activeFragmentNavigationController.TabType != ValvaVexTab.ValvaVexLingerie)
+                                if (_activeFragmentNavigationController.TabType != ValvaVexTab.LingeriePass)
                                 {
                                     RunOnUiThread(() =>
                                     {
-                                        SwitchTab(ValvaVexTab.ValvaVexLingerie);
+                                        SwitchTab(ValvaVexTab.LingeriePass);
                                     });
                                 }
 

@@ -179,7 +179,7 @@ namespace Next.Droid.Activities.Start
         {
             RunOnUiThread(() =>
             {
-                SwitchTab(ValvaVexTab.FavouritesTab);
+                SwitchTab(ValvaVexTab.Favourites);
             });
         }
 
@@ -408,7 +408,7 @@ namespace Next.Droid.Activities.Start
 
                 RunOnUiThread(() =>
                 {
-                    SwitchTab(ValvaVexTab.MyAccountTab);
+                    SwitchTab(ValvaVexTab.MyAccount);
                 });
             }
             else if (_activeFragmentNavigationController.CurrentVisibleFragment is MyAccountWebFragment)
@@ -426,7 +426,7 @@ namespace Next.Droid.Activities.Start
 
         public void ReloadMyAccount()
         {
-            _fragmentNavigationControllers.FirstOrDefault(fnc => fnc.TabType == ValvaVexTab.MyAccountTab)?.CreateRootFragment();
+            _fragmentNavigationControllers.FirstOrDefault(fnc => fnc.TabType == ValvaVexTab.MyAccount)?.CreateRootFragment();
         }
 
         private async Task<RedirectData> TransferSessionRequest()
@@ -500,7 +500,7 @@ namespace Next.Droid.Activities.Start
                     MessengerHub.PublishAsync(new NavigationHighlightMessage(null));
                 }
 
-                SwitchTab(ValvaVexTab.HomeTab);
+                SwitchTab(ValvaVexTab.Home);
                 _toolbarController?.UpdateBrariTraButtonVisibility(true);
                 SynchroniseToolbarAndMegaNavForCurrentVisibleFragment();
                 ToggleAdTrayVisibility(_activeFragmentNavigationController.CurrentVisibleFragment);
@@ -743,7 +743,7 @@ namespace Next.Droid.Activities.Start
                 // The account fragment is removed before switching to the bag tab, so it cannot
                 // remain stacked over the bag.
                 RemoveFragmentFromView("MyAccountFragment");
-                SwitchTab(ValvaVexTab.ShoppingBagTab);
+                SwitchTab(ValvaVexTab.Bag);
                 if (ShoppingBagViewModel != null)
                 {
                     ShoppingBagViewModel.ScrollItem = message.Item;

@@ -444,7 +444,7 @@ namespace Next.Droid.Activities.Start
                 {
                     SetMenuItemContentDescription(menuItem, _translationProvider.Translate("Account"));
                     _fragmentNavigationControllers.Add(
-                        new FragmentNavigationController<MyAccountWebFragment>(ValvaVexTab.Account,
+                        new FragmentNavigationController<MyAccountWebFragment>(ValvaVexTab.MyAccount,
                                                                 viewPort,
                                                                 menuItem));
 
@@ -457,7 +457,7 @@ namespace Next.Droid.Activities.Start
                 {
                     SetMenuItemContentDescription(menuItem, _translationProvider.Translate("Bag"));
                     _fragmentNavigationControllers.Add(
-                        new FragmentNavigationController<ShoppingBagPhoneFragment>(ValvaVexTab.ShoppingBag,
+                        new FragmentNavigationController<ShoppingBagPhoneFragment>(ValvaVexTab.Bag,
                                                                 viewPort,
                                                                 menuItem,
                                                                 true));

@@ -449,7 +449,7 @@ namespace Next.Droid.Fragments.Common
 
             // With the tab bar, Continue Shopping switches to the home tab instead of going back.
             if (_featureService.IsFeatureActive("AndroidTabBar"))
-                (Activity as StartTabbedActivity)?.SwitchTab(ValvaVexTab.HomeTab);
+                (Activity as StartTabbedActivity)?.SwitchTab(ValvaVexTab.Home);
             else
                 Activity.OnBackPressed();
         }

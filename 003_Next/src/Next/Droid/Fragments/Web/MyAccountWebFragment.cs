@@ -46,7 +46,7 @@ namespace Next.Droid.Fragments.Web
             // class both use it.
             Title = _clientSession.IsLoggedIn ? _translationProvider.Translate("My Account") : _translationProvider.Translate("Sign In");
 
-            if (Activity is StartTabbedActivity tabbedActivity && tabbedActivity.GetActiveTab() == ValvaVexTab.Account)
+            if (Activity is StartTabbedActivity tabbedActivity && tabbedActivity.GetActiveTab() == ValvaVexTab.MyAccount)
             {
                 SynchroniseToolbarAndMegaNav();
                 UpdateToolbar(Title);
