@@ -70,7 +70,6 @@ using AlmeTix.Droid.Models;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers.Interfaces;
 using AndroidX.RecyclerView.Widget;
-using Prisatix.Xamarin.Agent.Mobilecrash;
 using AlmeTix.Shared.Messages.Personalisation;
 using Next.Droid.Fragments.PersonalisedPortal;
 using MessageBoxResult = AlmeTix.Shared.Models.MessageBoxResult;

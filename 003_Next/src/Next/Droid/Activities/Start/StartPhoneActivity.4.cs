@@ -29,6 +29,7 @@ using Next.Droid.Fragments;
 using Next.Droid.Fragments.BrariTra;
 using Next.Droid.Fragments.Phone;
 using Xamarin.Forms.Platform.Android;
+using View = Android.Views.View;
 using AndroidToggle = AndroidX.AppCompat.Widget.SwitchCompat;
 using AndroidX.DrawerLayout.Widget;
 using TelmeZo.Enumerations.Braritra;

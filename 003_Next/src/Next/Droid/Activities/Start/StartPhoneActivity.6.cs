@@ -729,7 +729,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
         LaunchNewSizingGuide(sizingGuide, message.ItemCode, !(sizingGuide?.Valid ?? false));
     }
 
-    private async Task<SizingGuide?> FetchSizingGuide(AlmeTix.Shared.Messages.SizingGuideSelectedMessage message)
+    private async Task<AlmeTix.Shared.Models.SizeGuide.SizingGuide?> FetchSizingGuide(AlmeTix.Shared.Messages.SizingGuideSelectedMessage message)
     {
         return await _catalogueService.GetSizingGuide(message.ItemCode);
     }
@@ -759,7 +759,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
         }
     }
 
-    private void LaunchNewSizingGuide(SizingGuide? result, string itemNumber, bool error = false)
+    private void LaunchNewSizingGuide(AlmeTix.Shared.Models.SizeGuide.SizingGuide? result, string itemNumber, bool error = false)
     {
         var fragment = _sizingGuideFragmentFactory.GetSizingGuideFragment(result, itemNumber, error);
         Navigate(fragment, true, false, "PhoneSizingGuideFragment");

@@ -93,7 +93,6 @@ using AlmeTix.Shared.Messages.Bag.Messages;
 using AlmeTix.Shared.Messages.BizRules;
 using AlmeTix.Shared.Messages.BizRules.Messages;
 using AlmeTix.Shared.Messages.Payment;
-using AlmeTix.Shared.Models.Content.AppContent;
 using AlmeTix.Shared.Models.Styles;
 using AlmeTix.Shared.PlatformServices;
 using AlmeTix.Shared.Services.CmsUrl;

@@ -5,7 +5,6 @@ using AlmeTix.Android;
 using AndroidX.Fragment.App;
 using AndroidX.Navigation;
 using AndroidX.Navigation.Fragment;
-using Prisatix.Xamarin.Agent;
 using Next.Android.WebClient.Stubs.ValvaVex.Core;
 using Next.Droid.Adapters.Favourites.Phone;
 using Next.Droid.Common;

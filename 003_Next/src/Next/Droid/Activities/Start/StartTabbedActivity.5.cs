@@ -261,12 +261,12 @@ namespace Next.Droid.Activities.Start
         /// </summary>
         private async void LaunchNewFallbackToError(SizingGuideSelectedMessage message)
         {
-            SizingGuide result = await FetchSizingGuide(message);
+            AlmeTix.Shared.Models.SizeGuide.SizingGuide result = await FetchSizingGuide(message);
             // A null result counts as invalid, which makes the error flag true.
             LaunchNewSizingGuide(result, message.ItemCode, !(result?.Valid ?? false));
         }
 
-        private async Task<SizingGuide> FetchSizingGuide(SizingGuideSelectedMessage message) => await _catalogueService.GetSizingGuide(message.ItemCode);
+        private async Task<AlmeTix.Shared.Models.SizeGuide.SizingGuide> FetchSizingGuide(SizingGuideSelectedMessage message) => await _catalogueService.GetSizingGuide(message.ItemCode);
 
         private void LaunchLegacySizingGuide(SizingGuideSelectedMessage obj)
         {
@@ -296,7 +296,7 @@ namespace Next.Droid.Activities.Start
             SizingGuideAnalytics.TrackSizeGuideOpen(_analyticsService);
         }
 
-        private void LaunchNewSizingGuide(SizingGuide result, string itemNumber, bool error = false)
+        private void LaunchNewSizingGuide(AlmeTix.Shared.Models.SizeGuide.SizingGuide result, string itemNumber, bool error = false)
         {
             var sizingGuideFragment = _sizingGuideFragmentFactory.GetSizingGuideFragment(result, itemNumber, error);
             Navigate(sizingGuideFragment, true, false, "PhoneSizingGuideFragment", true);
@@ -314,7 +314,7 @@ namespace Next.Droid.Activities.Start
         private async void LaunchNewFallbackToLegacy(SizingGuideSelectedMessage message)
         {
             // Any exception from this await escapes an async void method and is not caught here.
-            SizingGuide result = await _catalogueService.GetSizingGuide(message.ItemCode);
+            AlmeTix.Shared.Models.SizeGuide.SizingGuide result = await _catalogueService.GetSizingGuide(message.ItemCode);
             if (result?.Valid ?? false)
             {
                 LaunchNewSizingGuide(result, message.ItemCode);

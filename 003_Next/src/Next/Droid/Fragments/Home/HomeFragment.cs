@@ -78,6 +78,7 @@ using AlmeTix.Shared.Providers.SupportProviders;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.SaleEvent.Admin;
 using AlmeTix.Shared.SaleEvent.Banners;
+using IBannerService = AlmeTix.Shared.SaleEvent.Banners.IBannerService;
 using AlmeTix.Shared.Services;
 using AlmeTix.Shared.Services.CmsUrl;
 using AlmeTix.Shared.Services.HapticFeedback;
