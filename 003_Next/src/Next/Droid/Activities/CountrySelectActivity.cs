@@ -463,11 +463,11 @@ namespace Next.Droid.Activities
 
             switch (_valueProvider.ForceSupportedOrientations)
             {
-                case (AlmeTix.Shared.Enumerations.ForceOrientation.All):
+                case (AlmeTix.Shared.Enumerations.ForceOrientation.None):
                     return ScreenOrientation.FullUser;
-                case (AlmeTix.Shared.Enumerations.ForceOrientation.Portrait):
+                case (AlmeTix.Shared.Enumerations.ForceOrientation.ForcePortrait):
                     return ScreenOrientation.Portrait;
-                case (AlmeTix.Shared.Enumerations.ForceOrientation.Device):
+                case (AlmeTix.Shared.Enumerations.ForceOrientation.ForcePortraitPhoneOnly):
                     return isTablet.Contains("Tablet", StringComparison.OrdinalIgnoreCase)
                         ? ScreenOrientation.FullUser
                         : ScreenOrientation.Portrait;

@@ -579,13 +579,13 @@ namespace Next.Droid.Activities.Start
             var pseOrientation = _valueProvider.ForceSupportedOrientations;
             switch (pseOrientation)
             {
-                case ForceOrientation.Both:
+                case ForceOrientation.None:
                     AppOrientation = ScreenOrientation.FullSensor;
                     break;
-                case ForceOrientation.Portrait:
+                case ForceOrientation.ForcePortrait:
                     AppOrientation = ScreenOrientation.Portrait;
                     break;
-                case ForceOrientation.Default:
+                case ForceOrientation.ForcePortraitPhoneOnly:
                     AppOrientation = device.Contains("Tablet", StringComparison.OrdinalIgnoreCase) ? ScreenOrientation.FullSensor : ScreenOrientation.Portrait;
                     break;
             }
@@ -645,7 +645,7 @@ namespace Next.Droid.Activities.Start
             // Listeners are held through weak references, so subscribers that are not removed do
             // not keep this activity alive.
             _weakEventManager.RaiseEvent(this, new ConfigurationChangedEventArgs(newConfig), nameof(ConfigurationChanged));
-            if (_valueProvider.ForceSupportedOrientations != ForceOrientation.Default)
+            if (_valueProvider.ForceSupportedOrientations != ForceOrientation.ForcePortraitPhoneOnly)
             {
                 AnalyticsService.TrackDeviceOrientation(false);
             }
