@@ -46,7 +46,7 @@ namespace Next.Droid.Activities.Start
 
             // While contingency mode is in any state other than None, deep links are only logged
             // and never routed, so no page message is published.
-            if (_contingencyModeProvider.Value.State is not ContingencyState.None)
+            if (_contingencyModeProvider.Value.State is not ContingencyState.NoIssue)
             {
                 SendDeepLinkEventToFirebase(message, "contingency_mode");
                 return;
@@ -304,10 +304,10 @@ namespace Next.Droid.Activities.Start
 
             switch (obj.MessageType)
             {
-                case AnalyticsMessageType.ScreenName:
+                case AnalyticsMessageType.TrackScreenName:
                     AnalyticsService.TrackScreenName(obj.ScreenClass, obj.ScreenName, obj.Attributes);
                     break;
-                case AnalyticsMessageType.UserProperty:
+                case AnalyticsMessageType.TrackUserProperty:
                     AnalyticsService.SetFirebaseUserProperty(obj.UserPropertyKey, obj.UserPropertyValue);
                     break;
             }

@@ -87,7 +87,7 @@ namespace Next.Droid.Activities.Start
 
                 case NavigationDrawerMenuItem.ItemId.MyAccount:
                     overlayLayout.AddView(nextLoadingSpinner);
-                    MessengerHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.ShowMyAccount));
+                    MessengerHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Open));
                     AnalyticsService.SendEventToFirebase("header", "nav_quicklink_name", "my account");
                     break;
 
@@ -708,7 +708,7 @@ namespace Next.Droid.Activities.Start
 
         protected void MyAccountMessageReceived(MyAccountMessage message)
         {
-            if (message.Instruction == MyAccountMessageInstruction.ShowMyAccount)
+            if (message.Instruction == MyAccountMessageInstruction.Open)
             {
                 LoadMyAccountAsync(message).FireAndForget(tag: "MyAccountMessageReceived");
             }
@@ -720,7 +720,7 @@ namespace Next.Droid.Activities.Start
         }
         private void OrderTrackingMessageReceived(OrderTrackingMessage message)
         {
-            LoadMyAccountAsync(new MyAccountMessage(MyAccountMessageInstruction.ShowMyAccount) { TargetUrl = _clientSession.OrderTrackingTargetUrl() }).FireAndForget(tag: "OrderTrackingMessageReceived");
+            LoadMyAccountAsync(new MyAccountMessage(MyAccountMessageInstruction.Open) { TargetUrl = _clientSession.OrderTrackingTargetUrl() }).FireAndForget(tag: "OrderTrackingMessageReceived");
         }
         private async Task LoadMyAccountAsync(MyAccountMessage message)
         {

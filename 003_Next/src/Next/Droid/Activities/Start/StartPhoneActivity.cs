@@ -293,7 +293,7 @@ namespace Next.Droid.Activities.Start
 
             // The bag drawer on the end side can still be open after a stop, so its contents are
             // reloaded here, but only outside contingency mode.
-            if (drawerLayout.IsDrawerOpen (GravityCompat.End) && _contingencyModeProvider.Value.State  == ContingencyState.NotInContingency)    
+            if (drawerLayout.IsDrawerOpen (GravityCompat.End) && _contingencyModeProvider.Value.State  == ContingencyState.NoIssue)    
             {
                 shoppingBagPhoneFragment.InitShoppingBag(false);
             }
@@ -552,7 +552,7 @@ namespace Next.Droid.Activities.Start
                 CanShowContingency = true;
             }
 
-            if (_contingencyModeProvider.Value.State != ContingencyState.NotInContingency)
+            if (_contingencyModeProvider.Value.State != ContingencyState.NoIssue)
             {
                 _contingencyModeProvider.Value.ShowOrHideIfNeeded();
             }

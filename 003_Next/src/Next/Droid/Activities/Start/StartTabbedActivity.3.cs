@@ -100,7 +100,7 @@ namespace Next.Droid.Activities.Start
         {
             // While contingency mode is active no deep link is followed; only the event is logged,
             // with destination "contingency_mode".
-            if (_contingencyModeProvider.Value.State != ContingencyState.None)
+            if (_contingencyModeProvider.Value.State != ContingencyState.NoIssue)
             {
                 SendDeepLinkEventToFirebase(message, "contingency_mode");
                 return;
@@ -377,7 +377,7 @@ namespace Next.Droid.Activities.Start
 
         private void BranchDeepLinkMessageRecieved(BranchDeepLinkMessage message)
         {
-            if (_contingencyModeProvider.Value.State != ContingencyState.None)
+            if (_contingencyModeProvider.Value.State != ContingencyState.NoIssue)
             {
                 return;
             }
@@ -420,11 +420,11 @@ namespace Next.Droid.Activities.Start
 
             switch (obj.MessageType)
             {
-                case AnalyticsMessageType.ScreenEvent:
+                case AnalyticsMessageType.TrackScreenName:
                     _analyticsService.TrackScreenName(obj.ScreenClass, obj.ScreenName, obj.Attributes);
                     break;
 
-                case AnalyticsMessageType.FirebaseUserProperty:
+                case AnalyticsMessageType.TrackUserProperty:
                     _analyticsService.SetFirebaseUserProperty(obj.UserPropertyKey, obj.UserPropertyValue);
                     break;
             }

@@ -400,7 +400,7 @@ namespace Next.Droid.Activities.Start
             // Showing the account page requests a webview reload and keeps any follow-on message
             // until after login. Otherwise, if the account web fragment is already on screen, it
             // is refreshed. In any other case the handler goes back one step.
-            if (message.Instruction == MyAccountMessageInstruction.ShowMyAccountPage)
+            if (message.Instruction == MyAccountMessageInstruction.Open)
             {
                 _shouldReloadWebview = true;
                 _pendingAccountPostLoginMessage = message.FollowOnEventMessage;

@@ -170,7 +170,7 @@ namespace Next.Droid.Activities.Start
                     imageFilePath = await VisualSearchImageUtility.ProcessAndSaveImageForVisualSearch(fileResult);
                     await Task.Delay(50);
                     break;
-                case VisualSearchSourceType.Gallery:
+                case VisualSearchSourceType.Photos:
                     await _essentials.InvokeOnMainThreadAsync(async () =>
                     {
                         try

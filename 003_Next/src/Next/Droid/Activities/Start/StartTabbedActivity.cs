@@ -556,7 +556,7 @@ namespace Next.Droid.Activities.Start
             await ShoppingBagViewModel?.InitAsync();
 
             CanShowContingency = true;
-            if (_contingencyModeProvider.Value.State != ContingencyState.Normal)
+            if (_contingencyModeProvider.Value.State != ContingencyState.NoIssue)
             {
                 _contingencyModeProvider.Value.ShowOrHideIfNeeded();
             }
