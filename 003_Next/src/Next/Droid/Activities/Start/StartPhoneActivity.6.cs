@@ -706,13 +706,13 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
             // still cleared.
             switch (message.Visibility)
             {
-                case SizingGuideVisibility.FeatureActiveButFallback:
+                case SizingGuideVisibility.ShowBoth:
                     LaunchNewFallbackToLegacy(message);
                     break;
-                case SizingGuideVisibility.LegacyVisible:
+                case SizingGuideVisibility.ShowLegacy:
                     LaunchLegacySizingGuide(message);
                     break;
-                case SizingGuideVisibility.FeatureActiveButInvalid:
+                case SizingGuideVisibility.ShowNewDesign:
                     LaunchNewFallbackToError(message);
                     break;
             }

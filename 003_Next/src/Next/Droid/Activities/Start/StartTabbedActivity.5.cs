@@ -238,13 +238,13 @@ namespace Next.Droid.Activities.Start
             {
                 switch (message.Visibility)
                 {
-                    case SizingGuideVisibility.Hidden:
+                    case SizingGuideVisibility.ShowBoth:
                         LaunchNewFallbackToLegacy(message);
                         break;
-                    case SizingGuideVisibility.Visible:
+                    case SizingGuideVisibility.ShowLegacy:
                         LaunchLegacySizingGuide(message);
                         break;
-                    case SizingGuideVisibility.FallbackToError:
+                    case SizingGuideVisibility.ShowNewDesign:
                         LaunchNewFallbackToError(message);
                         break;
                 }

@@ -990,7 +990,7 @@ namespace Next.Droid.Fragments.Common
             // are off screen return null and are skipped.
             for (int x = 0; x < ViewModel.BagTableViewItems?.Count; x++)
             {
-                if (ViewModel.BagTableViewItems[x].Type == BagCellType.ShoppingBagItem)
+                if (ViewModel.BagTableViewItems[x].Type == BagCellType.BagItem)
                     (_bagItemsRecyclerView.FindViewHolderForLayoutPosition(x) as ShoppingBagPhoneItemViewHolder)
                         ?.TurnOffEditMode();
             }
