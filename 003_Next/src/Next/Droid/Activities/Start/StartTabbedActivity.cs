@@ -31,6 +31,7 @@ using Next.Droid.Fragments.SizingGuide;
 using Next.Droid.Fragments.KeywordSearch;
 using Next.Droid.Fragments.Web;
 using Next.Droid.Fragments.BarcodeScanner;
+using Next.Droid.Dialogs.Favourites;
 using Next.Droid.Fragments;
 using Next.Droid.Fragments.CMSStorefront;
 using Next.Droid.Fragments.NewMenuLayout;
