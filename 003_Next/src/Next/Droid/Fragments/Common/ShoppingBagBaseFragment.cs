@@ -28,7 +28,6 @@ using AlmeTix.Shared.Services.Order;
 using AlmeTix.Shared.ViewModels;
 using Next.Droid.Activities.Start;
 using Next.Droid.Helpers;
-using TelmeZo = TelmeZo;
 using Object = Java.Lang.Object;
 
 namespace Next.Droid.Fragments.Common
