@@ -41,7 +41,7 @@ namespace Next.Droid.Fragments.BrariTra
     /// Shows the BrariTra card rotated to landscape with a QR code. When the card is unavailable or
     /// expired, or the credit is zero, it switches to an error panel with a dial or payment link.
     /// </summary>
-    public class CardFragment : FragmentsBase.BaseViewModelFragment<Shared.ViewModels.Braritra.BrariTraCardViewModel>, View.IOnClickListener
+    public class CardFragment : BaseViewModelFragment<BrariTraCardViewModel>, View.IOnClickListener
     {
         #region Declarations
 
