@@ -132,11 +132,6 @@ namespace Next.Droid.Activities.Start
               Exported = true,
               ConfigurationChanges =
                   ConfigChanges.Orientation | ConfigChanges.ScreenSize | ConfigChanges.LayoutDirection)]
-    [IntentFilter(new[] { Intent.ActionView },
-                  DataScheme = "nxt",
-                  DataHost = "phone",
-                  DataPaths = new[] { "/home", "/account", "/continueshopping" },
-                  Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable })]
     public partial class StartPhoneActivity : StartBaseActivity, IToolbarUIController, View.IOnClickListener
     {
         #region Fields
