@@ -29,7 +29,7 @@ namespace AlmeTix.Shared.BloomreachPixel
         public string ProductSKU { get; set; }
         public string Category { get; set; }
         public string CategoryID { get; set; }
-        public string Bag { get; set; }
+        public AlmeTix.Shared.Services.Order.SessionBag Bag { get; set; }
         public string OrderID { get; set; }
     }
 
