@@ -93,7 +93,6 @@ using AlmeTix.Shared.Messages.Bag.Messages;
 using AlmeTix.Shared.Messages.BizRules;
 using AlmeTix.Shared.Messages.BizRules.Messages;
 using AlmeTix.Shared.Messages.Payment;
-using AlmeTix.Shared.Models.Content.AppContent;
 using AlmeTix.Shared.Models.Styles;
 using AlmeTix.Shared.PlatformServices;
 using AlmeTix.Shared.Services.CmsUrl;
@@ -133,11 +132,6 @@ namespace Next.Droid.Activities.Start
               Exported = true,
               ConfigurationChanges =
                   ConfigChanges.Orientation | ConfigChanges.ScreenSize | ConfigChanges.LayoutDirection)]
-    [IntentFilter(new[] { Intent.ActionView },
-                  DataScheme = "nxt",
-                  DataHost = "phone",
-                  DataPaths = new[] { "/home", "/account", "/continueshopping" },
-                  Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable })]
     public partial class StartPhoneActivity : StartBaseActivity, IToolbarUIController, View.IOnClickListener
     {
         #region Fields
@@ -294,7 +288,7 @@ namespace Next.Droid.Activities.Start
 
             // The bag drawer on the end side can still be open after a stop, so its contents are
             // reloaded here, but only outside contingency mode.
-            if (drawerLayout.IsDrawerOpen (GravityCompat.End) && _contingencyModeProvider.Value.State  == ContingencyState.NotInContingency)    
+            if (drawerLayout.IsDrawerOpen (GravityCompat.End) && _contingencyModeProvider.Value.State  == ContingencyState.NoIssue)    
             {
                 shoppingBagPhoneFragment.InitShoppingBag(false);
             }
@@ -553,7 +547,7 @@ namespace Next.Droid.Activities.Start
                 CanShowContingency = true;
             }
 
-            if (_contingencyModeProvider.Value.State != ContingencyState.NotInContingency)
+            if (_contingencyModeProvider.Value.State != ContingencyState.NoIssue)
             {
                 _contingencyModeProvider.Value.ShowOrHideIfNeeded();
             }

@@ -5,7 +5,6 @@ using AlmeTix.Android;
 using AndroidX.Fragment.App;
 using AndroidX.Navigation;
 using AndroidX.Navigation.Fragment;
-using Prisatix.Xamarin.Agent;
 using Next.Android.WebClient.Stubs.ValvaVex.Core;
 using Next.Droid.Adapters.Favourites.Phone;
 using Next.Droid.Common;
@@ -179,7 +178,7 @@ namespace Next.Droid.Activities.Start
         {
             RunOnUiThread(() =>
             {
-                SwitchTab(ValvaVexTab.FavouritesTab);
+                SwitchTab(ValvaVexTab.Favourites);
             });
         }
 
@@ -401,14 +400,14 @@ namespace Next.Droid.Activities.Start
             // Showing the account page requests a webview reload and keeps any follow-on message
             // until after login. Otherwise, if the account web fragment is already on screen, it
             // is refreshed. In any other case the handler goes back one step.
-            if (message.Instruction == MyAccountMessageInstruction.ShowMyAccountPage)
+            if (message.Instruction == MyAccountMessageInstruction.Open)
             {
                 _shouldReloadWebview = true;
                 _pendingAccountPostLoginMessage = message.FollowOnEventMessage;
 
                 RunOnUiThread(() =>
                 {
-                    SwitchTab(ValvaVexTab.MyAccountTab);
+                    SwitchTab(ValvaVexTab.MyAccount);
                 });
             }
             else if (_activeFragmentNavigationController.CurrentVisibleFragment is MyAccountWebFragment)
@@ -426,7 +425,7 @@ namespace Next.Droid.Activities.Start
 
         public void ReloadMyAccount()
         {
-            _fragmentNavigationControllers.FirstOrDefault(fnc => fnc.TabType == ValvaVexTab.MyAccountTab)?.CreateRootFragment();
+            _fragmentNavigationControllers.FirstOrDefault(fnc => fnc.TabType == ValvaVexTab.MyAccount)?.CreateRootFragment();
         }
 
         private async Task<RedirectData> TransferSessionRequest()
@@ -500,7 +499,7 @@ namespace Next.Droid.Activities.Start
                     MessengerHub.PublishAsync(new NavigationHighlightMessage(null));
                 }
 
-                SwitchTab(ValvaVexTab.HomeTab);
+                SwitchTab(ValvaVexTab.Home);
                 _toolbarController?.UpdateBrariTraButtonVisibility(true);
                 SynchroniseToolbarAndMegaNavForCurrentVisibleFragment();
                 ToggleAdTrayVisibility(_activeFragmentNavigationController.CurrentVisibleFragment);
@@ -743,7 +742,7 @@ namespace Next.Droid.Activities.Start
                 // The account fragment is removed before switching to the bag tab, so it cannot
                 // remain stacked over the bag.
                 RemoveFragmentFromView("MyAccountFragment");
-                SwitchTab(ValvaVexTab.ShoppingBagTab);
+                SwitchTab(ValvaVexTab.Bag);
                 if (ShoppingBagViewModel != null)
                 {
                     ShoppingBagViewModel.ScrollItem = message.Item;
