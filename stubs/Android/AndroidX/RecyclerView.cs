@@ -203,6 +203,7 @@ namespace AndroidX.RecyclerView.Widget
             public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView) { }
             public void RegisterAdapterDataObserver(AdapterDataObserver observer) => _observers.Add(observer);
             public void UnregisterAdapterDataObserver(AdapterDataObserver observer) => _observers.Remove(observer);
+            public bool HasObservers => _observers.Count > 0;
 
             void Each(Action<AdapterDataObserver> action)
             {

@@ -7,7 +7,6 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Adapters.SaveForLater;
-using Next.Droid.Extensions;
 using TelmeZo;
 using TelmeZo.Enumerations;
 using TelmeZo.ViewModels;

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Microsoft.Extensions.DependencyInjection;
-using Next.Droid.Listeners;
 using Next.Droid.Platform.Controls;
 using TelmeZo.Extensions;
 using TelmeZo.Models;

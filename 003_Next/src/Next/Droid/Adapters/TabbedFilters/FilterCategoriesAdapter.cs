@@ -8,7 +8,6 @@ using AndroidX.RecyclerView.Widget;
 using Akavache;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Platform.Interfaces;
-using TelmeZo.Providers.Interfaces;
 using AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
 using TelmeZo.ViewModels;
 

@@ -8,7 +8,6 @@ using AndroidX.RecyclerView.Widget;
 using Akavache;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Platform.Interfaces;
-using TelmeZo.Providers.Interfaces;
 using TelmeZo.ViewModels;
 using AlmeTix.Shared.Models;
 

@@ -46,20 +46,20 @@ namespace Next.Droid.Adapters.TabbedFilters
         {
             // Row 0 is the search bar only when search is enabled; all other rows are options.
             if (position == 0 && HasSearchBarInOptions) {
-                return (int)ViewType.SearchBar;
+                return (int)SearchFilterViewType.SearchBar;
             }
 
-            return (int)ViewType.Option;          
+            return (int)SearchFilterViewType.Option;          
         }
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             switch (viewType) {
-                case (int)ViewType.Option:
+                case (int)SearchFilterViewType.Option:
                     var optionView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.tabbed_filter_option, parent, false);
                     return new OptionViewHolderV2(optionView, itemListener);
 
-                case (int)ViewType.SearchBar:
+                case (int)SearchFilterViewType.SearchBar:
                     var searchBarView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.search_bar, parent, false);
                     // The sofa flag chooses the search bar's alternative constraint layout, which
                     // is applied once per holder at creation.

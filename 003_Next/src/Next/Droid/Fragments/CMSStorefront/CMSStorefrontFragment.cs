@@ -12,8 +12,6 @@ using Android.Webkit;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using Microsoft.Extensions.DependencyInjection;
-using Next.Droid.BaseFragments;
-using Next.Droid.Extensions;
 using Next.Droid.Fragments.PersonalisedItem;
 using Next.Droid.Helpers;
 using Next.Droid.Platform.Controls;

@@ -3,9 +3,6 @@ using Android.Views;
 using TelmeZo.Enumerations;
 using Next.Droid.Fragments;
 using TelmeZo.ViewModels;
-using Next.Droid.ViewModels;
-using TelmeZo.Models.Catalog;
-using Next.Droid.Helpers.Exceptions;
 
 namespace Next.Droid.Fragments.Help
 {

@@ -11,9 +11,6 @@ using Android.Widget;
 using AndroidX.Fragment.App;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Adapters.KeywordSearch;
-using Next.Droid.Adapters.ProductDetails;
-using Next.Droid.Controls;
-using Next.Droid.Controls.ProductDetails;
 using Next.Droid.Helpers;
 using Next.Droid.Interfaces;
 using TelmeZo;
@@ -29,9 +26,6 @@ using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers.Interfaces;
-using AlmeTix.Shared.ViewModels.KeywordSearch;
-using AlmeTix.Shared.ViewModels.Products;
-using AlmeTix.Shared.ViewModels.System;
 using TaskRunner = AlmeTix.Shared.Infrastructure.TaskRunner;
 
 namespace Next.Droid.Fragments.KeywordSearch

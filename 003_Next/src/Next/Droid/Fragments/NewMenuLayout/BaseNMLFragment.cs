@@ -22,15 +22,10 @@ using AndroidX.RecyclerView.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Google.Android.Material.Button;
 using Microsoft.Extensions.DependencyInjection;
-using Next.Droid.CustomClasses;
 using Next.Droid.Interfaces;
-using Next.Droid.Services.Permissions;
 using TelmeZo;
-using TelmeZo.ExtensionMethods.Requests;
 using TelmeZo.Messages;
 using TelmeZo.Models;
-using TelmeZo.Models.Interfaces;
-using TelmeZo.Models.Recommendations;
 using TelmeZo.Services;
 using TelmeZo.Services.Interfaces;
 using TelmeZo.ViewModels;
@@ -42,6 +37,7 @@ using AlmeTix.Shared.DependencyInjection;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Models;
+using AlmeTix.Shared.Models.Styles;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Resources;
@@ -85,7 +81,7 @@ namespace Next.Droid.Fragments.NewMenuLayout
 
         protected abstract bool IsKeywordSearchActive { get; }
 
-        public Shared.ViewModels.KeywordSearchViewModel KeywordSearchViewModel
+        public KeywordSearchViewModel KeywordSearchViewModel
         {
             get; 
             set;
@@ -214,7 +210,7 @@ namespace Next.Droid.Fragments.NewMenuLayout
         {
             base.OnCreate(savedInstanceState);
 
-            KeywordSearchViewModel = _serviceProvider.Construct<Shared.ViewModels.KeywordSearchViewModel>();
+            KeywordSearchViewModel = _serviceProvider.Construct<KeywordSearchViewModel>();
 
             // A null bundle means a fresh creation; otherwise the fragment is being restored and
             // the view model is prepared for reuse instead of reinitialised.

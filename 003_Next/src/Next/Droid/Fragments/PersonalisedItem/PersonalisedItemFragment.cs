@@ -12,7 +12,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Activities.Start;
 using Next.Droid.Helpers;
 using Next.Droid.Platform.Controls;
-using TelmeZo.ViewModels.PersonalisedItems;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Enumerations;

@@ -16,7 +16,6 @@ using System.Threading.Tasks;
 using TinyMessenger;
 using AlmeTix.Android.Controls;
 using AlmeTix.Android.Helpers;
-using AlmeTix.Android.Messages;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Core;
@@ -27,7 +26,6 @@ using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.VideoInApp;
 using AndroidX.Navigation.Fragment;
-using AlmeTix.Shared.Pdp.Services;
 using AndroidX.Navigation;
 using Android.Runtime;
 

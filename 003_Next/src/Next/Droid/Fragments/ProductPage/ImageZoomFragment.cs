@@ -276,7 +276,7 @@ namespace Next.Droid.Fragments.ProductPage
 
                     // Always reloads the initial position, not the thumbnail last picked, so after
                     // a stop and restart the first photo comes back.
-                    Glide.With(Platform.CurrentActivity)
+                    Glide.With(Xamarin.Essentials.Platform.CurrentActivity)
                         .Load(_productShotURLs[_initialImagePosition])
                         .Listener(requestListener)
                         .Into(_mainImageView);
@@ -339,7 +339,7 @@ namespace Next.Droid.Fragments.ProductPage
                 });
             };
 
-            Glide.With(Platform.CurrentActivity)
+            Glide.With(Xamarin.Essentials.Platform.CurrentActivity)
                 .Load(_productShotURLs[position])
                 .Listener(requestListener)
                 .Into(_mainImageView);

@@ -17,7 +17,6 @@ using Newtonsoft.Json;
 using Next.Droid;
 using Next.Droid.Activities;
 using Next.Droid.Adapters.ProductPage;
-using Next.Droid.Extensions;
 using Next.Droid.Fragments;
 using Next.Droid.Platform.Controls;
 using System.Reactive.Linq;

@@ -2,7 +2,6 @@ using Android.OS;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
-using Next.Droid.Extensions;
 using Next.Droid.Fragments;
 
 namespace Next.Droid.Fragments.ProductPage

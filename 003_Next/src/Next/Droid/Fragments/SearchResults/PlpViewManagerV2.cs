@@ -3,12 +3,10 @@ using Android.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using Android.Views;
-using NorvaVio.Android;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.Constants;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Plp;
-using AlmeTix.Shared.Repositories;
 using AlmeTix.Shared.Services.Interfaces;
 
 namespace Next.Droid.Fragments.SearchResults

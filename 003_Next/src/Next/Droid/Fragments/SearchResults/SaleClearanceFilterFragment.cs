@@ -15,7 +15,6 @@ using Android.Widget;
 using AndroidX.Core.Content;
 using Bumptech.Glide;
 using Next.Droid.Adapters;
-using Next.Droid.Managers;
 using Next.Droid.Platform.Controls;
 using Next.Droid.Helpers;
 using TelmeZo.Extensions;

@@ -21,8 +21,6 @@ using AndroidX.Transitions;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Activities.Start;
 using Next.Droid.Adapters.TabbedFilters;
-using Next.Droid.Fragments.Containers;
-using Next.Droid.Fragments.Navigation;
 using Next.Droid.Platform.Controls;
 using Next.Droid.Platform.Interfaces;
 using TelmeZo.Extensions;
@@ -244,7 +242,7 @@ namespace Next.Droid.Fragments.SearchResults
         private void PriceSliderValueChanged(object sender, EventArgs e)
         {
             if (sender is RangeSliderControl rangeSliderControl)
-                PriceSliderValueChangedAsync(rangeSliderControl).FireAndForget(methodName: nameof(PriceSliderValueChanged));
+                PriceSliderValueChangedAsync(rangeSliderControl).FireAndForget(callerMemberName: nameof(PriceSliderValueChanged));
         }
 
         /// <summary>
@@ -662,7 +660,7 @@ namespace Next.Droid.Fragments.SearchResults
                 // Only the lower bound changes. The upper bound keeps the value currently shown on
                 // the max picker.
                 var priceChanged = PriceDialog_ChoiceSelectedAsync(_priceRangeValues[e.Which], _toFilterPrice);
-                priceChanged.FireAndForget(methodName: nameof(MinPriceDropDown_Click));
+                priceChanged.FireAndForget(callerMemberName: nameof(MinPriceDropDown_Click));
             });
         }
 
@@ -677,7 +675,7 @@ namespace Next.Droid.Fragments.SearchResults
                 // Only the upper bound changes. The lower bound keeps the value currently shown on
                 // the min picker.
                 var priceChanged = PriceDialog_ChoiceSelectedAsync(_fromFilterPrice, _priceRangeValues[e.Which]);
-                priceChanged.FireAndForget(methodName: nameof(MaxPriceDropDown_Click));
+                priceChanged.FireAndForget(callerMemberName: nameof(MaxPriceDropDown_Click));
             });
         }
 

@@ -5,7 +5,6 @@ using AndroidX.ConstraintLayout.Widget;
 using AndroidX.RecyclerView.Widget;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Adapters.SofasBedsChairs;
-using AlmeTix.Android.Adapters;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Providers;

@@ -29,7 +29,6 @@ using AlmeTix.Android;
 using AlmeTix.Android.Helpers;
 using Next.Droid.Fragments;
 using Next.Droid.Fragments.ProductPage;
-using Next.Droid.Fragments.Search.NoSearchResults;
 using Next.Droid.Helpers;
 using Next.Droid.Platform;
 using Next.Droid.Platform.Enumerations;
@@ -39,7 +38,6 @@ using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using Glide = Bumptech.Glide.Glide;
 using TelmeZo.DataContext;
 using TelmeZo.Extensions;
-using TelmeZo.Helpers.PageViewTrackingHelper;
 using TelmeZo.Infrastructure;
 using TelmeZo.Messages;
 using TelmeZo.Models;
@@ -56,7 +54,6 @@ using AlmeTix.Shared.Models.Styles;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using Xamarin.Essentials;
-using LayoutGridType = Next.Droid.Platform.Enumerations.LayoutGridType;
 using Object = Java.Lang.Object;
 
 namespace Next.Droid.Fragments.SofaBedChairs

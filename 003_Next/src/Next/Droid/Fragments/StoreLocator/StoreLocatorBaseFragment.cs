@@ -24,7 +24,6 @@ using AndroidX.RecyclerView.Widget;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Next.Droid.Adapters.StoreLocator;
-using Next.Droid.Fragments.CustomFragment;
 using Next.Droid.Helpers;
 using Next.Droid.Platform.Controls;
 using TelmeZo.Enumerations;

@@ -7,7 +7,6 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Microsoft.Extensions.DependencyInjection;
-using Next.Core.Enum;
 using Next.Droid.Adapters.StoreLocator;
 using Next.Droid.Fragments.StoreLocator;
 using TelmeZo.ViewModels;

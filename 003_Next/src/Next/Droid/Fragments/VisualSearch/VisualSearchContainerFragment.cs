@@ -8,7 +8,6 @@ using AndroidX.Navigation.Fragment;
 using Next.Droid.Platform.Controls;
 using TinyMessenger;
 using AlmeTix.Android.Controls;
-using AlmeTix.Android.Messages;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.Core;
 using AlmeTix.Shared.Messages;
