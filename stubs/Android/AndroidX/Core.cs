@@ -103,6 +103,13 @@ namespace AndroidX.Core.View
         WindowInsetsCompat OnApplyWindowInsets(Android.Views.View v, WindowInsetsCompat insets);
     }
 
+    public class NestedScrollingChildHelper : Java.Lang.Object
+    {
+        readonly Android.Views.View view;
+        public NestedScrollingChildHelper(Android.Views.View view) { this.view = view; }
+        public bool NestedScrollingEnabled { get => view.NestedScrollingEnabled; set => view.NestedScrollingEnabled = value; }
+    }
+
     public class ViewCompat : Java.Lang.Object
     {
         static readonly ConditionalWeakTable<Android.Views.View, IOnApplyWindowInsetsListener> InsetsListeners = new();

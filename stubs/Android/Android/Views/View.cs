@@ -141,7 +141,7 @@ namespace Android.Views
         public Handler Handler => new Handler(Looper.MainLooper);
         public ViewTreeObserver ViewTreeObserver => parent is View p ? p.ViewTreeObserver : observer ??= new ViewTreeObserver();
         public Display Display => new Display();
-        public Animations.Animation Animation { get; private set; }
+        public Animations.Animation Animation { get; set; }
         public virtual bool IsLaidOut => Width > 0 || Height > 0;
 
         public event EventHandler Click;

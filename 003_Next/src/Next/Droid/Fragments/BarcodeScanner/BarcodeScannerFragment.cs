@@ -272,7 +272,7 @@ public class BarcodeScannerFragment : BaseViewModelFragment<BarcodeScannerViewMo
             }
         }
 
-        _messageHub.PublishMessage(new AnalyticsMessage(screenName: "BarcodeScanner", parameter: null));
+        _messageHub.PublishMessage(new AnalyticsMessage(screen: "BarcodeScanner", additionalAttributes: null));
         _loggingProvider.StopTimerAction("Timer.Settings.HomepageToBarcode.FullyLoaded");
         _loggingProvider.StopTimerAction("Timer.Settings.BarcoderLoad.FullyLoaded");
     }
@@ -444,7 +444,7 @@ public class BarcodeScannerFragment : BaseViewModelFragment<BarcodeScannerViewMo
     private void ManualEntryButton_Click(object sender, EventArgs e)
     {
         DisableButtons();
-        MessageHub.Current.PublishAsync(new BarcodeManualEntryMessage(showDialog: true));
+        MessageHub.Current.PublishAsync(new BarcodeManualEntryMessage(manualEntryMode: true));
         _analyticsService.SendEventToFirebase("barcode_scanner", "manual_scan", "open");
     }
     private void RecentlyScannedButton_Click(object sender, EventArgs e)

@@ -35,7 +35,7 @@ namespace Next.Droid.Fragments.KeywordSearch
     /// adapter between them. Subclasses supply KeywordEditText, and OnPause and the click handlers
     /// use it without a null check.
     /// </summary>
-    public class KeywordSearchBaseFragment : BaseViewModelFragment<KeywordSearchViewModel>, IKeywordSearch, View.IOnTouchListener
+    public abstract class KeywordSearchBaseFragment : BaseViewModelFragment<KeywordSearchViewModel>, IKeywordSearch, View.IOnTouchListener
     {
         protected bool                             RecognitionServiceAvailable;
         protected EditText                         KeywordEditText;

@@ -10,6 +10,7 @@ using TelmeZo.Enumerations;
 using TelmeZo.Extensions;
 using TelmeZo.Services.Interfaces;
 using TelmeZo.ViewModels;
+using AlmeTix.Shared.CustomEvents;
 
 namespace Next.Droid.Fragments.SizingGuide
 {

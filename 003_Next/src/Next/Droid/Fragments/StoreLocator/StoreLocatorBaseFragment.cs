@@ -39,6 +39,7 @@ using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AndroidApp = Android.App;
 using Color = Android.Graphics.Color;
 using Marker = Android.Gms.Maps.Model.Marker;
+using StoreType = TelmeZo.Enumerations.StoreType;
 
 namespace Next.Droid.Fragments.StoreLocator
 {

@@ -18,6 +18,7 @@ using AlmeTix.Shared.Messages.Analytics;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
+using StoreType = TelmeZo.Enumerations.StoreType;
 
 namespace Next.Droid.Fragments.StoreLocator
 {
@@ -72,7 +73,7 @@ namespace Next.Droid.Fragments.StoreLocator
             _mapModeImageButton.Click += StoreModeImageButton_Click;
             _listModeImageButton.Click += StoreModeImageButton_Click;
 
-            _messengerHub.Publish(new AnalyticsMessage("StoreLocator", null));
+            _messengerHub.Publish(new AnalyticsMessage("StoreLocator"));
 
             // Watched from resume to pause, so a connection failure only hides the locate-me and
             // store details controls while the fragment is in the foreground.
@@ -265,7 +266,7 @@ namespace Next.Droid.Fragments.StoreLocator
         {
             // A filter choice takes priority over search results; with neither, the adapter gets
             // null.
-            if (LastFilterChoice != StoreType.UNKNOWN)
+            if (LastFilterChoice != (int)StoreType.UNKNOWN)
             {
                 SortByStoreType(null, LastFilterChoice);
                 UpdateAdapter(ViewModel.FilteredStores);
