@@ -21,8 +21,6 @@ using AlmeTix.Shared.Providers;
 using ViewGroup = Android.Views.ViewGroup;
 using static AlmeTix.Shared.Helpers.Numerics;
 using static Xamarin.Essentials.Platform;
-using static AlmeTix.Shared.Helpers.Rgb;
-using static AlmeTix.Shared.Enumerations.ImageSize;
 using Rect = Android.Graphics.Rect;
 using Orientation = AlmeTix.Shared.Enumerations.Orientation;
 
@@ -116,7 +114,7 @@ namespace Next.Droid.Adapters.SearchResults
             // as it is.
             if (searchItem != null)
             {
-                view = new ResizableImageView(container.Context, Orientation.Vertical)
+                view = new ResizableImageView(container.Context, Orientation.Portrait)
                 {
                     Id = Rand.Next(),
                     ImportantForAccessibility = ImportantForAccessibility.No,
@@ -135,7 +133,7 @@ namespace Next.Droid.Adapters.SearchResults
             int pagePosition = searchPos - (page * pageSize); // Which item within that page
             if (viewQueue.Count <= 0)
             {
-                view = new ResizableImageView(container.Context, searchViewModel?.SearchConfig?.Layout ?? Orientation.Vertical)
+                view = new ResizableImageView(container.Context, searchViewModel?.SearchConfig?.Layout ?? Orientation.Portrait)
                 {
                     Id = Rand.Next(),
                     ImportantForAccessibility = ImportantForAccessibility.No,

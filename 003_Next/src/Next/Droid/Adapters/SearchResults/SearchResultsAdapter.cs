@@ -120,7 +120,7 @@ namespace Next.Droid.Adapters.SearchResults
             {
                 case (int)SearchResultItemViewTypes.ItemViewTypeSkeleton:
                     return new SearchResultsSkeletonViewHolder(itemContainerLayout,
-                        SearchViewModel?.SearchConfig?.Layout ?? Orientation.PORTRAIT);
+                        SearchViewModel?.SearchConfig?.Layout ?? Orientation.Portrait);
                 case (int)SearchResultItemViewTypes.ItemViewTypeFooter:
                     return new SearchResultsFooterViewHolder(itemContainerLayout,
                         SearchViewModel?.ColumnLayout ?? SearchResultsColumnLayout.TwoColumn,
@@ -131,11 +131,11 @@ namespace Next.Droid.Adapters.SearchResults
                     return new SearchResultsFooterViewHolder(itemContainerLayout);
                 case (int)SearchResultItemViewTypes.ItemViewTypeSBC:
                     return new SearchResultsViewHolder(itemContainerLayout,
-                        SearchViewModel?.SearchConfig?.Layout ?? Orientation.PORTRAIT, true);
+                        SearchViewModel?.SearchConfig?.Layout ?? Orientation.Portrait, true);
                 case (int)SearchResultItemViewTypes.ItemViewTypeHeader:
                     return CreateHeaderViewHolder(parent);
                 default:
-                    return new SearchResultsViewHolder(itemContainerLayout, SearchViewModel?.SearchConfig?.Layout ?? Orientation.PORTRAIT);
+                    return new SearchResultsViewHolder(itemContainerLayout, SearchViewModel?.SearchConfig?.Layout ?? Orientation.Portrait);
             }
         }
 

@@ -46,7 +46,7 @@ namespace Next.Droid.Adapters.SearchResults
         {
             // This holder is not added to itemView, so it only backs LoadItem; isSBC is still
             // false at this point.
-            searchResultView = new SearchResultView(itemView.Context, Orientation.PORTRAIT, isSBC);
+            searchResultView = new SearchResultView(itemView.Context, Orientation.Portrait, isSBC);
         }
 
         public void LoadItem(global::Android.Content.Context context, SearchViewModel searchViewModel, int searchPos)

@@ -102,8 +102,8 @@ namespace Next.Droid.Fragments.AZBrands
                 ItemSelectedCallback = ViewModel.BrandBannerSelected
             };
 
-			brandsCatAdapter = new Next.Droid.Adapters.AZBrands.BrandsCategoriesAdapter(Context, alphabet: ViewModel.AZBrandsContent.ActiveAlphabet,
-				brands: ViewModel.AZBrandsContent.BrandDirectory,hideGroupIcon: false, itemSelectedCallback: ViewModel.CategorySelected);
+			brandsCatAdapter = new Next.Droid.Adapters.AZBrands.BrandsCategoriesAdapter(Context, activeAlphabet: ViewModel.AZBrandsContent.ActiveAlphabet,
+				brandDirectories: ViewModel.AZBrandsContent.BrandDirectory,useLandscape: false, callbackAction: ViewModel.CategorySelected);
 
 			// Adapters are built on the calling thread and bound on the UI thread, since the
 			// property watch may call back off it.

@@ -91,7 +91,7 @@ namespace Next.Droid.Fragments.SearchResults
         readonly ITinyMessengerHub _messengerHub
             = Ioc.Default.GetRequiredService<ITinyMessengerHub>();
         readonly IFeatureService _featureService
-            = Ioc.Default.GetRequiredService<FeatureService>();
+            = Ioc.Default.GetRequiredService<IFeatureService>();
         readonly ITypefaceProvider _typefaceProvider
             = Ioc.Default.GetRequiredService<ITypefaceProvider>();
         readonly IPixelDipConverterProvider pixelDipConverter
