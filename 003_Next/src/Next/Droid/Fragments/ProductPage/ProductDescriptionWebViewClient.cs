@@ -59,7 +59,7 @@ namespace Next.Droid.Fragments.ProductPage
                 // Storefront navigation needs both the parsed URL type and the "CMSStorefronts"
                 // session feature. Without the feature, a storefront URL falls through to the
                 // category check instead.
-                if (_navigationUrlParserService.GetNavigationUrlType(uri.ToString(), false) == NavigationUrlType.CmsStorefront && _clientSession.FeatureIncluded("CMSStorefronts"))
+                if (_navigationUrlParserService.GetNavigationUrlType(uri.ToString(), false) == NavigationUrlType.CMSStorefront && _clientSession.FeatureIncluded("CMSStorefronts"))
                 {
                     NavigateToCMSStorefront(uri.ToString());
                 }
