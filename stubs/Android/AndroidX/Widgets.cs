@@ -450,7 +450,30 @@ namespace AndroidX.ConstraintLayout.Widget
             layout.RequestLayout();
         }
     }
+    /// <summary>Shows or hides the views its constraint_referenced_ids name, with itself.</summary>
+    public class Group : View
+    {
+        readonly string[] referencedIds = Array.Empty<string>();
+        public Group(Context context) : base(context) { }
+        public Group(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            referencedIds = (attrs?.GetAttributeValue(null, "constraint_referenced_ids") ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+        }
+
+        public override ViewStates Visibility
+        {
+            get => base.Visibility;
+            set
+            {
+                base.Visibility = value;
+                if (Parent is not ViewGroup parent) return;
+                foreach (var id in referencedIds)
+                    if (parent.FindViewById(Android.Content.Res.Resources.IdOf("id", id)) is View view) view.Visibility = value;
+            }
+        }
+    }
 }
+
 
 namespace AndroidX.ConstraintLayout.Helper.Widget
 {

@@ -22,7 +22,7 @@ using Next.Droid.Helpers;
 using Next.Droid.Platform.Controls;
 using TelmeZo.Extensions;
 using TelmeZo.Infrastructure;
-using TelmeZo.ListExtensions;
+using static TelmeZo.ListExtensions;
 using TelmeZo.Models;
 using System;
 using System.Collections.Generic;
