@@ -14,6 +14,8 @@ using AlmeTix.Android.Controls;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Messages;
+using AlmeTix.Shared.Enumerations;
+using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.ViewModels.BrandsDirectory;
@@ -171,7 +173,7 @@ namespace Next.Droid.Fragments.AZBrands
 				return;
 			}
 
-            MessageHub.Current.PublishAsync(new CategorySelectedMessage(apiUrl, apiUrl));
+            MessageHub.Current.PublishAsync(new CategorySelectedMessage(apiUrl, apiUrl, null, SearchType.Category, null));
             _fragmentProvider.CleanUpFormsPageFragment(_formsFragment);
             _parentActivity?.RemoveToolbarTitleText();
 		}
