@@ -472,7 +472,7 @@ namespace Next.Droid.Fragments.NewMenuLayout
         }
         public void PhotosButton_Click(object sender, EventArgs e)
         {
-            MessengerHub.PublishAsync(new VisualSearchMessage(VisualSearchSourceType.PhotoLibrary));
+            MessengerHub.PublishAsync(new VisualSearchMessage(VisualSearchSourceType.Photos));
             VisualSearchAnalytics.TrackVisualSearchStart(this._analytics, VisualSearchIcon.Photos);
         }
 
