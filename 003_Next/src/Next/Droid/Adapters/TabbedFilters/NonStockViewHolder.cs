@@ -14,6 +14,7 @@ using TelmeZo.ViewModels;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Epm.Modellers.Plp;
+using EpmPlpModels = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.Styles;
 using AlmeTix.Shared.Providers;

@@ -9,6 +9,7 @@ using Next.Droid.Platform.Interfaces;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Epm.Modellers.Plp;
+using EpmPlpModels = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.Resources;
