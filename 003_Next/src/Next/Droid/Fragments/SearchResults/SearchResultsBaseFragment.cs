@@ -465,9 +465,9 @@ namespace Next.Droid.Fragments.SearchResults
             backToTopButton.Click += BackToTopButton_Click;
 
             AddBackToTopScrollBehaviour(_container);
-            backToTopScrollingViewBehaviour?.SetLayout(backToTopButton);
+            backToTopScrollingViewBehaviour?.SetLayout(backToTopButton, null, null, null, null);
 
-            backToTopScrollingViewBehaviour?.SetLayoutOfBottomQuickFilters(quickFiltersLinearLayout);
+            backToTopScrollingViewBehaviour?.SetLayoutOfBottomQuickFilters(quickFiltersLinearLayout, null, null, null, null);
 
             // lastKnownOrientation starts as null, so the first resume always reloads and
             // reapplies the column layout.
@@ -769,9 +769,9 @@ namespace Next.Droid.Fragments.SearchResults
 
             // These calls run on the calling thread. When SetUIState is called on the UI thread,
             // RunOnUiThread runs the block above first. Otherwise they may run before it.
-            backToTopScrollingViewBehaviour?.SetLayout(backToTopButton);
+            backToTopScrollingViewBehaviour?.SetLayout(backToTopButton, null, null, null, null);
             UpdateBrandedHeader();
-            backToTopScrollingViewBehaviour?.SetLayoutOfBottomQuickFilters(quickFiltersLinearLayout);
+            backToTopScrollingViewBehaviour?.SetLayoutOfBottomQuickFilters(quickFiltersLinearLayout, null, null, null, null);
         }
 
         void SetupBrandedHeader()

@@ -28,6 +28,7 @@ using AlmeTix.Shared;
 using AlmeTix.Shared.DependencyInjection;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Epm.Modellers.Plp;
+using EpmPlpModels = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.Styles;
@@ -47,7 +48,7 @@ namespace Next.Droid.Fragments.SearchResults
     {
         private readonly IAndroidLabelStyleApplicator _labelStyleApplicator = AlmeTix.Shared.Ioc.Default.GetRequiredService<IAndroidLabelStyleApplicator>();
         private readonly ITinyMessengerHub _messengerHub = AlmeTix.Shared.Ioc.Default.GetRequiredService<ITinyMessengerHub>();
-        private readonly IFeatureService _featureService = AlmeTix.Shared.Ioc.Default.GetRequiredService<FeatureService>();
+        private readonly IFeatureService _featureService = AlmeTix.Shared.Ioc.Default.GetRequiredService<IFeatureService>();
         private readonly ITypefaceProvider _typefaceProvider = AlmeTix.Shared.Ioc.Default.GetRequiredService<ITypefaceProvider>();
         private readonly IPixelDipConverterProvider pixelDipConverter = AlmeTix.Shared.Ioc.Default.GetRequiredService<IPixelDipConverterProvider>();
         private readonly IAnalyticsService _analytics = AlmeTix.Shared.Ioc.Default.GetRequiredService<IAnalyticsService>();
@@ -623,8 +624,8 @@ namespace Next.Droid.Fragments.SearchResults
 
             // These run outside the UI-thread block, so they can run before the visibility changes
             // above are applied.
-            backToTopScrollingViewBehaviour?.SetLayout(backToTopButton);
-            backToTopScrollingViewBehaviour?.SetLayoutOfBottomQuickFilters(quickFiltersLinearLayout);
+            backToTopScrollingViewBehaviour?.SetLayout(backToTopButton, null, null, null, null);
+            backToTopScrollingViewBehaviour?.SetLayoutOfBottomQuickFilters(quickFiltersLinearLayout, null, null, null, null);
         }
 
         public void UpdateFilterOptionButton()
