@@ -28,6 +28,16 @@ namespace AlmeTix.Shared.Models
         }
         
         public string Composition { get; set; }
+        // The product's information sections as the API sends them; DescriptionGenerator writes them out.
+        public string Multibuy { get; set; }
+        public string Measurements { get; set; }
+        public string WashingInstructions { get; set; }
+        public string CountryOfOrigin { get; set; }
+        public string CareInstructions { get; set; }
+        public string CompositionData { get; set; }
+        public string TermsAndConditions { get; set; }
+        public List<string> ProductInformationList { get; set; }
+        public Dictionary<string, string> Links { get; set; }
         public string Category { get; set; }
         public string Description { get; set; }
         public string StyleId { get; set; }

@@ -22,6 +22,7 @@ namespace AlmeTix.Shared.Pdp
         private readonly DescriptionGenerator _descriptionGenerator;
         private string _infoText;
         private bool _isExpanded;
+        private bool _isVisible;
 
         public string InfoText
         {
@@ -49,6 +50,8 @@ namespace AlmeTix.Shared.Pdp
             _pdpAccessibilityService.GetExpandableViewAccessibilityLabel(_stringProvider.PdpAdditionalInfoTitleText, IsExpanded);
 
         public string Title => _stringProvider.PdpAdditionalInfoTitleText;
+
+        public override bool IsVisible => _isVisible;
 
         public ICommand NavigateCommand { get; }
 
@@ -91,7 +94,7 @@ namespace AlmeTix.Shared.Pdp
             var description = _descriptionGenerator.Generate(Context, showHtml: true, _valueProvider.PdpAdditionalInfoFields);
 
             // Hidden for empty or whitespace descriptions. InfoText then keeps its previous value.
-            IsVisible = !string.IsNullOrWhiteSpace(description);
+            SetProperty(ref _isVisible, !string.IsNullOrWhiteSpace(description), nameof(IsVisible));
             if (IsVisible)
                 InfoText = HttpUtility.HtmlDecode(description);
 

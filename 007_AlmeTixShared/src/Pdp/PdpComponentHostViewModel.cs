@@ -40,6 +40,7 @@ namespace AlmeTix.Shared.Pdp
             typeof(ReviewsLinkComponentViewModel),
             typeof(ShareLinkComponentViewModel),
             typeof(EnhancedDescriptionComponentViewModel),
+            typeof(AdditionalInfoComponentViewModel),
             typeof(IntelRecsComponentViewModel),
         };
 
