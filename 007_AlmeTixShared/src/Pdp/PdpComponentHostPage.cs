@@ -10,7 +10,8 @@ namespace AlmeTix.Shared.Pdp
     /// <summary>
     /// Shows the product page's components: each component view model gets the view the Forms view
     /// provider has registered for its type. Stacked components scroll; absolute-positioned ones
-    /// (and the absolute components a component holds) float over the top. In landscape the
+    /// (and the absolute components a component holds) lie over it, where their own AbsoluteLayout
+    /// bounds put them. In landscape the
     /// components stacked left go in a column of their own.
     /// </summary>
     public class PdpComponentHostPage : ContentPage
@@ -18,7 +19,7 @@ namespace AlmeTix.Shared.Pdp
         private readonly IFormsViewProvider _formsViewProvider;
         private readonly StackLayout _leftStack = new StackLayout { Spacing = 0 };
         private readonly StackLayout _stack = new StackLayout { Spacing = 0 };
-        private readonly StackLayout _overlay = new StackLayout { Spacing = 0, VerticalOptions = LayoutOptions.Start };
+        private readonly AbsoluteLayout _overlay = new AbsoluteLayout { InputTransparent = true, CascadeInputTransparent = false };
         private readonly ColumnDefinition _leftColumn = new ColumnDefinition { Width = 0 };
         private PdpComponentHostViewModel _viewModel;
 
@@ -103,7 +104,7 @@ namespace AlmeTix.Shared.Pdp
 
             foreach (var component in _viewModel?.ComponentViewModels ?? Enumerable.Empty<IComponentViewModel>())
             {
-                var target = component.IsAbsolutePositioned ? _overlay
+                var target = component.IsAbsolutePositioned ? (Layout<View>)_overlay
                     : isLandscape && component.IsStackedLeftInLandscape ? _leftStack
                     : _stack;
                 target.Children.Add(CreateView(component));

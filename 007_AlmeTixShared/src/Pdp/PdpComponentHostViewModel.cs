@@ -28,13 +28,13 @@ namespace AlmeTix.Shared.Pdp
     public class PdpComponentHostViewModel : ObservableObject, IPdpContext
     {
         /// <summary>
-        /// Top to bottom: header, price and title, colours, code, links, descriptions, recommendations.
+        /// Top to bottom: header, price and title, colour and size form, code, links, descriptions, recommendations.
         /// </summary>
         private static readonly Type[] ComponentTypes =
         {
             typeof(PremiumBrandsHeaderComponentViewModel),
             typeof(ProductInfoComponentViewModel),
-            typeof(ColorComponentViewModel),
+            typeof(ProductFormComponentViewModel),
             typeof(ProductCodeComponentViewModel),
             typeof(DescriptionLinkComponentViewModel),
             typeof(ReviewsLinkComponentViewModel),

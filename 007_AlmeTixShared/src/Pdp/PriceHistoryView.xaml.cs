@@ -2,12 +2,8 @@ using Xamarin.CommunityToolkit.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using AlmeTix.Shared.Config;
 using AlmeTix.Shared.Core;
-using AlmeTix.Shared.Forms;
 using AlmeTix.Shared.Forms.MarkupExtensions;
-using AlmeTix.Shared.Forms.ValueConverters;
-using AlmeTix.Shared.ViewModel;
 
 namespace AlmeTix.Shared.Pdp
 {

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
+using AlmeTix.Shared.Core;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Models;
@@ -31,7 +33,15 @@ namespace AlmeTix.Shared.Pdp
             ValueProvider = valueProvider;
             _clientSession = clientSession;
             TitleLinkClickedCommand = new RelayCommand(OpenBrand);
+            PriceHistory = new PriceHistoryComponentViewModel(context, loggingProvider, clientSession);
         }
+
+        /// <summary>
+        /// The price history box, shown over the page from the price history link.
+        /// </summary>
+        public PriceHistoryComponentViewModel PriceHistory { get; }
+
+        public override IEnumerable<IComponentViewModel> AbsoluteComponentViewModels => new[] { PriceHistory };
 
         protected IAppValueProvider ValueProvider { get; }
 
