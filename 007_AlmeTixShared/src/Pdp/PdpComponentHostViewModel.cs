@@ -65,6 +65,7 @@ namespace AlmeTix.Shared.Pdp
         private double _scrollPosY;
         private bool _isLandscape;
         private bool _isCustomFeatureAnimationsActive;
+        private bool _isInitialLoadComplete;
 
         public PdpComponentHostViewModel(string itemNumber, IServiceProvider serviceProvider, ITPCatalogueProvider catalogueProvider,
             IProductTitleService titleService, IItemCodeFormatProvider itemCodeFormatProvider, IClientSession clientSession,
@@ -100,7 +101,21 @@ namespace AlmeTix.Shared.Pdp
 
         public event EventHandler<EventArgs> InitialLoadComplete;
 
-        public bool IsInitialLoadComplete { get; set; }
+        /// <summary>
+        /// Set once the page has its product (or the images their first load); the first time it
+        /// turns true, InitialLoadComplete is raised.
+        /// </summary>
+        public bool IsInitialLoadComplete
+        {
+            get => _isInitialLoadComplete;
+            set
+            {
+                if (SetProperty(ref _isInitialLoadComplete, value) && value)
+                {
+                    InitialLoadComplete?.Invoke(this, EventArgs.Empty);
+                }
+            }
+        }
 
         public bool IsCustomFeatureAnimationsActive => _isCustomFeatureAnimationsActive;
 
@@ -182,7 +197,6 @@ namespace AlmeTix.Shared.Pdp
             ComponentViewModels = components;
 
             IsInitialLoadComplete = true;
-            InitialLoadComplete?.Invoke(this, EventArgs.Empty);
 
             _ratings.InitAsync().FireAndForget();
             _monetate.InitAsync().FireAndForget();
