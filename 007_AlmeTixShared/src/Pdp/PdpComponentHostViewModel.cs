@@ -28,10 +28,12 @@ namespace AlmeTix.Shared.Pdp
     public class PdpComponentHostViewModel : ObservableObject, IPdpContext
     {
         /// <summary>
-        /// Top to bottom: header, price and title, colour and size form, code, links, descriptions, recommendations.
+        /// The title bar over the page, then top to bottom: brand header, price and title, colour and
+        /// size form, code, links, descriptions, logos, recommendations.
         /// </summary>
         private static readonly Type[] ComponentTypes =
         {
+            typeof(TitleHeaderComponentViewModel),
             typeof(PremiumBrandsHeaderComponentViewModel),
             typeof(ProductInfoComponentViewModel),
             typeof(ProductFormComponentViewModel),
@@ -41,6 +43,7 @@ namespace AlmeTix.Shared.Pdp
             typeof(ShareLinkComponentViewModel),
             typeof(EnhancedDescriptionComponentViewModel),
             typeof(AdditionalInfoComponentViewModel),
+            typeof(LogosComponentViewModel),
             typeof(IntelRecsComponentViewModel),
         };
 
