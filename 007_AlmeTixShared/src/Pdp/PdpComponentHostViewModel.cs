@@ -28,14 +28,15 @@ namespace AlmeTix.Shared.Pdp
     public class PdpComponentHostViewModel : ObservableObject, IPdpContext
     {
         /// <summary>
-        /// The title bar over the page, then top to bottom: brand header, price and title, colour and
-        /// size form, code, links, descriptions, logos, recommendations.
+        /// The title bar over the page, then top to bottom: brand header, price and title, fit, colour
+        /// and size form, code, links, descriptions, logos, recommendations.
         /// </summary>
         private static readonly Type[] ComponentTypes =
         {
             typeof(TitleHeaderComponentViewModel),
             typeof(PremiumBrandsHeaderComponentViewModel),
             typeof(ProductInfoComponentViewModel),
+            typeof(FitComponentViewModel),
             typeof(ProductFormComponentViewModel),
             typeof(ProductCodeComponentViewModel),
             typeof(DescriptionLinkComponentViewModel),
