@@ -32,6 +32,7 @@ namespace AlmeTix.Shared.Pdp
             : base(context, loggingProvider)
         {
             Title = translationProvider.Translate("Reviews");
+            Shared.Ratings.PropertyChanged += (s, e) => OnPropertyChanged(nameof(IsVisible));
         }
 
         public override string Title { get; }

@@ -58,10 +58,7 @@ namespace AlmeTix.Shared.Pdp
 
             _viewModel.PropertyChanged += OnViewModelPropertyChanged;
             ShowComponents();
-            if (!_viewModel.IsInitialLoadComplete)
-            {
-                _viewModel.InitAsync().FireAndForget();
-            }
+            _viewModel.InitAsync().FireAndForget();
         }
 
         protected override void OnAppearing()

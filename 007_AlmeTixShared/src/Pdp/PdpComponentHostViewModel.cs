@@ -70,6 +70,7 @@ namespace AlmeTix.Shared.Pdp
         private bool _isLandscape;
         private bool _isCustomFeatureAnimationsActive;
         private bool _isInitialLoadComplete;
+        private Task _loadTask;
 
         public PdpComponentHostViewModel(string itemNumber, IServiceProvider serviceProvider, ITPCatalogueProvider catalogueProvider,
             IProductTitleService titleService, IItemCodeFormatProvider itemCodeFormatProvider, IClientSession clientSession,
@@ -175,10 +176,13 @@ namespace AlmeTix.Shared.Pdp
         public bool HasSizeGuide => _options.Count > 1 && !IsEvoucher && !IsGiftCard;
 
         /// <summary>
-        /// Loads the product, selects its first style (and the persisted or opened colour), then
-        /// builds and starts the components and reports the first load as complete.
+        /// Loads the product, builds the components, selects the product's first style (and the
+        /// persisted or opened colour), then starts the components and reports the first load as
+        /// complete. The product is loaded once, however often this is called.
         /// </summary>
-        public async Task InitAsync()
+        public Task InitAsync() => _loadTask ??= LoadAsync();
+
+        private async Task LoadAsync()
         {
             _content = await _catalogueProvider.GetContentFromItemCodeAsync(_itemNumber);
             if (_content?.Style == null || _content.RequestFailed)
@@ -192,11 +196,12 @@ namespace AlmeTix.Shared.Pdp
             _styles = new List<ProductStyle> { _content.Style };
             OnPropertyChanged(nameof(Content));
             OnPropertyChanged(nameof(Styles));
-            await SelectStyleAsync(_content.Style);
 
+            // Made before the first selection, so that each component follows it.
             var components = ComponentTypes
                 .Select(type => (IComponentViewModel)_serviceProvider.Construct(type, this))
                 .ToList();
+            await SelectStyleAsync(_content.Style);
             await Task.WhenAll(components.Select(component => component.InitAsync()));
             ComponentViewModels = components;
 
