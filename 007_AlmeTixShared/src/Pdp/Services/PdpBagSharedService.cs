@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
 using AlmeTix.Shared.Enumerations;
+using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.PersonalisedItems;
@@ -24,7 +25,7 @@ namespace AlmeTix.Shared.Pdp.Services
         {
             _context = context;
             _messengerHub = messengerHub;
-            AddToBagCommand = new RelayCommand(AddToBag);
+            AddToBagCommand = new RelayCommand<object>(AddToBag);
             ViewBagCommand = new RelayCommand(() => _messengerHub.Publish(new ViewShoppingBagMessage(ActiveMobileShoppingBagItem)));
             CheckoutCommand = new RelayCommand(() => _messengerHub.Publish(new CheckoutMessage()));
             _context.PropertyChanged += OnContextPropertyChanged;
@@ -73,8 +74,23 @@ namespace AlmeTix.Shared.Pdp.Services
             _context.PropertyChanged -= OnContextPropertyChanged;
         }
 
-        private void AddToBag()
+        /// <summary>
+        /// With no size chosen yet, the size selector is opened first, and the item goes in the bag
+        /// once a size is chosen there. The side bag button over the images passes "true".
+        /// </summary>
+        private void AddToBag(object isSideAddToBagClicked)
         {
+            if (_context.ActiveOption == null && _context.Options?.Count > 0)
+            {
+                _messengerHub.Publish(new LaunchSizeSelectorMessage(
+                    option => _context.SelectOptionAsync(option).FireAndForget(),
+                    _ => AddToBag(null),
+                    Equals(isSideAddToBagClicked, "true"),
+                    _context.HasSizeGuide,
+                    _context.ItemName));
+                return;
+            }
+
             if (!IsAddToBagEnabled)
             {
                 return;
