@@ -8,6 +8,10 @@ namespace AlmeTix.Shared.SaleEvent.Admin
     public class Event
     {
         public string AnalyticsName { get; set; }
+        public string Code { get; set; }
+        public string BrandingName { get; set; }
+        public string Color { get; set; }
+        public string SearchProvider { get; set; }
         /// <summary>
         /// The event's settings by name, e.g. "TitleImagePath".
         /// </summary>
