@@ -31,6 +31,7 @@ using Next.Droid.Fragments.SizingGuide;
 using Next.Droid.Fragments.KeywordSearch;
 using Next.Droid.Fragments.Web;
 using Next.Droid.Fragments.BarcodeScanner;
+using Next.Droid.Dialogs.Favourites;
 using Next.Droid.Fragments;
 using Next.Droid.Fragments.CMSStorefront;
 using Next.Droid.Fragments.NewMenuLayout;
@@ -444,7 +445,7 @@ namespace Next.Droid.Activities.Start
                 {
                     SetMenuItemContentDescription(menuItem, _translationProvider.Translate("Account"));
                     _fragmentNavigationControllers.Add(
-                        new FragmentNavigationController<MyAccountWebFragment>(ValvaVexTab.Account,
+                        new FragmentNavigationController<MyAccountWebFragment>(ValvaVexTab.MyAccount,
                                                                 viewPort,
                                                                 menuItem));
 
@@ -457,7 +458,7 @@ namespace Next.Droid.Activities.Start
                 {
                     SetMenuItemContentDescription(menuItem, _translationProvider.Translate("Bag"));
                     _fragmentNavigationControllers.Add(
-                        new FragmentNavigationController<ShoppingBagPhoneFragment>(ValvaVexTab.ShoppingBag,
+                        new FragmentNavigationController<ShoppingBagPhoneFragment>(ValvaVexTab.Bag,
                                                                 viewPort,
                                                                 menuItem,
                                                                 true));
@@ -556,7 +557,7 @@ namespace Next.Droid.Activities.Start
             await ShoppingBagViewModel?.InitAsync();
 
             CanShowContingency = true;
-            if (_contingencyModeProvider.Value.State != ContingencyState.Normal)
+            if (_contingencyModeProvider.Value.State != ContingencyState.NoIssue)
             {
                 _contingencyModeProvider.Value.ShowOrHideIfNeeded();
             }

@@ -16,25 +16,10 @@ using AndroidX.RecyclerView.Widget;
 using Google.Android.Material.Dialog;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Helpers;
-using Next.Droid.Helpers.Permission;
-using Next.Droid.Helpers.Permissions;
 using Next.Droid.Platform.Controls;
-using Next.Droid.Platform.Enums;
-using Next.Droid.SystemMessages;
-using Next.Droid.UiComponents;
-using Next.Droid.UiComponents.AirtimeUiComponent;
-using Next.Droid.UiComponents.Order;
-using Next.Droid.UiComponents.OrderType;
-using TelmeZo.Enums;
 using TelmeZo.Extensions;
 using TelmeZo.Infrastructure;
 using TelmeZo.Messages;
-using TelmeZo.Models.Account;
-using TelmeZo.Route;
-using TelmeZo.Services.Location;
-using TelmeZo.UiComponents.Screens.Cart;
-using TelmeZo.UiComponents.Screens.Offer;
-using TelmeZo.UiComponents.Screens.Search;
 using TelmeZo.ViewModels;
 using System;
 using System.Collections.Generic;
@@ -47,7 +32,6 @@ using ZXing;
 using ZXing.Common;
 using ZXing.Mobile;
 using ContextCompat = AndroidX.Core.Content.ContextCompat;
-using Next.Droid.Utils;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 using Task = System.Threading.Tasks.Task;
 using Color = Android.Graphics.Color;
@@ -55,6 +39,7 @@ using PopupMenu = AndroidX.AppCompat.Widget.PopupMenu;
 using Result = ZXing.Result;
 using Application = Android.App.Application;
 using AlmeTix.Shared;
+using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using Exception = System.Exception;
@@ -287,7 +272,7 @@ public class BarcodeScannerFragment : BaseViewModelFragment<BarcodeScannerViewMo
             }
         }
 
-        _messageHub.PublishMessage(new AnalyticsMessage(screenName: "BarcodeScanner", parameter: null));
+        _messageHub.PublishMessage(new AnalyticsMessage(screen: "BarcodeScanner", additionalAttributes: null));
         _loggingProvider.StopTimerAction("Timer.Settings.HomepageToBarcode.FullyLoaded");
         _loggingProvider.StopTimerAction("Timer.Settings.BarcoderLoad.FullyLoaded");
     }
@@ -459,7 +444,7 @@ public class BarcodeScannerFragment : BaseViewModelFragment<BarcodeScannerViewMo
     private void ManualEntryButton_Click(object sender, EventArgs e)
     {
         DisableButtons();
-        MessageHub.Current.PublishAsync(new BarcodeManualEntryMessage(showDialog: true));
+        MessageHub.Current.PublishAsync(new BarcodeManualEntryMessage(manualEntryMode: true));
         _analyticsService.SendEventToFirebase("barcode_scanner", "manual_scan", "open");
     }
     private void RecentlyScannedButton_Click(object sender, EventArgs e)

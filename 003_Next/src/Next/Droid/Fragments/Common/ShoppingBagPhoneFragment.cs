@@ -449,7 +449,7 @@ namespace Next.Droid.Fragments.Common
 
             // With the tab bar, Continue Shopping switches to the home tab instead of going back.
             if (_featureService.IsFeatureActive("AndroidTabBar"))
-                (Activity as StartTabbedActivity)?.SwitchTab(ValvaVexTab.HomeTab);
+                (Activity as StartTabbedActivity)?.SwitchTab(ValvaVexTab.Home);
             else
                 Activity.OnBackPressed();
         }
@@ -990,7 +990,7 @@ namespace Next.Droid.Fragments.Common
             // are off screen return null and are skipped.
             for (int x = 0; x < ViewModel.BagTableViewItems?.Count; x++)
             {
-                if (ViewModel.BagTableViewItems[x].Type == BagCellType.ShoppingBagItem)
+                if (ViewModel.BagTableViewItems[x].Type == BagCellType.BagItem)
                     (_bagItemsRecyclerView.FindViewHolderForLayoutPosition(x) as ShoppingBagPhoneItemViewHolder)
                         ?.TurnOffEditMode();
             }

@@ -29,7 +29,6 @@ using AlmeTix.Android;
 using AlmeTix.Android.Helpers;
 using Next.Droid.Fragments;
 using Next.Droid.Fragments.ProductPage;
-using Next.Droid.Fragments.Search.NoSearchResults;
 using Next.Droid.Helpers;
 using Next.Droid.Platform;
 using Next.Droid.Platform.Enumerations;
@@ -39,7 +38,6 @@ using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using Glide = Bumptech.Glide.Glide;
 using TelmeZo.DataContext;
 using TelmeZo.Extensions;
-using TelmeZo.Helpers.PageViewTrackingHelper;
 using TelmeZo.Infrastructure;
 using TelmeZo.Messages;
 using TelmeZo.Models;
@@ -56,7 +54,6 @@ using AlmeTix.Shared.Models.Styles;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using Xamarin.Essentials;
-using LayoutGridType = Next.Droid.Platform.Enumerations.LayoutGridType;
 using Object = Java.Lang.Object;
 
 namespace Next.Droid.Fragments.SofaBedChairs
@@ -376,9 +373,9 @@ namespace Next.Droid.Fragments.SofaBedChairs
                 // Videos are left out of the zoom list. ActiveIndicator counts all pager items, so
                 // the index only lines up while videos come after the images.
                 var imageCollection = SBCDataContext.Current?.Content?.PrimaryImagery?.Where(img => !img.IsVideo);
-                var fragment = new ImageZoomFragment(imageCollection: imageCollection?.Select(img => ViewModel.ConstructImageUrl(img, ValidImageType.LightBoxMedium)).ToList(),
-                                                     imageCollectionThumbs: imageCollection?.Select(img => ViewModel.ConstructImageUrl(img, ValidImageType.LightBoxLarge)).ToList(),
-                                                     index: ActiveIndicator, title: ProductTitleTextView.Text = SBCDataContext.Current.Content.StyleTitle,
+                var fragment = new ImageZoomFragment(imageUrls: imageCollection?.Select(img => ViewModel.ConstructImageUrl(img, ValidImageType.LightBoxMedium)).ToList(),
+                                                     thumbnails: imageCollection?.Select(img => ViewModel.ConstructImageUrl(img, ValidImageType.LightBoxLarge)).ToList(),
+                                                     imagePosition: ActiveIndicator, title: ProductTitleTextView.Text = SBCDataContext.Current.Content.StyleTitle,
                                                      itemNumber: SBCDataContext.Current.Content.SelectedItem.ItemNumber, null, null, true);
                 ((StartBaseActivity)Activity)?.Navigate(fragment, true, false, "ProductImageZoomFragment", addToBackStack: true);
                 _analyticsProvider.SendEventToFirebase("PDP", "pdp_imagethumbnail", ActiveIndicator.ToString());

@@ -24,7 +24,6 @@ using AndroidX.RecyclerView.Widget;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Next.Droid.Adapters.StoreLocator;
-using Next.Droid.Fragments.CustomFragment;
 using Next.Droid.Helpers;
 using Next.Droid.Platform.Controls;
 using TelmeZo.Enumerations;
@@ -40,6 +39,7 @@ using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AndroidApp = Android.App;
 using Color = Android.Graphics.Color;
 using Marker = Android.Gms.Maps.Model.Marker;
+using StoreType = TelmeZo.Enumerations.StoreType;
 
 namespace Next.Droid.Fragments.StoreLocator
 {
