@@ -111,6 +111,8 @@ namespace AlmeTix.Shared.Plp
             _bannerService = bannerService;
             _appValueProvider = appValueProvider;
             _clientSession = clientSession;
+            // The search page's screen name, under which the app config keeps the list's ad unit.
+            ScreenName = "PLP";
 
             _plpMessengerService.AddedToBag += PlpMessengerService_AddedToBag;
 
