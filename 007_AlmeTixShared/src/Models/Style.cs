@@ -28,6 +28,16 @@ namespace AlmeTix.Shared.Models
         }
         
         public string Composition { get; set; }
+        // The product's information sections as the API sends them; DescriptionGenerator writes them out.
+        public string Multibuy { get; set; }
+        public string Measurements { get; set; }
+        public string WashingInstructions { get; set; }
+        public string CountryOfOrigin { get; set; }
+        public string CareInstructions { get; set; }
+        public string CompositionData { get; set; }
+        public string TermsAndConditions { get; set; }
+        public List<string> ProductInformationList { get; set; }
+        public Dictionary<string, string> Links { get; set; }
         public string Category { get; set; }
         public string Description { get; set; }
         public string StyleId { get; set; }
@@ -41,6 +51,8 @@ namespace AlmeTix.Shared.Models
         public string OriginalPrice { get; set; }
         public string ShortDescription { get; set; }
         public List<SubStyle> SubStyle { get; set; }
+        public GiftCardDeliveryOptions DeliveryOptions { get; set; }
+        public List<System.DateTime> ExcludedDeliveryDates { get; set; }
         public string Target { get; set; }
         public string FitLabel { get; set; }
         public ShotMedia Media { get; set; }

@@ -12,13 +12,10 @@ using Java.Lang;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Adapters.Common;
 using Next.Droid.Adapters.SearchResults;
-using Next.Droid.Extensions;
 using Next.Droid.Helpers;
 using Next.Droid.Platform;
 using Next.Droid.Platform.Controls;
 using Next.Droid.Platform.Infrastructure;
-using Next.Droid.Platform.Resources.Drawable;
-using Next.Droid.Services;
 using TelmeZo.Enumerations;
 using TelmeZo.Extensions;
 using TelmeZo.Infrastructure;
@@ -94,7 +91,7 @@ namespace Next.Droid.Fragments.SearchResults
         readonly ITinyMessengerHub _messengerHub
             = Ioc.Default.GetRequiredService<ITinyMessengerHub>();
         readonly IFeatureService _featureService
-            = Ioc.Default.GetRequiredService<FeatureService>();
+            = Ioc.Default.GetRequiredService<IFeatureService>();
         readonly ITypefaceProvider _typefaceProvider
             = Ioc.Default.GetRequiredService<ITypefaceProvider>();
         readonly IPixelDipConverterProvider pixelDipConverter
@@ -468,9 +465,9 @@ namespace Next.Droid.Fragments.SearchResults
             backToTopButton.Click += BackToTopButton_Click;
 
             AddBackToTopScrollBehaviour(_container);
-            backToTopScrollingViewBehaviour?.SetLayout(backToTopButton);
+            backToTopScrollingViewBehaviour?.SetLayout(backToTopButton, null, null, null, null);
 
-            backToTopScrollingViewBehaviour?.SetLayoutOfBottomQuickFilters(quickFiltersLinearLayout);
+            backToTopScrollingViewBehaviour?.SetLayoutOfBottomQuickFilters(quickFiltersLinearLayout, null, null, null, null);
 
             // lastKnownOrientation starts as null, so the first resume always reloads and
             // reapplies the column layout.
@@ -772,9 +769,9 @@ namespace Next.Droid.Fragments.SearchResults
 
             // These calls run on the calling thread. When SetUIState is called on the UI thread,
             // RunOnUiThread runs the block above first. Otherwise they may run before it.
-            backToTopScrollingViewBehaviour?.SetLayout(backToTopButton);
+            backToTopScrollingViewBehaviour?.SetLayout(backToTopButton, null, null, null, null);
             UpdateBrandedHeader();
-            backToTopScrollingViewBehaviour?.SetLayoutOfBottomQuickFilters(quickFiltersLinearLayout);
+            backToTopScrollingViewBehaviour?.SetLayoutOfBottomQuickFilters(quickFiltersLinearLayout, null, null, null, null);
         }
 
         void SetupBrandedHeader()
