@@ -23,6 +23,9 @@ namespace AlmeTix.Shared.Enumerations
         thumb,
         Main,
         Search,
-        Swatch
+        Swatch,
+        FLY,
+        SWA,
+        CAR
     }
 }

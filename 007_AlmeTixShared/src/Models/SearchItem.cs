@@ -44,12 +44,15 @@ namespace AlmeTix.Shared.Models
         public bool IsFavourite { get; set; }
         public bool IsDiscount { get; set; }
         public bool IsClearance { get; set; }
-        public bool IsPersonalised { get; set; }
+        /// <summary>
+        /// "Y" for a personalised item, as the API writes it.
+        /// </summary>
+        public string IsPersonalised { get; set; }
         public ItemRatings Ratings { get; set; }
         public ClearanceItemInfoItemHistory History { get; set; }
         public List<ItemInfoOption> ItemOptions { get; set; } = new List<ItemInfoOption>();
         public List<SearchItem> Colours { get; set; } = new List<SearchItem>();
-        public List<SearchItem> SetItems { get; set; } = new List<SearchItem>();
+        public List<SetItem> SetItems { get; set; } = new List<SetItem>();
         public TransitionImageData ImageViewMetaData { get; set; }
 
         /// <summary>

@@ -10,6 +10,11 @@ namespace AlmeTix.Shared.Models
     {
         public Search Search { get; set; }
         public Currency Currency { get; set; }
+        public SEO SEO { get; set; }
+        /// <summary>
+        /// The storefront a free text search leads to, when it leads to one.
+        /// </summary>
+        public string FreeTypeSearchStoreFrontUrl { get; set; }
     }
 
     public class Search

@@ -440,14 +440,14 @@ namespace TelmeZo.ViewModels
                     }
                     task = _catalogueService.GetSearchResultsByCategory(apiUrl);
                     break;
-                case SearchType.Clearance:
+                case SearchType.ClearanceKeyword:
                     if (!string.IsNullOrEmpty(InitialKeyword))
                     {
                         apiUrl = apiUrl.Replace("*", InitialKeyword);
                     }
                     task = _catalogueService.GetClearanceSearchResultsByKeyword(apiUrl);
                     break;
-                case SearchType.Sale:
+                case SearchType.SaleKeyword:
                     if (!string.IsNullOrEmpty(InitialKeyword))
                     {
                         apiUrl = apiUrl.Replace("*", InitialKeyword);
@@ -651,7 +651,7 @@ namespace TelmeZo.ViewModels
                             }
                         }
                     }
-                    else if (SearchType != SearchType.Sofa && string.IsNullOrEmpty(StorefrontUrl))
+                    else if (SearchType != SearchType.SBC && string.IsNullOrEmpty(StorefrontUrl))
                     {
                         ShowNoResults();
                     }
@@ -708,7 +708,7 @@ namespace TelmeZo.ViewModels
                     firebaseMetaData.Add(_firebaseStrings.ListName,
                         _searchTitle ?? string.Empty);
                     break;
-                case SearchType.Clearance:
+                case SearchType.ClearanceKeyword:
                     firebaseMetaData.Add("clearance_search",
                         "true");
                     firebaseMetaData.Add(_firebaseStrings.SearchTerm,
@@ -718,7 +718,7 @@ namespace TelmeZo.ViewModels
                     // so the grid sees it too.
                     UpdateClearanceStatusForFirebaseSearchItems(items);
                     break;
-                case SearchType.Sale:
+                case SearchType.SaleKeyword:
                     firebaseMetaData.Add("sale_search",
                         "true");
                     firebaseMetaData.Add(_firebaseStrings.SearchTerm,
@@ -726,13 +726,13 @@ namespace TelmeZo.ViewModels
                     firebaseMetaData.Add(_firebaseStrings.MarkdownType, MarkdownType.Sale);
                     break;
                 case SearchType.SaleEventKeyword:
-                    firebaseMetaData.Add("item_sale_event", _adminService.CurrentSaleEvent?.AnalyticsName() ?? "");
+                    firebaseMetaData.Add("item_sale_event", _adminService.CurrentSaleEvent?.AnalyticsName ?? "");
                     firebaseMetaData.Add(_firebaseStrings.SearchTerm,
                         _searchTitle ?? string.Empty);
                     firebaseMetaData.Add(_firebaseStrings.MarkdownType, MarkdownType.Sale);
                     break;
                 case SearchType.SaleEventCategory:
-                    firebaseMetaData.Add("item_sale_event", _adminService.CurrentSaleEvent?.AnalyticsName() ?? "");
+                    firebaseMetaData.Add("item_sale_event", _adminService.CurrentSaleEvent?.AnalyticsName ?? "");
                     firebaseMetaData.Add(_firebaseStrings.ListName,
                         _searchTitle ?? string.Empty);
                     firebaseMetaData.Add(_firebaseStrings.MarkdownType, MarkdownType.Sale);
@@ -740,7 +740,7 @@ namespace TelmeZo.ViewModels
                 default:
                     firebaseMetaData.Add(_firebaseStrings.ListName,
                         _searchTitle ?? string.Empty);
-                    firebaseMetaData.Add(_firebaseStrings.MarkdownType, MarkdownType.NotPerformed);
+                    firebaseMetaData.Add(_firebaseStrings.MarkdownType, MarkdownType.None);
                     break;
             }
 
@@ -778,7 +778,7 @@ namespace TelmeZo.ViewModels
             // country code throws here.
             return !SearchType.IsSaleClearance()
                    && !SearchType.IsSaleEvent()
-                   && SearchType != SearchType.Sale
+                   && SearchType != SearchType.SaleKeyword
                    && _clientSession.Country.CountryCode.Equals("gb", StringComparison.OrdinalIgnoreCase);
         }
 
@@ -795,7 +795,7 @@ namespace TelmeZo.ViewModels
         {
             if (keywordOverride)
             {
-                if (SearchType == SearchType.Sale)
+                if (SearchType == SearchType.SaleKeyword)
                 {
                     return _catalogueService.GetSaleSearchResultsByKeyword(InitialKeyword, string.Empty);
                 }
@@ -845,7 +845,7 @@ namespace TelmeZo.ViewModels
         {
             var searchTitle = string.Empty;
 
-            if (SearchResults?.ElementAtOrDefault(0)?.items?.ElementAtOrDefault(0)?.SearchType == SearchType.Sofa)
+            if (SearchResults?.ElementAtOrDefault(0)?.items?.ElementAtOrDefault(0)?.SearchType == SearchType.SBC)
             {
                 searchTitle = "Sofas";
             }
@@ -1004,7 +1004,7 @@ namespace TelmeZo.ViewModels
             }
 
             // A search with no search type in its configuration is built as a single Sofa page.
-            var loadedSearchType = Search?.SearchConfig?.SearchType ?? SearchType.Sofa;
+            var loadedSearchType = Search?.SearchConfig?.SearchType ?? SearchType.SBC;
 
             if (Search.SearchResults != null)
             {
@@ -1204,13 +1204,13 @@ namespace TelmeZo.ViewModels
         {
             try
             {
-                var searchType = Search?.SearchConfig?.SearchType ?? SearchType.Sofa;
+                var searchType = Search?.SearchConfig?.SearchType ?? SearchType.SBC;
 
                 var items = SearchResults?.Where(s => s.loaded).SelectMany(s => s.items);
 
                 var itemsToUpdate = items?.Except(itemsAlreadyUpdated).ToList();
 
-                if (searchType == SearchType.Sofa)
+                if (searchType == SearchType.SBC)
                 {
                     return;
                 }
@@ -1309,7 +1309,7 @@ namespace TelmeZo.ViewModels
                 searchResults = new List<SearchPaginationModel>();
             }
 
-            if (searchType == SearchType.Sofa)
+            if (searchType == SearchType.SBC)
             {
                 _totalPages = 1;
             }
@@ -1321,7 +1321,7 @@ namespace TelmeZo.ViewModels
             
             var searchPaginationModel = searchResults.First();
 
-            if (searchType != SearchType.Sofa)
+            if (searchType != SearchType.SBC)
             {
                 // Only the item at index 24 is removed, so a 25-item sale page is trimmed to 24
                 // and longer lists lose only that one item.
@@ -1427,7 +1427,7 @@ namespace TelmeZo.ViewModels
 
                 };
             }
-            else if (searchItem.SearchType == SearchType.Sofa || _clientSession.AppConfig.IsConfigurablePDP(searchItem.ApiUrl))
+            else if (searchItem.SearchType == SearchType.SBC || _clientSession.AppConfig.IsConfigurablePDP(searchItem.ApiUrl))
             {
                 message = new ProductSelectedMessage(selectedSearchItem.Url, SourceContextType.SelfSelect)
                 {
@@ -1465,7 +1465,7 @@ namespace TelmeZo.ViewModels
             eventToTrack.Add(_firebaseStrings.Currency, _clientSession.ContentConfig.Currency.Code);
             eventToTrack.Add(_firebaseStrings.Value, selectedSearchItem.Price);
             eventToTrack.Add(_firebaseStrings.OriginalPrice, selectedSearchItem.WasPrice);
-            eventToTrack.Add(_firebaseStrings.MarkdownItem, selectedSearchItem.MarkdownType != MarkdownType.NotPerformed);
+            eventToTrack.Add(_firebaseStrings.MarkdownItem, selectedSearchItem.MarkdownType != MarkdownType.None);
             eventToTrack.Add(_firebaseStrings.ItemBrand, selectedSearchItem.Brand ?? "");
             eventToTrack.Add(_firebaseStrings.ItemId, selectedSearchItem.ItemNumber ?? "");
             eventToTrack.Add(_firebaseStrings.ItemName, selectedSearchItem.ProductName ?? "");
@@ -1484,7 +1484,7 @@ namespace TelmeZo.ViewModels
         {
             // The key includes the search type description and ends with a space. LoadColumnLayout
             // must build exactly the same key.
-            await BlobCache.LocalMachine.InsertObject($"SearchResultsColumnLayoutCache_{SearchType.GetDescription()} ", new ColumnLayoutCache()
+            await BlobCache.LocalMachine.InsertObject($"SearchResultsColumnLayoutCache_{SearchType.ToString()} ", new ColumnLayoutCache()
             {
                 ColumnLayout = ColumnLayout,
                 Orientation = orientation
@@ -1497,7 +1497,7 @@ namespace TelmeZo.ViewModels
         /// </summary>
         public async Task LoadColumnLayout(Orientation orientation)
         {
-            var columnLayout = await BlobCache.LocalMachine.GetObject<ColumnLayoutCache>($"SearchResultsColumnLayoutCache_{SearchType.GetDescription()} ").Catch(Observable.Return<ColumnLayoutCache>(new ColumnLayoutCache()));
+            var columnLayout = await BlobCache.LocalMachine.GetObject<ColumnLayoutCache>($"SearchResultsColumnLayoutCache_{SearchType.ToString()} ").Catch(Observable.Return<ColumnLayoutCache>(new ColumnLayoutCache()));
 
             if (columnLayout.ColumnLayout != null && columnLayout.ColumnLayout != SearchResultsColumnLayout.Undefined)
             {
@@ -1588,11 +1588,11 @@ namespace TelmeZo.ViewModels
 
             var enumType = _navigationUrlParserService.GetNavigationUrlType(url);
 
-            if (enumType == NavigationUrlType.SaleEventKeyword)
+            if (enumType == NavigationUrlType.ProductListPageSaleEventKeyword)
             {
                 return SearchType.SaleEventKeyword;
             }
-            if (enumType == NavigationUrlType.SaleEventCategory)
+            if (enumType == NavigationUrlType.ProductListPageSaleEventCategory)
             {
                 return SearchType.SaleEventCategory;
             }
@@ -1613,12 +1613,12 @@ namespace TelmeZo.ViewModels
 
                 if (hasSale && !isInternational)
                 {
-                    return SearchType.Sale;
+                    return SearchType.SaleKeyword;
                 }
 
                 if (hasClearance && !isInternational)
                 {
-                    return SearchType.Clearance;
+                    return SearchType.ClearanceKeyword;
                 }
 
                 return SearchType.Keyword;
@@ -1714,7 +1714,7 @@ namespace TelmeZo.ViewModels
 
             if (searchItem.History != null)
             {
-                item.History = new History { PriceHistory = searchItem.History?.PriceHistory };
+                item.History = new ClearanceItemInfoItemHistory { PriceHistory = searchItem.History?.PriceHistory };
             }
 
             item.ItemNumber = searchItem.ItemNumber;
@@ -1763,7 +1763,7 @@ namespace TelmeZo.ViewModels
                 {
                     MessageHub.Current.PublishAsync(new DisplayAlertMessage
                     {
-                        AlertType = AlertType.FavouritesLimitReached
+                        AlertType = AlertType.FavouritesFull
                     });
                 }
             }
@@ -1780,7 +1780,7 @@ namespace TelmeZo.ViewModels
 
         public bool IsSaleClearance()
         {
-            return SearchType == SearchType.Clearance || SearchType == SearchType.Sale;
+            return SearchType == SearchType.ClearanceKeyword || SearchType == SearchType.SaleKeyword;
         }
 
         public bool IsSaleEvent()
@@ -1889,7 +1889,7 @@ namespace TelmeZo.ViewModels
 
             if (!string.IsNullOrEmpty(StorefrontUrl))
             {
-                SearchType = SearchType.Sofa;
+                SearchType = SearchType.SBC;
                 StorefrontUrl = storeFrontUrl;
                 Status = SearchStatus.LoadStoreFront;
             }

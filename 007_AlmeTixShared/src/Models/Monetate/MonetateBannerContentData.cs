@@ -11,5 +11,20 @@ namespace AlmeTix.Shared.Models.Monetate
         public string MessageType { get; set; }
         public string Variable { get; set; }
         public List<QuickFilter> QuickFilters { get; set; }
+        public BrandedResultsBanner BrandedResultsBanner { get; set; }
+    }
+
+    /// <summary>
+    /// The header banner of a branded results page, in portrait and landscape.
+    /// </summary>
+    public class BrandedResultsBanner
+    {
+        public List<GenericBanner> GenericBanner { get; set; }
+    }
+
+    public class GenericBanner
+    {
+        public string PortraitImageUrl { get; set; }
+        public string LandscapeImageUrl { get; set; }
     }
 }
