@@ -10,6 +10,7 @@ namespace AlmeTix.Shared.Messages
         public object Sender { get; }
         public string SelectedHelpId { get; }
         public bool OriginatedFromWebView { get; set; }
+        public bool Fullscreen { get; set; }
 
         public HelpMessage(string selectedHelpTopicId)
         {

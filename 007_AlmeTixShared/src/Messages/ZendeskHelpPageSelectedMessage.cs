@@ -13,5 +13,6 @@ public class ZendeskHelpPageSelectedMessage : ITinyMessage
     }
 
     public string Url { get; set; }
+    public bool FullScreen { get; set; }
     public object Sender { get; }
 }

@@ -10,12 +10,13 @@ public class NMLCollectionMessage : ITinyMessage
     /// The collections list is kept by reference, so later changes by the sender are visible to
     /// subscribers.
     /// </summary>
-    public NMLCollectionMessage(List<Category> collections, Department department, string category, bool isSaleEventDepartment)
+    public NMLCollectionMessage(List<Category> collections, Department department, string category, bool isSaleEventDepartment, bool isSeasonsDepartment = false)
     {
         Department = department;
         Category = category;
         Collections = collections;
         IsSaleEventDepartment = isSaleEventDepartment;
+        IsSeasonsDepartment = isSeasonsDepartment;
     }
 
     public object Sender { get; }
@@ -25,4 +26,5 @@ public class NMLCollectionMessage : ITinyMessage
     public Department Department { get; set; }
     public string Category { get; set; }
     public bool IsSaleEventDepartment { get; set; }
+    public bool IsSeasonsDepartment { get; set; }
 }

@@ -85,5 +85,6 @@ namespace AlmeTix.Shared.Providers.Interfaces
 		string ScreenViewName { get; }
 		string ScreenViewClass { get; }
 		string ScreenViewEvent { get; }
+		string ChromeTabsSupported { get; }
 	}
 }

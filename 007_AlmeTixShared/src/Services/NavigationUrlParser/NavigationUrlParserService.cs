@@ -127,6 +127,8 @@ namespace AlmeTix.Shared.Services.NavigationUrlParser
             if (path.Contains("/brands")) return NavigationUrlType.BrandsAZ;
             if (path.Contains("/zendesk")) return NavigationUrlType.Zendesk;
             if (path.Contains("/faq")) return NavigationUrlType.Faq;
+            if (path.Contains("privacy")) return NavigationUrlType.Privacy;
+            if (path.Contains("/terms")) return NavigationUrlType.Terms;
             if (path.Contains("/help")) return NavigationUrlType.Help;
             if (path.Contains("/evoucher")) return NavigationUrlType.Evouchers;
             if (path.Contains("/giftcard")) return NavigationUrlType.GiftCards;

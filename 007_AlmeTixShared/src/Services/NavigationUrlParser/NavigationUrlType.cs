@@ -45,5 +45,7 @@ public enum NavigationUrlType
     SaleEventShopNow,
     OsaPlp,
     LingeriePass,
-    CmsPathOnlyHeroCategory
+    CmsPathOnlyHeroCategory,
+    Privacy,
+    Terms
 }

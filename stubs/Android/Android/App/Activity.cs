@@ -52,6 +52,7 @@ namespace Android.App
         protected Activity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Intent Intent { get; set; }
+        public int TaskId { get; }
         public Application Application => Application.Current;
         public override Context ApplicationContext => (Context)Application.Current ?? this;
         public Window Window => window ??= new Window(this);

@@ -501,7 +501,7 @@ namespace Next.Droid.Activities.Start
                 // it first appears.
                 collectionsFragment.ViewModel.SetProperties(obj.Collections, obj.Department, obj.Category);
                 UpdateNavigationStatus(collectionsFragment);
-                _activeFragmentNavigationController.NavigateToFragment(collectionsFragment, true);
+                _activeFragmentNavigationController.NavigateToFragment(collectionsFragment, true, null);
             });
         }
 
@@ -530,7 +530,7 @@ namespace Next.Droid.Activities.Start
                     _activeFragmentNavigationController.NavigateBack(true);
                 }
 
-                _activeFragmentNavigationController.NavigateToFragment(categoriesFragment, true);
+                _activeFragmentNavigationController.NavigateToFragment(categoriesFragment, true, null);
                 // Turns off the drawer indicator, since the categories screen is a child screen.
                 DrawerController.DrawerIndicatorEnabled = false;
             });

@@ -33,6 +33,7 @@ using DownloadManager = Android.App.DownloadManager;
 using Result = Android.App.Result;
 using Uri = Android.Net.Uri;
 using View = Android.Views.View;
+using NavigationUrlParser = AlmeTix.Shared.Services.NavigationUrlParser;
 
 namespace Next.Droid.Activities.Start
 {
@@ -110,7 +111,6 @@ namespace Next.Droid.Activities.Start
             string storefrontId;
             switch (message.UrlType)
             {
-                case (NavigationUrlParser.NavigationUrlType.Clearance):
                 case (NavigationUrlParser.NavigationUrlType.CMSStorefront):
                     if (!_featureService.IsFeatureActive("CMSStorefronts"))
                     {
@@ -146,7 +146,7 @@ namespace Next.Droid.Activities.Start
                     }
 
                     break;
-                case (NavigationUrlParser.NavigationUrlType.CategoryPlp):
+                case (NavigationUrlParser.NavigationUrlType.ProductListPageCategory):
                     var category = _cmsUrlProvider.GetCMSCategoryUrl(message.CanonicalUrl);
                     if (!string.IsNullOrEmpty(category))
                     {
@@ -162,7 +162,7 @@ namespace Next.Droid.Activities.Start
 
                     break;
 
-                case (NavigationUrlParser.NavigationUrlType.ClearanceCategory):
+                case (NavigationUrlParser.NavigationUrlType.ProductListPageClearanceCategory):
                     if (!_featureService.IsFeatureActive("CMSStorefronts"))
                     {
                         //exit if feature is not active
@@ -170,11 +170,11 @@ namespace Next.Droid.Activities.Start
                         return;
                     }
 
-                    var clearancecategory = _cmsUrlProvider.GetCMSCategoryUrl(message.CanonicalUrl, SearchType.Clearance);
+                    var clearancecategory = _cmsUrlProvider.GetCMSCategoryUrl(message.CanonicalUrl, SearchType.ClearanceCategory);
                     if (!string.IsNullOrEmpty(clearancecategory))
                     {
                         SendDeepLinkEventToFirebase(message, "product_list_page_clearance_category");
-                        var plpMessage = new CategorySelectedMessage(clearancecategory, SearchType.Clearance);
+                        var plpMessage = new CategorySelectedMessage(clearancecategory, SearchType.ClearanceCategory);
                         MessengerHub.PublishAsync(plpMessage);
                     }
                     else
@@ -185,7 +185,7 @@ namespace Next.Droid.Activities.Start
 
                     break;
 
-                case (NavigationUrlParser.NavigationUrlType.Pdp):
+                case (NavigationUrlParser.NavigationUrlType.ProductDetailsPage):
                     // "product_page" is logged before the id check, so a bad id logs a second
                     // event, "N/A". SearchResultPage works the same way.
                     SendDeepLinkEventToFirebase(message, "product_page");
@@ -195,7 +195,7 @@ namespace Next.Droid.Activities.Start
                     // is what gets sent.
                     if (!string.IsNullOrEmpty(Ioc.Default.GetRequiredService<IItemCodeFormatProvider>().AddDashesInItemCode(productId)))
                     {
-                        var productMessage = new ProductSelectedMessage(id: productId);
+                        var productMessage = new ProductSelectedMessage(SourceContextType.UnknownSource, productId);
                         MessengerHub.PublishAsync(productMessage);
                     }
                     else
@@ -205,7 +205,7 @@ namespace Next.Droid.Activities.Start
                     }
 
                     break;
-                case (NavigationUrlParser.NavigationUrlType.SearchResultPage):
+                case (NavigationUrlParser.NavigationUrlType.ProductListPageKeyword):
                     SendDeepLinkEventToFirebase(message, "product_list_page_keyword");
                     var searchCategoryName = _cmsUrlProvider.GetCMSCategoryUrl(message.CanonicalUrl, SearchType.Keyword);
                     if (!string.IsNullOrEmpty(searchCategoryName))
@@ -226,7 +226,7 @@ namespace Next.Droid.Activities.Start
                     MessengerHub.PublishAsync(new SettingsMessage());
                     break;
 
-                case NavigationUrlParser.NavigationUrlType.StoreFinder:
+                case NavigationUrlParser.NavigationUrlType.StoreLocator:
                     {
                         SendDeepLinkEventToFirebase(message, "storelocator");
                         MessengerHub.PublishAsync(new StoreLocatorMessage());
@@ -251,12 +251,12 @@ namespace Next.Droid.Activities.Start
                         // A user not logged in is sent to My Account with the original deep link
                         // attached as FollowOnEventMessage, so the link can be replayed after
                         // sign-in. ShoppingBag and LingeriePassDetails do the same.
-                        var message2 = new FavouritesMessage(fullScreen: true);
+                        var message2 = new FavouritesMessage();
                         MessengerHub.PublishAsync(message2);
                     }
                     else
                     {
-                        var request = new MyAccountMessage(MyAccountMessageInstruction.Default)
+                        var request = new MyAccountMessage(MyAccountMessageInstruction.Open)
                         {
                             FollowOnEventMessage = message
                         };
@@ -273,7 +273,7 @@ namespace Next.Droid.Activities.Start
                     }
                     else
                     {
-                        var request = new MyAccountMessage(MyAccountMessageInstruction.Default)
+                        var request = new MyAccountMessage(MyAccountMessageInstruction.Open)
                         {
                             FollowOnEventMessage = message
                         };
@@ -281,7 +281,7 @@ namespace Next.Droid.Activities.Start
                     }
 
                     break;
-                case NavigationUrlParser.NavigationUrlType.UpdateOS:
+                case NavigationUrlParser.NavigationUrlType.AppStore:
                     SendDeepLinkEventToFirebase(message, "appstore");
                     var targetUrlMessage = new AppStoreMessage();
 
@@ -290,13 +290,13 @@ namespace Next.Droid.Activities.Start
                     break;
                 case NavigationUrlParser.NavigationUrlType.MyAccount:
                     SendDeepLinkEventToFirebase(message, "account");
-                    var request1 = new MyAccountMessage(MyAccountMessageInstruction.Default)
+                    var request1 = new MyAccountMessage(MyAccountMessageInstruction.Open)
                     {
                         TargetUrl = message.CanonicalUrl
                     };
                     MessengerHub.PublishAsync(request1);
                     break;
-                case NavigationUrlParser.NavigationUrlType.LingeriePassDetails:
+                case NavigationUrlParser.NavigationUrlType.LingeriePass:
                     if (_featureService.IsFeatureActive("brapassport"))
                     {
                         if (IsDeepLinkUserLoggedIn())
@@ -329,7 +329,7 @@ namespace Next.Droid.Activities.Start
                         }
                         else
                         {
-                            var request2 = new MyAccountMessage(MyAccountMessageInstruction.Default)
+                            var request2 = new MyAccountMessage(MyAccountMessageInstruction.Open)
                             {
                                 FollowOnEventMessage = message
                             };
@@ -341,11 +341,11 @@ namespace Next.Droid.Activities.Start
                         SendDeepLinkEventToFirebase(message, "N/A");
                     }
                     break;
-                case NavigationUrlParser.NavigationUrlType.Home:
+                case NavigationUrlParser.NavigationUrlType.HomePage:
                     SendDeepLinkEventToFirebase(message, "homepage");
                     MessengerHub.PublishAsync(new HomeMessage());
                     break;
-                case (NavigationUrlParser.NavigationUrlType.CustomerServices):
+                case (NavigationUrlParser.NavigationUrlType.Help):
                     SendDeepLinkEventToFirebase(message, "help");
                     var helpZendeskMsg = new ZendeskHelpPageSelectedMessage(string.Empty)
                     {

@@ -5,52 +5,34 @@ using AlmeTix.Android;
 using AndroidX.Fragment.App;
 using AndroidX.Navigation;
 using AndroidX.Navigation.Fragment;
-using Next.Android.WebClient.Stubs.ValvaVex.Core;
 using Next.Droid.Adapters.Favourites.Phone;
-using Next.Droid.Common;
-using Next.Droid.Extensions;
 using Next.Droid.Fragments;
 using Next.Droid.Fragments.BarcodeScanner;
 using Next.Droid.Fragments.Common;
 using Next.Droid.Fragments.Help;
 using Next.Droid.Fragments.PersonalisedItem;
-using Next.Droid.Fragments.Settings;
 using Next.Droid.Platform.Interfaces;
 using Next.Droid.UIControllers;
-using Next.Droid.Utilities;
-using Next.Models.Enumerations;
-using TelmeZo.Common;
 using TelmeZo.Extensions;
 using TelmeZo.Messages;
-using AlmeTix.Android.Common;
-using AlmeTix.Android.Common.Extensions;
 using AlmeTix.Android.Controls;
 using AlmeTix.Android.Extensions;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
-using AlmeTix.Android.ViewHelpers;
 using AlmeTix.Shared;
-using AlmeTix.Shared.Common.StringExtensions;
 using AlmeTix.Shared.DependencyInjection;
 using AlmeTix.Shared.Enumerations;
-using AlmeTix.Shared.Enumerations.Personalisation;
 using AlmeTix.Shared.Infrastructure;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Messages.Favourites;
 using AlmeTix.Shared.Messages.Personalisation;
-using AlmeTix.Shared.Messages.Scenes;
 using AlmeTix.Shared.Models;
-using AlmeTix.Shared.Models.Scenes;
 using AlmeTix.Shared.ProductPeek;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Services;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Services.Order;
-using AlmeTix.Shared.Utilities;
 using AlmeTix.Shared.ViewModels;
-using AlmeTix.Shared.ViewModels.PersonalisationPortal;
-using AlmeTix.Shared.ViewModels.Product;
-using AlmeTix.Shared.ViewModels.Web;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
@@ -60,7 +42,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using AndroidX.Core.View;
-using Branch;
 using CommunityToolkit.Mvvm.Input;
 using Xamarin.Forms;
 using Microsoft.Extensions.DependencyInjection;
@@ -72,26 +53,14 @@ using Next.Droid.Fragments.SaleClearance;
 using Next.Droid.Fragments.StoreLocator;
 using Next.Droid.Fragments.Web;
 using TelmeZo.Models;
-using TelmeZo.Utilities;
 using TelmeZo.ViewModels;
 using Exception = System.Exception;
+using Orientation = Android.Content.Res.Orientation;
+using Next.Droid.Dialogs.Favourites;
 using Java.Util;
 using Android.Gms.Common;
 using Google.Android.Material.Navigation;
-using Next.Droid.Activities.Product;
-using Next.Droid.Fragments.HomePage;
-using AlmeTix.Shared.ViewModels.CMSStorefronts;
-using AlmeTix.Shared.Models.CSO;
-using AlmeTix.Shared.Constant;
-using Branch.Enum;
 using Android.Webkit;
-using Next.Droid.Fragments.Login;
-using ValvaVexPermissions = AlmeTix.Android.Common.Enumerations.Permission;
-using ValvaVexPermissionState = AlmeTix.Android.Common.Enumerations.PermissionState;
-using ValvaVexUtilities = AlmeTix.Shared.Common.Utilities;
-using AndroidWebCookieManager = AlmeTix.Android.WebKit.CookieManager;
-using static AlmeTix.Shared.Services.TaskHelper;
-using static AlmeTix.Shared.Services.TaskHelper<AlmeTix.Shared.Messages.CategorySelectedMessage>;
 
 namespace Next.Droid.Activities.Start
 {
@@ -190,7 +159,7 @@ namespace Next.Droid.Activities.Start
                 _barcodeScannerFragment = new BarcodeScannerFragment();
                 // The transaction id is kept so the scanner's back stack entry can be referenced
                 // later.
-                BarcodeTransactionId = Navigate(_barcodeScannerFragment, addToStack: true, disablePreviousFragment: false, tag: "BarcodeScannerFragment", useAnimations: true);
+                BarcodeTransactionId = Navigate(_barcodeScannerFragment, addToBackStack: true, tag: "BarcodeScannerFragment");
             });
         }
 
@@ -200,7 +169,7 @@ namespace Next.Droid.Activities.Start
             {                                                                               
                 _navigationBarFragment?.ClearSelection();
                 var barcodeManualEntryFragment = new BarcodeManualEntryFragment(message.ManualEntryMode);
-                Navigate(barcodeManualEntryFragment, addToStack: true, disablePreviousFragment: false, tag: "BarcodeManualEntryFragment", useAnimations: true);
+                Navigate(barcodeManualEntryFragment, addToBackStack: true, tag: "BarcodeManualEntryFragment");
             });
         }
 
@@ -210,7 +179,7 @@ namespace Next.Droid.Activities.Start
             {
                 _navigationBarFragment?.ClearSelection();
                 var barcodeRecentScansFragment = new BarcodeRecentScansFragment();
-                Navigate(barcodeRecentScansFragment, addToStack: true, disablePreviousFragment: false, tag: "BarcodeRecentScansFragment", useAnimations: true);
+                Navigate(barcodeRecentScansFragment, addToBackStack: true, tag: "BarcodeRecentScansFragment");
             });
         }
 
@@ -230,7 +199,7 @@ namespace Next.Droid.Activities.Start
             {
                 _navigationBarFragment?.ClearSelection();
                 var barcodeNotFoundFragment = new BarcodeNotFoundFragment();
-                Navigate(barcodeNotFoundFragment, addToStack: true, disablePreviousFragment: false, tag: "BarcodeNotFoundFragment", useAnimations: true);
+                Navigate(barcodeNotFoundFragment, addToBackStack: true, tag: "BarcodeNotFoundFragment");
             });            
         }
         protected void CategorySelectionMessageReceived(CategorySelectedMessage message)
@@ -461,7 +430,7 @@ namespace Next.Droid.Activities.Start
 
                 RunOnUiThread(() =>
                 {
-                    Navigate(searchResultsFragment, addToStack: true, disablePreviousFragment: false, tag: "SearchResultsFragment", useAnimations: false);
+                    Navigate(searchResultsFragment, addToBackStack: true, tag: "SearchResultsFragment");
                 });
             }
             else
@@ -474,7 +443,7 @@ namespace Next.Droid.Activities.Start
 
                 RunOnUiThread(() =>
                 {
-                    Navigate(searchResultsFragment, addToStack: true, disablePreviousFragment: false, tag: "SearchResultsFragment", useAnimations: false);
+                    Navigate(searchResultsFragment, addToBackStack: true, tag: "SearchResultsFragment");
                 });
             }
         }
@@ -485,7 +454,7 @@ namespace Next.Droid.Activities.Start
             {
                 // Cookies are refreshed before the tab switches, so the home content loads with
                 // the current session.
-                await _clientSession.UpdateApplicationCookies(doReset: false);
+                await _clientSession.UpdateApplicationCookies();
                 // When anything is on the back stack, everything is popped down to and including
                 // its first entry, so Home always lands on an empty stack. The toolbar is set back
                 // as the action bar, and the navigation highlight is cleared.
@@ -523,8 +492,7 @@ namespace Next.Droid.Activities.Start
                 }
 
                 var saleClearanceStoreFrontFragment = new SaleClearanceStoreFrontFragment(saleClearanceStoreFrontMessage.SearchType, viewModelFilter);
-                // The storefront disables the previous fragment, unlike the other pushes here.
-                Navigate(saleClearanceStoreFrontFragment, addToStack: true, disablePreviousFragment: true, tag: "SaleClearanceStoreFrontFragment", useAnimations: false);
+                Navigate(saleClearanceStoreFrontFragment, addToBackStack: true, tag: "SaleClearanceStoreFrontFragment");
             });
         }
 
@@ -533,8 +501,8 @@ namespace Next.Droid.Activities.Start
             RunOnUiThread(() =>
             {
                 TelmeZo.Infrastructure.Alert.Show(_translationProvider.Translate("You are leaving the app"),
-                    _translationProvider.Translate("Sorry, this is not yet available in app. Selecting OK will transfer you to our Mobile site to continue browsing."), messageIsDangerous: true,
-                    callback: (okClicked) =>
+                    _translationProvider.Translate("Sorry, this is not yet available in app. Selecting OK will transfer you to our Mobile site to continue browsing."), showCancelButton: true,
+                    alertDismissedAction: (okClicked) =>
                     {
                         if (okClicked)
                         {
@@ -564,7 +532,7 @@ namespace Next.Droid.Activities.Start
                 {
                     // Native view
                     var productPageFragment = ProductPageFragmentFactory.Create(message, openAsWebView);
-                    Navigate(productPageFragment, true, false, ProductPage.TAG, productPageFragment.IsFullScreen, currentTabType: ValvaVexTab.None);
+                    Navigate(productPageFragment, true, false, ProductPage.TAG, productPageFragment.IsFullScreen, targetTab: ValvaVexTab.None);
                 }
             });
         }
@@ -619,19 +587,19 @@ namespace Next.Droid.Activities.Start
         protected void SBCOptionSelectedMessageReceived(SBCOptionSelectedMessage message)
         {
             var productOptionsFragment = new SBCOptionsFragment();
-            Navigate(productOptionsFragment, addToStack: true, disablePreviousFragment: false, tag: "FragmentTagSBCProductOptionsPage", useAnimations: false);
+            Navigate(productOptionsFragment, addToBackStack: true, tag: "FragmentTagSBCProductOptionsPage");
         }
 
         protected void SBCFurtherOptionSelectedMessageReceived(SBCFurtherOptionSelectedMessage message)
         {
             var productFurtherInfoFragment = new SBCFurtherInfoFragment(message.SelectedPage);
-            Navigate(productFurtherInfoFragment, addToStack: true, disablePreviousFragment: false, tag: "FragmentTagSBCProductMoreInfoPage", useAnimations: false);
+            Navigate(productFurtherInfoFragment, addToBackStack: true, tag: "FragmentTagSBCProductMoreInfoPage");
         }
 
         protected void SBCFabricInformationMessageReceived(SBCFabricInformationMessage message)
         {
             var productFabricInfoFragment = new SBCFabricInfoFragment();
-            Navigate(productFabricInfoFragment, addToStack: true, disablePreviousFragment: false, tag: "FragmentTagSBCProductMoreInfoPage", useAnimations: false);
+            Navigate(productFabricInfoFragment, addToBackStack: true, tag: "FragmentTagSBCProductMoreInfoPage");
         }
 
         protected void ProductDescriptionMessageReceived(ProductDescriptionMessage message)
@@ -640,7 +608,7 @@ namespace Next.Droid.Activities.Start
             {
                 _navigationBarFragment?.ClearSelection();
                 var descriptionFragment = new ProductPageDescriptionFragment(message.ActiveStyle, message.ActiveSubStyle, message.ActiveCustomColour);
-                Navigate(descriptionFragment, addToStack: true, disablePreviousFragment: false, tag: "ProductDescription", useAnimations: true);
+                Navigate(descriptionFragment, addToBackStack: true, tag: "ProductDescription");
             });
         }
 
@@ -695,7 +663,7 @@ namespace Next.Droid.Activities.Start
                     }
                 }
 
-                Navigate(cmsStorefrontFragment, addToStack: isFragmentAdded, disablePreviousFragment: false, tag: "CMSStorefrontFragment", useAnimations: fromSearchResults);
+                Navigate(cmsStorefrontFragment, addToBackStack: isFragmentAdded, tag: "CMSStorefrontFragment");
             });
         }
 
@@ -763,7 +731,7 @@ namespace Next.Droid.Activities.Start
                     _shouldReloadWebview = true;
                 };
                 checkoutPhoneWebFragment.TitleText = _translationProvider.Translate("Checkout");
-                Navigate(checkoutPhoneWebFragment, addToStack: true, disablePreviousFragment: false, tag: "CheckOut", useAnimations: true, currentTabType: ValvaVexTab.None, clearStackFirst: false, cSOParameters: null);
+                Navigate(checkoutPhoneWebFragment, addToBackStack: true, tag: "CheckOut", targetTab: ValvaVexTab.None);
             });
         }
 
@@ -774,7 +742,7 @@ namespace Next.Droid.Activities.Start
                 _navigationBarFragment?.ClearSelection();
                 var storeLocatorPhoneFragment = Ioc.Default.Construct<StoreLocatorPhoneFragment>();
 
-                Navigate(storeLocatorPhoneFragment, addToStack: true, disablePreviousFragment: false, tag: "StoreLocator", useAnimations: true);
+                Navigate(storeLocatorPhoneFragment, addToBackStack: true, tag: "StoreLocator");
             });
         }
 
@@ -830,7 +798,7 @@ namespace Next.Droid.Activities.Start
 
                     // Uses the fragment's own Tag, which is read before the fragment has been
                     // added.
-                    Navigate(helpPhoneFragment, addToStack: true, disablePreviousFragment: false, tag: helpPhoneFragment.Tag, useAnimations: message.Fullscreen);
+                    Navigate(helpPhoneFragment, addToBackStack: true, tag: helpPhoneFragment.Tag);
                 });
             }
         }

@@ -10,18 +10,13 @@ using AndroidX.Core.View;
 using Google.Android.Material.BottomNavigation;
 using Google.Android.Material.Navigation;
 using Next.Droid.Activities.Start;
-using Next.Droid.Analytics;
 using Next.Droid.Fragments.ProductPage;
-using Next.Droid.Fragments.VisualInspire;
 using Next.Droid.Fragments.VisualSearch;
-using Next.Droid.Utils;
 using Square.OkHttp3;
 using AlmeTix.Android;
-using AlmeTix.Android.ColorPopup;
 using AlmeTix.Android.Controls;
 using AlmeTix.Android.Evouchers;
 using AlmeTix.Android.GiftCards;
-using AlmeTix.Android.PDP;
 using AlmeTix.Android.VideoInApp;
 using AlmeTix.Shared;
 using AlmeTix.Shared.ColorPopup;
@@ -30,12 +25,8 @@ using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Evouchers;
 using AlmeTix.Shared.GiftCards;
 using AlmeTix.Shared.Messages;
-using AlmeTix.Shared.Models.Product;
-using AlmeTix.Shared.Models.SearchModels;
 using AlmeTix.Shared.VideoInApp;
-using AlmeTix.Shared.ViewModelContractsAndroid;
 using AlmeTix.Shared.VisualSearch;
-using AlmeTix.Shared.VisualSearch.Messages;
 using Xamarin.Essentials;
 using SupportFragment = AndroidX.Fragment.App.Fragment;
 
@@ -113,9 +104,6 @@ namespace Next.Droid.Activities.Start
             {
             }
         }
-        // Holds the close callback of the most recently shown video popup; each launch replaces
-        // it.
-        public Action CloseVideoPage;
         private void LaunchVideoPage()
         {
             var videoPageViewModel = _serviceProvider.Construct<VideoPageViewModel>();            
