@@ -71,6 +71,7 @@ namespace AlmeTix.Shared.Pdp
         private bool _isCustomFeatureAnimationsActive;
         private bool _isInitialLoadComplete;
         private Task _loadTask;
+        private bool _hasSizeGuide;
 
         public PdpComponentHostViewModel(string itemNumber, IServiceProvider serviceProvider, ITPCatalogueProvider catalogueProvider,
             IProductTitleService titleService, IItemCodeFormatProvider itemCodeFormatProvider, IClientSession clientSession,
@@ -173,7 +174,11 @@ namespace AlmeTix.Shared.Pdp
             set => SetProperty(ref _isLandscape, value);
         }
 
-        public bool HasSizeGuide => _options.Count > 1 && !IsEvoucher && !IsGiftCard;
+        public bool HasSizeGuide
+        {
+            get => _hasSizeGuide;
+            private set => SetProperty(ref _hasSizeGuide, value);
+        }
 
         /// <summary>
         /// Loads the product, builds the components, selects the product's first style (and the
@@ -209,6 +214,16 @@ namespace AlmeTix.Shared.Pdp
 
             _ratings.InitAsync().FireAndForget();
             _monetate.InitAsync().FireAndForget();
+            LoadSizeGuideAsync().FireAndForget();
+        }
+
+        /// <summary>
+        /// The product has a size guide when the catalogue holds a valid one for it.
+        /// </summary>
+        private async Task LoadSizeGuideAsync()
+        {
+            var sizingGuide = await _catalogueProvider.GetSizingGuide(ItemNumber);
+            HasSizeGuide = sizingGuide?.Valid ?? false;
         }
 
         public Task OnAppearingAsync() => Task.WhenAll(ComponentViewModels.Select(c => c.OnHostAppearingAsync()));
@@ -251,7 +266,6 @@ namespace AlmeTix.Shared.Pdp
             _activeColor = color;
             OnPropertyChanged(nameof(Options));
             OnPropertyChanged(nameof(ActiveOption));
-            OnPropertyChanged(nameof(HasSizeGuide));
             OnPropertyChanged(nameof(ActiveColor));
             OnPropertyChanged(nameof(ItemNumber));
             OnPropertyChanged(nameof(FormattedItemNumber));
