@@ -5,5 +5,6 @@ namespace Akamai
     {
         // The sensor runs in Java, which is not here: no data collected.
         public static string SensorData => null;
+        public static void Initialize(global::Android.App.Application application) { }
     }
 }

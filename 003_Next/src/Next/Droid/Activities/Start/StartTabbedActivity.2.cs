@@ -441,7 +441,7 @@ namespace Next.Droid.Activities.Start
             this.Subscribe<NewNotificationMessage>(NewNotificationMessageReceived);
             this.Subscribe<MasIdUpdatedMessage>(MasIdUpdatedMessageReceived);
             this.Subscribe<FindSimilarMessage>(FindSimilarMessageReceived);
-            this.Subscribe<VisualSearchMessage>(VisualSearchMessageReceived);
+            this.Subscribe<VisualSearchMessage>(message => LaunchVisualSearch(message).FireAndForget());
             this.Subscribe<VisualSearchResultsMessage>(VisualSearchResultsMessageReceived);
             ShoppingBagViewModel?.SubscribeToMessages();
         }

@@ -70,6 +70,7 @@ using AlmeTix.Shared.Pdp;
 using AlmeTix.Shared.Providers;
 using Next.Droid.FindSimilar;
 using AlmeTix.Android.GiftCards;
+using AlmeTix.Android.Evouchers;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.FindSimilar;
 using AlmeTix.Shared.Providers.Interfaces;
@@ -654,7 +655,7 @@ namespace Next.Droid.Activities.Start
             {
                 FormsContainerFragment<ColorPopupViewModel> fragment = _serviceProvider.Construct<FormsContainerFragment<ColorPopupViewModel>>(colorPopupViewModel, false, _fragmentProvider.Value);
                 var dialog = new AnimatedDialog(fragment);
-                colorPopupViewModel.ColorSelectionListener = new ColorSelectionAndroidListener(dialog.ClosePopup);
+                colorPopupViewModel.ColorPopupListener = new ColorSelectionAndroidListener(dialog.ClosePopup);
                 dialog.Show(SupportFragmentManager, ColorSelectionAndroidListener.ColorSelectionPopup);
             });
         }
@@ -766,20 +767,6 @@ namespace Next.Droid.Activities.Start
                 Navigate(fragment, true, false, "FindSimilarFragment", false);
                 // The referral is tracked only after navigation has been queued on the UI thread.
                 FindSimilarAnalytics.TrackFindSimilarReferral(_analyticsService, findSimilarMessage.ReferralSource, findSimilarMessage.ItemCode);
-            });
-        }
-
-        private void VisualSearchMessageReceived(VisualSearchMessage message)
-        {
-            // The search runs off the UI thread. An exception here ends the task silently and no
-            // results are published.
-            Task.Run(async () =>
-            {
-                var result = await _domainServices.ClientServices.GetVisualSearchClient().SearchAsync(
-                message.Stream, ImageDownloadHelpers.DEFAULT_MIME_TYPE, System.Threading.CancellationToken.None);
-
-                // The search term is empty because results are driven by the returned item codes.
-                MessengerHub.PublishAsync(new GetSearchResultsMessage("", ActionEnum.Search, result.ItemCodes, SearchSpecial.VisualSearch , isCustomSearch:true));
             });
         }
     }

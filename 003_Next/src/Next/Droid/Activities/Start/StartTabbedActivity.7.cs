@@ -34,85 +34,15 @@ namespace Next.Droid.Activities.Start
 {
     public partial class StartTabbedActivity : StartBaseActivity, View.IOnClickListener, NavigationBarView.IOnItemSelectedListener
     {
-        // Each selector popup follows the same order. Build the view model, create the dialog
-        // around a Forms container, set the listener before Show so the popup can call back and
-        // close itself, then show it under the fragment's name as its tag.
-        private void LaunchGiftCardDetailsPopup()
-        {
-            var detailsSelectorViewModel = _serviceProvider.Construct<GiftCardDetailsSelectorViewModel>();
-            var detailsSelectorMessage = new LaunchGiftCardDetailsSelectorMessage(detailsSelectorViewModel);
-            // Failures while building or showing the popup are swallowed, so the popup simply does
-            // not appear.
-            try
-            {
-                var popup = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<GiftCardDetailsSelectorViewModel>>(detailsSelectorViewModel, false, _fragmentProvider.Value));
-                // The listener holds the launch message and the dialog's close callback, so
-                // finishing the selection closes this popup.
-                detailsSelectorViewModel.GiftCardDetailsSelectorListener = new GiftCardDetailsSelectorAndroidListener(detailsSelectorMessage, popup.ClosePopup);
-                popup.Show(SupportFragmentManager, nameof(GiftCardDetailsFragment));
-            }
-            catch { }
-        }
-        private void LaunchGiftCardDeliveryDetailsPopup()
-        {
-            var deliveryDateSelectorViewModel = _serviceProvider.Construct<GiftCardDeliveryDetailsSelectorViewModel>();
-            var deliveryDateSelectorMessage = new LaunchGiftCardDeliveryDetailsSelectorMessage(deliveryDateSelectorViewModel);
-            try
-            {
-                var popup = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<GiftCardDeliveryDetailsSelectorViewModel>>(deliveryDateSelectorViewModel, false, _fragmentProvider.Value));
-                deliveryDateSelectorViewModel.GiftCardDeliveryDetailsSelectorListener = new GiftCardDeliveryDetailsSelectorAndroidListener(deliveryDateSelectorMessage, popup.ClosePopup);
-                popup.Show(SupportFragmentManager, nameof(GiftCardDeliveryDetailsFragment));
-            }
-            catch (Exception)
-            {
-            }
-        }
-        // Unlike the other selectors this popup has no try block, so an exception here reaches the
-        // message handler.
-        private void LaunchColorPopup(LaunchColorPopupMessage message)
-        {
-            var colorPopupViewModel = _serviceProvider.Construct<ColorPopupViewModel>();
-            var colorPopup = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<ColorPopupViewModel>>(colorPopupViewModel, false, _fragmentProvider.Value));
-            colorPopupViewModel.ColorPopupListener = new ColorPopupAndroidListener(message, colorPopup.ClosePopup);
-            colorPopup.Show(SupportFragmentManager, nameof(ProductColorSelectorFragment));
-        }
-        private void LaunchEvoucherDesignSelectorPopup()
-        {
-            var designSelectorViewModel = _serviceProvider.Construct<EvoucherDesignSelectorViewModel>();
-            var designSelectorMessage = new LaunchEvoucherDesignSelectorMessage(designSelectorViewModel);
-            try
-            {
-                var popup = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<EvoucherDesignSelectorViewModel>>(designSelectorViewModel, false, _fragmentProvider.Value));
-                designSelectorViewModel.EvoucherDesignSelectorListener = new EvoucherDesignSelectorAndroidListener(designSelectorMessage, popup.ClosePopup);
-                popup.Show(SupportFragmentManager, nameof(EvoucherDesignSelectorFragment));
-            }
-            catch (Exception)
-            {
-            }
-        }
-        private void LaunchEvoucherDetailsPopup()
-        {
-            var detailsSelectorViewModel = _serviceProvider.Construct<EvoucherDetailsSelectorViewModel>();
-            var detailsSelectorMessage = new LaunchEvoucherDetailsSelectorMessage(detailsSelectorViewModel);
-            try
-            {
-                var popup = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<EvoucherDetailsSelectorViewModel>>(detailsSelectorViewModel, false, _fragmentProvider.Value));
-                detailsSelectorViewModel.EvoucherDetailsSelectorListener = new EvoucherDetailsSelectorAndroidListener(detailsSelectorMessage, popup.ClosePopup);
-                popup.Show(SupportFragmentManager, nameof(EvoucherDetailsFragment));
-            }
-            catch (Exception)
-            {
-            }
-        }
         private void LaunchVideoPage()
         {
             var videoPageViewModel = _serviceProvider.Construct<VideoPageViewModel>();            
             var popup = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<VideoPageViewModel>>(videoPageViewModel, false, _fragmentProvider.Value));
-            // The field is set before the listener is created so that the listener and outside
+            // CloseVideoPage is set before the listener is created so that the listener and outside
             // callers close the same popup.
             CloseVideoPage = popup.ClosePopup;
             videoPageViewModel.VideoPageListener = new VideoPageListener(CloseVideoPage);
-            popup.Show(SupportFragmentManager, nameof(VideoPageFragment));
+            popup.Show(SupportFragmentManager, "VideoPageFragment");
         }
         private async Task LaunchVisualSearch(VisualSearchMessage message)
         {
@@ -198,7 +128,7 @@ namespace Next.Droid.Activities.Start
                 _essentials.BeginInvokeOnMainThread(() =>
                 {
                     var fragment = _serviceProvider.Construct<VisualSearchContainerFragment>(viewModel, _fragmentProvider.Value);
-                    Navigate(fragment, true, false, nameof(VisualSearchSelectionFragment), false, ValvaVexTab.VisualSearch);
+                    Navigate(fragment, true, false, "VisualSearchSelectionFragment", false, ValvaVexTab.VisualSearch);
                 });
             }
             catch (Exception)

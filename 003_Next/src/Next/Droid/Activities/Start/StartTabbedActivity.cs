@@ -210,13 +210,13 @@ namespace Next.Droid.Activities.Start
 
             _splashViewStyleApplicator.ApplyStyle(this,
                 "SplashView",
-                AlmeTix.Android.Resource.Id.splash_container,
+                Next.Droid.Resource.Id.splash_container,
                 Next.Droid.Resource.Id.loadingSpinnerSplash,
                 null);
 
             var splashStyle = _controlStyleProvider.GetStyle<SplashViewControlStyle>("SplashView");
             var splashView = FindViewById<RelativeLayout>(Next.Droid.Resource.Id.loadingSpinnerContainer);
-            splashView?.SetBackgroundColor(splashStyle.BackgroundColor.Value.ToAndroid());
+            splashView?.SetBackgroundColor(splashStyle.BackgroundColor.ToAndroid());
 
             FindViewById<RelativeLayout>(Next.Droid.Resource.Id.inburgerLayout).Visibility = ViewStates.Visible;
 
