@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Xamarin.Android.Glide;
 using Xamarin.Forms.Platform.Android;
 using ZXing.Mobile;
 using AndroidApp = Android.App.Application;
@@ -38,7 +37,6 @@ using Next.Droid.Fragments.NewMenuLayout;
 using Next.Droid.Platform.Infrastructure;
 using Next.Droid.Platform.Interfaces;
 using Next.Droid.Platform.Services;
-using Next.Droid.Views;
 using Next.Droid.Adapters.Favourites.Phone;
 using AndroidX.Fragment.App;
 using TinyMessenger;
@@ -46,61 +44,34 @@ using Square.OkHttp3;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Android.SizingGuide;
-using AlmeTix.Android.Services.PlatformServices;
 using AlmeTix.Android.Views;
 using AlmeTix.Android.Views.Interfaces;
-using AlmeTix.Shared.AnalyticsHelper;
 using AlmeTix.Shared.AppReviewService;
-using AlmeTix.Shared.Contracts.Responses;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Extensions;
-using AlmeTix.Shared.HtmlParser;
-using AlmeTix.Shared.Core.Interfaces;
 using AlmeTix.Shared.Models.Styles;
-using AlmeTix.Shared.Models.Product;
 using AlmeTix.Shared.Messages;
-using AlmeTix.Shared.Navigation;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
-using AlmeTix.Shared.PushNotifications;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Services.Order;
 using AlmeTix.Shared.SizeSelector;
-using AlmeTix.Shared.Notifications;
 using AlmeTix.Shared.DependencyInjection;
 using AlmeTix.Shared.Services.CmsUrl;
 using AlmeTix.Shared.Services;
-using AlmeTix.Shared.Services.RegisteredUsers;
-using AlmeTix.Shared.Services.RegisteredUsers.Models;
-using AlmeTix.Shared.Utilities.Navigation;
 using AlmeTix.Shared.ViewModels;
-using AlmeTix.Shared.ViewModels.Responses;
 using AlmeTix.Shared.ViewModels.ShoppingListViewModels;
 using TelmeZo.ViewModels;
 using TelmeZo.Services;
 using TelmeZo.Services.Interfaces;
 using TelmeZo;
-using NorvaVio.Responses;
-using NorvaVio.Request;
 using Prisatix.Xamarin;
 using AlmeTix.Shared.Constants;
 using String = System.String;
 using Org.Json;
 using AlmeTix.Android.Extensions;
-using AlmeTix.Android.Views.Renderers;
-using AlmeTix.Shared.Models.Common;
-using AlmeTix.Shared.Models.FilterCriteria;
 using AlmeTix.Shared.Models.International;
-using AlmeTix.Shared.Models.Orders;
-using AlmeTix.Shared.Models.Queue;
-using AlmeTix.Shared.Models.Responses;
-using AlmeTix.Shared.Models.SearchCriteria;
-using AlmeTix.Shared.Providers.TranslationProvider;
-using AlmeTix.Shared.Services.Common;
-using AlmeTix.Shared.Services.RegisteredUsers.Models.Variations;
-using AlmeTix.Shared.ViewModels.Common;
-using AlmeTix.Shared.ViewModels.ShoppingListViewModels.Recycler;
 using Android.Views.InputMethods;
 
 namespace Next.Droid.Activities.Start
@@ -239,13 +210,13 @@ namespace Next.Droid.Activities.Start
 
             _splashViewStyleApplicator.ApplyStyle(this,
                 "SplashView",
-                AlmeTix.Android.Resource.Id.splash_container,
+                Next.Droid.Resource.Id.splash_container,
                 Next.Droid.Resource.Id.loadingSpinnerSplash,
                 null);
 
             var splashStyle = _controlStyleProvider.GetStyle<SplashViewControlStyle>("SplashView");
             var splashView = FindViewById<RelativeLayout>(Next.Droid.Resource.Id.loadingSpinnerContainer);
-            splashView?.SetBackgroundColor(splashStyle.BackgroundColor.Value.ToAndroid());
+            splashView?.SetBackgroundColor(splashStyle.BackgroundColor.ToAndroid());
 
             FindViewById<RelativeLayout>(Next.Droid.Resource.Id.inburgerLayout).Visibility = ViewStates.Visible;
 
