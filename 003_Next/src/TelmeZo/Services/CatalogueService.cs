@@ -205,13 +205,13 @@ namespace TelmeZo.Services
                     : _epmProductService.Value.GetContentFromItemCodeAsync(itemCode);
             }
             return GetAsync<Content>("item/" + itemCode, response => response["Content"],
-                apiRequestHandler.BuildPreProcessTasks());
+                preProcessTasks: apiRequestHandler.BuildPreProcessTasks());
         }
 
         public Task<Content> GetContentFromStyleCodeAsync(string styleCode)
         {
             return GetAsync<Content>("item/fromStyle/" + styleCode, response => response["Content"],
-                apiRequestHandler.BuildPreProcessTasks());
+                preProcessTasks: apiRequestHandler.BuildPreProcessTasks());
         }
 
         public Task<List<Shot>> GetShotsFromItemCodeAsync(string itemCode)
