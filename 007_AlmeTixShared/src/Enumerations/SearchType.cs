@@ -25,5 +25,9 @@ namespace AlmeTix.Shared.Enumerations
         SaleEventCategory,
         Discover,
         Advertising,
+        CMSCategory,
+        PDP,
+        RelatedItemSearch,
+        FreeTypeSearch,
     }
 }

@@ -15,7 +15,7 @@ namespace AlmeTix.Shared.Models
         public string Url { get; set; }
         public string CanonicalUrl { get; set; }
         public string DepartmentImage { get; set; }
-        public string SearchFilter { get; set; }
+        public List<SearchFilter> SearchFilter { get; set; }
         public bool IsNew { get; set; }
         public List<Category> Categories { get; set; }
         public List<SubCategory> SubCategories { get; set; }

@@ -10,6 +10,8 @@ namespace AlmeTix.Shared.Models
     {
         public Search Search { get; set; }
         public Currency Currency { get; set; }
+        public SEO SEO { get; set; }
+        public string FreeTypeSearchStoreFrontUrl { get; set; }
     }
 
     public class Search

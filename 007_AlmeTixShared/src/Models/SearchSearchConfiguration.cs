@@ -11,6 +11,7 @@ namespace AlmeTix.Shared.Models
     {
         public SearchType SearchType { get; set; }
         public string SearchTerm { get; set; }
+        public string FreeTextSearchTerm { get; set; }
         public Department Department { get; set; }
         public Category Category { get; set; }
         public string PageIndex { get; set; }

@@ -511,7 +511,7 @@ namespace TelmeZo.ViewModels
             // A null SearchViewModel clears the address, and the search type falls back to NA.
             CurrentApiUrl = searchViewModal?.CurrentApiUrl;
             
-            await LoadData(searchViewModal?.SearchType ?? SearchType.NA);
+            await LoadData(searchViewModal?.SearchType ?? SearchType.Undefined);
         }
 
         /// <summary>
@@ -877,11 +877,11 @@ namespace TelmeZo.ViewModels
             {
                 // Calling this also changes SearchType to the matching search kind, based on
                 // whether the current type is a sale type.
-                SearchType = SearchType.SALE_SEARCH;
+                SearchType = SearchType.SaleKeyword;
             }
             else
             {
-                SearchType = SearchType.CLEARANCE_SEARCH;
+                SearchType = SearchType.ClearanceKeyword;
             }
 
             apiUrl.Append("/search?Keyword=" + KeywordTerm);
@@ -902,11 +902,11 @@ namespace TelmeZo.ViewModels
             {
                 if (SearchType.IsSale())
                 {
-                    SearchType = SearchType.SALE_SEARCH;
+                    SearchType = SearchType.SaleKeyword;
                 }
                 else
                 {
-                    SearchType = SearchType.CLEARANCE_SEARCH;
+                    SearchType = SearchType.ClearanceKeyword;
                 }
 
                 apiUrl.Append("/search?Keyword=" + KeywordTerm);
@@ -928,11 +928,11 @@ namespace TelmeZo.ViewModels
             {
                 if (SearchType.IsSale())
                 {
-                    SearchType = SearchType.SALE_SEARCH;
+                    SearchType = SearchType.SaleKeyword;
                 }
                 else
                 {
-                    SearchType = SearchType.CLEARANCE_SEARCH;
+                    SearchType = SearchType.ClearanceKeyword;
                 }
 
                 // An empty keyword is replaced by "*" so the search address always carries a
@@ -1208,7 +1208,7 @@ namespace TelmeZo.ViewModels
             // Keyword searches (and an unknown type) carry department and filters as query
             // parameters. Other search types carry them as path segments after "cat-", handled in
             // the else branch.
-            if (SearchType.IsKeyword() || SearchType == SearchType.NA)
+            if (SearchType.IsKeyword() || SearchType == SearchType.Undefined)
             {
                 if (string.IsNullOrEmpty(KeywordTerm))
                 {

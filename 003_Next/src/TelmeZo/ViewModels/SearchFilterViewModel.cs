@@ -351,18 +351,18 @@ namespace TelmeZo.ViewModels
                 Task<SearchResponse> searchTask;
                 switch (SearchType)
                 {
-                    case SearchType.KEYWORD:
+                    case SearchType.Keyword:
                         searchTask = _catalogueService.GetSearchResultsByKeyword(apiUrl);
                         CheckIdx = 1;
                         break;
-                    case SearchType.SALE_KEYWORD:
+                    case SearchType.SaleKeyword:
                         searchTask = _catalogueService.GetSaleSearchResultsByKeyword(apiUrl);
                         break;
-                    case SearchType.CLEARANCE_KEYWORD:
+                    case SearchType.ClearanceKeyword:
                         searchTask = _catalogueService.GetClearanceSearchResultsByKeyword(apiUrl);
                         break;
-                    case SearchType.SALE_CATEGORY:
-                    case SearchType.CLEARANCE:
+                    case SearchType.SaleEventCategory:
+                    case SearchType.SaleEventKeyword:
                         searchTask = _catalogueService.GetSaleEventSearchResultsAsync(apiUrl);
                         break;
                     default:
@@ -402,7 +402,7 @@ namespace TelmeZo.ViewModels
                         {
                             Task<SearchResponse> srcTask;
 
-                            if (SearchType == SearchType.KEYWORD)
+                            if (SearchType == SearchType.Keyword)
                             {
                                 srcTask = _catalogueService.GetSearchResultsByKeyword(apiUrl);
                             }
@@ -670,7 +670,7 @@ namespace TelmeZo.ViewModels
             // string check matches enum names containing "Keyword" only if they are spelled in
             // that mixed case, so the two sale and clearance keyword types are also listed
             // explicitly.
-            var appendSymbol = this.SearchType.ToString().Contains("Keyword") || this.SearchType == SearchType.SALE_KEYWORD || this.SearchType == SearchType.CLEARANCE_KEYWORD ? "&" : "?";
+            var appendSymbol = this.SearchType.ToString().Contains("Keyword") || this.SearchType == SearchType.SaleKeyword || this.SearchType == SearchType.ClearanceKeyword ? "&" : "?";
 
             url += $"{appendSymbol}ExcludeDataElements={string.Join("-", dataElements)}";
             return url;
@@ -1398,7 +1398,7 @@ namespace TelmeZo.ViewModels
             // appended after "_" when that value already holds something (its length is more than
             // the 9 characters of "&filters="). It is appended straight after "&Filters=" when the
             // value is empty or missing.
-            if (SearchType == SearchType.KEYWORD || SearchType == SearchType.CLEARANCE_KEYWORD)
+            if (SearchType == SearchType.Keyword || SearchType == SearchType.ClearanceKeyword)
             {
                 if (newApiUrl.ToLower().Contains("filters"))
                 {

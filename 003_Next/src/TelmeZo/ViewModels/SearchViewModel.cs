@@ -21,7 +21,6 @@ using Task = System.Threading.Tasks.Task;
 using AlmeTix.Shared.BloomreachPixel;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Epm;
-using AlmeTix.Shared.Exceptions;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Helpers;
 using AlmeTix.Shared.Infrastructure;
@@ -44,7 +43,6 @@ using AlmeTix.Shared.ViewModels.ShoppingListViewModels;
 using Search = AlmeTix.Shared.Models.Search;
 using SearchResponse = AlmeTix.Shared.Models.SearchResponse;
 using Ioc = AlmeTix.Shared.Ioc;
-using ConstantString = AlmeTix.Shared.Infrastructure.ConstantString;
 using AlmeTix.Shared.ViewModels.Interfaces;
 using IAdminService = AlmeTix.Shared.SaleEvent.Admin.IAdminService;
 using AlmeTix.Shared.Epm.RealtimeServices.RealtimeIngressService;
@@ -442,14 +440,14 @@ namespace TelmeZo.ViewModels
                     }
                     task = _catalogueService.GetSearchResultsByCategory(apiUrl);
                     break;
-                case SearchType.Clearance:
+                case SearchType.ClearanceKeyword:
                     if (!string.IsNullOrEmpty(InitialKeyword))
                     {
                         apiUrl = apiUrl.Replace("*", InitialKeyword);
                     }
                     task = _catalogueService.GetClearanceSearchResultsByKeyword(apiUrl);
                     break;
-                case SearchType.Sale:
+                case SearchType.SaleKeyword:
                     if (!string.IsNullOrEmpty(InitialKeyword))
                     {
                         apiUrl = apiUrl.Replace("*", InitialKeyword);
@@ -653,7 +651,7 @@ namespace TelmeZo.ViewModels
                             }
                         }
                     }
-                    else if (SearchType != SearchType.Sofa && string.IsNullOrEmpty(StorefrontUrl))
+                    else if (SearchType != SearchType.SBC && string.IsNullOrEmpty(StorefrontUrl))
                     {
                         ShowNoResults();
                     }
@@ -710,7 +708,7 @@ namespace TelmeZo.ViewModels
                     firebaseMetaData.Add(_firebaseStrings.ListName,
                         _searchTitle ?? string.Empty);
                     break;
-                case SearchType.Clearance:
+                case SearchType.ClearanceKeyword:
                     firebaseMetaData.Add("clearance_search",
                         "true");
                     firebaseMetaData.Add(_firebaseStrings.SearchTerm,
@@ -720,7 +718,7 @@ namespace TelmeZo.ViewModels
                     // so the grid sees it too.
                     UpdateClearanceStatusForFirebaseSearchItems(items);
                     break;
-                case SearchType.Sale:
+                case SearchType.SaleKeyword:
                     firebaseMetaData.Add("sale_search",
                         "true");
                     firebaseMetaData.Add(_firebaseStrings.SearchTerm,
@@ -728,13 +726,13 @@ namespace TelmeZo.ViewModels
                     firebaseMetaData.Add(_firebaseStrings.MarkdownType, MarkdownType.Sale);
                     break;
                 case SearchType.SaleEventKeyword:
-                    firebaseMetaData.Add("item_sale_event", _adminService.CurrentSaleEvent?.AnalyticsName() ?? "");
+                    firebaseMetaData.Add("item_sale_event", _adminService.CurrentSaleEvent?.AnalyticsName ?? "");
                     firebaseMetaData.Add(_firebaseStrings.SearchTerm,
                         _searchTitle ?? string.Empty);
                     firebaseMetaData.Add(_firebaseStrings.MarkdownType, MarkdownType.Sale);
                     break;
                 case SearchType.SaleEventCategory:
-                    firebaseMetaData.Add("item_sale_event", _adminService.CurrentSaleEvent?.AnalyticsName() ?? "");
+                    firebaseMetaData.Add("item_sale_event", _adminService.CurrentSaleEvent?.AnalyticsName ?? "");
                     firebaseMetaData.Add(_firebaseStrings.ListName,
                         _searchTitle ?? string.Empty);
                     firebaseMetaData.Add(_firebaseStrings.MarkdownType, MarkdownType.Sale);
@@ -742,7 +740,7 @@ namespace TelmeZo.ViewModels
                 default:
                     firebaseMetaData.Add(_firebaseStrings.ListName,
                         _searchTitle ?? string.Empty);
-                    firebaseMetaData.Add(_firebaseStrings.MarkdownType, MarkdownType.NotPerformed);
+                    firebaseMetaData.Add(_firebaseStrings.MarkdownType, MarkdownType.None);
                     break;
             }
 
@@ -780,7 +778,7 @@ namespace TelmeZo.ViewModels
             // country code throws here.
             return !SearchType.IsSaleClearance()
                    && !SearchType.IsSaleEvent()
-                   && SearchType != SearchType.Sale
+                   && SearchType != SearchType.SaleKeyword
                    && _clientSession.Country.CountryCode.Equals("gb", StringComparison.OrdinalIgnoreCase);
         }
 
@@ -797,7 +795,7 @@ namespace TelmeZo.ViewModels
         {
             if (keywordOverride)
             {
-                if (SearchType == SearchType.Sale)
+                if (SearchType == SearchType.SaleKeyword)
                 {
                     return _catalogueService.GetSaleSearchResultsByKeyword(InitialKeyword, string.Empty);
                 }
@@ -847,7 +845,7 @@ namespace TelmeZo.ViewModels
         {
             var searchTitle = string.Empty;
 
-            if (SearchResults?.ElementAtOrDefault(0)?.items?.ElementAtOrDefault(0)?.SearchType == SearchType.Sofa)
+            if (SearchResults?.ElementAtOrDefault(0)?.items?.ElementAtOrDefault(0)?.SearchType == SearchType.SBC)
             {
                 searchTitle = "Sofas";
             }
@@ -1006,7 +1004,7 @@ namespace TelmeZo.ViewModels
             }
 
             // A search with no search type in its configuration is built as a single Sofa page.
-            var loadedSearchType = Search?.SearchConfig?.SearchType ?? SearchType.Sofa;
+            var loadedSearchType = Search?.SearchConfig?.SearchType ?? SearchType.SBC;
 
             if (Search.SearchResults != null)
             {
@@ -1206,13 +1204,13 @@ namespace TelmeZo.ViewModels
         {
             try
             {
-                var searchType = Search?.SearchConfig?.SearchType ?? SearchType.Sofa;
+                var searchType = Search?.SearchConfig?.SearchType ?? SearchType.SBC;
 
                 var items = SearchResults?.Where(s => s.loaded).SelectMany(s => s.items);
 
                 var itemsToUpdate = items?.Except(itemsAlreadyUpdated).ToList();
 
-                if (searchType == SearchType.Sofa)
+                if (searchType == SearchType.SBC)
                 {
                     return;
                 }
@@ -1220,7 +1218,7 @@ namespace TelmeZo.ViewModels
                 // With nothing new to add, the list still gets a null update call.
                 if (itemsToUpdate == null || !itemsToUpdate.Any())
                 {
-                    ProductListViewModel.UpdateProductsAsync(null).FireAndForget();
+                    ProductListViewModel.UpdateProductsAsync((IList<SearchItem>)null, 0).FireAndForget();
                     return;
                 }
 
@@ -1262,7 +1260,6 @@ namespace TelmeZo.ViewModels
                     ProductListViewModel.SetImageUrls(SearchAltBaseImageUrl, imageUrl, SwatchImageBaseUrl, "");
                 }
 
-                ProductListViewModel.IsSeasonsDepartment = InitialDepartment?.DepartmentCode?.Equals("ss", StringComparison.OrdinalIgnoreCase) ?? default;
                 ProductListViewModel.UpdateBrandedState(HasBrandedHeader, SearchTitle, HeaderRecordCount);
                 ProductListViewModel.UpdateUspBannerVisibility(itemsToUpdate);
                 ProductListViewModel.UpdateProductsAsync(itemsToUpdate, SearchResults.Count).FireAndForget();
@@ -1311,7 +1308,7 @@ namespace TelmeZo.ViewModels
                 searchResults = new List<SearchPaginationModel>();
             }
 
-            if (searchType == SearchType.Sofa)
+            if (searchType == SearchType.SBC)
             {
                 _totalPages = 1;
             }
@@ -1323,7 +1320,7 @@ namespace TelmeZo.ViewModels
             
             var searchPaginationModel = searchResults.First();
 
-            if (searchType != SearchType.Sofa)
+            if (searchType != SearchType.SBC)
             {
                 // Only the item at index 24 is removed, so a 25-item sale page is trimmed to 24
                 // and longer lists lose only that one item.
@@ -1429,7 +1426,7 @@ namespace TelmeZo.ViewModels
 
                 };
             }
-            else if (searchItem.SearchType == SearchType.Sofa || _clientSession.AppConfig.IsConfigurablePDP(searchItem.ApiUrl))
+            else if (searchItem.SearchType == SearchType.SBC || _clientSession.AppConfig.IsConfigurablePDP(searchItem.ApiUrl))
             {
                 message = new ProductSelectedMessage(selectedSearchItem.Url, SourceContextType.SelfSelect)
                 {
@@ -1442,11 +1439,11 @@ namespace TelmeZo.ViewModels
             }
             else if (searchItem.SearchType == SearchType.FreeTypeSearch)
             {
-                message = new ProductSelectedMessage(null, updatedItemNumber, selectedSearchItem.SetItems, null, FavoritesTabletViewModel.Favourites?.Where(fav => fav.ItemCode == selectedSearchItem.ItemNumber.AddDashesInItemCode()).FirstOrDefault(), searchItem.Url, null, selectedSearchItem.Colour, SourceContextType.Plp, searchItem.SearchType, false, searchItem.IsPersonalised?.Equals("Y", StringComparison.OrdinalIgnoreCase) == true, false, null, searchItem.ImageViewMetaData);
+                message = new ProductSelectedMessage(null, updatedItemNumber, selectedSearchItem.SetItems?.Select(s => new SetItem { ItemNumber = s.ItemNumber, Name = s.Name, Brand = s.Brand, Price = s.Price }).ToList(), null, FavoritesTabletViewModel.Favourites?.Where(fav => fav.ItemCode == selectedSearchItem.ItemNumber.AddDashesInItemCode()).FirstOrDefault(), searchItem.Url, null, selectedSearchItem.Colour, SourceContextType.Plp, searchItem.SearchType, false, searchItem.IsPersonalised, false, null, searchItem.ImageViewMetaData);
             }
             else
             {
-                message = new ProductSelectedMessage(null, updatedItemNumber, selectedSearchItem.SetItems, null, FavoritesTabletViewModel.Favourites?.Where(fav1 => fav1.ItemCode == selectedSearchItem.ItemNumber.AddDashesInItemCode()).FirstOrDefault(), searchItem.Url, null, selectedSearchItem.Colour, SourceContextType.Plp, SearchType.Category, false, searchItem.IsPersonalised?.Equals("Y", StringComparison.OrdinalIgnoreCase) == true, false, GetSearchImageBaseUrl(false) + selectedSearchItem?.SearchImage, searchItem.ImageViewMetaData)
+                message = new ProductSelectedMessage(null, updatedItemNumber, selectedSearchItem.SetItems?.Select(s => new SetItem { ItemNumber = s.ItemNumber, Name = s.Name, Brand = s.Brand, Price = s.Price }).ToList(), null, FavoritesTabletViewModel.Favourites?.Where(fav1 => fav1.ItemCode == selectedSearchItem.ItemNumber.AddDashesInItemCode()).FirstOrDefault(), searchItem.Url, null, selectedSearchItem.Colour, SourceContextType.Plp, SearchType.Category, false, searchItem.IsPersonalised, false, GetSearchImageBaseUrl(false) + selectedSearchItem?.SearchImage, searchItem.ImageViewMetaData)
                 {
                     PlaceholderItemNumber = updatedItemNumber,
                     PlaceholderItemPrice = _clientSession.ContentConfig.Currency.FormattedPrice(searchItem.Price, false),
@@ -1467,7 +1464,7 @@ namespace TelmeZo.ViewModels
             eventToTrack.Add(_firebaseStrings.Currency, _clientSession.ContentConfig.Currency.Code);
             eventToTrack.Add(_firebaseStrings.Value, selectedSearchItem.Price);
             eventToTrack.Add(_firebaseStrings.OriginalPrice, selectedSearchItem.WasPrice);
-            eventToTrack.Add(_firebaseStrings.MarkdownItem, selectedSearchItem.MarkdownType != MarkdownType.NotPerformed);
+            eventToTrack.Add(_firebaseStrings.MarkdownItem, selectedSearchItem.MarkdownType != MarkdownType.None);
             eventToTrack.Add(_firebaseStrings.ItemBrand, selectedSearchItem.Brand ?? "");
             eventToTrack.Add(_firebaseStrings.ItemId, selectedSearchItem.ItemNumber ?? "");
             eventToTrack.Add(_firebaseStrings.ItemName, selectedSearchItem.ProductName ?? "");
@@ -1486,7 +1483,7 @@ namespace TelmeZo.ViewModels
         {
             // The key includes the search type description and ends with a space. LoadColumnLayout
             // must build exactly the same key.
-            await BlobCache.LocalMachine.InsertObject($"SearchResultsColumnLayoutCache_{SearchType.GetDescription()} ", new ColumnLayoutCache()
+            await BlobCache.LocalMachine.InsertObject($"SearchResultsColumnLayoutCache_{SearchType.ToString()} ", new ColumnLayoutCache()
             {
                 ColumnLayout = ColumnLayout,
                 Orientation = orientation
@@ -1499,7 +1496,7 @@ namespace TelmeZo.ViewModels
         /// </summary>
         public async Task LoadColumnLayout(Orientation orientation)
         {
-            var columnLayout = await BlobCache.LocalMachine.GetObject<ColumnLayoutCache>($"SearchResultsColumnLayoutCache_{SearchType.GetDescription()} ").Catch(Observable.Return<ColumnLayoutCache>(new ColumnLayoutCache()));
+            var columnLayout = await BlobCache.LocalMachine.GetObject<ColumnLayoutCache>($"SearchResultsColumnLayoutCache_{SearchType.ToString()} ").Catch(Observable.Return<ColumnLayoutCache>(new ColumnLayoutCache()));
 
             if (columnLayout.ColumnLayout != null && columnLayout.ColumnLayout != SearchResultsColumnLayout.Undefined)
             {
@@ -1590,11 +1587,11 @@ namespace TelmeZo.ViewModels
 
             var enumType = _navigationUrlParserService.GetNavigationUrlType(url);
 
-            if (enumType == NavigationUrlType.SaleEventKeyword)
+            if (enumType == NavigationUrlType.ProductListPageSaleEventKeyword)
             {
                 return SearchType.SaleEventKeyword;
             }
-            if (enumType == NavigationUrlType.SaleEventCategory)
+            if (enumType == NavigationUrlType.ProductListPageSaleEventCategory)
             {
                 return SearchType.SaleEventCategory;
             }
@@ -1615,12 +1612,12 @@ namespace TelmeZo.ViewModels
 
                 if (hasSale && !isInternational)
                 {
-                    return SearchType.Sale;
+                    return SearchType.SaleKeyword;
                 }
 
                 if (hasClearance && !isInternational)
                 {
-                    return SearchType.Clearance;
+                    return SearchType.ClearanceKeyword;
                 }
 
                 return SearchType.Keyword;
@@ -1716,7 +1713,7 @@ namespace TelmeZo.ViewModels
 
             if (searchItem.History != null)
             {
-                item.History = new History { PriceHistory = searchItem.History?.PriceHistory };
+                item.History = new ClearanceItemInfoItemHistory { PriceHistory = searchItem.History?.PriceHistory };
             }
 
             item.ItemNumber = searchItem.ItemNumber;
@@ -1728,10 +1725,10 @@ namespace TelmeZo.ViewModels
             item.Media = new ShotMedia()
             {
                 ImageBaseUrl = SearchImageBaseUrl,
-                ValidImageTypes = new List<string>() { ValidImageType.FLY.ToString(), ValidImageType.SWA.ToString() },
+                ValidImageTypes = new List<string>() { ValidImageType.Search.ToString(), ValidImageType.Swatch.ToString() },
                 MediaItems = new List<MediaItem>()
             {
-                new MediaItem() { FileName = searchItem.SearchImage, Name = searchItem.ItemNumber, Type = ValidImageType.CAR.ToString() } }
+                new MediaItem() { FileName = searchItem.SearchImage, Name = searchItem.ItemNumber, Type = ValidImageType.Main.ToString() } }
             };
             return item;
         }
@@ -1765,7 +1762,7 @@ namespace TelmeZo.ViewModels
                 {
                     MessageHub.Current.PublishAsync(new DisplayAlertMessage
                     {
-                        AlertType = AlertType.FavouritesLimitReached
+                        AlertType = AlertType.FavouritesFull
                     });
                 }
             }
@@ -1782,7 +1779,7 @@ namespace TelmeZo.ViewModels
 
         public bool IsSaleClearance()
         {
-            return SearchType == SearchType.Clearance || SearchType == SearchType.Sale;
+            return SearchType == SearchType.ClearanceKeyword || SearchType == SearchType.SaleKeyword;
         }
 
         public bool IsSaleEvent()
@@ -1891,7 +1888,7 @@ namespace TelmeZo.ViewModels
 
             if (!string.IsNullOrEmpty(StorefrontUrl))
             {
-                SearchType = SearchType.Sofa;
+                SearchType = SearchType.SBC;
                 StorefrontUrl = storeFrontUrl;
                 Status = SearchStatus.LoadStoreFront;
             }

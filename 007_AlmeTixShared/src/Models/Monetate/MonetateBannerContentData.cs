@@ -11,5 +11,20 @@ namespace AlmeTix.Shared.Models.Monetate
         public string MessageType { get; set; }
         public string Variable { get; set; }
         public List<QuickFilter> QuickFilters { get; set; }
+        public BrandedResultsBanner BrandedResultsBanner { get; set; }
+    }
+
+    /// <summary>
+    /// The banner over a branded product list, in a landscape and a portrait picture.
+    /// </summary>
+    public class BrandedResultsBanner
+    {
+        public List<GenericBanner> GenericBanner { get; set; }
+    }
+
+    public class GenericBanner
+    {
+        public string LandscapeImageUrl { get; set; }
+        public string PortraitImageUrl { get; set; }
     }
 }
