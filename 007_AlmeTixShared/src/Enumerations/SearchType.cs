@@ -29,5 +29,20 @@ namespace AlmeTix.Shared.Enumerations
         PDP,
         RelatedItemSearch,
         FreeTypeSearch,
+        // The kinds of page the EPM search answers with (its SearchResponse.SearchType).
+        Sales,
+        SaleRoot,
+        SaleTheme,
+        Clearance,
+        ClearanceRoot,
+        ClearanceTheme,
+        ProductDetail,
+        SaleEvent,
+        SaleEventRoot,
+        SaleEventTheme,
+        FashionHub,
+        FashionHubTheme,
+        Redirect,
+        Visual,
     }
 }

@@ -38,6 +38,7 @@ using TelmeZo.Enumerations;
 using TelmeZo.Extensions;
 using SearchItem = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels.SearchItem;
 using SearchResponse = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels.SearchResponse;
+using FilterOption = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels.FilterOption;
 
 namespace TelmeZo.ViewModels
 {
@@ -409,7 +410,7 @@ namespace TelmeZo.ViewModels
                 var searchResponse = await GetSearchAsync(CriteriaUrl, SearchType);
                 // Keeps the current type when there is no response or when the response type is
                 // NotDefined.
-                SearchType = searchResponse is {SearchType: not SearchType.NotDefined} ? searchResponse.SearchType : SearchType;
+                SearchType = searchResponse is {SearchType: not SearchType.Undefined} ? searchResponse.SearchType : SearchType;
 
                 // Redirect and product-detail responses end the load here and hand navigation
                 // elsewhere.
@@ -585,9 +586,9 @@ namespace TelmeZo.ViewModels
                                             ItemCodeComparer.Default.Equals(InitialKeyword, SearchResults[0].ItemNumber))
                                         {
                                             var productSelectedMessage = new ProductSelectedMessage(
-                                                itemCode: SearchResults[0].ItemNumber,
+                                                itemNumber: SearchResults[0].ItemNumber,
                                                 sourceContext: SourceContextType.Mosaic,
-                                                productDetailContext: SearchType.ProductDetail);
+                                                searchType: SearchType.ProductDetail);
                                             _messengerHub.PublishAsync(productSelectedMessage);
                                             return new SearchResponse
                                             {
@@ -680,7 +681,7 @@ namespace TelmeZo.ViewModels
                 case SearchType.SaleEventTheme:
                 case SearchType.FashionHub:
                 case SearchType.FashionHubTheme:
-                case SearchType.NotDefined:
+                case SearchType.Undefined:
                 default:
                     return null;
             }
@@ -703,7 +704,7 @@ namespace TelmeZo.ViewModels
                         // match. Only the first matching item receives each summary.
                         var searchItem = _searchResults?.FirstOrDefault(s =>
                             ItemCodeComparer.Default.Equals(s.ItemNumber, productSummary?.ItemNumber) ||
-                            s.Type == SearchItemType.Set && FuzzyItemCodeComparer.Default.Equals(s.ItemNumber, productSummary?.ItemNumber));
+                            s.Type == SearchItemType.Suit && FuzzyItemCodeComparer.Default.Equals(s.ItemNumber, productSummary?.ItemNumber));
                         if (searchItem != null)
                         {
                             searchItem.ProductSummary = productSummary;
@@ -1181,7 +1182,7 @@ namespace TelmeZo.ViewModels
             {
                 SearchTitle = string.Empty;
             }
-            else if (SearchResults != null && SearchResults.All(s => s.Type == SearchItemType.SofaSolver))
+            else if (SearchResults != null && SearchResults.All(s => s.Type == SearchItemType.Sofa))
             {
                 SearchTitle = "Sofas";
             }

@@ -19,6 +19,9 @@ namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
         Price,
         Link,
         Range,
-        Category
+        Category,
+        Choice,
+        Integer,
+        TrueFalse
     }
 }

@@ -8,6 +8,7 @@ namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
     /// </summary>
     public class ProductSummary
     {
+        public string ItemNumber { get; set; }
         public string Brand { get; set; }
         public string Department { get; set; }
         public List<Colourway> Colourways { get; set; } = new List<Colourway>();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using AlmeTix.Shared.Enumerations;
 
 namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
 {
@@ -8,6 +9,8 @@ namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
     public class SearchItem
     {
         public string ItemNumber { get; set; }
+        public SearchItemType Type { get; set; }
+        public SearchType SearchType { get; set; }
         public string Title { get; set; }
         public List<Colourway> Colourways { get; set; } = new List<Colourway>();
         /// <summary>
