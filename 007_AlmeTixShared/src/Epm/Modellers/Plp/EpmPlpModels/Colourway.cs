@@ -8,6 +8,7 @@ namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
         public string ItemNumber { get; set; }
         public string Title { get; set; }
         public string Colour { get; set; }
+        public string Url { get; set; }
         public int SearchPosition { get; set; }
     }
 }
