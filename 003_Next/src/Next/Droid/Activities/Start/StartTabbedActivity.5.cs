@@ -7,150 +7,79 @@ using Android.Views;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using ExponeaSDK.Models;
-using Next.Android.RecyclerView;
 using Next.Droid.Fragments.Common;
-using Next.Droid.Fragments.Fitting;
-using Next.Droid.Fragments.FitYourBrand;
-using Next.Droid.Fragments.FitYourSize;
 using Next.Droid.Fragments.Home;
-using Next.Droid.Fragments.Menus;
 using Next.Droid.Fragments.BrariTra;
 using Next.Droid.Fragments.SearchResults;
 using Next.Droid.Fragments.Web;
 using Next.Droid.Platform.Dialog;
 using Next.Droid.Platform.Dialogs;
-using Next.Droid.Services;
 using Next.Droid.UIControllers;
-using TelmeZo.Ioc;
 using TelmeZo.Messages;
 using TelmeZo.Messages.Braritra;
-using TelmeZo.Models.Gigya;
-using TelmeZo.Providers.Data.Termly;
-using TelmeZo.Providers.Interfaces;
 using TelmeZo.Services.Interfaces;
-using TelmeZo.Util;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using FitYourBrandFragment = Next.Droid.Fragments.FitYourBrand.FitYourBrandFragment;
-using SearchResultsFragment = Next.Droid.Fragments.SearchResults.SearchResultsFragment;
-using Next.Droid.Fragments.WishList;
-using Next.Droid.Wrappers;
 using System.Reactive.Linq;
-using TelmeZo.Util.NavigationHelpers;
-using Branch;
-using TelmeZo.Providers.Interfaces.International;
 using Android.Webkit;
-using TelmeZo.Providers.Interfaces.DeepLinking;
 using System.Collections.Generic;
-using TelmeZo.Services.Marketing.Interfaces;
 using Android.Widget;
 using Next.Droid.Fragments;
 using Next.Droid.Fragments.ProductPage;
 using Newtonsoft.Json;
-using TelmeZo.FeatureFlags;
-using TelmeZo.Models.Stores;
-using Next.Droid.Config;
-using Next.Droid.StoreMap.SpecialServices;
-using TelmeZo.Providers.Data.StLaurent.Interfaces.v3;
-using TelmeZo.Collections;
-using TelmeZo.Models.FitYourSize;
-using TelmeZo.Models.Enumerations.FitYourSize;
-using TelmeZo.Models.Journeys;
-using TelmeZo.Model.Reporting;
 using TelmeZo.Infrastructure;
 using System.Threading.Tasks;
 using System.Linq;
-using Next.Droid.Fragments.FitYourSize.History;
-using NorvaVio.Shared.Enums;
 using AlmeTix.Shared.Controls;
 using Prisatix.Xamarin.Abstraction;
-using TelmeZo.Model.Settings;
-using TelmeZo.ViewModels.ProductPage;
-using Next.Droid.Scanning;
-using TelmeZo.Fragments.Fitting.Repository.Availability;
-using TelmeZo.Models.SleepCheck;
-using TelmeZo.Models.Fitting;
-using TelmeZo.Models.Catalogue.Inventory;
 using ZXing;
-using TelmeZo.Providers.Interfaces.v3;
 using Object = Java.Lang.Object;
 using Google.Android.Material.Navigation;
 using Xamarin.Android.Net;
 using Next.Droid.Fragments.International;
-using TelmeZo.Models.Community;
-using NorvaVio.Android.Accessibility;
 using AlmeTix.Shared.Services.Order;
 using Android.Text;
 using Android.Widget;
-using Next.Android.Keyboard.Abstractions;
 using static Xamarin.Forms.Application;
-using Next.Droid.Platform.Adapters;
 using AlmeTix.Shared.Enumerations;
 using NorvaVio.Shared;
-using NorvaVio.Models.Enums;
 using AlmeTix.Android.Services;
 using AlmeTix.Shared.Models;
-using AlmeTix.Shared.Android.LaunchNavigation;
-using Features = AlmeTix.Shared.Features.Features;
-using AlmeTix.Shared.Abstractions;
-using AlmeTix.Android.SizeSelection;
-using static TelmeZo.FeatureFlags.FeatureFlag;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Models.SizeGuide;
 using AlmeTix.Shared.SizingGuide;
 using System.Globalization;
 using AlmeTix.Shared.Messages.International;
-using AlmeTix.Shared.Models.Braritra;
-using Next.Droid.Fragments.Web.Veriff;
 using MyAccountMessage = AlmeTix.Shared.Messages.MyAccountMessage;
 using Android.Runtime;
 using AlmeTix.Shared.Messages;
 using System.Threading.Tasks;
 using System.Linq;
-using Next.Droid.SizeSelection;
-using TelmeZo.ViewModels.SizeSelection;
 using AlmeTix.Shared;
-using AlmeTix.Android.Fragments;
 using AlmeTix.Shared.ViewModels;
 using static Android.Views.View;
 using Next.Droid.Fragments.ProductPage;
-using AlmeTix.Shared.Navigation;
-using Next.Droid.CustomColors;
-using Next.Droid.Fragments.Evouchers;
 using AlmeTix.Android;
 using AlmeTix.Android.Extensions;
-using AlmeTix.Android.Factory;
 using AlmeTix.Android.SizingGuide;
-using AlmeTix.Android.ViewModels;
 using AlmeTix.Shared.ColorPopup;
 using AlmeTix.Shared.Evouchers;
 using AlmeTix.Shared.GiftCards;
-using AlmeTix.Shared.Navigation.BottomNav;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.Pdp;
 using AlmeTix.Shared.Providers;
 using Next.Droid.FindSimilar;
-using Next.Droid.GiftCards;
-using Next.Droid.SizeSelection.SizeSelectorTray;
 using AlmeTix.Android.GiftCards;
+using AlmeTix.Android.Evouchers;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.FindSimilar;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.SizeSelection;
 using AlmeTix.Shared.SizeSelector;
 using AlmeTix.Shared.VideoInApp;
-using AlmeTix.Shared.Wishlist;
 using Xamarin.Essentials;
-using TelmeZo.Providers.Interfaces.Support;
-using Next.Droid.Fragments.PrivacySettings.TERMLY;
-using Next.Droid.Fragments.PrivacySettings.AlertFragments;
 using AlmeTix.Shared.VisualSearch;
 using Fragment = AndroidX.Fragment.App.Fragment;
-using AlmeTix.Android.VisionKit;
-using static TelmeZo.ApplicationService;
-using AlmeTix.Android.VisualSearch;
-using TelmeZo.Services.Navigation;
-using TelmeZo.Models.Search;
 using Next.Droid.Fragments.SizingGuide;
 using AlmeTix.Shared.DependencyInjection;
 using AlmeTix.Shared.Extensions;
@@ -175,7 +104,7 @@ namespace Next.Droid.Activities.Start
 
                 // Closing the help page goes through back navigation, so it pops like any other
                 // pushed fragment.
-                zendeskFragment.CloseCallback += () => this.GetActivity().OnBackPressed();
+                zendeskFragment.CloseCallback += () => OnBackPressed();
 
                 zendeskFragment.IsFullScreen = message.FullScreen;              
 
@@ -644,7 +573,7 @@ namespace Next.Droid.Activities.Start
                 var imageZoomFragment = new ImageZoomFragment(message.ImageZoomUrls, message.ThumbnailUrls, message.Index, message.Title, message.ItemNumber, message.SuperzoomClosedCallback, message.ItemSelectedCallback);
                 RunOnUiThread(() =>
                 {
-                    Navigate(imageZoomFragment, true, false, "ProductImageZoomFragment", true, removeBottomNavBar: false);
+                    Navigate(imageZoomFragment, true, false, "ProductImageZoomFragment", true);
                 });
             }
         }
@@ -726,7 +655,7 @@ namespace Next.Droid.Activities.Start
             {
                 FormsContainerFragment<ColorPopupViewModel> fragment = _serviceProvider.Construct<FormsContainerFragment<ColorPopupViewModel>>(colorPopupViewModel, false, _fragmentProvider.Value);
                 var dialog = new AnimatedDialog(fragment);
-                colorPopupViewModel.ColorSelectionListener = new ColorSelectionAndroidListener(dialog.ClosePopup);
+                colorPopupViewModel.ColorPopupListener = new ColorSelectionAndroidListener(dialog.ClosePopup);
                 dialog.Show(SupportFragmentManager, ColorSelectionAndroidListener.ColorSelectionPopup);
             });
         }
@@ -838,20 +767,6 @@ namespace Next.Droid.Activities.Start
                 Navigate(fragment, true, false, "FindSimilarFragment", false);
                 // The referral is tracked only after navigation has been queued on the UI thread.
                 FindSimilarAnalytics.TrackFindSimilarReferral(_analyticsService, findSimilarMessage.ReferralSource, findSimilarMessage.ItemCode);
-            });
-        }
-
-        private void VisualSearchMessageReceived(VisualSearchMessage message)
-        {
-            // The search runs off the UI thread. An exception here ends the task silently and no
-            // results are published.
-            Task.Run(async () =>
-            {
-                var result = await _domainServices.ClientServices.GetVisualSearchClient().SearchAsync(
-                message.Stream, ImageDownloadHelpers.DEFAULT_MIME_TYPE, System.Threading.CancellationToken.None);
-
-                // The search term is empty because results are driven by the returned item codes.
-                MessengerHub.PublishAsync(new GetSearchResultsMessage("", ActionEnum.Search, result.ItemCodes, SearchSpecial.VisualSearch , isCustomSearch:true));
             });
         }
     }
