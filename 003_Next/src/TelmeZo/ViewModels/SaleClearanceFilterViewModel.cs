@@ -508,7 +508,7 @@ namespace TelmeZo.ViewModels
         /// <param name="searchViewModal">Search view modal.</param>
         public async Task LoadData(SearchViewModel searchViewModal)
         {
-            // A null SearchViewModel clears the address, and the search type falls back to NA.
+            // A null SearchViewModel clears the address, and the search type falls back to Undefined.
             CurrentApiUrl = searchViewModal?.CurrentApiUrl;
             
             await LoadData(searchViewModal?.SearchType ?? SearchType.Undefined);

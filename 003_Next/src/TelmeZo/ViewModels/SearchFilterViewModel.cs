@@ -388,7 +388,7 @@ namespace TelmeZo.ViewModels
 
                     // When the user picked a sort option other than the service default, the
                     // filter response is re-requested using the chosen sort's URL, so that counts
-                    // and results match the active sort. The default index is 1 for KEYWORD
+                    // and results match the active sort. The default index is 1 for Keyword
                     // searches and 0 for every other type.
                     if (searchResponse != null && _linkedSearchResultsViewModel.CurrentSortByIdx != null && _linkedSearchResultsViewModel.CurrentSortByIdx != CheckIdx)
 

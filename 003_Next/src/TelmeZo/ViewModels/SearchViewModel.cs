@@ -1481,7 +1481,7 @@ namespace TelmeZo.ViewModels
 
         public async Task SaveColumnLayout(Orientation orientation)
         {
-            // The key includes the search type description and ends with a space. LoadColumnLayout
+            // The key includes the search type name and ends with a space. LoadColumnLayout
             // must build exactly the same key.
             await BlobCache.LocalMachine.InsertObject($"SearchResultsColumnLayoutCache_{SearchType.ToString()} ", new ColumnLayoutCache()
             {
