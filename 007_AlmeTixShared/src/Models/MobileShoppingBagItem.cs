@@ -25,6 +25,8 @@ namespace AlmeTix.Shared.Services.Order
         public string OptionNo { get; set; }
         public string SizeDescription { get; set; }
         public string Price { get; set; }
+        public string OriginalPrice { get; set; }
+        public AlmeTix.Shared.Enumerations.MarkdownType MarkdownType { get; set; }
         public int Quantity { get; set; }
         /// <summary>
         /// Starts as an empty list, while LinkedItems and the field lists below start null.
@@ -60,7 +62,7 @@ namespace AlmeTix.Shared.Services.Order
         public string Personalisation { get; set; }
         public string DDFulfiller { get; set; }
         public string PersonalisationReference { get; set; }
-        public List<Models.PersonalisedItems.CustomItemField> PersonalisationFields { get; set; }
+        public IReadOnlyList<Models.PersonalisedItems.CustomItemField> PersonalisationFields { get; set; }
 
         public string PersonalisedGiftTheme { get; set; }
 
@@ -73,7 +75,14 @@ namespace AlmeTix.Shared.Services.Order
         public string CustomItemType { get; set; }
 
         public bool IsHighRiskItem { get; set; }
+        public bool IsGiftCard { get; set; }
+        public bool IsFreeGiftItem { get; set; }
+        /// <summary>
+        /// A free gift the customer turned down; it stays in the bag so it can be added back.
+        /// </summary>
+        public bool Rejected { get; set; }
 
+        public string CistStoreId { get; set; }
         public string CistStoreName { get; set; }
         public System.DateTimeOffset? CistDate { get; set; }
 

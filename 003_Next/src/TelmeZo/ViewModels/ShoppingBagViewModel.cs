@@ -1545,7 +1545,7 @@ namespace TelmeZo.ViewModels
 			}
 			if (_clientSession.AppConfig.IsConfigurablePDP(savedItem.ItemUrl))
 			{
-				_messengerHub.PublishAsync(new ProductSelectedMessage(savedItem.ItemUrl));
+				_messengerHub.PublishAsync(new ProductSelectedMessage(storeFrontLinkUrl: savedItem.ItemUrl));
 				return;
 			}
 			ProductSelectedMessage message = new ProductSelectedMessage(null, savedItem.ItemNumber);
@@ -1565,18 +1565,18 @@ namespace TelmeZo.ViewModels
 			bool isBrandedMarkdownItem = BagItems.FirstOrDefault((IShoppingBagItemViewModel item) => item.BagItem.ItemNumber.Equals(bagItem.ItemNumber))?.IsBrandedMarkdownItem ?? false;
 			if (_clientSession.AppConfig.IsConfigurablePDP(bagItem.Url))
 			{
-				_messengerHub.PublishAsync(new ProductSelectedMessage(bagItem.Url));
+				_messengerHub.PublishAsync(new ProductSelectedMessage(storeFrontLinkUrl: bagItem.Url));
 			}
 			else if (isBrandedMarkdownItem)
 			{
-				ProductSelectedMessage message = new ProductSelectedMessage(null, bagItem.ItemNumber, null, null, null, null, null, null, SourceContextType.ShoppingBag, SearchType.Category, isBrandedMarkdownItem: true, isFromHistory: false, isFromRecommender: false, bagItem.Image);
+				ProductSelectedMessage message = new ProductSelectedMessage(null, bagItem.ItemNumber, null, null, null, null, null, null, SourceContextType.ShoppingBag, SearchType.Category, isBrandedMarkdownItem: true, imageUrl: bagItem.Image);
 				_messengerHub.PublishAsync(message);
 			}
 			else
 			{
 				// In sale event mode, the zoom image is derived by replacing "ShoppingBag" with
 				// "IphoneZoom" in the bag image URL.
-				ProductSelectedMessage message2 = new ProductSelectedMessage(null, bagItem.ItemNumber, null, null, null, null, null, null, SourceContextType.ShoppingBag, SearchType.Category, isBrandedMarkdownItem: false, isFromHistory: false, isFromRecommender: false, _clientSession.IsSaleEventMode ? bagItem.Image.Replace("ShoppingBag", "IphoneZoom") : bagItem.Image);
+				ProductSelectedMessage message2 = new ProductSelectedMessage(null, bagItem.ItemNumber, null, null, null, null, null, null, SourceContextType.ShoppingBag, SearchType.Category, isBrandedMarkdownItem: false, imageUrl: _clientSession.IsSaleEventMode ? bagItem.Image.Replace("ShoppingBag", "IphoneZoom") : bagItem.Image);
 				_messengerHub.PublishAsync(message2);
 			}
 		}
