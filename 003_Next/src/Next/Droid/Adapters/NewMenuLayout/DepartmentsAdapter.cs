@@ -120,7 +120,7 @@ namespace Next.Droid.Adapters.NewMenuLayout
         /// <summary>
         /// False when the view model has no department.
         /// </summary>
-        private bool IsSaleEventDepartment => _viewModel.Department?.IsSaleEventDepartment() == true;
+        private bool IsSaleEventDepartment => _viewModel.Department?.IsSaleEventDepartment == true;
         private readonly Action<int, object, EventArgs> _categoryPressedAction;
         private readonly Action<int> _personalisedCategoryPressedAction;
         private readonly List<Category> _categories;
