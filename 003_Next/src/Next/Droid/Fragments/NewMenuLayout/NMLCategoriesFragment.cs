@@ -25,6 +25,7 @@ using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Services;
 using AlmeTix.Shared.Services.Interfaces;
 using Rectangle = System.Drawing.Rectangle;
+using Xamarin.Forms.Platform.Android;
 
 namespace Next.Droid.Fragments.NewMenuLayout
 {
@@ -136,7 +137,7 @@ namespace Next.Droid.Fragments.NewMenuLayout
 
             // A plain department gets its name as the toolbar title. A seasons department gets a
             // logo and no search bar. Sale event departments and unnamed ones get no title.
-            if (!string.IsNullOrEmpty(ViewModel.Department?.Name) && !ViewModel.Department.IsSaleEventDepartment() && !ViewModel.IsSeasonsDepartment)
+            if (!string.IsNullOrEmpty(ViewModel.Department?.Name) && !ViewModel.Department.IsSaleEventDepartment && !ViewModel.IsSeasonsDepartment)
             {
                 UpdateToolbar(ViewModel.Department.Name);
             }
@@ -246,7 +247,7 @@ namespace Next.Droid.Fragments.NewMenuLayout
                         ViewModel.GetCollectionsFromCategory(index),
                         ViewModel.Department,
                         ViewModel.GetCategoryName(index),
-                        ViewModel.Department.IsSaleEventDepartment(),
+                        ViewModel.Department.IsSaleEventDepartment,
                         ViewModel.IsSeasonsDepartment)
                     );
                     // The lowercase category name goes to Firebase, while Exponea gets the name as
