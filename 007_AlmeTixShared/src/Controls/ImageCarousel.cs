@@ -9,7 +9,8 @@ namespace AlmeTix.Shared.Controls
     /// A swipeable row of images, one page per ImageCarouselItem, drawn by the platform renderer.
     /// Position is the page shown and follows swipes (two-way). A tap or long press runs its command
     /// with the item's ImageTappedCommandParameter; InitialLoadCompleteCommand runs once the first
-    /// images are shown.
+    /// images are shown; ImageLoadFailedCommand runs with the image of a page that fails to load.
+    /// IndicatorView, named in XAML, is given the carousel's ItemsSource and Position.
     /// </summary>
     public class ImageCarousel : View
     {
@@ -27,6 +28,13 @@ namespace AlmeTix.Shared.Controls
 
         public static readonly BindableProperty InitialLoadCompleteCommandProperty =
             BindableProperty.Create(nameof(InitialLoadCompleteCommand), typeof(ICommand), typeof(ImageCarousel), null);
+
+        public static readonly BindableProperty ImageLoadFailedCommandProperty =
+            BindableProperty.Create(nameof(ImageLoadFailedCommand), typeof(ICommand), typeof(ImageCarousel), null);
+
+        public static readonly BindableProperty IndicatorViewProperty =
+            BindableProperty.Create(nameof(IndicatorView), typeof(ImageCarouselIndicatorView), typeof(ImageCarousel), null,
+                propertyChanged: (b, o, n) => LinkToIndicatorView((ImageCarousel)b, (ImageCarouselIndicatorView)n));
 
         public static readonly BindableProperty CellBackgroundColorProperty =
             BindableProperty.Create(nameof(CellBackgroundColor), typeof(Color), typeof(ImageCarousel), Color.Transparent);
@@ -70,6 +78,19 @@ namespace AlmeTix.Shared.Controls
             set => SetValue(InitialLoadCompleteCommandProperty, value);
         }
 
+        public ICommand ImageLoadFailedCommand
+        {
+            get => (ICommand)GetValue(ImageLoadFailedCommandProperty);
+            set => SetValue(ImageLoadFailedCommandProperty, value);
+        }
+
+        [TypeConverter(typeof(ReferenceTypeConverter))]
+        public ImageCarouselIndicatorView IndicatorView
+        {
+            get => (ImageCarouselIndicatorView)GetValue(IndicatorViewProperty);
+            set => SetValue(IndicatorViewProperty, value);
+        }
+
         public Color CellBackgroundColor
         {
             get => (Color)GetValue(CellBackgroundColorProperty);
@@ -101,6 +122,12 @@ namespace AlmeTix.Shared.Controls
         {
             get => (int)GetValue(OffscreenPageLimitProperty);
             set => SetValue(OffscreenPageLimitProperty, value);
+        }
+
+        static void LinkToIndicatorView(ImageCarousel carousel, ImageCarouselIndicatorView indicatorView)
+        {
+            indicatorView?.SetBinding(ImageCarouselIndicatorView.ItemsSourceProperty, new Binding(nameof(ItemsSource), source: carousel));
+            indicatorView?.SetBinding(ImageCarouselIndicatorView.PositionProperty, new Binding(nameof(Position), source: carousel));
         }
     }
 }

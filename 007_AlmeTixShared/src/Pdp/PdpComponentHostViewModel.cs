@@ -28,11 +28,12 @@ namespace AlmeTix.Shared.Pdp
     public class PdpComponentHostViewModel : ObservableObject, IPdpContext
     {
         /// <summary>
-        /// The title bar over the page, then top to bottom: brand header, price and title, fit, colour
-        /// and size form, code, links, descriptions, logos, recommendations.
+        /// The product's images, the title bar over the page, then top to bottom: brand header, price
+        /// and title, fit, colour and size form, code, links, descriptions, logos, recommendations.
         /// </summary>
         private static readonly Type[] ComponentTypes =
         {
+            typeof(ImageCarouselComponentViewModel),
             typeof(TitleHeaderComponentViewModel),
             typeof(PremiumBrandsHeaderComponentViewModel),
             typeof(ProductInfoComponentViewModel),
