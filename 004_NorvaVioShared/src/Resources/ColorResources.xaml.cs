@@ -1,3 +1,4 @@
+using System.Linq;
 using AlmeTix.Shared.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -10,6 +11,16 @@ namespace NorvaVio.Shared.Resources
         public ColorResources()
         {
             InitializeComponent();
+
+            // The XAML's colours are moved up into this dictionary: an indexer lookup, such as
+            // Application.Current.Resources[key] once this dictionary is merged into the app's,
+            // looks only one merged dictionary down.
+            var colors = MergedDictionaries.SelectMany(dictionary => dictionary).ToList();
+            MergedDictionaries.Clear();
+            foreach (var color in colors)
+            {
+                Add(color.Key, color.Value);
+            }
 
             // Called once here; a second call would add the same keys again, and
             // ResourceDictionary.Add throws on a duplicate key.
