@@ -7,13 +7,13 @@ namespace AlmeTix.Shared.Models
     /// </summary>
     public class EnrichedFiltersResponse
     {
-        public List<SearchCategoryHorizontalFilterConfig> SearchCategoryHorizontalFilterConfigs { get; set; }
         public List<SearchCategoryThumbnail> SearchCategoryThumbnails { get; set; }
+        public List<SearchCategoryHorizontalFilterConfig> SearchCategoryHorizontalFilterConfigs { get; set; }
     }
 
     /// <summary>
-    /// Category lists (by their addresses) that show the horizontal filter bar, and the step of
-    /// their price picker.
+    /// The search categories (by URL) that show the horizontal filter bar, and the price picker's
+    /// step there.
     /// </summary>
     public class SearchCategoryHorizontalFilterConfig
     {

@@ -1218,7 +1218,7 @@ namespace TelmeZo.ViewModels
                 // With nothing new to add, the list still gets a null update call.
                 if (itemsToUpdate == null || !itemsToUpdate.Any())
                 {
-                    ProductListViewModel.UpdateProductsAsync(null).FireAndForget();
+                    ProductListViewModel.UpdateProductsAsync((IList<SearchItem>)null, 0).FireAndForget();
                     return;
                 }
 
@@ -1260,7 +1260,6 @@ namespace TelmeZo.ViewModels
                     ProductListViewModel.SetImageUrls(SearchAltBaseImageUrl, imageUrl, SwatchImageBaseUrl, "");
                 }
 
-                ProductListViewModel.IsSeasonsDepartment = InitialDepartment?.DepartmentCode?.Equals("ss", StringComparison.OrdinalIgnoreCase) ?? default;
                 ProductListViewModel.UpdateBrandedState(HasBrandedHeader, SearchTitle, HeaderRecordCount);
                 ProductListViewModel.UpdateUspBannerVisibility(itemsToUpdate);
                 ProductListViewModel.UpdateProductsAsync(itemsToUpdate, SearchResults.Count).FireAndForget();
@@ -1440,11 +1439,11 @@ namespace TelmeZo.ViewModels
             }
             else if (searchItem.SearchType == SearchType.FreeTypeSearch)
             {
-                message = new ProductSelectedMessage(null, updatedItemNumber, selectedSearchItem.SetItems, null, FavoritesTabletViewModel.Favourites?.Where(fav => fav.ItemCode == selectedSearchItem.ItemNumber.AddDashesInItemCode()).FirstOrDefault(), searchItem.Url, null, selectedSearchItem.Colour, SourceContextType.Plp, searchItem.SearchType, false, searchItem.IsPersonalised?.Equals("Y", StringComparison.OrdinalIgnoreCase) == true, false, null, searchItem.ImageViewMetaData);
+                message = new ProductSelectedMessage(null, updatedItemNumber, selectedSearchItem.SetItems?.Select(s => new SetItem { ItemNumber = s.ItemNumber, Name = s.Name, Brand = s.Brand, Price = s.Price }).ToList(), null, FavoritesTabletViewModel.Favourites?.Where(fav => fav.ItemCode == selectedSearchItem.ItemNumber.AddDashesInItemCode()).FirstOrDefault(), searchItem.Url, null, selectedSearchItem.Colour, SourceContextType.Plp, searchItem.SearchType, false, searchItem.IsPersonalised, false, null, searchItem.ImageViewMetaData);
             }
             else
             {
-                message = new ProductSelectedMessage(null, updatedItemNumber, selectedSearchItem.SetItems, null, FavoritesTabletViewModel.Favourites?.Where(fav1 => fav1.ItemCode == selectedSearchItem.ItemNumber.AddDashesInItemCode()).FirstOrDefault(), searchItem.Url, null, selectedSearchItem.Colour, SourceContextType.Plp, SearchType.Category, false, searchItem.IsPersonalised?.Equals("Y", StringComparison.OrdinalIgnoreCase) == true, false, GetSearchImageBaseUrl(false) + selectedSearchItem?.SearchImage, searchItem.ImageViewMetaData)
+                message = new ProductSelectedMessage(null, updatedItemNumber, selectedSearchItem.SetItems?.Select(s => new SetItem { ItemNumber = s.ItemNumber, Name = s.Name, Brand = s.Brand, Price = s.Price }).ToList(), null, FavoritesTabletViewModel.Favourites?.Where(fav1 => fav1.ItemCode == selectedSearchItem.ItemNumber.AddDashesInItemCode()).FirstOrDefault(), searchItem.Url, null, selectedSearchItem.Colour, SourceContextType.Plp, SearchType.Category, false, searchItem.IsPersonalised, false, GetSearchImageBaseUrl(false) + selectedSearchItem?.SearchImage, searchItem.ImageViewMetaData)
                 {
                     PlaceholderItemNumber = updatedItemNumber,
                     PlaceholderItemPrice = _clientSession.ContentConfig.Currency.FormattedPrice(searchItem.Price, false),
@@ -1482,7 +1481,7 @@ namespace TelmeZo.ViewModels
 
         public async Task SaveColumnLayout(Orientation orientation)
         {
-            // The key includes the search type description and ends with a space. LoadColumnLayout
+            // The key includes the search type name and ends with a space. LoadColumnLayout
             // must build exactly the same key.
             await BlobCache.LocalMachine.InsertObject($"SearchResultsColumnLayoutCache_{SearchType.ToString()} ", new ColumnLayoutCache()
             {
@@ -1726,10 +1725,10 @@ namespace TelmeZo.ViewModels
             item.Media = new ShotMedia()
             {
                 ImageBaseUrl = SearchImageBaseUrl,
-                ValidImageTypes = new List<string>() { ValidImageType.FLY.ToString(), ValidImageType.SWA.ToString() },
+                ValidImageTypes = new List<string>() { ValidImageType.Search.ToString(), ValidImageType.Swatch.ToString() },
                 MediaItems = new List<MediaItem>()
             {
-                new MediaItem() { FileName = searchItem.SearchImage, Name = searchItem.ItemNumber, Type = ValidImageType.CAR.ToString() } }
+                new MediaItem() { FileName = searchItem.SearchImage, Name = searchItem.ItemNumber, Type = ValidImageType.Main.ToString() } }
             };
             return item;
         }

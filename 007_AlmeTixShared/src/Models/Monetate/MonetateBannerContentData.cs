@@ -15,7 +15,7 @@ namespace AlmeTix.Shared.Models.Monetate
     }
 
     /// <summary>
-    /// The header banner of a branded results page, in portrait and landscape.
+    /// The banner over a branded product list, in a landscape and a portrait picture.
     /// </summary>
     public class BrandedResultsBanner
     {
@@ -24,7 +24,7 @@ namespace AlmeTix.Shared.Models.Monetate
 
     public class GenericBanner
     {
-        public string PortraitImageUrl { get; set; }
         public string LandscapeImageUrl { get; set; }
+        public string PortraitImageUrl { get; set; }
     }
 }
