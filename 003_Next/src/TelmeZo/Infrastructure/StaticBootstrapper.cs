@@ -155,7 +155,7 @@ namespace TelmeZo.Infrastructure
             // One CatalogueService backs both ICatalogueService and ITPCatalogueProvider.
             services.AddSingleton<CatalogueService>(typeof(ICatalogueService), typeof(ITPCatalogueProvider));
             services.AddSingleton<ILoggingProvider, LoggingProvider>();
-            services.AddSingleton<IPriceFormatter, CultureInfoPriceFormatter>();
+            services.AddSingleton<IPriceFormatter, ClientSessionPriceFormatter>();
             services.AddSingleton<IInternationalService, ClientSessionInternationalService>();
             // The Plp formatters, mappers and messenger are transient, so each list page gets its
             // own instance; if one turns singleton, its state is shared across pages.
