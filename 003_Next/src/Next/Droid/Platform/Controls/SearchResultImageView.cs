@@ -148,7 +148,7 @@ namespace Next.Droid.Platform.Controls
         /// <param name="imageOrientation"></param>
         public SearchResultImageView(
             Context context,
-            Orientation imageOrientation = Orientation.Left,
+            Orientation imageOrientation = Orientation.Portrait,
             bool isSBC = false)
             : base(context)
         {
@@ -198,7 +198,7 @@ namespace Next.Droid.Platform.Controls
         /// <param name="imageOrientation">
         /// The imageOrientation is what side the item image will be displayed on.
         /// </param>
-        private void Initialize(Context context, Orientation imageOrientation = Orientation.Left)
+        private void Initialize(Context context, Orientation imageOrientation = Orientation.Portrait)
         {
             this._context = context;
             this._imageOrientation = imageOrientation;
@@ -698,8 +698,8 @@ namespace Next.Droid.Platform.Controls
 
             var widthSize = MeasureSpec.GetSize(widthMeasureSpec);
             var heightSize = MeasureSpec.GetSize(heightMeasureSpec);
-            var imageOrientationWidthMultiplier = this._imageOrientation == Orientation.Right ? 6 : 4;
-            var imageOrientationHeightMultiplier = this._imageOrientation == Orientation.Right ? 4 : 6;
+            var imageOrientationWidthMultiplier = this._imageOrientation == Orientation.Landscape ? 6 : 4;
+            var imageOrientationHeightMultiplier = this._imageOrientation == Orientation.Landscape ? 4 : 6;
 
             if (IsSBC)
             {
