@@ -82,7 +82,7 @@ namespace Next.Droid.Adapters.TabbedFilters
             string hint;
             switch (holder) {
                 case OptionViewHolderV2 v:
-                    v.UpdateUI(brand, ViewModel.ShouldShowMaxNotification, ViewModel.ShouldUseImageFilter(CategoryPosition), ViewModel.SelectedFilter, ViewModel.SearchCategoryThumbnail);
+                    v.UpdateUI(brand, ViewModel.ShouldShowMaxNotification, ViewModel.ShouldUseImageFilter(CategoryPosition, false), ViewModel.SelectedFilter, ViewModel.SearchCategoryThumbnail);
                     break;
                 case SearchBarViewHolder v:
                     hint = IsBrands ? "Search Brands" : "Search Sofa Ranges";
