@@ -136,6 +136,8 @@ namespace AndroidX.Core.View
     public static class WindowCompat
     {
         public static void SetDecorFitsSystemWindows(Window window, bool decorFitsSystemWindows) => window.SetDecorFitsSystemWindows(decorFitsSystemWindows);
+        static readonly ConditionalWeakTable<Window, WindowInsetsControllerCompat> Controllers = new();
+        public static WindowInsetsControllerCompat GetInsetsController(Window window, Android.Views.View view) => Controllers.GetValue(window, _ => new WindowInsetsControllerCompat());
     }
 
     public sealed class WindowInsetsCompat : Java.Lang.Object
@@ -194,6 +196,11 @@ namespace AndroidX.Core.View
             public override void OnInitializeAccessibilityNodeInfo(Android.Views.View host, Android.Views.Accessibility.AccessibilityNodeInfo info) => _compat.OnInitializeAccessibilityNodeInfo(host, new AccessibilityNodeInfoCompat(info));
             public override bool PerformAccessibilityAction(Android.Views.View host, Android.Views.Accessibility.Action action, Bundle args) => _compat.PerformAccessibilityAction(host, (int)action, args);
         }
+    }
+
+    public class WindowInsetsControllerCompat : Java.Lang.Object
+    {
+        public bool AppearanceLightStatusBars { get; set; }
     }
 }
 

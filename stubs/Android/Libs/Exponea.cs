@@ -9,6 +9,10 @@ namespace Exponea
         bool IsConfigured { get; }
         void Configure(Configuration configuration);
         void SetInAppMessageDelegate(bool overrideDefaultBehavior, bool trackActions, Action<ExponeaSDK.Models.InAppMessage, string, string, bool> action);
+        void TrackEvent(Event evt);
+        void IdentifyCustomer(CustomerIds customerIds, Dictionary<string, object> properties);
+        void Anonymize();
+        void TrackPushToken(string token);
     }
 
     public class ExponeaSdk : IExponeaSdk
@@ -19,6 +23,47 @@ namespace Exponea
         public bool IsConfigured => _configuration != null;
         public void Configure(Configuration configuration) => _configuration = configuration;
         public void SetInAppMessageDelegate(bool overrideDefaultBehavior, bool trackActions, Action<ExponeaSDK.Models.InAppMessage, string, string, bool> action) => _inAppMessageAction = action;
+
+        // Events and the customer's ids and properties stay here; nothing is sent.
+        public List<Event> TrackedEvents { get; } = new List<Event>();
+        public CustomerIds CustomerIds { get; private set; } = new CustomerIds(null);
+        public Dictionary<string, object> CustomerProperties { get; } = new Dictionary<string, object>();
+        public string PushToken { get; private set; }
+
+        public void TrackEvent(Event evt) => TrackedEvents.Add(evt);
+        public void IdentifyCustomer(CustomerIds customerIds, Dictionary<string, object> properties)
+        {
+            CustomerIds = customerIds.Registered == null ? CustomerIds : customerIds;
+            foreach (var property in properties ?? new Dictionary<string, object>())
+            {
+                CustomerProperties[property.Key] = property.Value;
+            }
+        }
+        public void Anonymize()
+        {
+            CustomerIds = new CustomerIds(null);
+            CustomerProperties.Clear();
+            PushToken = null;
+        }
+        public void TrackPushToken(string token) => PushToken = token;
+    }
+
+    public class Event
+    {
+        public Event(string type, IDictionary<string, object> properties)
+        {
+            Type = type;
+            Properties = properties;
+        }
+
+        public string Type { get; }
+        public IDictionary<string, object> Properties { get; }
+    }
+
+    public class CustomerIds
+    {
+        public CustomerIds(string registered) => Registered = registered;
+        public string Registered { get; }
     }
 
     public class Configuration
