@@ -312,6 +312,22 @@ namespace Xamarin.Essentials
             => new TPermission().ShouldShowRationale();
     }
 
+    public class Location
+    {
+        public Location(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; }
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+    }
+
+    public static class Geolocation
+    {
+        // The stand-in device has no location provider: it knows a position only once one is set here.
+        public static Location Current { get; set; }
+
+        public static Task<Location> GetLastKnownLocationAsync() => Task.FromResult(Current);
+        public static Task<Location> GetLocationAsync() => Task.FromResult(Current);
+    }
+
     public enum NetworkAccess { Unknown, None, Local, ConstrainedInternet, Internet }
 
     public enum ConnectionProfile { Unknown, Bluetooth, Cellular, Ethernet, WiFi }
