@@ -80,7 +80,7 @@ namespace NorvaVio.Shared.Plp
             newInLabel.AutomationId = "SearchResultsCollViewCellIsNewInLabel";
             newInLabel.Padding = new Thickness(4, 1);
             newInLabel.FontSize = 12;
-            newInLabel.FontFamily = (string)FindResource("FontBold");
+            newInLabel.FontFamily = (OnPlatform<string>)FindResource("FontBold");
             newInLabel.TextColor = Color.White;
             newInLabel.BackgroundColor = Color.Black;
             Children.Add(newInLabel);
@@ -144,7 +144,7 @@ namespace NorvaVio.Shared.Plp
             priceLabel.LineBreakMode = LineBreakMode.TailTruncation;
             priceLabel.SetBinding(Label.TextColorProperty, new Binding("CurrentColor",
                 converter: (IValueConverter)FindResource("CurrentPriceColorConverter")));
-            priceLabel.FontFamily = (string)FindResource("FontMedium");
+            priceLabel.FontFamily = (OnPlatform<string>)FindResource("FontMedium");
             priceLabel.SetBinding(Label.FontSizeProperty, CreateDynamicFontSize(14, nameScope, priceLabel, grid, this));
             priceLabel.SetBinding(Label.TextProperty, new Binding("CurrentColor.CurrentPrice"));
             priceLabel.Margin = new Thickness(0, 2, 0, 0);
@@ -179,7 +179,7 @@ namespace NorvaVio.Shared.Plp
             wasPriceLabel.LineBreakMode = LineBreakMode.TailTruncation;
             wasPriceLabel.TextColor = (Color)FindResource("TextPrimaryColor");
             wasPriceLabel.TextDecorations = TextDecorations.Strikethrough;
-            wasPriceLabel.FontFamily = (string)FindResource("FontMedium");
+            wasPriceLabel.FontFamily = (OnPlatform<string>)FindResource("FontMedium");
             wasPriceLabel.SetBinding(Label.FontSizeProperty, CreateDynamicFontSize(14, nameScope, wasPriceLabel, grid, this));
             wasPriceLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("CurrentColor.WasPrice",
                 converter: (IValueConverter)FindResource("HasValueConverter")));
@@ -206,7 +206,7 @@ namespace NorvaVio.Shared.Plp
             titleLabel.LineBreakMode = LineBreakMode.TailTruncation;
             titleLabel.Padding = new Thickness(0, 8, 0, 4);
             titleLabel.TextColor = (Color)FindResource("TextPrimaryColor");
-            titleLabel.FontFamily = (string)FindResource("FontRegular");
+            titleLabel.FontFamily = (OnPlatform<string>)FindResource("FontRegular");
             titleLabel.SetBinding(Label.FontSizeProperty, CreateDynamicFontSize(14, nameScope, titleLabel, grid, this));
             titleLabel.SetBinding(Label.TextProperty, new Binding("CurrentColor.Title"));
             grid.Children.Add(titleLabel);

@@ -36,7 +36,7 @@ public partial class PreVisionStyleResources : ResourceDictionary
         // not shown.
         colorLabel.SetBinding(Label.TextProperty, "Color", BindingMode.OneTime);
         colorLabel.TextColor = (Color)FindResource("TextPrimaryColor");
-        colorLabel.FontFamily = (string)FindResource("FontRegular");
+        colorLabel.FontFamily = (OnPlatform<string>)FindResource("FontRegular");
         stack.Children.Add(colorLabel);
 
         var stockLabel = new Label();
@@ -54,7 +54,7 @@ public partial class PreVisionStyleResources : ResourceDictionary
         // change only shows up in templates built after it.
         stockLabel.SetValue(Label.TextProperty, ((IMarkupExtension<string>)unavailableText).ProvideValue(null));
         stockLabel.TextColor = (Color)FindResource("OutOfStockTextColor");
-        stockLabel.FontFamily = (string)FindResource("FontRegular");
+        stockLabel.FontFamily = (OnPlatform<string>)FindResource("FontRegular");
         stack.Children.Add(stockLabel);
 
         template.SetValue(ContentView.ContentProperty, stack);

@@ -1,3 +1,4 @@
+using NorvaVio.Shared.ColorPopup;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -11,6 +12,12 @@ namespace NorvaVio.Shared.Resources
 		public PreVisionStyleResources()
 		{
 			InitializeComponent();
+			// The colour popup names this selector; the plain row is built in code.
+			Add("ColorPopupDataTemplateSelector", new ColorPopupDataTemplateSelector
+			{
+				ColorTemplate = new DataTemplate(LoadDataTemplate),
+				SaleColorTemplate = (DataTemplate)this["ColorSpotTemplate"]
+			});
 		}
 	}
 }

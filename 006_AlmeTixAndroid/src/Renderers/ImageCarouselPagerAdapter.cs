@@ -41,7 +41,7 @@ namespace AlmeTix.Android.Renderers
         private readonly global::Android.Content.Res.Orientation _deviceOrientation;
         private readonly Context _context;
 
-        public Action<bool> ImageLoadCompletedAction { get; set; }
+        public Action<bool, string> ImageLoadCompletedAction { get; set; }
         public View.IOnClickListener OnClickListener { get; set; }
         public View.IOnLongClickListener OnLongClickListener { get; set; }
         public global::Android.Graphics.Color BackgroundColor { get; set; }
@@ -152,13 +152,14 @@ namespace AlmeTix.Android.Renderers
     /// </summary>
     public class CarouselImageViewHolder : RecyclerView.ViewHolder
     {
-        private readonly Action<bool> _imageLoadCompleteCallback;
+        private readonly Action<bool, string> _imageLoadCompleteCallback;
+        private string _image;
         private readonly GenericGlideRequestListener _primaryGlideListener;
         private readonly GenericGlideRequestListener _fallbackGlideListener;
 
         public ImageView ImageCarouselImageView { get; }
 
-        public CarouselImageViewHolder(View view, Action<bool> imageLoadCompleteCallback) : base(view)
+        public CarouselImageViewHolder(View view, Action<bool, string> imageLoadCompleteCallback) : base(view)
         {
             ImageCarouselImageView = view.FindViewById<ImageView>(Resource.Id.CarouselImage);
             _imageLoadCompleteCallback = imageLoadCompleteCallback;
@@ -168,18 +169,18 @@ namespace AlmeTix.Android.Renderers
             {
                 SuccesAction = () =>
                 {
-                    _imageLoadCompleteCallback?.Invoke(true);
+                    _imageLoadCompleteCallback?.Invoke(true, _image);
                 }
             };
             _fallbackGlideListener = new GenericGlideRequestListener
             {
                 FailedAction = () =>
                 {
-                    _imageLoadCompleteCallback?.Invoke(false);
+                    _imageLoadCompleteCallback?.Invoke(false, _image);
                 },
                 SuccesAction = () =>
                 {
-                    _imageLoadCompleteCallback?.Invoke(true);
+                    _imageLoadCompleteCallback?.Invoke(true, _image);
                 }
             };
         }
@@ -218,6 +219,7 @@ namespace AlmeTix.Android.Renderers
             if (imageCarouselItem != null)
             {
                 ImageCarouselImageView.SetViewIdResourceName(imageCarouselItem.AutomationId);
+                _image = imageCarouselItem.Image;
 
                 // Built but not started here; Glide runs it only if the primary load fails.
                 var fallback = Glide

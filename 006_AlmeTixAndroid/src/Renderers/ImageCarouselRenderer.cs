@@ -205,14 +205,19 @@ namespace AlmeTix.Android.Renderers
         }
 
         /// <summary>
-        /// Runs for every image load, but only the first one does anything; success or failure both
-        /// count as loaded.
+        /// Runs for every image load: a failed one runs ImageLoadFailedCommand with its image; the rest
+        /// happens on the first one only, where success or failure both count as loaded.
         /// </summary>
-        void ImagePagerAdapter_ImageLoadCompleted(bool success)
+        void ImagePagerAdapter_ImageLoadCompleted(bool success, string image)
         {
             if (Element == null)
             {
                 return;
+            }
+
+            if (!success && Element.ImageLoadFailedCommand?.CanExecute(image) == true)
+            {
+                Element.ImageLoadFailedCommand.Execute(image);
             }
 
             if (!_isInitialLoadComplete)

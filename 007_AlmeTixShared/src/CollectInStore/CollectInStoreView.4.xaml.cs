@@ -59,7 +59,7 @@ namespace AlmeTix.Shared.CollectInStore
 
             var storeNameLabel = new Label
             {
-                FontFamily = (string)FindResource("FontMedium")
+                FontFamily = (OnPlatform<string>)FindResource("FontMedium")
             };
             Grid.SetColumn(storeNameLabel, 0);
             storeNameLabel.SetBinding(Label.TextProperty, "StoreName");
@@ -114,7 +114,7 @@ namespace AlmeTix.Shared.CollectInStore
 
             var distanceLabel = new Label
             {
-                FontFamily = (string)FindResource("FontMedium"),
+                FontFamily = (OnPlatform<string>)FindResource("FontMedium"),
                 HorizontalOptions = LayoutOptions.Start,
                 Margin = new Thickness(0, 16, 0, 0)
             };

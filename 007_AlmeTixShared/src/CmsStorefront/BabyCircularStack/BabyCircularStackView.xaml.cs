@@ -14,6 +14,11 @@ namespace AlmeTix.Shared.CmsStorefront.BabyCircularStack
         {
             base.OnSizeAllocated(width, height);
 
+            // Setting Content in InitializeComponent runs a layout pass before the named layout
+            // is looked up.
+            if (CircularStackLayout == null)
+                return;
+
             // Orientation comes from the device screen, not from this view's allocated width and
             // height.
             var isPortrait = DeviceDisplay.MainDisplayInfo.Height > DeviceDisplay.MainDisplayInfo.Width;
