@@ -13,6 +13,8 @@ namespace Exponea
         void IdentifyCustomer(CustomerIds customerIds, Dictionary<string, object> properties);
         void Anonymize();
         void TrackPushToken(string token);
+        System.Threading.Tasks.Task<IList<ExponeaSDK.Models.MessageItem>> FetchAppInbox();
+        System.Threading.Tasks.Task<bool> MarkAppInboxAsRead(ExponeaSDK.Models.MessageItem message);
     }
 
     public class ExponeaSdk : IExponeaSdk
@@ -46,6 +48,16 @@ namespace Exponea
             PushToken = null;
         }
         public void TrackPushToken(string token) => PushToken = token;
+
+        // The inbox holds only the messages put here: none arrive without the backend.
+        public List<ExponeaSDK.Models.MessageItem> AppInbox { get; } = new List<ExponeaSDK.Models.MessageItem>();
+        public System.Threading.Tasks.Task<IList<ExponeaSDK.Models.MessageItem>> FetchAppInbox() =>
+            System.Threading.Tasks.Task.FromResult<IList<ExponeaSDK.Models.MessageItem>>(new List<ExponeaSDK.Models.MessageItem>(AppInbox));
+        public System.Threading.Tasks.Task<bool> MarkAppInboxAsRead(ExponeaSDK.Models.MessageItem message)
+        {
+            message.Read = true;
+            return System.Threading.Tasks.Task.FromResult(true);
+        }
     }
 
     public class Event
@@ -97,5 +109,13 @@ namespace ExponeaSDK.Models
     {
         public string Id { get; set; }
         public string Name { get; set; }
+    }
+
+    public class MessageItem
+    {
+        public string Id { get; set; }
+        public bool Read { get; set; }
+        public double ReceivedTime { get; set; }
+        public IDictionary<string, object> Content { get; set; } = new Dictionary<string, object>();
     }
 }
