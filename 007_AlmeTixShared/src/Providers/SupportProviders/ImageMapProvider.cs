@@ -1,97 +1,86 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using AlmeTix.Shared.Models;
 
 namespace AlmeTix.Shared.Providers.SupportProviders
 {
     /// <summary>
-    /// Hit testing of image map areas ("rect" and "poly" shapes). Coordinates drawn against
-    /// imageMapCoordsWidth are scaled to the image's width, keeping their aspect ratio.
+    /// HTML image map areas ("rect": left,top,right,bottom; "poly": x1,y1,x2,y2,...) laid out for an
+    /// image imageMapCoordsWidth wide, tested against touches on the image as shown. Coordinates are
+    /// scaled by the shown width over imageMapCoordsWidth, so the map keeps the image's aspect.
     /// </summary>
     public class ImageMapProvider : IImageMapProvider
     {
-        private const string RectShape = "rect";
-        private const string PolyShape = "poly";
-
-        public bool WasAnyHotspotTapped(
-            Point touchPoint, Rectangle imagePosition, Tuple<string, string> areaShapeAndCoords,
-            int imageMapCoordsWidth)
+        public bool WasAnyHotspotTapped(Point touchPoint, Rectangle imagePosition, Tuple<string, string> areaShapeAndCoords, int imageMapCoordsWidth)
         {
-            if (imageMapCoordsWidth <= 0)
-            {
+            if (areaShapeAndCoords == null || imageMapCoordsWidth <= 0)
                 return false;
-            }
 
             var points = ScaleImageMapCoords(areaShapeAndCoords.Item2, (float)imagePosition.Width / imageMapCoordsWidth);
             switch (areaShapeAndCoords.Item1?.ToLowerInvariant())
             {
-                case RectShape:
-                    return points.Length == 2 && IsPointInRect(touchPoint, points[0], points[1]);
-                case PolyShape:
+                case "rect":
+                    return points.Length >= 2 && IsPointInRect(touchPoint, points[0], points[1]);
+                case "poly":
                     return points.Length >= 3 && IsPointInPolygon(touchPoint, points);
                 default:
                     return false;
             }
         }
 
-        public MapArea WasSpecificHotspotTapped(
-            Point touchPoint, Rectangle imagePosition, List<MapArea> mapAreas, int imageMapCoordsWidth)
-        {
-            return mapAreas?.FirstOrDefault(area => WasAnyHotspotTapped(
-                touchPoint, imagePosition, new Tuple<string, string>(area.Shape, area.Coords), imageMapCoordsWidth));
-        }
+        public MapArea WasSpecificHotspotTapped(Point touchPoint, Rectangle imagePosition, List<MapArea> mapAreas, int imageMapCoordsWidth) =>
+            mapAreas?.FirstOrDefault(area => WasAnyHotspotTapped(touchPoint, imagePosition, new Tuple<string, string>(area.Shape, area.Coords), imageMapCoordsWidth));
 
+        /// <summary>
+        /// The comma separated coordinates as points, each scaled and cut to a whole number; a
+        /// trailing odd value is dropped.
+        /// </summary>
         public Point[] ScaleImageMapCoords(string originalCoords, float scaleFactor)
         {
             var values = (originalCoords ?? string.Empty)
-                .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
-                .Select(value => int.TryParse(value, out var number) ? number : 0)
+                .Split(',', StringSplitOptions.RemoveEmptyEntries)
+                .Select(v => float.TryParse(v.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : 0f)
                 .ToArray();
 
             var points = new Point[values.Length / 2];
             for (var i = 0; i < points.Length; i++)
             {
-                points[i] = new Point((int)(values[2 * i] * scaleFactor), (int)(values[2 * i + 1] * scaleFactor));
+                points[i] = new Point((int)(values[i * 2] * scaleFactor), (int)(values[i * 2 + 1] * scaleFactor));
             }
-
             return points;
         }
 
-        public Point[] GeneratePolyCoordsFromRect(Point topLeft, Point bottomRight)
+        public Point[] GeneratePolyCoordsFromRect(Point topLeft, Point bottomRight) => new[]
         {
-            return new[]
-            {
-                topLeft,
-                new Point(bottomRight.X, topLeft.Y),
-                bottomRight,
-                new Point(topLeft.X, bottomRight.Y)
-            };
-        }
+            topLeft,
+            new Point(bottomRight.X, topLeft.Y),
+            bottomRight,
+            new Point(topLeft.X, bottomRight.Y)
+        };
 
-        public bool IsPointInRect(Point point, Point rectTopLeft, Point rectBottomRight)
-        {
-            return point.X >= rectTopLeft.X && point.X <= rectBottomRight.X
-                && point.Y >= rectTopLeft.Y && point.Y <= rectBottomRight.Y;
-        }
+        public bool IsPointInRect(Point point, Point rectTopLeft, Point rectBottomRight) =>
+            point.X >= rectTopLeft.X && point.X <= rectBottomRight.X && point.Y >= rectTopLeft.Y && point.Y <= rectBottomRight.Y;
 
+        /// <summary>
+        /// Ray casting: a point is inside when a ray from it crosses the polygon's edges an odd
+        /// number of times.
+        /// </summary>
         public bool IsPointInPolygon(Point point, Point[] polyPoints)
         {
-            // Even-odd rule: a ray from the point crosses the polygon's edges an odd number of
-            // times when the point is inside.
             var inside = false;
             for (int i = 0, j = polyPoints.Length - 1; i < polyPoints.Length; j = i++)
             {
-                var a = polyPoints[i];
-                var b = polyPoints[j];
-                if ((a.Y > point.Y) != (b.Y > point.Y)
-                    && point.X < (double)(b.X - a.X) * (point.Y - a.Y) / (b.Y - a.Y) + a.X)
+                var pi = polyPoints[i];
+                var pj = polyPoints[j];
+                if ((pi.Y > point.Y) != (pj.Y > point.Y)
+                    && point.X < (double)(pj.X - pi.X) * (point.Y - pi.Y) / (pj.Y - pi.Y) + pi.X)
                 {
                     inside = !inside;
                 }
             }
-
             return inside;
         }
     }
