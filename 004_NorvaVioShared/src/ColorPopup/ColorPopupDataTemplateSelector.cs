@@ -4,8 +4,9 @@ using Xamarin.Forms;
 namespace NorvaVio.Shared.ColorPopup
 {
     /// <summary>
-    /// Picks the colour popup's row for each option: the sale row, with its was and now prices,
-    /// for a colour that has a was price, and the plain row otherwise.
+    /// Picks the colour popup's row for each option: the offer row for a branded markdown colour,
+    /// the sale row, with its was and now prices, for a colour that has a was price, and the plain
+    /// row otherwise.
     /// </summary>
     public class ColorPopupDataTemplateSelector : DataTemplateSelector
     {
@@ -13,7 +14,10 @@ namespace NorvaVio.Shared.ColorPopup
 
         public DataTemplate SaleColorTemplate { get; set; }
 
+        public DataTemplate BrandedMarkdownColorTemplate { get; set; }
+
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
-            => string.IsNullOrEmpty((item as ColorPopupOption)?.WasPrice) ? ColorTemplate : SaleColorTemplate;
+            => item is ColorPopupOption { IsBrandedMarkdownItem: true } ? BrandedMarkdownColorTemplate
+                : string.IsNullOrEmpty((item as ColorPopupOption)?.WasPrice) ? ColorTemplate : SaleColorTemplate;
     }
 }

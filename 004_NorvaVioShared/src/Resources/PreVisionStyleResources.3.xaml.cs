@@ -12,10 +12,11 @@ namespace NorvaVio.Shared.Resources
 		public PreVisionStyleResources()
 		{
 			InitializeComponent();
-			// The colour popup names this selector; the plain row is built in code.
+			// The colour popup names this selector; the plain and offer rows are built in code.
 			Add("ColorPopupDataTemplateSelector", new ColorPopupDataTemplateSelector
 			{
 				ColorTemplate = new DataTemplate(LoadDataTemplate),
+				BrandedMarkdownColorTemplate = new DataTemplate(new ColorPopupTemplateLoader { parentValues = new object[] { this } }.LoadDataTemplate),
 				SaleColorTemplate = (DataTemplate)this["ColorSpotTemplate"]
 			});
 		}

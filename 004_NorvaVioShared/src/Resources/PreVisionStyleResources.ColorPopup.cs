@@ -9,6 +9,9 @@ public partial class PreVisionStyleResources : ResourceDictionary
 {
     private sealed partial class ColorPopupTemplateLoader
     {
+        // The dictionaries the template's resources are looked up in, nearest first.
+        internal object[] parentValues;
+
         internal object LoadDataTemplate()
         {
             var template = new ColorPopupTemplate();
@@ -41,7 +44,7 @@ public partial class PreVisionStyleResources : ResourceDictionary
                 HorizontalTextAlignment = TextAlignment.Start,
                 Text = Translate("OFFER"),
                 TextColor = Color.White,
-                FontFamily = (string)this.FindResource("FontMedium")
+                FontFamily = (OnPlatform<string>)this.FindResource("FontMedium")
             };
             offerBadge.SetBinding(Label.FontSizeProperty, DynamicFontSize(14d));
             // The child labels are hidden from accessibility so screen readers announce only the
@@ -67,7 +70,7 @@ public partial class PreVisionStyleResources : ResourceDictionary
                 HorizontalTextAlignment = TextAlignment.Start,
                 VerticalOptions = LayoutOptions.Center,
                 TextColor = (Color)this.FindResource("TextPrimaryColor"),
-                FontFamily = (string)this.FindResource("FontRegular")
+                FontFamily = (OnPlatform<string>)this.FindResource("FontRegular")
             };
             colorLabel.SetBinding(Label.FontSizeProperty, DynamicFontSize(14d));
             // OneTime reads the colour name only once, so a later change to Color on the same item
@@ -88,7 +91,7 @@ public partial class PreVisionStyleResources : ResourceDictionary
                 HorizontalOptions = LayoutOptions.Start,
                 HorizontalTextAlignment = TextAlignment.Start,
                 TextColor = (Color)this.FindResource("TextPrimaryColor"),
-                FontFamily = (string)this.FindResource("FontMedium"),
+                FontFamily = (OnPlatform<string>)this.FindResource("FontMedium"),
                 TextDecorations = TextDecorations.Strikethrough
             };
             wasPriceLabel.SetBinding(Label.FontSizeProperty, DynamicFontSize(14d));
@@ -107,7 +110,7 @@ public partial class PreVisionStyleResources : ResourceDictionary
                 HorizontalOptions = LayoutOptions.Start,
                 HorizontalTextAlignment = TextAlignment.Start,
                 TextColor = (Color)this.FindResource("OtherMarkdownColor"),
-                FontFamily = (string)this.FindResource("FontMedium")
+                FontFamily = (OnPlatform<string>)this.FindResource("FontMedium")
             };
             currentPriceLabel.SetBinding(Label.FontSizeProperty, DynamicFontSize(14d));
             AutomationProperties.SetIsInAccessibleTree(currentPriceLabel, false);
