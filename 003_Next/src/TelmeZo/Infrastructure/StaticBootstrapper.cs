@@ -9,7 +9,6 @@ using TelmeZo.Services.Interfaces;
 using TelmeZo.Services.Storefront;
 using TelmeZo.ViewModels;
 using ValvaVexClient.Shared;
-using AlmeTix.Shared.Analytics;
 using AlmeTix.Shared.AppReviewService;
 using AlmeTix.Shared.BloomreachPixel;
 using AlmeTix.Shared.CmsBanner;
@@ -31,7 +30,6 @@ using AlmeTix.Shared.Exponea.AppInbox;
 using AlmeTix.Shared.FindSimilar;
 using AlmeTix.Shared.GiftCards;
 using AlmeTix.Shared.Helpers;
-using AlmeTix.Shared.Home;
 using AlmeTix.Shared.Homepage;
 using AlmeTix.Shared.ImageManagement;
 using AlmeTix.Shared.Infrastructure.LaunchDarkly;
@@ -47,6 +45,8 @@ using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.SaleEvent;
+using AlmeTix.Shared.SaleEvent.Banners;
+using IBannerService = AlmeTix.Shared.SaleEvent.Banners.IBannerService;
 using AlmeTix.Shared.SaleEvent.WishList;
 using AlmeTix.Shared.SeoPills;
 using AlmeTix.Shared.Services;
@@ -60,11 +60,11 @@ using AlmeTix.Shared.ShoppingBag;
 using AlmeTix.Shared.SizeSelector;
 using AlmeTix.Shared.SizingGuide;
 using AlmeTix.Shared.Albevio;
-using AlmeTix.Shared.SyteIntegration;
 using AlmeTix.Shared.UspBanner;
 using AlmeTix.Shared.VideoInApp;
 using AlmeTix.Shared.ViewModels;
 using AlmeTix.Shared.ViewModels.Interfaces;
+using AlmeTix.Shared.ViewModels.ProductList;
 using AlmeTix.Shared.ViewModels.ShoppingListViewModels;
 using AlmeTix.Shared.VisualSearch;
 using TinyMessenger;
@@ -155,7 +155,7 @@ namespace TelmeZo.Infrastructure
             // One CatalogueService backs both ICatalogueService and ITPCatalogueProvider.
             services.AddSingleton<CatalogueService>(typeof(ICatalogueService), typeof(ITPCatalogueProvider));
             services.AddSingleton<ILoggingProvider, LoggingProvider>();
-            services.AddSingleton<IPriceFormatter, CultureInfoPriceFormatter>();
+            services.AddSingleton<IPriceFormatter, ClientSessionPriceFormatter>();
             services.AddSingleton<IInternationalService, ClientSessionInternationalService>();
             // The Plp formatters, mappers and messenger are transient, so each list page gets its
             // own instance; if one turns singleton, its state is shared across pages.
