@@ -30,6 +30,7 @@ using AlmeTix.Shared.Exponea.AppInbox;
 using AlmeTix.Shared.FindSimilar;
 using AlmeTix.Shared.GiftCards;
 using AlmeTix.Shared.Helpers;
+using AlmeTix.Shared.Home;
 using AlmeTix.Shared.Homepage;
 using AlmeTix.Shared.ImageManagement;
 using AlmeTix.Shared.Infrastructure.LaunchDarkly;
@@ -313,7 +314,7 @@ namespace TelmeZo.Infrastructure
             services.AddSingleton<IViewModelProvider>(viewModelProvider);
             viewModelProvider.Register<IProductSummaryViewModel, ProductSummaryViewModel>();
             viewModelProvider.Register<IRecommendationViewModel, RecommendationViewModel>();
-            viewModelProvider.Register<ISizingGuideViewModel, SizingGuideViewModel>();
+            viewModelProvider.Register<ISizingGuideViewModel, AlmeTix.Shared.SizingGuide.SizingGuideViewModel>();
 			viewModelProvider.Register<IHomepageViewModel, HomepageViewModel>();
             
             // Build the view provider fully before adding it, so the registered singleton already

@@ -19,7 +19,7 @@ namespace Next.Droid.Adapters.SizingGuide
     /// </summary>
     public class SizingGuidePhoneAdapter : AndroidX.RecyclerView.Widget.RecyclerView.Adapter
     {
-        SizingGuideViewModel SizingGuideViewModel;
+        TelmeZo.ViewModels.SizingGuideViewModel SizingGuideViewModel;
         public RecyclerView SizingGuideRecyclerView;
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace Next.Droid.Adapters.SizingGuide
         private readonly Activity _activity;
         private readonly IAnalyticsService _analyticsService;
 
-        public SizingGuidePhoneAdapter(SizingGuideViewModel SizingGuideViewModel, Activity activity, IAndroidViewStyleApplicator viewStyleApplicator, IAndroidLabelStyleApplicator labelStyleApplicator, IStringProvider stringProvider, IAppValueProvider valueProvider, IControlStyleProvider styleProvider, IAnalyticsService analyticsService)
+        public SizingGuidePhoneAdapter(TelmeZo.ViewModels.SizingGuideViewModel SizingGuideViewModel, Activity activity, IAndroidViewStyleApplicator viewStyleApplicator, IAndroidLabelStyleApplicator labelStyleApplicator, IStringProvider stringProvider, IAppValueProvider valueProvider, IControlStyleProvider styleProvider, IAnalyticsService analyticsService)
         {
             this.viewStyleApplicator = viewStyleApplicator;
             this.labelStyleApplicator = labelStyleApplicator;
