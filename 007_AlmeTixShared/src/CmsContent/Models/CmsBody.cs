@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace AlmeTix.Shared.CmsContent.Models
 {
     /// <summary>
@@ -5,5 +7,6 @@ namespace AlmeTix.Shared.CmsContent.Models
     /// </summary>
     public class CmsBody
     {
+        public List<CmsItem> Items { get; set; } = new List<CmsItem>();
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace AlmeTix.Shared.CmsContent.Models
@@ -12,6 +13,12 @@ namespace AlmeTix.Shared.CmsContent.Models
         public string ContentId { get; set; }
         public string CollectionTitle { get; set; }
         public string ModuleBgColor { get; set; }
+        /// <summary>
+        /// When the item is shown: from, until, and to which audience segments (none: to all).
+        /// </summary>
+        public DateTimeOffset? ValidFrom { get; set; }
+        public DateTimeOffset? ValidTo { get; set; }
+        public List<string> MasIds { get; set; }
     }
 
     /// <summary>
