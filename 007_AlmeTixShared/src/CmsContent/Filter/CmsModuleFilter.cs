@@ -11,7 +11,7 @@ namespace AlmeTix.Shared.CmsContent.Filter
     /// Turns a page's items into display modules: an item (or a child of a multi-teaser or
     /// carousel) shows only between its ValidFrom and ValidTo and, when it names audience segments,
     /// for a user in one of them (masId holds the user's segments, '|'-joined). Items of no known
-    /// module type are left out.
+    /// module type, and teasers or carousels with no item left to show, are left out.
     /// </summary>
     public class CmsModuleFilter : ICmsModuleFilter
     {
@@ -36,6 +36,11 @@ namespace AlmeTix.Shared.CmsContent.Filter
                 foreach (var child in children.Where(IsShown))
                 {
                     builder.AddContentItem(child);
+                }
+
+                if (item is CmsMultiTeaser or CmsMultiCarousel && !builder.HasItems)
+                {
+                    continue;
                 }
 
                 var module = builder.Build();

@@ -35,7 +35,8 @@ namespace AlmeTix.Shared.Services.CmsUrl
                 return string.Empty;
             }
 
-            if (searchType is SearchType.Keyword or SearchType.SaleKeyword or SearchType.ClearanceKeyword or SearchType.SaleEventKeyword)
+            // Every keyword search type (Keyword, SaleKeyword, ClearanceKeyword...) searches the link's keyword.
+            if (searchType.ToString().IndexOf("keyword", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 return _navigationUrlParserService.ReturnProductListPageKeyword(url);
             }
