@@ -13,7 +13,8 @@ using AlmeTix.Shared.Services.Interfaces;
 namespace AlmeTix.Shared.Pdp
 {
     /// <summary>
-    /// The product page's CMS banner (the PDP banner page, PdpPageId), shown when the
+    /// The product page's CMS banner (the product's CMS fragment, BannerFragmentId: "pdp_" and the
+    /// item number; or the page the debug settings' PdpPageId names), shown when the
     /// PdpCmsContentBanner feature is on: at the top of the page, or at the bottom when
     /// PdpCmsContentBannerBottomPosition is on too. Each position has its own component.
     /// </summary>
@@ -51,11 +52,12 @@ namespace AlmeTix.Shared.Pdp
 
         public override async Task InitAsync()
         {
-            var pageId = _appSettingsProvider.PdpPageId;
-            if (!_isShownHere || string.IsNullOrEmpty(pageId))
+            if (!_isShownHere)
             {
                 return;
             }
+
+            var pageId = string.IsNullOrEmpty(_appSettingsProvider.PdpPageId) ? Context.BannerFragmentId : _appSettingsProvider.PdpPageId;
 
             var modules = await _cmsContentService.GetCmsContentContext(pageId, CmsContentRequestSource.Component).GetModulesAsync();
             CmsStorefrontViewModels = modules
