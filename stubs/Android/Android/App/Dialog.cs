@@ -210,10 +210,13 @@ namespace Android.App
         public void Send() => Application.Context.StartActivity(Intent);
     }
 
+    public enum AlarmType { RtcWakeup = 0, Rtc = 1 }
+
     public class AlarmManager : Java.Lang.Object
     {
         public const int Rtc = 1, RtcWakeup = 0;
         public void Set(int type, long triggerAtMillis, PendingIntent operation) => new Handler().PostDelayed(operation.Send, Math.Max(0, triggerAtMillis - Java.Lang.JavaSystem.CurrentTimeMillis()));
+        public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation) => Set((int)type, triggerAtMillis, operation);
         public void Cancel(PendingIntent operation) { }
     }
 

@@ -20,6 +20,7 @@ using Firebase.Messaging;
 using Java.IO;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
+using Next.Droid.Fragments;
 using Next.Droid.Fragments.Common;
 using Next.Droid.Fragments.Home;
 using Next.Droid.Fragments.LingeriePass;
@@ -644,7 +645,7 @@ namespace Next.Droid.Activities.Start
             base.OnConfigurationChanged(newConfig);
             // Listeners are held through weak references, so subscribers that are not removed do
             // not keep this activity alive.
-            _weakEventManager.RaiseEvent(this, new ConfigurationChangedEventArgs(newConfig), nameof(ConfigurationChanged));
+            _weakEventManager.HandleEvent(this, new ConfigurationChangedEventArgs(newConfig), nameof(ConfigurationChanged));
             if (_valueProvider.ForceSupportedOrientations != ForceOrientation.ForcePortraitPhoneOnly)
             {
                 AnalyticsService.TrackDeviceOrientation(false);
@@ -726,7 +727,7 @@ namespace Next.Droid.Activities.Start
             {
                 // The status is tracked without being awaited. The new status is stored right
                 // away, so each change is reported once.
-                _ = NotificationPermissionService.TrackNotificationStatus(deviceToken, currentStatus);
+                NotificationPermissionService.TrackNotificationStatus(deviceToken, currentStatus);
                 await KeyValueStorageService.LocalInsertAsync(NotificationStatusKey, currentStatus);
             }
         }
