@@ -9,7 +9,7 @@ namespace Next.Droid.Platform.Interfaces
     /// One tab's page stack in the tabbed start screen: the tab it belongs to, the view port it
     /// shows in and the page on top.
     /// </summary>
-    public interface IFragmentNavigationController<T> where T : Fragment
+    public interface IFragmentNavigationController<out T> where T : Fragment
     {
         ValvaVexTab TabType { get; }
 
@@ -24,6 +24,10 @@ namespace Next.Droid.Platform.Interfaces
         void NavigateBack(bool shouldNavigateBackToRoot);
 
         void ViewWillAppear();
+
+        void ViewWillDisappear();
+
+        void CreateRootFragment();
 
         bool MatchControllerToMenuItem(IMenuItem menuItem);
     }
