@@ -50,7 +50,7 @@ namespace Next.Droid.Fragments.Web
             {
                 SynchroniseToolbarAndMegaNav();
                 UpdateToolbar(Title);
-                ToolbarController?.UpdateDisplayHomeVisibility(visible: false);
+                ToolbarController?.UpdateDisplayHomeVisibility(isVisible: false);
                 ToolbarController?.CenterToolbarTitleText(visible: true);
                 // Run again after the title and toolbar changes so the mega navigation shows the
                 // final toolbar state.

@@ -35,8 +35,8 @@ namespace Next.Droid.Fragments.Web
 
             // With the tab bar active, the activity toolbar replaces this screen's header bar.
             HeaderbarView.Visibility = _featureService.IsFeatureActive("AndroidTabBar") ? ViewStates.Gone : ViewStates.Visible;
-            ToolbarController?.UpdateCogVisibility(visible: false);
-            ToolbarController?.UpdateOrderTrackingVisibility(visible: false);
+            ToolbarController?.UpdateCogVisibility(isVisible: false);
+            ToolbarController?.UpdateOrderTrackingVisibility(isVisible: false);
             ToolbarController?.UpdateBrariTraButtonVisibility(visible: false);
             ToolbarController?.UpdateBellButtonVisibility(visible: false, enabled: false);
         }

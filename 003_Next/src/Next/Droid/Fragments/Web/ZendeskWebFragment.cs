@@ -50,10 +50,10 @@ namespace Next.Droid.Fragments.Web
             base.OnResume();
 
             HeaderbarView.Visibility = _featureService.IsFeatureActive("AndroidTabBar") ? ViewStates.Gone : ViewStates.Visible;
-            ToolbarController?.UpdateCogVisibility(visible: false);
+            ToolbarController?.UpdateCogVisibility(isVisible: false);
             ToolbarController?.AddToolbarTitleText(Title);
             ToolbarController?.CenterToolbarTitleText(visible: false);
-            ToolbarController?.UpdateOrderTrackingVisibility(visible: false);
+            ToolbarController?.UpdateOrderTrackingVisibility(isVisible: false);
             ToolbarController.UpdateBrariTraButtonVisibility(visible: false);
             ToolbarController?.UpdateBellButtonVisibility(visible: false, enabled: false);
 
