@@ -10,7 +10,8 @@ using EpmPlpModels = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
 namespace AlmeTix.Shared.Epm
 {
     /// <summary>
-    /// Product summaries from the EPM API, one item or batches of search items.
+    /// Product summaries from the EPM API: one item, or search items in batches of one request
+    /// each; the caller matches the summaries to its items.
     /// </summary>
     public class EpmProductSummaryService : EpmServiceBase, IEpmProductSummaryService
     {
@@ -28,11 +29,8 @@ namespace AlmeTix.Shared.Epm
             for (var start = 0; start < searchItems.Count; start += batchSize)
             {
                 var batch = searchItems.Skip(start).Take(batchSize).ToList();
-                var loaded = await Task.WhenAll(batch.Select(item => GetProductSummaryForItemCodeAsync(item.ItemNumber, item.Type)));
-                for (var i = 0; i < batch.Count; i++)
-                {
-                    batch[i].ProductSummary = loaded[i];
-                }
+                var loaded = await GetAsync<List<EpmPlpModels.ProductSummary>>(Query("productsummary",
+                    new Dictionary<string, string> { ["items"] = string.Join(",", batch.Select(item => item.ItemNumber)) })) ?? new List<EpmPlpModels.ProductSummary>();
                 summaries.AddRange(loaded.Where(summary => summary != null));
             }
             return summaries;

@@ -19,7 +19,8 @@ namespace AlmeTix.Shared.Infrastructure.LaunchDarkly
     public class LaunchDarklyService : ILaunchDarklyService
     {
         private const string EvaluationUrl = "https://clientsdk.launchdarkly.com/msdk/evalx/contexts/";
-        private static readonly HttpClient HttpClient = new HttpClient();
+        // Start-up awaits InitAsync, so like the SDK's start wait it gives up and runs on defaults.
+        private static readonly HttpClient HttpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         private readonly string _contextKey = Guid.NewGuid().ToString();
         private IReadOnlyDictionary<string, JToken> _flags = new Dictionary<string, JToken>();
 
