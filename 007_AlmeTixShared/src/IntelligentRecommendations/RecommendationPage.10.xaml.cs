@@ -11,8 +11,8 @@ public partial class RecommendationPage
         {
             RecommendationTableLayout recommendationTableLayout = new RecommendationTableLayout();
             recommendationTableLayout.Margin = new Thickness(8.0, 0.0);
-            // Binding to this page's Items, not the row's binding context.
-            recommendationTableLayout.SetBinding(RecommendationTableLayout.ItemsSourceProperty, new Binding("Items", source: this));
+            // Binding to this page's view model's Items, not the row's binding context.
+            recommendationTableLayout.SetBinding(RecommendationTableLayout.ItemsSourceProperty, new Binding("BindingContext.Items", source: this));
             // The selector is looked up each time the template is instantiated, so a missing key
             // throws then rather than when the page is built; the cast fails if the resource is
             // not a DataTemplate.

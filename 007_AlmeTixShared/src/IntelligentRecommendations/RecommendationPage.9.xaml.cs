@@ -79,7 +79,7 @@ namespace AlmeTix.Shared.IntelligentRecommendations
                 Margin = new Thickness(5, 0),
                 HorizontalOptions = LayoutOptions.Center,
                 HorizontalTextAlignment = TextAlignment.Center,
-                FontFamily = (string)FindResource("FontMedium"),
+                FontFamily = (OnPlatform<string>)FindResource("FontMedium"),
                 Text = ((IMarkupExtension<string>)new TranslateExtension { Text = "Looking for something similar?" }).ProvideValue(null)
             };
             // Font size is bound rather than set, so the label follows the dynamic size for base
@@ -99,7 +99,7 @@ namespace AlmeTix.Shared.IntelligentRecommendations
                 HorizontalOptions = LayoutOptions.Center,
                 BorderColor = (Color)FindResource("SecondaryMainColor"),
                 BackgroundColor = (Color)FindResource("BackgroundPaperColor"),
-                FontFamily = (string)FindResource("FontBold"),
+                FontFamily = (OnPlatform<string>)FindResource("FontBold"),
                 TextColor = (Color)FindResource("SecondaryMainColor"),
                 Text = ((IMarkupExtension<string>)new TranslateExtension { Text = "View More" }).ProvideValue(null)
             };
