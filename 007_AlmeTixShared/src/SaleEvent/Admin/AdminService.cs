@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Linq;
 using System.Net;
 using System.Net.Http.Headers;
@@ -17,13 +16,11 @@ namespace AlmeTix.Shared.SaleEvent.Admin
     /// under the keys the web view clears when a sale-event order completes. A new event raises
     /// EventsChanged; any change of event or slot publishes SaleEventStatusChangedMessage.
     /// </summary>
-    public class AdminService : IAdminService
+    public class AdminService : BaseSaleEventService, IAdminService
     {
         private const string SaleEventSessionKey = "SaleEventSession";
         private const string SaleEventSessionExpiryKey = "SaleEventSessionExpiryKey";
 
-        private readonly IApiRequestHandler _apiRequestHandler;
-        private readonly IClientSession _clientSession;
         private readonly IKeyValueStorageService _keyValueStorageService;
         private readonly ITinyMessengerHub _messengerHub;
         private EventResponse _eventLookup;
@@ -33,13 +30,10 @@ namespace AlmeTix.Shared.SaleEvent.Admin
         public event EventHandler<EventEventArgs> EventsChanged;
 
         public AdminService(IApiRequestHandler apiRequestHandler, IClientSession clientSession, IKeyValueStorageService keyValueStorageService, ITinyMessengerHub messengerHub)
+            : base(apiRequestHandler, clientSession)
         {
-            _apiRequestHandler = apiRequestHandler;
-            _clientSession = clientSession;
             _keyValueStorageService = keyValueStorageService;
             _messengerHub = messengerHub;
-            _clientSession.PropertyChanged += ClientSessionPropertyChanged;
-            ResetService();
         }
 
         public Event CurrentSaleEvent { get; private set; }
@@ -62,14 +56,6 @@ namespace AlmeTix.Shared.SaleEvent.Admin
 
         public string SaleEventAbTestingIdentifier { get; set; }
 
-        private void ClientSessionPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == nameof(_clientSession.AppConfig))
-            {
-                ResetService();
-            }
-        }
-
         /// <summary>
         /// Reads back the session an earlier run kept, looks up the event and drops the session if
         /// it has ended meanwhile.
@@ -82,14 +68,11 @@ namespace AlmeTix.Shared.SaleEvent.Admin
             await CheckSaleEventSessionExpiryAsync();
         }
 
-        public void ResetService()
-        {
-            // An empty or missing URL keeps the handler's previous base address.
-            if (!string.IsNullOrEmpty(_clientSession.AppConfig?.SaleEventAdminServiceBaseUrl))
-            {
-                _apiRequestHandler.Initialize(_clientSession.AppConfig.SaleEventAdminServiceBaseUrl, null, null);
-            }
+        protected override string BaseUrl => _clientSession.AppConfig?.SaleEventAdminServiceBaseUrl;
 
+        public override void ResetService()
+        {
+            base.ResetService();
             ClearEventLookupCache();
         }
 

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Threading.Tasks;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Services.Interfaces;
@@ -8,35 +7,14 @@ namespace AlmeTix.Shared.SaleEvent.Order
     /// <summary>
     /// The sale-event bag on the sale-event order service named in the app config.
     /// </summary>
-    public class SaleEventOrderService : ISaleEventOrderService
+    public class SaleEventOrderService : BaseSaleEventService, ISaleEventOrderService
     {
-        private readonly IApiRequestHandler _apiRequestHandler;
-        private readonly IClientSession _clientSession;
-
         public SaleEventOrderService(IApiRequestHandler apiRequestHandler, IClientSession clientSession)
+            : base(apiRequestHandler, clientSession)
         {
-            _apiRequestHandler = apiRequestHandler;
-            _clientSession = clientSession;
-            _clientSession.PropertyChanged += ClientSessionPropertyChanged;
-            ResetService();
         }
 
-        private void ClientSessionPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == nameof(_clientSession.AppConfig))
-            {
-                ResetService();
-            }
-        }
-
-        public void ResetService()
-        {
-            // An empty or missing URL keeps the handler's previous base address.
-            if (!string.IsNullOrEmpty(_clientSession.AppConfig?.SaleEventOrderServiceBaseUrl))
-            {
-                _apiRequestHandler.Initialize(_clientSession.AppConfig.SaleEventOrderServiceBaseUrl, null, null);
-            }
-        }
+        protected override string BaseUrl => _clientSession.AppConfig?.SaleEventOrderServiceBaseUrl;
 
         public Task<SaleEventBagResponse> AddSingleItemToBagAsync(SaleEventAddItemToBagRequest saleEventAddItemRequest)
             => _apiRequestHandler.PostAsync<SaleEventBagResponse, SaleEventAddItemToBagRequest>("api/Bag/AddItem", saleEventAddItemRequest);

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Threading.Tasks;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Services.Interfaces;
@@ -8,36 +7,14 @@ namespace AlmeTix.Shared.SaleEvent.Search
     /// <summary>
     /// Runs sale-event searches against the sale-event search service named in the app config.
     /// </summary>
-    public class SearchService : ISearchService
+    public class SearchService : BaseSaleEventService, ISearchService
     {
-        private readonly IApiRequestHandler _apiRequestHandler;
-        private readonly IClientSession _clientSession;
-
         public SearchService(IApiRequestHandler apiRequestHandler, IClientSession clientSession)
+            : base(apiRequestHandler, clientSession)
         {
-            _apiRequestHandler = apiRequestHandler;
-            _clientSession = clientSession;
-            // A new app config can carry another search base URL, so the handler is re-pointed.
-            _clientSession.PropertyChanged += ClientSessionPropertyChanged;
-            ResetService();
         }
 
-        private void ClientSessionPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == nameof(_clientSession.AppConfig))
-            {
-                ResetService();
-            }
-        }
-
-        public void ResetService()
-        {
-            // An empty or missing URL keeps the handler's previous base address.
-            if (!string.IsNullOrEmpty(_clientSession.AppConfig?.SaleEventSearchServiceBaseUrl))
-            {
-                _apiRequestHandler.Initialize(_clientSession.AppConfig.SaleEventSearchServiceBaseUrl, null, null);
-            }
-        }
+        protected override string BaseUrl => _clientSession.AppConfig?.SaleEventSearchServiceBaseUrl;
 
         public Task<SearchResponse> SearchAsync(string apiUrl) => _apiRequestHandler.GetAsync<SearchResponse>(apiUrl, followRedirect: true);
     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using AlmeTix.Shared.Helpers;
@@ -13,37 +12,18 @@ namespace AlmeTix.Shared.SaleEvent.WishList
     /// The visitor's sale-event wish list on the sale-event order service, with the last list read
     /// kept for IsInWishList. Every add or remove that goes through raises WishListChanged.
     /// </summary>
-    public class WishListService : IWishListService
+    public class WishListService : BaseSaleEventService, IWishListService
     {
-        private readonly IApiRequestHandler _apiRequestHandler;
-        private readonly IClientSession _clientSession;
         private List<WishListItem> _wishList = new List<WishListItem>();
 
         public event EventHandler<WishListChangedEventArgs> WishListChanged;
 
         public WishListService(IApiRequestHandler apiRequestHandler, IClientSession clientSession)
+            : base(apiRequestHandler, clientSession)
         {
-            _apiRequestHandler = apiRequestHandler;
-            _clientSession = clientSession;
-            _clientSession.PropertyChanged += ClientSessionPropertyChanged;
-            ResetService();
         }
 
-        private void ClientSessionPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == nameof(_clientSession.AppConfig))
-            {
-                ResetService();
-            }
-        }
-
-        private void ResetService()
-        {
-            if (!string.IsNullOrEmpty(_clientSession.AppConfig?.SaleEventOrderServiceBaseUrl))
-            {
-                _apiRequestHandler.Initialize(_clientSession.AppConfig.SaleEventOrderServiceBaseUrl, null, null);
-            }
-        }
+        protected override string BaseUrl => _clientSession.AppConfig?.SaleEventOrderServiceBaseUrl;
 
         public async Task<IReadOnlyList<WishListItem>> RetrieveWishListAsync()
         {
