@@ -4,19 +4,13 @@ namespace AlmeTix.Shared.Homepage.SocialBar
 {
     /// <summary>
     /// One social media button of the home page's social bar (ISocialBarControl.SocialButtons):
-    /// the network, the page it opens and its icon.
+    /// the network, the page it opens and its icon at the screen's density.
     /// </summary>
-    public class SocialBarButton
+    public class SocialBarButton : SocialMediaLink
     {
         public SocialBarButton(SocialMediaPlatform platform, string url, string imageUrl)
+            : base(platform, url, imageUrl)
         {
-            Platform = platform;
-            Url = url;
-            ImageUrl = imageUrl;
         }
-
-        public SocialMediaPlatform Platform { get; }
-        public string Url { get; }
-        public string ImageUrl { get; }
     }
 }
