@@ -37,106 +37,58 @@ namespace AlmeTix.Shared.Providers
 
         protected virtual LabelControlStyle GetBagNotificationItemAddedLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 14,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Medium, 14, ColorResources.TextPrimaryColor);
         }
 
         protected virtual LabelControlStyle GetBagNotificationDetailLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Regular),
-                FontSize = 14,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Regular, 14, ColorResources.TextPrimaryColor);
         }
 
         protected virtual LabelControlStyle GetBagNotificationPriceLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 16,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Medium, 16, ColorResources.TextPrimaryColor);
         }
 
         protected virtual LabelControlStyle GetBagNotificationTitleLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 16,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Medium, 16, ColorResources.TextPrimaryColor);
         }
 
         //-----------Settings and Biometrics-------------
 
         protected virtual LabelControlStyle GetSettingsHeaderTitleLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 16,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Medium, 16, ColorResources.TextPrimaryColor);
         }
 
         protected virtual LabelControlStyle GetSettingsBiometricsEnableLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Regular),
-                FontSize = 14,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Regular, 14, ColorResources.TextPrimaryColor);
         }
 
         protected virtual LabelControlStyle GetSettingsBiometricsDescriptionLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Regular),
-                FontSize = 12,
-                TextColor = ColorResources.TextSecondaryColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Regular, 12, ColorResources.TextSecondaryColor);
         }
 
         protected virtual LabelControlStyle GetSettingsBiometricsDescriptionLinkLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Regular),
-                FontSize = 12,
-                TextColor = ColorResources.PrimaryMainColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Regular, 12, ColorResources.PrimaryMainColor);
         }
 
         protected virtual LabelControlStyle GetBiometricsConfirmationHeadingLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 16,
-                TextColor = ColorResources.TextPrimaryColor,
-                TextAlignment = TextAlignment.Center,
-            };
+            var style = GetLabelStyle(ValvaVexFontWeight.Medium, 16, ColorResources.TextPrimaryColor);
+            style.TextAlignment = TextAlignment.Center;
+            return style;
         }
 
         protected virtual LabelControlStyle GetBiometricsConfirmationDetailsLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Regular),
-                FontSize = 14,
-                TextColor = ColorResources.TextPrimaryColor,
-                TextAlignment = TextAlignment.Center,
-            };
+            var style = GetLabelStyle(ValvaVexFontWeight.Regular, 14, ColorResources.TextPrimaryColor);
+            style.TextAlignment = TextAlignment.Center;
+            return style;
         }
 
         //-----------Buttons, PLP and NML-------------
@@ -153,43 +105,24 @@ namespace AlmeTix.Shared.Providers
 
         protected virtual LabelControlStyle GetPLPSortFilterLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 14,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Medium, 14, ColorResources.TextPrimaryColor);
         }
 
         protected virtual LabelControlStyle GetPLPListTotalItemCountLabelStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Regular),
-                FontSize = 12,
-                TextColor = ColorResources.TextSecondaryColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Regular, 12, ColorResources.TextSecondaryColor);
         }
 
         protected virtual LabelControlStyle GetNMLTitleLabelControlStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 16,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            return GetLabelStyle(ValvaVexFontWeight.Medium, 16, ColorResources.TextPrimaryColor);
         }
 
         protected virtual LabelControlStyle GetNMLUpperCaseTitleLabelControlStyle()
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 16,
-                TextColor = ColorResources.TextPrimaryColor,
-                TextCase = TextCaseRequest.ForceCaps,
-            };
+            var style = GetLabelStyle(ValvaVexFontWeight.Medium, 16, ColorResources.TextPrimaryColor);
+            style.TextCase = TextCaseRequest.ForceCaps;
+            return style;
         }
 
         //-----------Store Locator and Inbox-------------
@@ -211,51 +144,46 @@ namespace AlmeTix.Shared.Providers
 
         protected virtual ButtonControlStyle GetStoreLocatorSortButtonStyle()
         {
-            return new ButtonControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 14,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            return GetButtonStyle(ValvaVexFontWeight.Medium, 14, ColorResources.TextPrimaryColor);
         }
 
         protected virtual ButtonControlStyle GetStoreLocatorHeaderButtonStyle()
         {
-            return new ButtonControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 14,
-                TextColor = ColorResources.TextSecondaryColor,
-            };
+            return GetButtonStyle(ValvaVexFontWeight.Medium, 14, ColorResources.TextSecondaryColor);
         }
 
         protected virtual ButtonControlStyle GetStoreLocatorHeaderButtonSelectedStyle()
         {
-            return new ButtonControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 14,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            return GetButtonStyle(ValvaVexFontWeight.Medium, 14, ColorResources.TextPrimaryColor);
         }
 
         protected virtual ButtonControlStyle GetStoreLocatorLocateMeButtonStyle()
         {
-            return new ButtonControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 14,
-                TextColor = ColorResources.PrimaryMainColor,
-            };
+            return GetButtonStyle(ValvaVexFontWeight.Medium, 14, ColorResources.PrimaryMainColor);
         }
 
         protected virtual LabelControlStyle GetStoreLocatorStoreNameLabelStyle()
         {
+            return GetLabelStyle(ValvaVexFontWeight.Medium, 14, ColorResources.TextPrimaryColor);
+        }
+
+        private LabelControlStyle GetLabelStyle(ValvaVexFontWeight fontWeight, float fontSize, Color textColor)
+        {
             return new LabelControlStyle()
             {
-                FontDescriptor = FontProvider.GetFont(ValvaVexFontWeight.Medium),
-                FontSize = 14,
-                TextColor = ColorResources.TextPrimaryColor,
+                FontDescriptor = FontProvider.GetFont(fontWeight),
+                FontSize = fontSize,
+                TextColor = textColor,
+            };
+        }
+
+        private ButtonControlStyle GetButtonStyle(ValvaVexFontWeight fontWeight, float fontSize, Color textColor)
+        {
+            return new ButtonControlStyle()
+            {
+                FontDescriptor = FontProvider.GetFont(fontWeight),
+                FontSize = fontSize,
+                TextColor = textColor,
             };
         }
     }

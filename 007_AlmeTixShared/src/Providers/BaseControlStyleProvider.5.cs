@@ -45,13 +45,9 @@ namespace AlmeTix.Shared.Providers
 
         private LabelControlStyle GetContingencyLabelStyle(ValvaVexFontWeight fontWeight, float fontSize)
         {
-            return new LabelControlStyle()
-            {
-                FontDescriptor = FontProvider.GetFont(fontWeight),
-                FontSize = fontSize,
-                TextAlignment = TextAlignment.Center,
-                TextColor = ColorResources.TextPrimaryColor,
-            };
+            var style = GetLabelStyle(fontWeight, fontSize, ColorResources.TextPrimaryColor);
+            style.TextAlignment = TextAlignment.Center;
+            return style;
         }
     }
 }
