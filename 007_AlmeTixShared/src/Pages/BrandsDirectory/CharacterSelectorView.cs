@@ -8,47 +8,21 @@ namespace AlmeTix.Shared.Pages.BrandsDirectory
     /// A row of the directory's letters, the selected one in bold. Tapping a letter runs the
     /// CharacterSelectorViewModel's SelectLetterCommand with it.
     /// </summary>
-    public class CharacterSelectorView : ContentView
+    public class CharacterSelectorView : ScrollingRowView<CharacterSelectorViewModel>
     {
-        private readonly StackLayout _letters = new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 0 };
-        private CharacterSelectorViewModel _viewModel;
-
         public CharacterSelectorView()
+            : base(new StackLayout { Orientation = StackOrientation.Horizontal, Spacing = 0 }, nameof(CharacterSelectorViewModel.Letters))
         {
             BackgroundColor = Color.White;
             HeightRequest = 44;
-            Content = new ScrollView
-            {
-                Orientation = ScrollOrientation.Horizontal,
-                HorizontalScrollBarVisibility = ScrollBarVisibility.Never,
-                Content = _letters
-            };
         }
 
-        protected override void OnBindingContextChanged()
+        protected override void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            base.OnBindingContextChanged();
-            if (_viewModel != null)
+            base.OnViewModelPropertyChanged(sender, e);
+            if (e.PropertyName == nameof(CharacterSelectorViewModel.SelectedLetter))
             {
-                _viewModel.PropertyChanged -= OnViewModelPropertyChanged;
-            }
-            _viewModel = BindingContext as CharacterSelectorViewModel;
-            if (_viewModel != null)
-            {
-                _viewModel.PropertyChanged += OnViewModelPropertyChanged;
-            }
-            ShowLetters();
-        }
-
-        private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            if (e.PropertyName == nameof(CharacterSelectorViewModel.Letters))
-            {
-                ShowLetters();
-            }
-            else if (e.PropertyName == nameof(CharacterSelectorViewModel.SelectedLetter))
-            {
-                foreach (var child in _letters.Children)
+                foreach (var child in _row.Children)
                 {
                     var label = (Label)child;
                     label.FontAttributes = label.Text == _viewModel.SelectedLetter ? FontAttributes.Bold : FontAttributes.None;
@@ -56,9 +30,9 @@ namespace AlmeTix.Shared.Pages.BrandsDirectory
             }
         }
 
-        private void ShowLetters()
+        protected override void ShowItems()
         {
-            _letters.Children.Clear();
+            _row.Children.Clear();
             if (_viewModel == null)
             {
                 return;
@@ -74,7 +48,7 @@ namespace AlmeTix.Shared.Pages.BrandsDirectory
                 };
                 AutomationProperties.SetIsInAccessibleTree(label, true);
                 label.GestureRecognizers.Add(new TapGestureRecognizer { Command = _viewModel.SelectLetterCommand, CommandParameter = letter });
-                _letters.Children.Add(label);
+                _row.Children.Add(label);
             }
         }
     }
