@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using AndroidX.Fragment.App;
 using TinyMessenger;
 using AlmeTix.Android.Controls;
-using AlmeTix.Android.Fragments;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared;
