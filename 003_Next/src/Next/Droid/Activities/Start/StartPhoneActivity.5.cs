@@ -7,19 +7,14 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Next.Droid.Adapters.Favourites.Phone;
-using Next.Droid.Adapters.Start;
-using Next.Droid.Extensions;
 using Next.Droid.Fragments;
-using Next.Droid.Fragments.Account;
+using Next.Droid.Dialogs.Favourites;
 using Next.Droid.Fragments.BarcodeScanner;
 using Next.Droid.Fragments.Common;
 using Next.Droid.Fragments.Favourites.Phone;
-using Next.Droid.Fragments.Helpers;
 using Next.Droid.Fragments.KeywordSearch;
-using Next.Droid.Fragments.Payment;
 using Next.Droid.Fragments.SearchResults;
 using Next.Droid.Fragments.Web;
-using Next.Droid.Services.Pay;
 using TelmeZo.Messages;
 using System;
 using System.Collections.Generic;
@@ -29,7 +24,6 @@ using System.Threading.Tasks;
 using AlmeTix.Android.Views.Interfaces;
 using AlmeTix.Shared;
 using AlmeTix.Shared.BloomreachPixel;
-using AlmeTix.Shared.Constants.Service;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Infrastructure;
@@ -42,9 +36,7 @@ using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.Services;
 using AlmeTix.Shared.Services.Order;
-using Xamarin.EssentialsLegacy;
 using static Android.OS.Build;
-using static AlmeTix.Shared.Messages.Favourites.FavouritesListMessage;
 
 namespace Next.Droid.Activities.Start
 {

@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
-using Android.Gms.Location.Places;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -14,17 +13,10 @@ using AndroidX.Fragment.App;
 using Android.Net;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.Extensions.DependencyInjection;
-using Next.ClientApiUpdates.Shared.Infrastructure;
-using Next.Droid.Controls;
-using Next.Droid.Controls.Browser;
 using Next.Droid.Fragments.Common;
 using Next.Droid.Fragments.CMSStorefront;
-using Next.Droid.Fragments.FeatureHighlights;
-using Next.Droid.Fragments.FindInStore;
-using Next.Droid.Fragments.HelpLink;
 using Next.Droid.Fragments.Help;
 using Next.Droid.Fragments.KeywordSearch;
-using Next.Droid.Fragments.LocationStore;
 using Next.Droid.Fragments.PersonalisedItem;
 using Next.Droid.Fragments.ProductPage;
 using Next.Droid.Fragments.SaleClearance;
@@ -32,19 +24,11 @@ using Next.Droid.Fragments.SearchResults;
 using Next.Droid.Fragments.SizingGuide;
 using Next.Droid.Fragments.SofaBedChairs;
 using Next.Droid.Fragments.StoreLocator;
-using Next.Droid.Fragments.Styles;
-using Next.Droid.Fragments.SubscriptionDetails;
-using Next.Droid.Helpers.PrisatixHelper;
-using Next.Droid.Messages.ApiCalls;
 using Next.Droid.Platform.Dialogs;
-using Next.Droid.StartupTasks;
-using Next.Models;
 using AlmeTix.Shared.Models.SizeGuide;
-using TelmeZo.Models.StoreLocator;
 using TelmeZo.Services.Interfaces;
 using TelmeZo.ViewModels;
 using System;
-using AlmeTix.Android.Activities.ValvaVex;
 using AlmeTix.Android.SizingGuide;
 using Xamarin.Forms.Platform.Android;
 using TelmeZo.Models;
@@ -54,67 +38,36 @@ using ZXing.Net.Mobile.Android;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared;
 using TelmeZo.Infrastructure;
-using Next.Droid.Utils;
 using AlmeTix.Shared.ViewModels;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using System.Threading.Tasks;
-using Next.Droid.Fragments.HomePage;
 using Next.Droid.Fragments.Web;
-using Next.Droid.Wallet;
-using StringExtensions = Xamarin.Forms.StringExtensions;
 using System.Collections.Generic;
-using Next.Droid.Fragments.ProductPage.Favourites;
 using System.Linq;
-using Next.Droid.Fragments.TallyCheck;
-using Next.Droid.Fragments.Survey;
-using Next.Droid.Fragments.SearchResults.Filters.Phone.Coldroom;
 using Xamarin.Essentials;
 using WebView = Android.Webkit.WebView;
 using AlmeTix.Android.Controls;
-using Next.Droid.Fragments.AddAdvertisementCard;
-using Android.GoogleMobileAds;
-using Android.GoogleMobileAds.Gms.Ads;
 using AlmeTix.Android.WebViewClients;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Providers.Interfaces;
 using TelmeZo.Providers;
-using Next.Droid.Fragments.ConversationalCommerce;
 using TelmeZo.Enumerations;
 using Xamarin.Forms;
 using AlmeTix.Shared.ProductPeek;
-using TelmeZo.Methods;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
-using AlmeTix.Android.ProductPeek;
 using AlmeTix.Android.Controls;
 using Next.Droid.Fragments.ProductPage;
-using AlmeTix.Android.ImageSources;
-using TelmeZo.ViewModels.Authentication;
 using AlmeTix.Shared.DependencyInjection;
-using Next.Droid.Fragments.OmniChat;
-using AlmeTix.Android.Tracking;
-using AlmeTix.Android.ProductPeek.Interfaces;
-using AlmeTix.Android.Fragments;
 using Exception = Java.Lang.Exception;
 using Uri = Android.Net.Uri;
-using Pingone = PingOne.sdk.Pingone;
 using AlmeTix.Shared.Providers.Interfaces;
-using TelmeZo.Providers.Interfaces;
-using Next.Droid.Fragments.Brands;
-using AlmeTix.Shared.Models.Products;
-using AlmeTix.Shared.Models.Tracking;
 using AlmeTix.Shared.Services;
-using Batch.Xamarin;
-using AlmeTix.Shared.Models.LiveChat;
 using AlmeTix.Android.Services.Interfaces;
-using Next.Droid.Services.Interfaces;
 using Android.Webkit;
 using CookieManager = Android.Webkit.CookieManager;
 using AlmeTix.Android.Providers.SupportProviders;
-using Next.Droid.Fragments.User;
-using Next.Droid.Fragments.CookieBanner;
-using BranchSharp.Xamarin.Droid;
 
 namespace Next.Droid.Activities.Start;
 
@@ -279,31 +232,10 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
     {
         RunOnUiThread(() =>
         {
-            // A null transitioning view stays null, and Navigate then receives no shared view.
-            var transitioningView = (ExpandableImageView)((null != message.TransitioningView) ? message.TransitioningView : null);
-
-            var stylesPrimaryProductPageFragment = new StylesPrimaryProductPageFragment(message.ItemAddedToBagAction, message.ItemNumber, message.SearchType, message.Source);
-
-            var imageZoomFragment = new PhoneImageZoomFragment(message.StyleCode);
-
-            var fragmentListToAdd = new List<BaseFragment>
-            {
-                stylesPrimaryProductPageFragment,
-                imageZoomFragment,
-            };
-
-            // The extra product page sections are added only for shelving unit sources in the
-            // styles market. Every other source gets just the primary page and the image zoom.
-            if (message.Source == SourceContextType.ShelvingUnit && Ioc.Default.GetRequiredService<IClientSession>().IsNextStylesMarket)
-            {
-                fragmentListToAdd.Add(new ProductPageDescriptionFragment(ScreenWidthType.FullWidth));
-                fragmentListToAdd.Add(new ProductPageConsultantFragment());
-                fragmentListToAdd.Add(new ProductPageSharingFragment());
-                fragmentListToAdd.Add(new ProductPageBuyHistoryFragment());
-                fragmentListToAdd.Add(new ProductPageOftenTogetherFragment());
-                fragmentListToAdd.Add(new RelatedPlpFragment());
-            }
-            Navigate(fragmentListToAdd, stylesPrimaryProductPageFragment, true, transitioningView as Android.Views.View);
+            navigationBarFragment?.ClearSelection();
+            // The product page is made as the tabbed activity makes it; the phone has no web view setting.
+            var productPageFragment = ProductPageFragmentFactory.Create(message, false);
+            Navigate(productPageFragment, addToBackStack: true, tag: "ProductPage", fullScreen: productPageFragment.IsFullScreen, userActivityToolbar: true);
         });
     }
 
