@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Input;
+using AlmeTix.Shared.Core;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Services.Order;
 using AlmeTix.Shared.Pdp;
@@ -12,7 +13,7 @@ namespace AlmeTix.Shared.ProductPeek
     /// The product peek popup (a long press on a product): which item it shows, where it was
     /// opened from, and the close command the platform dialog gives it.
     /// </summary>
-    public class ProductPeekViewModel : BaseViewModel
+    public class ProductPeekViewModel : BaseViewModel, IHasTitle
     {
         private bool _isClosing;
 
@@ -27,6 +28,9 @@ namespace AlmeTix.Shared.ProductPeek
         }
 
         public string ItemNumber { get; }
+
+        // The peek is a popup over the list; the container fragment shows no title for it.
+        public string Title => string.Empty;
 
         public Action<BagItem> ItemAddedToBagAction { get; }
 

@@ -584,7 +584,7 @@ namespace Next.Droid.Activities.Start
                 categoryName: null,
                 itemNumber: message.ItemNumber,
                 sourceContext: SourceContextType.BarcodeScanResult,
-                searchType: SearchType.NoPaging);
+                searchType: SearchType.ItemNumbers);
             MessengerHub.PublishAsync(productSelectedMessage);
         }
         protected void BarcodeNotFoundMessageReceived(BarcodeNotFoundMessage message)
@@ -612,17 +612,10 @@ namespace Next.Droid.Activities.Start
                     // This order matches CanUseEpmPlp, so the URL tracked and sent is the one that
                     // passed the check.
                     string url = message.Url ?? message.CanonicalUrl ?? message.ApiUrl;
-                    SendEpmPlpMessageAsync(new PixelTrackData(PixelTrackType.Navigate, url: url, searchTerm: message.CategoryName))
-                        .FireAndForget(
-                            extras: new Dictionary<string, string>
-                                    {
-                                        { "destination", url },
-                                        { "parent category name", message.CategoryName }
-                                    },
-                            tag: "CategorySelectionMessageReceived");
+                    AnalyticsService.PixelSearchTrack(new PixelTrackData(PixelTrackType.Navigate, url: url, searchTerm: message.SelectedCategory?.Name));
                 }
 
-                RemoveFragmentFromView(PopTheBack);
+                RemoveFragmentFromView("MyAccountFragment");
                 navigationBarFragment?.ClearSelection();
             });
         }
@@ -702,7 +695,7 @@ namespace Next.Droid.Activities.Start
         {
             if (message.Instruction == MyAccountMessageInstruction.Open)
             {
-                LoadMyAccountAsync(message).FireAndForget(tag: "MyAccountMessageReceived");
+                LoadMyAccountAsync(message).FireAndForget(callerMemberName: "MyAccountMessageReceived");
             }
             else
             {
@@ -712,7 +705,7 @@ namespace Next.Droid.Activities.Start
         }
         private void OrderTrackingMessageReceived(OrderTrackingMessage message)
         {
-            LoadMyAccountAsync(new MyAccountMessage(MyAccountMessageInstruction.Open) { TargetUrl = _clientSession.OrderTrackingTargetUrl() }).FireAndForget(tag: "OrderTrackingMessageReceived");
+            LoadMyAccountAsync(new MyAccountMessage(MyAccountMessageInstruction.Open) { TargetUrl = _clientSession.OrderTrackingTargetUrl() }).FireAndForget(callerMemberName: "OrderTrackingMessageReceived");
         }
         private async Task LoadMyAccountAsync(MyAccountMessage message)
         {
@@ -742,24 +735,11 @@ namespace Next.Droid.Activities.Start
 
                 RunOnUiThread(() =>
                 {
-                    try
-                    {
-                        // A set GPay flag is cleared before the account area opens; any failure
-                        // reading or writing the preference is ignored so navigation still
-                        // happens.
-                        if (GPAYPreference.Instance.IsGPaySetup)
-                            GPAYPreference.Instance.IsGPaySetup = !GPAYPreference.Instance.IsGPaySetup;
-                    }
-                    catch
-                    {
-
-                    }
-
                     // A null TargetUrl also takes this branch, since only an exact empty string
                     // falls back to the redirect URL from the session transfer.
                     if (message.TargetUrl != string.Empty)
                     {
-                        Navigate(AccountWebFragment.CreateInstance(message.TargetUrl, headers),
+                        Navigate(new MyAccountWebFragment(message.TargetUrl, headers),
                             tag: "AccountHomeFragment",
                             drawerIndicatorEnabled: false,
                             addToBackStack: true,
@@ -767,7 +747,7 @@ namespace Next.Droid.Activities.Start
                     }
                     else
                     {
-                        Navigate(AccountWebFragment.CreateInstance(redirectData.Url, headers),
+                        Navigate(new MyAccountWebFragment(redirectData.RedirectUri?.ToString(), headers),
                             tag: "AccountHomeFragment",
                             drawerIndicatorEnabled: false,
                             addToBackStack: true,
@@ -784,11 +764,7 @@ namespace Next.Droid.Activities.Start
             {
                 RunOnUiThread(() =>
                 {
-                    DialogHelper.ShowError(
-                        this.SupportFragmentManager,
-                        AppStrings.GenericError,
-                        AppStrings.Dialog_SorryMessage,
-                        AppStrings.Global_OK, DialogHelper.OK, 0);
+                    TelmeZo.Infrastructure.Alert.Show(_translationProvider.Translate("Error"), _translationProvider.Translate("Apologies, something went wrong. Please try again."));
                 });
             }
         }

@@ -33,6 +33,7 @@ using AlmeTix.Android.SizingGuide;
 using Xamarin.Forms.Platform.Android;
 using TelmeZo.Models;
 using TelmeZo.Messages;
+using AlmeTix.Shared.Messages.Personalisation;
 using TelmeZo.Extensions;
 using ZXing.Net.Mobile.Android;
 using AlmeTix.Shared.Messages;
@@ -82,10 +83,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
                 return;
             }
             else if (_featureService.IsFeatureActive("EpmPlp")
-                && _featureService.IsFeatureActive("EnhancedPLP")
-                && message.SearchType != SearchType.ColdroomItemSearch
-                && message.SearchType != SearchType.StyleSearch
-                && message.SearchType != SearchType.ColdroomStyleSearch)
+                && _featureService.IsFeatureActive("EnhancedPLP"))
             {
                 // Unlike the legacy path, the V2 fragment is not given message.Filter, so any
                 // initial filter in the message is not carried into V2 results.
@@ -181,7 +179,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
             SupportFragmentManager.PopBackStackImmediate(entry.Id, (int)PopBackStackFlags.Inclusive);
 
             DrawerToggle.DrawerIndicatorEnabled = true;
-            MessengerHub.PublishAsync(new NavigationHighlightMessage() { HighlightedDepartment = null });
+            MessengerHub.PublishAsync(new NavigationHighlightMessage(null));
             DeepLinkUsedRefreshHomepage();
         }
 
@@ -243,7 +241,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
     {
         // Product peek only runs when the PlpLongPressToProductPeek tuning feature is on.
         // Otherwise the message is dropped without any effect.
-        if (_featureService.IsFeatureActive(nameof(TuningFeature.PlpLongPressToProductPeek)))
+        if (_featureService.IsFeatureActive("PlpLongPressToProductPeek"))
         {
             // No peek is opened while a product page navigation is in progress, in sale event
             // mode, or when the app config treats the spread URL as a configurable product page.
@@ -524,15 +522,15 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
                 {
                     if (yes)
                     {
-                        var uri = Android.Net.Uri.Parse(ClientSession.Current.AppConfig.BaseUrl + "Help/searchresults?searchterm=" + message.SearchTerm);
+                        var uri = Android.Net.Uri.Parse(ClientSession.Current.AppConfig.WebRootUrl + "Help/searchresults?searchterm=" + message.SelectedHelpId);
                         var intent = new Intent(Intent.ActionView, uri);
                         StartActivity(intent);
                     }
-                }, "No".ToUpper().Translate(), "Yes".ToUpper().Translate());
+                });
 
                 // The account close is published right after the alert is shown, without waiting
                 // for the user's choice.
-                MessengerHub.PublishAsync(new CloseMyAccountMessage(true));
+                MessengerHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Close));
             });
         }
         else {
@@ -554,7 +552,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
             var fragment = new BaseWebFragment(string.IsNullOrEmpty(message.Url) ? _zendeskUrlProvider.GetZendeskUrl() : message.Url, null, new ZendeskWebViewClient());
             fragment.CloseCallback += () =>
             {
-                GetActivity().OnBackPressed();
+                OnBackPressed();
             };
             fragment.IsFullScreen = true;
             Navigate(fragment, true, false, null, true);
@@ -679,7 +677,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
             sizingGuideWebFragment = _serviceProvider.Construct<PhoneSizingGuideWebFragment>();
             sizingGuideWebFragment.IsFullScreen = true;
             sizingGuideWebFragment.ViewModel.TargetDept = obj.TargetDept;
-            var sizingGuideDialog = new AnimatedDialog(sizingGuideWebFragment);
+            var sizingGuideDialog = new Next.Droid.Platform.Dialogs.AnimatedDialog(sizingGuideWebFragment);
             // The close callback dismisses the dialog that hosts this fragment, so the fragment
             // does not pop the back stack itself.
             sizingGuideWebFragment.CloseCallback = () =>

@@ -62,6 +62,7 @@ using AlmeTix.Shared.GiftCards;
 using AlmeTix.Shared.SizeSelector;
 using AlmeTix.Shared.Evouchers;
 using AlmeTix.Android.GiftCards;
+using AlmeTix.Android.Evouchers;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Android.Extensions;
 using AlmeTix.Shared.Helpers;
@@ -260,7 +261,7 @@ namespace Next.Droid.Activities.Start
                     };
                     fragment.IsFullScreen = true;
                     // The tag "BraritraWebViewFragment" is stored with the back-stack entry.
-                    Navigate(fragment, addToBackStack: true, animatedNavigation: false, "BraritraWebViewFragment");
+                    Navigate(fragment, addToBackStack: true, drawerIndicatorEnabled: false, "BraritraWebViewFragment");
                 });
             }
         }
@@ -304,7 +305,7 @@ namespace Next.Droid.Activities.Start
                     // Earlier credit fragments are popped before the PIN screen is pushed, so that
                     // back navigation does not return into the earlier flow.
                     PopBraritraFragments();
-                    Navigate(fragment, addToBackStack: true, animatedNavigation: false, "BraritraPinFragment");
+                    Navigate(fragment, addToBackStack: true, drawerIndicatorEnabled: false, "BraritraPinFragment");
                 });
             }
         }
@@ -316,7 +317,7 @@ namespace Next.Droid.Activities.Start
             {
                 var fragment = new ExperianFragment();
                 fragment.ViewModel.ExperianRes = message;
-                Navigate(fragment, addToBackStack: true, animatedNavigation: false, "BraritraExperianFragment");
+                Navigate(fragment, addToBackStack: true, drawerIndicatorEnabled: false, "BraritraExperianFragment");
             });
         }
 
@@ -388,7 +389,7 @@ namespace Next.Droid.Activities.Start
 
             // The sizing guide is requested before the dialog is created; the delegate cast picks
             // the overload that takes a string.
-            sizeSelectorViewModel.GetSizingGuideIfNeeded((Func<string, Task<SizingGuide>>)_catalogueService.GetSizingGuide);
+            sizeSelectorViewModel.GetSizingGuideIfNeeded(_catalogueService.GetSizingGuide);
 
             RunOnUiThread(() =>
             {
@@ -434,13 +435,9 @@ namespace Next.Droid.Activities.Start
 
             RunOnUiThread(() =>
             {
-                var fragment = _fragmentProvider.Value.CreateFragment<EvoucherDesignSelectorViewModel>(designSelectorViewModel, this);
-                if (fragment != null)
-                {
-                    var selectDesignDialog = new SelectDesignDialog(designSelectorViewModel, fragment, designSelectorMessage);
-                    selectDesignDialog.Show(SupportFragmentManager, "SelectDesignPopup");
-                    designSelectorViewModel.EvoucherDesignSelectorListener = selectDesignDialog;
-                }
+                var selectDesignDialog = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<EvoucherDesignSelectorViewModel>>(designSelectorViewModel, false, _fragmentProvider.Value));
+                designSelectorViewModel.EvoucherDesignSelectorListener = new EvoucherDesignSelectorAndroidListener(designSelectorMessage, selectDesignDialog.ClosePopup);
+                selectDesignDialog.Show(SupportFragmentManager, "SelectDesignPopup");
             });
         }
 
@@ -466,14 +463,7 @@ namespace Next.Droid.Activities.Start
             }
             else
             {
-                if (detailsSelectorMessage.ProductPageDetailsViewModel is { } detailsViewModel)
-                {
-                    detailsSelectorViewModel.LoadDetails(detailsViewModel.GiftCardRecipientDetails, detailsViewModel.Content.Shot.Styles.FirstOrDefault().MessageValidationString);
-                }
-                else
-                {
-                    return;
-                }
+                return;
             }
 
             RunOnUiThread(() =>
@@ -533,8 +523,9 @@ namespace Next.Droid.Activities.Start
 
             RunOnUiThread(() =>
             {
-                var selectEvoucherDetailBottomSheet = new SelectEvoucherDetailsBottomSheet(detailsSelectorViewModel, this);
-                selectEvoucherDetailBottomSheet.Show(SupportFragmentManager, "SelectEvoucherDetailsFragment");
+                var selectEvoucherDetailDialog = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<EvoucherDetailsSelectorViewModel>>(detailsSelectorViewModel, false, _fragmentProvider.Value));
+                detailsSelectorViewModel.EvoucherDetailsSelectorListener = new EvoucherDetailsSelectorAndroidListener(detailsSelectorMessage, selectEvoucherDetailDialog.ClosePopup);
+                selectEvoucherDetailDialog.Show(SupportFragmentManager, "SelectEvoucherDetailsFragment");
             });
         }
 
@@ -576,11 +567,9 @@ namespace Next.Droid.Activities.Start
                         deliveryDateSelectorViewModel.LoadDetails(pdpContext.GiftCardDeliveryDetails, giftCardPriceWithoutCurrency, deliveryOptions, pdpContext.LeadStyle?.ExcludedDeliveryDates);
                         RunOnUiThread(() =>
                         {
-                            var selectDeliveryDateDialog =
-                                new SelectGiftCardDeliveryDateDialog(deliveryDateSelectorViewModel,
-                                    _fragmentProvider.Value);
+                            var selectDeliveryDateDialog = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<GiftCardDeliveryDetailsSelectorViewModel>>(deliveryDateSelectorViewModel, false, _fragmentProvider.Value));
+                            deliveryDateSelectorViewModel.GiftCardDeliveryDetailsSelectorListener = new GiftCardDeliveryDetailsSelectorAndroidListener(deliveryDateSelectorMessage, selectDeliveryDateDialog.ClosePopup);
                             selectDeliveryDateDialog.Show(SupportFragmentManager, "SelectDeliveryDatePopup");
-                            deliveryDateSelectorViewModel.GiftCardDeliveryDetailsSelectorListener = selectDeliveryDateDialog;
                         });
                     }
                 }
