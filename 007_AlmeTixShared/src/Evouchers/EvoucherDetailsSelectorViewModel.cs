@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
+using AlmeTix.Shared.Core;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.ViewModels;
@@ -15,7 +16,7 @@ namespace AlmeTix.Shared.Evouchers
     /// message (typed, or one of the predefined ones) and the day to send it. Confirming hands the
     /// details to EvoucherDetailsSelectorListener.
     /// </summary>
-    public class EvoucherDetailsSelectorViewModel : BaseViewModel
+    public class EvoucherDetailsSelectorViewModel : BaseViewModel, IHasTitle
     {
         private static readonly Regex EmailPattern = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$");
 
@@ -37,6 +38,8 @@ namespace AlmeTix.Shared.Evouchers
             _confirmCommand = new RelayCommand(ConfirmSelection, () => ConfirmButtonEnabled);
             ClosePopupCommand = new RelayCommand(() => EvoucherDetailsSelectorListener?.ClosePopup());
         }
+
+        public string Title => string.Empty;
 
         public bool IsSideAddToBagClicked { get; set; }
 

@@ -63,6 +63,8 @@ using AlmeTix.Shared.SizeSelector;
 using AlmeTix.Shared.Evouchers;
 using AlmeTix.Android.GiftCards;
 using AlmeTix.Android.Evouchers;
+using AlmeTix.Android.ColorPopup;
+using AlmeTix.Android.VideoInApp;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Android.Extensions;
 using AlmeTix.Shared.Helpers;
@@ -536,10 +538,9 @@ namespace Next.Droid.Activities.Start
 
             RunOnUiThread(() =>
             {
-                var selectColourDialog =
-                    new SelectColourDialogFragment(_fragmentProvider.Value, colorPopupViewModel, message);
-                selectColourDialog.Show(SupportFragmentManager, "SelectColourPopup");
-                colorPopupViewModel.ColorPopupListener = selectColourDialog;
+                var selectColourDialog = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<ColorPopupViewModel>>(colorPopupViewModel, false, _fragmentProvider.Value));
+                colorPopupViewModel.ColorPopupListener = new ColorSelectionAndroidListener(selectColourDialog.ClosePopup, message.ColorSelectedAction);
+                selectColourDialog.Show(SupportFragmentManager, ColorSelectionAndroidListener.ColorSelectionPopup);
             });
         }
 
@@ -582,8 +583,9 @@ namespace Next.Droid.Activities.Start
 
             RunOnUiThread(() =>
             {
-                var bottomSheet = new VideoWatchBottomSheet(_fragmentProvider.Value, videoPageViewModel);
-                bottomSheet.Show(SupportFragmentManager, typeof(VideoWatchBottomSheet).Name);
+                var videoDialog = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<VideoPageViewModel>>(videoPageViewModel, false, _fragmentProvider.Value));
+                videoPageViewModel.VideoPageListener = new VideoPageListener(videoDialog.ClosePopup);
+                videoDialog.Show(SupportFragmentManager, "VideoPageFragment");
             });
         }
 
