@@ -10,6 +10,10 @@ namespace AlmeTix.Shared.Models
         public string ProductName { get; set; }
         public bool RequestFailed { get; set; }
         public ShotMedia Media { get; set; }
+        /// <summary>
+        /// The shot the page shows: its styles and, for gift cards, the predefined messages.
+        /// </summary>
+        public Shot Shot { get; set; }
         public ProductStyle Style { get; set; }
         /// <summary>
         /// The colour shown, with the options (sizes) it can be bought in.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace AlmeTix.Shared.Models
 {
@@ -12,5 +13,15 @@ namespace AlmeTix.Shared.Models
         public List<ProductStyle> Styles { get; set; } = new List<ProductStyle>();
         public ShotMedia Media { get; set; }
         public ShotMedia AltMedia { get; set; }
+        /// <summary>
+        /// Predefined gift card messages, each keyed PredefinedMessageShortDescription and
+        /// PredefinedMessageDescription.
+        /// </summary>
+        public List<Dictionary<string, string>> Messages { get; set; }
+
+        /// <summary>
+        /// The item number of the shot's first colour, or null when the shot has none.
+        /// </summary>
+        public string GetItemCode() => Styles?.FirstOrDefault()?.SubStyle?.FirstOrDefault()?.Colours?.FirstOrDefault()?.ItemNumber;
     }
 }

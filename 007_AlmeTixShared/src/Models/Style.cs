@@ -50,6 +50,10 @@ namespace AlmeTix.Shared.Models
         /// </summary>
         public string OriginalPrice { get; set; }
         public string ShortDescription { get; set; }
+        /// <summary>
+        /// The pattern a gift card message must match.
+        /// </summary>
+        public string MessageValidationString { get; set; }
         public List<SubStyle> SubStyle { get; set; }
         public GiftCardDeliveryOptions DeliveryOptions { get; set; }
         public List<System.DateTime> ExcludedDeliveryDates { get; set; }
