@@ -243,6 +243,7 @@ namespace AndroidX.DrawerLayout.Widget
         public void AddDrawerListener(IDrawerListener listener) => _listeners.Add(listener);
         public void RemoveDrawerListener(IDrawerListener listener) => _listeners.Remove(listener);
         public void SetDrawerLockMode(int lockMode) => DrawerLockMode = lockMode;
+        public void SetDrawerLockMode(int lockMode, int edgeGravity) => DrawerLockMode = lockMode;
         public bool IsDrawerOpen(int gravity) => _open.Contains(gravity);
         public bool IsDrawerOpen(View drawer) => _open.Count > 0;
         public void OpenDrawer(int gravity) => Set(gravity, true);

@@ -6,6 +6,7 @@ namespace AlmeTix.Shared.Models.Styles
     public enum AppHeaderLogoAlignment
     {
         Left,
-        Center
+        Center,
+        Right
     }
 }

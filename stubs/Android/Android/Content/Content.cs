@@ -15,7 +15,7 @@ namespace Android.Content
     public enum FileCreationMode { Private = 0, Append = 32768, WorldReadable = 1, WorldWriteable = 2 }
 
     [Flags]
-    public enum ActivityFlags { NewTask = 268435456, ClearTop = 67108864, ClearTask = 32768, SingleTop = 536870912, NoHistory = 1073741824, NoAnimation = 65536, ReorderToFront = 131072, GrantReadUriPermission = 1, FromBackground = 4, ExcludeFromRecents = 8388608 }
+    public enum ActivityFlags { NewTask = 268435456, ClearTop = 67108864, ClearTask = 32768, SingleTop = 536870912, NoHistory = 1073741824, NoAnimation = 65536, ReorderToFront = 131072, GrantReadUriPermission = 1, FromBackground = 4, ExcludeFromRecents = 8388608, LaunchAdjacent = 4096 }
 
     public abstract class Context : Java.Lang.Object
     {

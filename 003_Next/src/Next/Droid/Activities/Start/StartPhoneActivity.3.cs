@@ -17,6 +17,7 @@ using Next.Droid.Fragments.BrariTra;
 using Next.Droid.Fragments.PersonalisedItem;
 using Next.Droid.Fragments.ProductPage;
 using Next.Droid.Fragments.SearchResults;
+using Next.Droid.Interfaces;
 using TelmeZo.Extensions;
 using TelmeZo.Messages;
 using TelmeZo.Models;
@@ -55,16 +56,13 @@ namespace Next.Droid.Activities.Start
             switch (message.UrlType)
             {
                 // With the CMSStorefronts feature off, storefront links are dropped silently and
-                // no analytics event is sent; with it on they share the dynamic page handling.
+                // no analytics event is sent; with it on they open the storefront page.
                 case NavigationUrlType.CMSStorefront:
                     if (!_featureService.IsFeatureActive("CMSStorefronts"))
                     {
                         break;
                     }
 
-                    goto case NavigationUrlType.CMSDynamicPageUI;
-
-                case NavigationUrlType.CMSDynamicPageUI:
                     var cmsStorefrontPageId = _cmsUrlProvider.GetCMSStorefront(message.CanonicalUrl);
                     SendDeepLinkEventToFirebase(message, "storefront");
                     _messageService.PublishAsync(new CMSStorefrontSelectedMessage
@@ -72,7 +70,7 @@ namespace Next.Droid.Activities.Start
                         PageId = cmsStorefrontPageId
                     });
                     break;
-                case NavigationUrlType.ClearanceCategory:
+                case NavigationUrlType.ProductListPageClearanceCategory:
                 {
                     //which part of the canonical url we're after depends on whether we're opened via Canonical url (ends with /clearance) or via url rewrite (do not end with /clearance).
                     if (message.CanonicalUrl.TrimEnd('/').EndsWith("/clearance"))
@@ -80,13 +78,13 @@ namespace Next.Droid.Activities.Start
                         // A canonical clearance link (ending in /clearance, trailing slash
                         // ignored) is treated as a storefront page; rewritten links fall through
                         // to category lookup below.
-                        goto case NavigationUrlType.CMSDynamicPageUI;
+                        goto case NavigationUrlType.CMSStorefront;
                     }
 
                     // The clearance URL is published as a product list search, not as a clearance
                     // search, once the lookup has resolved it.
                     var clearanceUrl =
-                        _cmsUrlProvider.GetCMSCategoryUrl(message.CanonicalUrl, SearchType.CmsClearance, false);
+                        _cmsUrlProvider.GetCMSCategoryUrl(message.CanonicalUrl, SearchType.ClearanceCategory, false);
                     // An unresolved URL ends routing without an analytics event, since the event
                     // is only sent after this check.
                     if (string.IsNullOrEmpty(clearanceUrl))
@@ -96,15 +94,15 @@ namespace Next.Droid.Activities.Start
 
                     SendDeepLinkEventToFirebase(message, "product_list_page_clearance_category");
                     var clearanceCategorySelectedMessage =
-                        new CategorySelectedMessage(clearanceUrl, SearchType.CmsProductlist, false);
+                        new CategorySelectedMessage(clearanceUrl, SearchType.Category, false);
                     MessengerHub.PublishAsync(clearanceCategorySelectedMessage);
                     break;
                 }
 
-                case NavigationUrlType.ProductList:
+                case NavigationUrlType.ProductListPageCategory:
                 {
                     var searchListUrl = _cmsUrlProvider.GetCMSCategoryUrl(message.CanonicalUrl,
-                        SearchType.CmsProductlist, true);
+                        SearchType.Category, true);
 
                     if (string.IsNullOrEmpty(searchListUrl))
                     {
@@ -113,12 +111,12 @@ namespace Next.Droid.Activities.Start
 
                     SendDeepLinkEventToFirebase(message, "product_list_page_category");
                     var productListCategorySelectedMessage =
-                        new CategorySelectedMessage(searchListUrl, SearchType.CmsProductlist, true);
+                        new CategorySelectedMessage(searchListUrl, SearchType.Category, true);
                     MessengerHub.PublishAsync(productListCategorySelectedMessage);
                     break;
                 }
 
-                case NavigationUrlType.ProductPage:
+                case NavigationUrlType.ProductDetailsPage:
                 {
                     // Unlike the category cases, the analytics event is sent before validation, so
                     // invalid product links are still counted.
@@ -139,13 +137,13 @@ namespace Next.Droid.Activities.Start
                     break;
                 }
 
-                case NavigationUrlType.ProductSearchAll:
+                case NavigationUrlType.ProductListPageKeyword:
                 {
                     // The keyword event is also sent before the URL is checked, so unresolved
                     // searches are still logged.
                     SendDeepLinkEventToFirebase(message, "product_list_page_keyword");
                     var searchAllUrl =
-                        _cmsUrlProvider.GetCMSCategoryUrl(message.CanonicalUrl, SearchType.CmsKeywordsearch, false);
+                        _cmsUrlProvider.GetCMSCategoryUrl(message.CanonicalUrl, SearchType.Keyword, false);
 
                     if (string.IsNullOrEmpty(searchAllUrl))
                     {
@@ -153,16 +151,11 @@ namespace Next.Droid.Activities.Start
                     }
 
                     var keywordSearchMessage = new PerformKeywordSearchMessage(searchAllUrl,
-                        searchType: SearchType.CmsKeywordsearch);
+                        searchType: SearchType.Keyword);
 
                     MessengerHub.PublishAsync(keywordSearchMessage);
                     break;
                 }
-
-                // Threads links are recognised but deliberately produce no navigation or
-                // analytics.
-                case NavigationUrlType.Threads:
-                    break;
 
                 case NavigationUrlType.Settings:
                     SendDeepLinkEventToFirebase(message, "settings");
@@ -238,7 +231,7 @@ namespace Next.Droid.Activities.Start
                     MessengerHub.PublishAsync(new AppStoreMessage());
                     break;
 
-                case NavigationUrlType.PDFLingeriePass:
+                case NavigationUrlType.LingeriePass:
                     // The lingerie pass link sends no analytics event in any branch.
                     if (!FeatureService.IsFeatureActive("brapassport"))
                     {
@@ -318,7 +311,7 @@ namespace Next.Droid.Activities.Start
             // Feature changes can arrive off the UI thread, so view updates are marshalled here.
             RunOnUiThread(() =>
             {
-                if (Shared.Models.ClientSession.Current.IsCheckoutEnabled)
+                if (ClientSession.Current.IsCheckoutEnabled)
                 {
                     bagImageButton.Visibility = ViewStates.Visible;
                     bagItemCountTextView.Visibility = ViewStates.Visible;

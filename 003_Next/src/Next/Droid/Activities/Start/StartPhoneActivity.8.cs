@@ -54,15 +54,15 @@ namespace Next.Droid.Activities.Start
             base.OnCreate(savedInstanceState);
             ActionsEnabled = true;
 
-            _ = splashViewStyleApplicator.ApplyStyle(this, "SplashView", Resource.Id.dark_next_logo, Resource.Id.RelativeLayoutSplashToolbarContainer, null);
+            splashViewStyleApplicator.ApplyStyle(this, "SplashView", Resource.Id.dark_next_logo, Resource.Id.RelativeLayoutSplashToolbarContainer, null);
 
-            // Value is read without a check, so the "SplashView" style must have a background
-            // colour set.
+            // The background colour is read as the style holds it, so the "SplashView" style
+            // must have one set.
             var style = _controlStyleProvider.GetStyle<SplashViewControlStyle>("SplashView");
             RelativeLayout relativeLayoutSplashToolbarContainer = FindViewById<RelativeLayout>(Resource.Id.RelativeLayoutSplashToolbarContainer);
 
             if (relativeLayoutSplashToolbarContainer != null)
-                relativeLayoutSplashToolbarContainer.SetBackgroundColor(style.BackgroundColor.Value.ToAndroid());
+                relativeLayoutSplashToolbarContainer.SetBackgroundColor(style.BackgroundColor.ToAndroid());
 
             FindViewById<RelativeLayout>(Resource.Id.ToolbarWrapper).Visibility = ViewStates.Visible;
             fullScreenContainer = FindViewById<FrameLayout>(Resource.Id.simplenav_full_content);
