@@ -44,5 +44,7 @@ namespace AlmeTix.Shared.Enumerations
         FashionHubTheme,
         Redirect,
         Visual,
+        HeatmapCollectionResults,
+        ERecEditorial,
     }
 }

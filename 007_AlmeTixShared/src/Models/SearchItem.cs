@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Services.Interfaces;
 
@@ -49,6 +50,8 @@ namespace AlmeTix.Shared.Models
         public ClearanceItemInfoItemHistory History { get; set; }
         public List<ItemInfoOption> ItemOptions { get; set; } = new List<ItemInfoOption>();
         public List<SearchItem> Colours { get; set; } = new List<SearchItem>();
+        // The colours in mirrored order, for swiping in right-to-left languages.
+        public List<SearchItem> RtlColours => Colours == null ? null : Enumerable.Reverse(Colours).ToList();
         public List<SearchItem> SetItems { get; set; } = new List<SearchItem>();
         public TransitionImageData ImageViewMetaData { get; set; }
 

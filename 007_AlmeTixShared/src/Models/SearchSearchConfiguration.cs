@@ -25,6 +25,8 @@ namespace AlmeTix.Shared.Models
         public string CmsPageId { get; set; }
         public string LastUpdated { get; set; }
         public string Disclaimer { get; set; }
+        // The shape of the result images.
+        public Orientation Layout { get; set; }
     }
 
     /// <summary>

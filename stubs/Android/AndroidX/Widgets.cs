@@ -302,6 +302,7 @@ namespace AndroidX.ConstraintLayout.Widget
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public const int ParentId = 0, Unset = -1, MatchConstraint = 0, ChainSpread = 0, ChainSpreadInside = 1, ChainPacked = 2;
+            public int MatchConstraintMaxWidth;
             internal static readonly string[] Anchors = { "Left_toLeftOf", "Left_toRightOf", "Right_toLeftOf", "Right_toRightOf", "Top_toTopOf", "Top_toBottomOf", "Bottom_toTopOf", "Bottom_toBottomOf", "Start_toEndOf", "Start_toStartOf", "End_toStartOf", "End_toEndOf" };
             internal readonly int[] Links = Enumerable.Repeat(Unset, Anchors.Length).ToArray();
 

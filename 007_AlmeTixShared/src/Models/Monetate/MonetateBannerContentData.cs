@@ -10,6 +10,7 @@ namespace AlmeTix.Shared.Models.Monetate
         public string ImageURL { get; set; }
         public string MessageType { get; set; }
         public string Variable { get; set; }
+        public string ContentText { get; set; }
         public List<QuickFilter> QuickFilters { get; set; }
         public BrandedResultsBanner BrandedResultsBanner { get; set; }
     }

@@ -72,6 +72,12 @@ namespace AlmeTix.Shared.Models.ShoppingList
 
         public string SelectedOptionDescription() => OptionsLoader.ItemOptionInfo?.SelectedOption?.Name ?? OptionName;
 
+        // The position of the selected size among the item's sizes, -1 when none is selected.
+        public int SelectedOptionIndex() => OptionsLoader.Sizes.IndexOf(OptionsLoader.ItemOptionInfo?.SelectedOption);
+
+        // The selected size's price, else the price the item was saved with.
+        public string GetPrice() => OptionsLoader.ItemOptionInfo?.SelectedOption?.FormattedPrice ?? Price;
+
         /// <summary>
         /// The price as a number for analytics: "£12.50" gives 12.5, and 0 when it has no number.
         /// </summary>

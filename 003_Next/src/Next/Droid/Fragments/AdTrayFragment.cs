@@ -75,14 +75,14 @@ namespace Next.Droid.Fragments
             // open.
             if (!_isExpanded)
             {
-                _trayLayout.Expand();
+                ExpandAnimation.Expand(_trayLayout);
                 _isExpanded = true;
             }
         }
 
         void HideTray()
         {
-            _trayLayout.Collapse();
+            CollapseAnimation.Collapse(_trayLayout);
             TrayDismissed?.Invoke(this, EventArgs.Empty);
             ViewModel.TrayClosed();
         }
@@ -130,7 +130,7 @@ namespace Next.Droid.Fragments
             // advert search.
             _messengerHub.PublishAsync(
                 new CategorySelectedMessage(_cmsUrlProvider.GetCMSCategoryUrl(_nativeTrayAd.DeepLink, SearchType.Category, true),
-                    SearchType.Advert, false));
+                    SearchType.Advertising, false));
         }
 
         public void HomepageLoaded()

@@ -320,7 +320,7 @@ namespace Next.Droid.Adapters.SearchResults
         {
             // isBinding is cleared only after the load finishes, which lets OnViewRecycled recycle
             // the holder again.
-            await SearchViewModel.GetResultsForPagingModel(model, section);
+            await SearchViewModel.GetResultsForPagingModel(model, section, false);
 
             if (resultsHolder != null)
                 resultsHolder.isBinding = false;

@@ -54,4 +54,15 @@ namespace Next.Droid.Adapters.SearchResults
             searchResultView.LoadItem(searchViewModel, searchPos);
         }
     }
+
+    /// <summary>
+    /// The placeholder card of a result whose page is not loaded yet: the card of the same shape,
+    /// with no item loaded into it. Binding it starts the page's load.
+    /// </summary>
+    public class SearchResultsSkeletonViewHolder : SearchResultsViewHolder
+    {
+        public SearchResultsSkeletonViewHolder(CardView fullItemView, Orientation imageOrientation) : base(fullItemView, imageOrientation)
+        {
+        }
+    }
 }

@@ -347,14 +347,14 @@ namespace Next.Droid.Fragments.CMSStorefront
 
         public void HandleBrandsAZLink(string url)
         {
-            _messengerHub.PublishAsync(new CategorySelectedMessage(url, null, null, SearchType.BrandsAZCmsCategory));
+            _messengerHub.PublishAsync(new CategorySelectedMessage(url, null, null, SearchType.BrandsAZ));
         }
 
         public void HandleProductDetailsPageLink(string url)
         {
             var productNumber = url?[^6..] ?? string.Empty;
 
-            _messengerHub.PublishAsync(new ProductSelectedMessage(productNumber: productNumber));
+            _messengerHub.PublishAsync(new ProductSelectedMessage(null, itemNumber: productNumber));
         }
 
         public void HandleEvouchersProductDetailsPageLink(string url)
@@ -366,7 +366,7 @@ namespace Next.Droid.Fragments.CMSStorefront
 
                 if (!string.IsNullOrEmpty(productNumber))
                 {
-                    _messengerHub.PublishAsync(new ProductSelectedMessage(productNumber: productNumber));
+                    _messengerHub.PublishAsync(new ProductSelectedMessage(null, itemNumber: productNumber));
                 }
             }
             else
@@ -387,7 +387,7 @@ namespace Next.Droid.Fragments.CMSStorefront
 
         public void HandleSaleClearanceLink(string url)
         {
-            _messengerHub.PublishAsync(new CategorySelectedMessage(url, null, SearchType.SaleClearanceCmsCategory));
+            _messengerHub.PublishAsync(new CategorySelectedMessage(url, null, SearchType.CMSCategory));
         }
 
         public void DidError()
@@ -412,7 +412,7 @@ namespace Next.Droid.Fragments.CMSStorefront
 
         public void HandleMyAccount(string url)
         {
-            _messengerHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Navigate)
+            _messengerHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Open)
             {
                 TargetUrl = url,
             });
@@ -479,7 +479,7 @@ namespace Next.Droid.Fragments.CMSStorefront
 
                 if (!string.IsNullOrEmpty(productNumber))
                 {
-                    _messengerHub.PublishAsync(new ProductSelectedMessage(productNumber: productNumber));
+                    _messengerHub.PublishAsync(new ProductSelectedMessage(null, itemNumber: productNumber));
                 }
             }
             else

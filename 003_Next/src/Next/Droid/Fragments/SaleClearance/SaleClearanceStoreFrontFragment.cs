@@ -70,7 +70,7 @@ namespace Next.Droid.Fragments.SaleClearance
             // the existing one.
             if (saleClearanceFilterFragment == null)
             {
-                saleClearanceFilterFragment = new SaleClearanceFilterFragment(Context, useParentLayoutBuilder: true, saleClearanceFilterViewModel);
+                saleClearanceFilterFragment = new SaleClearanceFilterFragment(Context, isStandAlone: true, saleClearanceFilterViewModel);
             }
         }
 
@@ -92,7 +92,7 @@ namespace Next.Droid.Fragments.SaleClearance
                 // UpdateOrientation triggers below.
                 ViewModel.WatchProperty(nameof(ViewModel.ImageOrientation), () =>
                 {
-                    Glide.With(Platform.CurrentActivity).Load(ViewModel.BannerImageUrl).Into(bannerImageView);
+                    Glide.With(Xamarin.Essentials.Platform.CurrentActivity).Load(ViewModel.BannerImageUrl).Into(bannerImageView);
                 });
             }
             else
@@ -102,7 +102,7 @@ namespace Next.Droid.Fragments.SaleClearance
                 // here.
                 bannerImageView.LayoutParameters.Height = OuterContainer.Height;
                 bannerImageView.LayoutParameters.Width = OuterContainer.Width;
-                Glide.With(Platform.CurrentActivity).Load(ViewModel.BannerImageUrl).Into(bannerImageView);
+                Glide.With(Xamarin.Essentials.Platform.CurrentActivity).Load(ViewModel.BannerImageUrl).Into(bannerImageView);
                 OuterContainer.AddView(bannerImageView);
             }
             

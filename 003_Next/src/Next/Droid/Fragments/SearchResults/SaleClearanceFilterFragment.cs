@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -100,8 +101,8 @@ namespace Next.Droid.Fragments.SearchResults
         private SingleChoiceDialogFragment sizeFilterDialog;
         private SingleChoiceDialogFragment priceFilterDialog;
 
-        private readonly IImageMapProvider _imageMapProvider = Ioc.Default.GetRequiredService<IImageMapProvider>();
-        private readonly ITranslationProvider _translationProvider = Ioc.Default.GetRequiredService<ITranslationProvider>();
+        private readonly IImageMapProvider _imageMapProvider = AlmeTix.Shared.Ioc.Default.GetRequiredService<IImageMapProvider>();
+        private readonly ITranslationProvider _translationProvider = AlmeTix.Shared.Ioc.Default.GetRequiredService<ITranslationProvider>();
 
         private bool moreOptionsExpanded;
 
@@ -789,12 +790,12 @@ namespace Next.Droid.Fragments.SearchResults
             ViewModel.FiltersCleared = false;
             SetClearButtonState();
 
-            ViewModel.GetResults(ViewModel.CurrentApiUrl, true, SearchType.Normal);
+            ViewModel.GetResults(ViewModel.CurrentApiUrl, true, SearchType.Undefined);
 
             GetResultsTablet(apiUrl);
         }
 
-        private async void GetResults(string apiUrl, bool excludeFilters = false, SearchType searchType = SearchType.Normal)
+        private async void GetResults(string apiUrl, bool excludeFilters = false, SearchType searchType = SearchType.Undefined)
         {
             // Any non-sale search type is labelled Clearance.
             string departmentTypeValue = searchType.IsSale() ? "Sale" : "Clearance";
@@ -812,7 +813,7 @@ namespace Next.Droid.Fragments.SearchResults
                 null));
         }
 
-        private void GetResultsTablet(string apiUrl, bool excludeFilters = false, SearchType searchType = SearchType.Normal)
+        private void GetResultsTablet(string apiUrl, bool excludeFilters = false, SearchType searchType = SearchType.Undefined)
         {
             storeFrontImageView.Visibility = ViewStates.Gone;
             saleClearanceFilterLoadingView.Visibility = ViewStates.Gone;
@@ -823,13 +824,13 @@ namespace Next.Droid.Fragments.SearchResults
                 .Commit();
         }
 
-        private async void ApplyFilter(string apiUrl, bool excludeFilters = false, SearchType searchType = SearchType.Normal)
+        private async void ApplyFilter(string apiUrl, bool excludeFilters = false, SearchType searchType = SearchType.Undefined)
         {
             CollapseFilters();
 
             // Embedded mode finds the results fragment by its tag. If it is absent, the null
             // checks turn both the clear and the fetch into no-ops.
-            var searchResultsFrag = (SearchResultsBaseFragment)Activity.SupportFragmentManager.FindFragmentByTag(nameof(SaleClearanceResultsFragment));
+            var searchResultsFrag = (SearchResultsBaseFragment)Activity.SupportFragmentManager.FindFragmentByTag(nameof(SaleClearanceResultsPhoneFragment));
             searchResultsFrag?.ViewModel?.ClearResults();
 
             // Old results are cleared first so a slow fetch does not leave stale items on screen.
@@ -840,7 +841,7 @@ namespace Next.Droid.Fragments.SearchResults
         {
             // The message maps the current search type onto just Sale or Clearance, so any sale
             // variant goes to the Sale storefront.
-            MessageHub.Current.PublishAsync(new SaleClearanceStoreFrontMessage(ViewModel.SearchType.IsSale() ? SearchType.Sale : SearchType.Clearance));
+            MessageHub.Current.PublishAsync(new SaleClearanceStoreFrontMessage(ViewModel.SearchType.IsSale() ? SearchType.SaleCategory : SearchType.ClearanceCategory));
         }
 
         private void ExpandFilters()

@@ -726,7 +726,7 @@ namespace Next.Droid.Fragments.SearchResults
 
                 // A home store front status pops this fragment before navigating, so the CMS store
                 // front replaces it rather than stacking above it.
-                if (ViewModel.Status == SearchStatus.LoadStoreFront && ViewModel.SearchType == SearchType.HomeStoreFront)
+                if (ViewModel.Status == SearchStatus.LoadStoreFront && ViewModel.SearchType == SearchType.StoreFront)
                 {
                     RemoveFragmentFromBackStack();
                     ViewModel.NavigateToCmsStoreFront();
@@ -861,7 +861,7 @@ namespace Next.Droid.Fragments.SearchResults
 
                     if (ViewModel?.Search?.SearchResults?.BannerContent?.QuickFilters?.Count > 0
                         && ClientSession.Current.FeatureIncluded("SearchBanners")
-                        && ViewModel.SearchType == SearchType.TermSearch && !ViewModel.SearchType.IsSaleClearance()
+                        && ViewModel.SearchType == SearchType.Keyword && !ViewModel.SearchType.IsSaleClearance()
                         && !_valueProvider.ShowConfigurableQuickFilters
                         )
                     {
@@ -954,7 +954,7 @@ namespace Next.Droid.Fragments.SearchResults
             Activity.RunOnUiThread(() =>
             {
                 // Decided by the search type of the first item in the first result group.
-                isSBC = ViewModel.SearchResults?.ElementAtOrDefault(0)?.items?.ElementAtOrDefault(0)?.SearchType == SearchType.HomeStoreFront;
+                isSBC = ViewModel.SearchResults?.ElementAtOrDefault(0)?.items?.ElementAtOrDefault(0)?.SearchType == SearchType.StoreFront;
                 if (isSBC)
                 {
                     toolbar.Visibility = ViewStates.Gone;

@@ -610,7 +610,7 @@ namespace Next.Droid.Fragments.SearchResults
 
                 // A storefront result for a store search pops this fragment rather than showing
                 // results.
-                if (ViewModel.Status == SearchStatus.LoadStoreFront && ViewModel.SearchType == SearchType.Store)
+                if (ViewModel.Status == SearchStatus.LoadStoreFront && ViewModel.SearchType == SearchType.StoreFront)
                 {
                     RemoveFragmentFromBackStack();
                 }

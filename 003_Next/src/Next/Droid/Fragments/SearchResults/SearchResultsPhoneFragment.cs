@@ -135,7 +135,7 @@ namespace Next.Droid.Fragments.SearchResults
             // Primary navigation is hidden only when the initial department code is "ss", compared
             // case-insensitively. A missing department or code leaves it shown.
             HidePrimaryNavigation = ViewModel.InitialDepartment?.DepartmentCode?.Equals("ss", System.StringComparison.OrdinalIgnoreCase) == true;
-            _isSaleMode = ViewModel.SearchType == SearchType.Clearance;
+            _isSaleMode = ViewModel.SearchType.IsClearance();
             // Watched here and unwatched in OnStop. After a stop and restart without a new
             // OnCreate, the watch is not restored.
             ViewModel.WatchProperty(nameof(ViewModel.SearchFilters), LoadHorizontalFilters);
@@ -267,7 +267,7 @@ namespace Next.Droid.Fragments.SearchResults
             _realtimePersonalisationService.RetrieveMasIdAsync().FireAndForget();
 
 
-            if (ViewModel.SearchType == SearchType.BrandSearch)
+            if (ViewModel.SearchType == SearchType.BrandsAZ)
             {
                 var searchTerm = !string.IsNullOrEmpty(ViewModel.SearchTitle) ? ViewModel.SearchTitle : string.Empty;
                 var data = new PixelTrackData(PixelTrackType.PlpPage, true, searchTerm, PixelTrackType.PlpPage.ToString()) { SearchTerm = searchTerm ?? string.Empty };
@@ -381,7 +381,7 @@ namespace Next.Droid.Fragments.SearchResults
             // added. IsFragmentAdded records whether Navigate reported a positive result.
             if (ParentFragmentManager.FindFragmentByTag(nameof(TabbedFiltersFragment)) == null && !_tabbedFiltersFragment.IsFragmentAdded)
             {
-                var posted = (Activity as StartBaseActivity)?.Navigate(_tabbedFiltersFragment, true, false, nameof(TabbedFiltersFragment), addToBackstack: true);
+                var posted = (Activity as StartBaseActivity)?.Navigate(_tabbedFiltersFragment, true, false, nameof(TabbedFiltersFragment));
                 _tabbedFiltersFragment.IsFragmentAdded = posted > 0;
             }
 
@@ -436,7 +436,7 @@ namespace Next.Droid.Fragments.SearchResults
                 // The "*" in the current API URL is the keyword placeholder and is replaced by the
                 // entered keyword. An empty entry keeps "*" and so restores the unfiltered
                 // results. The task is neither awaited nor observed.
-                ViewModel.GetResultsAsync(ViewModel.CurrentApiUrl.Replace("*", ViewModel.InitialKeyword), isReloadingFromKeywordSearch: isReload).ConfigureAwait(false);
+                ViewModel.GetResultsAsync(ViewModel.CurrentApiUrl.Replace("*", ViewModel.InitialKeyword), keywordOverride: isReload).ConfigureAwait(false);
 
                 e.Handled = true;
             }

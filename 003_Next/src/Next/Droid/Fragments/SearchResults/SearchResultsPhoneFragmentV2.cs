@@ -108,7 +108,7 @@ namespace Next.Droid.Fragments.SearchResults
 			// case. Missing department data shows it.
 			HidePrimaryNavigation = ViewModel.InitialDepartment?.DepartmentCode?.Equals("ss", StringComparison.OrdinalIgnoreCase) ?? false;
 
-			_isSaleMode = ViewModel.SearchType == SearchType.OnSaleClearance;
+			_isSaleMode = ViewModel.SearchType.IsSaleClearance();
 
 			ViewModel.WatchProperty("SearchFilters", LoadHorizontalFilters);
 		}

@@ -544,7 +544,7 @@ namespace Next.Droid.Fragments.SearchResults
                 }
 
                 fragment.ScrollToTop();
-                var searchType = fragment.ViewModel.IsSaleEvent() ? fragment.ViewModel.SearchType : SearchType.Normal;
+                var searchType = fragment.ViewModel.IsSaleEvent() ? fragment.ViewModel.SearchType : SearchType.Undefined;
                 await fragment.ViewModel.GetResultsAsync(apiUrl, excludeResults, searchType, SourceContextType.Filter, false);
             }
         }
@@ -563,7 +563,7 @@ namespace Next.Droid.Fragments.SearchResults
         /// </summary>
         private void SaleClearanceCheckPriceSlider()
         {
-            if (ViewModel.SearchType == SearchType.SaleClearance || ViewModel.SearchType == SearchType.SaleCheckUnderLimit)
+            if (ViewModel.SearchType.IsSaleClearance())
             {
                 var filter = ViewModel.SearchFilters.FirstOrDefault(filter => filter.Name.ToLower() == "price");
                 if (filter != null)

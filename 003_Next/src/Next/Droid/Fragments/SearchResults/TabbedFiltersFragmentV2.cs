@@ -619,7 +619,7 @@ namespace Next.Droid.Fragments.SearchResults
         /// </summary>
         private void SaleClearanceCheckPriceSlider()
         {
-            if (ViewModel.SearchType is SearchType.Clearance or SearchType.ClearanceFlashSale)
+            if (ViewModel.SearchType.IsClearance())
             {
                 var price = ViewModel.SearchFilters.FirstOrDefault(filter => filter.Name.ToLower() == "price");
 

@@ -18,6 +18,7 @@ namespace Next.Droid.Platform.Controls
 
     using AlmeTix.Android.Providers.SupportProviders;
     using AlmeTix.Shared.Enumerations;
+    using AlmeTix.Shared.Extensions;
     using AlmeTix.Shared.Models;
     using AlmeTix.Shared.Models.International;
     using AlmeTix.Shared.Services.Interfaces;
@@ -473,7 +474,7 @@ namespace Next.Droid.Platform.Controls
                 this._favouritesImageView.SetImageResource(favImageResourceId);
 #pragma warning restore CS0618
 
-                if (favouritesItem?.IsPersonalised != "Y")
+                if (favouritesItem?.IsPersonalised != true)
                 {
                     this._favouritesImageView.Visibility = ViewStates.Visible;
                 }

@@ -9,6 +9,7 @@ using TelmeZo.Extensions;
 using TelmeZo.Infrastructure;
 using TelmeZo.Models;
 using TelmeZo.ViewModels;
+using AlmeTix.Shared.Extensions;
 using AlmeTix.Android.Controls;
 using AlmeTix.Android.Extensions;
 using AlmeTix.Android.Providers;
@@ -594,7 +595,7 @@ namespace Next.Droid.Platform.Controls
 
             int index = 0;
 
-            foreach (SetItem setItem in this.searchItem.SetItems)
+            foreach (var setItem in this.searchItem.SetItems)
             {
                 // Set pieces without a price are skipped entirely and get no row.
                 if (!string.IsNullOrWhiteSpace(setItem.Price))

@@ -44,7 +44,7 @@ namespace Next.Droid.Adapters.Favourites.Phone
     /// Binds one favourite in the phone list and acts as the cell view model's delegate for the
     /// size, add to bag and notify-me steps.
     /// </summary>
-    public class FavouritesPhoneViewHolder : RecyclerView.ViewHolder, View.IOnClickListener, IFavouritesCellViewModelDelegate
+    public class FavouritesPhoneViewHolder : RecyclerView.ViewHolder, View.IOnClickListener, AlmeTix.Shared.ViewModels.IFavouritesCellViewModelDelegate
     {
         private readonly Action<ShoppingListItem, int> _addToBagFromFavouritesAction;
         private readonly Action<ShoppingListItem, int> _removeFromFavouritesAction;
@@ -394,9 +394,9 @@ namespace Next.Droid.Adapters.Favourites.Phone
             if (_favouritesItem?.OptionsLoader?.Sizes.Count > 0)
             {
                 _supportFragmentManager = ((AppCompatActivity)ItemView.Context).SupportFragmentManager;
-                _sizeOptionAlertDialog = new SingleChoiceDialogFragment(_favouritesItem?.OptionsLoader?.Sizes.ToArray(), ItemView.Context, _selectedOptionIndex, ItemView.Context.Resources.GetString(Resource.String.size).Translate(), null, null, Resource.Style.DialogBoxStyleV2);
+                _sizeOptionAlertDialog = new SingleChoiceDialogFragment(_favouritesItem?.OptionsLoader?.Sizes.Select(size => size.Name).ToArray(), ItemView.Context, _selectedOptionIndex, ItemView.Context.Resources.GetString(Resource.String.size).Translate(), null, null, Resource.Style.DialogBoxStyleV2);
                 _sizeOptionAlertDialog.ChoiceSelected += SizeOptionAlertDialog_ChoiceSelected;
-                _sizeOptionAlertDialog.Show(_supportFragmentManager, nameof(FavouritesPhoneFragment));
+                _sizeOptionAlertDialog.Show(_supportFragmentManager, nameof(Next.Droid.Fragments.Favourites.Phone.FavouritesPhoneFragment));
             }
         }
 

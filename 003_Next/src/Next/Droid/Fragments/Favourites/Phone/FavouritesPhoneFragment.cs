@@ -147,7 +147,7 @@ namespace Next.Droid.Fragments.Favourites.Phone
             SetFavouritesHeaderText();
             UpdateFavouritesFooter();
             EnableMessageSubscriptions();
-            _clientSession.UpdateApplicationCookies(makeAnonymousRequest: false);
+            _clientSession.UpdateApplicationCookies();
             _loggingProvider.StopTimerAction("Timer.Favourites.Load.FullyLoaded");
         }
 
@@ -199,7 +199,7 @@ namespace Next.Droid.Fragments.Favourites.Phone
             _featureDisabledLayout.Visibility = _featureService.IsAnyFavouritesFeatureActive() || !_featureService.IsFeatureActive("AndroidTabBar")
                 ? ViewStates.Gone : ViewStates.Visible;
 
-            _ = _messageHub.PublishAsync(new AnalyticsMessage("Favourites", null));
+            _ = _messageHub.PublishAsync(new AnalyticsMessage("Favourites"));
 
             // The lists are synchronised before notification cells are worked out, and the adapter
             // redraws only after both, so the cells match the synchronised data.
@@ -210,7 +210,7 @@ namespace Next.Droid.Fragments.Favourites.Phone
                 FavouritesAdapter.NotifyDataSetChanged();
             });
 
-            _ = _realtimePersonalisationService.RetrieveMasIdAsync().FireAndForget();
+            _realtimePersonalisationService.RetrieveMasIdAsync().FireAndForget();
         }
 
         protected override void Dispose(bool disposing)
@@ -474,7 +474,7 @@ namespace Next.Droid.Fragments.Favourites.Phone
             {
                 // Once the add succeeds, the item is removed from favourites in the background.
                 // The resulting list messages update the screen and hide the spinner.
-                _ = _favouritesDataContext.RemoveFavourite(_itemAddedToBag.ItemNumber, _itemAddedToBag.ItemDescription, _itemAddedToBag.OptionCode, SourceContextType.FromAndroidApplication, null, true).FireAndForget();
+                _favouritesDataContext.RemoveFavourite(_itemAddedToBag.ItemNumber, _itemAddedToBag.ItemDescription, _itemAddedToBag.OptionCode, SourceContextType.FromAndroidApplication, null, true).FireAndForget();
             }
         }
 
@@ -495,7 +495,7 @@ namespace Next.Droid.Fragments.Favourites.Phone
         {
             // Removal runs in the background. The row disappears only when
             // RemovedFromShoppingListMessage arrives, not here.
-            _ = _favouritesDataContext.RemoveFavourite(favouritesItem?.ItemNumber, favouritesItem?.ItemDescription, favouritesItem?.OptionCode, SourceContextType.FromAndroidApplication, null, false).FireAndForget();
+            _favouritesDataContext.RemoveFavourite(favouritesItem?.ItemNumber, favouritesItem?.ItemDescription, favouritesItem?.OptionCode, SourceContextType.FromAndroidApplication, null, false).FireAndForget();
         }
 
         private void RemovedFromShoppingListMessageReceived(RemovedFromShoppingListMessage message)
@@ -583,7 +583,7 @@ namespace Next.Droid.Fragments.Favourites.Phone
                 }
                 else
                 {
-                    _messageHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.ShowLogin));
+                    _messageHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Open));
                 }
             }
         }
