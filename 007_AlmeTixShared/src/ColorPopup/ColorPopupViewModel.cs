@@ -1,3 +1,4 @@
+using AlmeTix.Shared.Core;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
@@ -11,7 +12,7 @@ namespace AlmeTix.Shared.ColorPopup
     /// The "Choose Colour" popup of a product: one option per colour, the current colour
     /// selected. Choosing a colour confirms it to the listener; closing tells the listener too.
     /// </summary>
-    public class ColorPopupViewModel : BaseViewModel
+    public class ColorPopupViewModel : BaseViewModel, IHasTitle
     {
         private readonly IColorPopupMappingService _mappingService;
         private readonly IColorPopupAccessibilityService _accessibilityService;

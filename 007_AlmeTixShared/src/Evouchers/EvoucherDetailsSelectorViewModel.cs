@@ -1,3 +1,4 @@
+using AlmeTix.Shared.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,8 +16,10 @@ namespace AlmeTix.Shared.Evouchers
     /// message (typed, or one of the predefined ones) and the day to send it. Confirming hands the
     /// details to EvoucherDetailsSelectorListener.
     /// </summary>
-    public class EvoucherDetailsSelectorViewModel : BaseViewModel
+    public class EvoucherDetailsSelectorViewModel : BaseViewModel, IHasTitle
     {
+        public string Title => string.Empty;
+
         private static readonly Regex EmailPattern = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$");
 
         private readonly IAppValueProvider _valueProvider;

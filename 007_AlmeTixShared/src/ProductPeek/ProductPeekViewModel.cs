@@ -1,3 +1,4 @@
+using AlmeTix.Shared.Core;
 using System;
 using System.Windows.Input;
 using AlmeTix.Shared.Enumerations;
@@ -12,8 +13,10 @@ namespace AlmeTix.Shared.ProductPeek
     /// The product peek popup (a long press on a product): which item it shows, where it was
     /// opened from, and the close command the platform dialog gives it.
     /// </summary>
-    public class ProductPeekViewModel : BaseViewModel
+    public class ProductPeekViewModel : BaseViewModel, IHasTitle
     {
+        public string Title => string.Empty;
+
         private bool _isClosing;
 
         public ProductPeekViewModel(string itemNumber, Action<BagItem> itemAddedToBagAction, SourceContextType source, SearchType searchType,

@@ -459,6 +459,11 @@ namespace AlmeTix.Shared.Providers.Interfaces
         /// </summary>
         bool QueueOnSalePage { get; }
 
+        /// <summary>
+        /// The waiting room's event id; empty when the brand has none.
+        /// </summary>
+        string SyriLorEventId { get; }
+
         int QuickFilterPillsHeaderViewHeight { get; }
 
         string RealtimeIngressBaseApiUrl { get; }

@@ -33,6 +33,7 @@ using TelmeZo.ViewModels;
 using TinyMessenger;
 using Xamarin.Forms;
 using ExponeaSDK;
+using NavigationUrlParser = AlmeTix.Shared.Services.NavigationUrlParser;
 
 namespace Next.Droid.Activities
 {

@@ -167,6 +167,7 @@ namespace AlmeTix.Shared.Providers
         public virtual string ProductZoomBaseImageUrl => ItemImageUrl("AltItemZoom/");
         public virtual bool QueueOnHomepage => false;
         public virtual bool QueueOnSalePage => false;
+        public virtual string SyriLorEventId => string.Empty;
         public virtual int QuickFilterPillsHeaderViewHeight => 56;
         public virtual string RealtimeIngressBaseApiUrl => string.Empty;
         public virtual string RealtimePersonalisationBaseApiUrl => string.Empty;

@@ -658,16 +658,16 @@ namespace Next.Droid.Activities.Start
 
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {
-            // A completed fingerprint or personalised-message flow restarts the app from the
-            // splash screen. Canceled leaves the current screen as it is.
-            if (requestCode == (int)RequestCodesEnum.FingerprintAuthentication &&
+            // A completed settings or country selection flow restarts the app from the splash
+            // screen. Canceled leaves the current screen as it is.
+            if (requestCode == SettingsActivity.RequestCode &&
                 resultCode != Result.Canceled)
             {
                 Finish();
                 StartActivity(new Intent(global::Android.App.Application.Context, typeof(SplashActivity)));
             }
 
-            if (requestCode == (int)RequestCodesEnum.PersonalizedMessageDecisionResult &&
+            if (requestCode == CountrySelectActivity.RequestCode &&
                 resultCode != Result.Canceled)
             {
                 Finish();

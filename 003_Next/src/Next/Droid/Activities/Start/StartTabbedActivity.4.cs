@@ -204,111 +204,17 @@ namespace Next.Droid.Activities.Start
         }
         protected void CategorySelectionMessageReceived(CategorySelectedMessage message)
         {
-            RunOnUiThread(async () =>
+            // The category opens on the results page, which loads it from the message's URLs.
+            RunOnUiThread(() =>
             {
-                // The CSO stub path is taken when the enhanced PLP stub applies, or when Okendo
-                // CSO content is enabled, whichever holds. Sale event mode blocks only the first
-                // of these.
-                var showCSOContentStubFragment = _featureService.IsFeatureActive(FeatureNames.EnhancedPLP) && !_clientSession.IsSaleEventMode && AppConfigService.EnableCSOPLPStub;
-                var useEpmPLP = CanUseEpmPlp(message) && _featureService.IsFeatureActive(FeatureNames.EpmPlp);
-                bool enableCsoOkendoContent = AppConfigService.TryGetValue(OkendoCSOPLPConstants.IsOkendoCSOPLPEnabled);
-
                 _navigationBarFragment?.ClearSelection();
-                CategorySelectedMessage getCSOMessage = message;
-                // If the CSO path is chosen but the message is null, nothing is navigated. The
-                // selection in the navigation bar has still been cleared at that point.
-                if (showCSOContentStubFragment || enableCsoOkendoContent)
-                {
-
-                    if (message is not null)
-                    {
-                        string targetPageUrl = string.Empty;
-                        string categoryName = string.Empty;
-
-                        // Determine targetPageUrl and categoryName based on the message content
-                        if (!string.IsNullOrEmpty(message.Url) && message.Url.Contains(OkendoCSOPLPConstants.ApiUrlPart, StringComparison.OrdinalIgnoreCase))
-                        {
-                            targetPageUrl = message.ApiUrl;
-                            categoryName = message.CategoryName;
-                        }
-                        else if (!string.IsNullOrEmpty(message.CanonicalUrl))
-                        {
-                            targetPageUrl = message.CanonicalUrl;
-                            categoryName = message.CanonicalUrl;
-                        }
-
-                        // Initialize a variable to store the API response
-                        CSOPageContentData apiResponse = null;
-
-
-                        // The fetch is waited on before continuing, so apiResponse and
-                        // categoryName hold their final values when isCsoContentPage and the CSO
-                        // parameters are built below. The UI thread stays blocked for the whole
-                        // request.
-                        Task.Run(async () => {
-                            var cmsHandler = new CmsRequestHandler();
-
-                            apiResponse = await cmsHandler.FetchCmsPageContentFromApi(targetPageUrl);
-
-                            if (apiResponse != null && rootFragment != null)
-                            {
-                                // When content comes back and a root fragment exists, the
-                                // message's own CategoryName replaces the name chosen above, which
-                                // may be the canonical URL. Otherwise the earlier choice stands.
-                                if (!string.IsNullOrEmpty(message.CategoryName))
-                                {
-                                    categoryName = message.CategoryName;
-                                }
-                            }
-                        }).Wait();
-
-
-                        // True only when the page info sub-type equals the Standard constant. A
-                        // null response, page info or sub-type gives false.
-                        bool isCsoContentPage = apiResponse?.PageInfo?.SubType == OkendoCSOPLPConstants.Standard;
-
-                        CsoParameters csoDepartmentParameters = new CsoParameters
-                        {
-                            PageUrl = message.Url,
-                            CategoryName = categoryName,
-                            DepartmentName = message.DepartmentName,
-                            CatId = message.CatId,
-                            IsReload = message.IsReload,
-                        };
-
-                        CSOContentStubFragment cSOContentStubFragment = new CSOContentStubFragment();
-
-                        // A breadcrumb trail hides the drawer indicator so the breadcrumbs drive
-                        // navigation. Without one, the drawer indicator is restored.
-                        if (message.CSOBreadcrumb != null)
-                        {
-                            DrawerController.DrawerIndicatorEnabled = false;
-                            cSOContentStubFragment.ViewModel.UpdateBreadcrumbs(message.CSOBreadcrumb.CSOBreadcrumbs, cSOContentStubFragment.ViewModel.ScrolledRecyclerView);
-                        }
-                        else
-                        {
-                            DrawerController.DrawerIndicatorEnabled = true;
-                        }
-
-                        // The CSO stub is pushed with search as its source context. Its page data
-                        // travels only in csodepartmentparameters, because cSOParameters is passed
-                        // as null.
-                        Navigate(cSOContentStubFragment, addToStack: true, disablePreviousFragment: false, tag: CSOContentStubFragment.TAG, useAnimations: true, currentTabType: ValvaVexTab.None, clearStackFirst: false, cSOParameters: null, isEnhancedPLP: false, sourceContextType:SourceContextType.KeywordSearch, csodepartmentparameters: csoDepartmentParameters);
-                    }
-                }
-                else
-                {
-                    // ConfigureAwait(true) keeps the continuation on the UI thread, which the page
-                    // construction and Navigate below require.
-                    var websiteCategoryMessage = useEpmPLP
-                        ? await TransformWebsiteCategoryMessageForEpmSwiftPlp(getCSOMessage).ConfigureAwait(true)
-                        : await TransformWebsiteCategoryMessageForSwiftPlp(getCSOMessage).ConfigureAwait(true);
-                    Page websiteCategoryFragment = useEpmPLP
-                        ? new CategoryMenuEpmPage(websiteCategoryMessage)
-                        : new SwiftPLPPage(websiteCategoryMessage);
-
-                    Navigate(websiteCategoryFragment, addToStack: true, disablePreviousFragment: false, tag: "WebsiteCategoryFragment", isEnhancedPLP: _featureService.IsFeatureActive(FeatureNames.EnhancedPLP));
-                }
+                var searchResultsFragment = new SearchResultsPhoneFragment();
+                searchResultsFragment.ViewModel.SearchType = message.SearchType;
+                searchResultsFragment.ViewModel.InitialApiUrl = message.ApiUrl;
+                searchResultsFragment.ViewModel.InitialUrl = message.Url;
+                searchResultsFragment.ViewModel.CanonicalUrl = message.CanonicalUrl;
+                searchResultsFragment.ViewModel.InitialDepartment = message.DepartmentCategory;
+                Navigate(searchResultsFragment, addToBackStack: true, tag: "SearchResultsFragment");
             });
         }
 
@@ -416,11 +322,9 @@ namespace Next.Droid.Activities.Start
         }
         protected void PerformKeywordSearchMessageReceived(PerformKeywordSearchMessage message)
         {
-            // The V2 results page is used only when both EPM and enhanced PLP are active and the
-            // search is not an app link, an embedded web search or a CSO stub search. The V2 page
-            // gets no initial filter, because only the older page takes message.Filter.
-            if (_featureService.IsFeatureActive("EpmPlp") && _featureService.IsFeatureActive("EnhancedPLP")
-                && message.SearchType != SearchType.AppLinkSearch && message.SearchType != SearchType.NativeEmbeddedWebSearch && message.SearchType != SearchType.CSOContentStubSearch)
+            // The V2 results page is used only when both EPM and enhanced PLP are active. The V2
+            // page gets no initial filter, because only the older page takes message.Filter.
+            if (_featureService.IsFeatureActive("EpmPlp") && _featureService.IsFeatureActive("EnhancedPLP"))
 
             {
                 var searchResultsFragment = new SearchResultsPhoneFragmentV2();

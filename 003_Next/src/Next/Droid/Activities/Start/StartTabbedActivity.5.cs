@@ -274,38 +274,16 @@ namespace Next.Droid.Activities.Start
             {
                 RunOnUiThread(() =>
                 {
-                    // Re-read on every message, so a flag change takes effect the next time this
-                    // runs.
-                    BraritraDeeplinkEnabled = _featureService.IsFeatureActive(FeatureFlag.BraritraDeeplink);
-
-                    // When a raw Url is supplied, only its extracted reference URL is used as the
-                    // target, replacing any TargetURL set by the sender.
-                    if (message.Url != null)
-                        message.TargetURL = UriHelpers.ExtractReferences(new System.Uri(message.Url)).Url;
                     // Popping previously loaded Braritra webview fragments when Initiate Braritra Message is broadcasted
                     PopBraritraFragments();
 
-                    // An existing customer with no keychain service has to sign in first.
-                    // LoginActivity is started with request code 1 and a flag to resume this flow.
-                    if (KeychainService is null && message.ExistingNPCustomer)
+                    // The web view opens in the account tab under the tag the pop above looks for.
+                    var fragment = new BrariTraWebFragment
                     {
-                        StartActivityForResult(new Intent(this, typeof(LoginActivity)).PutExtra(IntentConstants.START_BRARITRA, true), 1);
-                    }
-                    else if (message.ExistingNPCustomer)
-                    {
-                        BrariTraFragment fragment = new BrariTraFragment(resetMode: message.ResetMode);
-                        fragment.ViewModel.TargetUrl = message.TargetURL;
-                        Navigate(fragment, true, false, tag: message.TargetURL, currentTab: ValvaVexTab.MyAccount);
-                    }
-                    else
-                    { // For NonExisting
-                        // New customers get "exists=false" added, while the tag keeps the original
-                        // target URL.
-                        var targetUrl = UriHelpers.AddParam(message.TargetURL, "exists", "false"); //load for new
-                        var fragment = new BrariTraFragment(false, message.IsSuspended, message.ResetMode);
-                        fragment.ViewModel.TargetUrl = targetUrl;
-                        Navigate(fragment, true, false, tag: message.TargetURL, currentTab: ValvaVexTab.MyAccount);
-                    }
+                        TargetUrl = message.TargetURL,
+                        InitRequired = message.InitRequired
+                    };
+                    Navigate(fragment, addToBackStack: true, tag: "BraritraWebViewFragment", targetTab: ValvaVexTab.MyAccount);
                 });
             }
         }
