@@ -7,6 +7,9 @@ namespace AlmeTix.Android.Evouchers
 {
     public class EvoucherDesignSelectorAndroidListener : IEvoucherDesignSelectorListener
     {
+        /// <summary>Tag of the popup this listener serves, in the fragment manager.</summary>
+        public const string EvoucherDesignSelectorPopup = "EvoucherDesignSelectorPopup";
+
         private readonly LaunchEvoucherDesignSelectorMessage _stateInfo;
         private readonly Action _closeAction;
 

@@ -7,6 +7,9 @@ namespace AlmeTix.Android.Evouchers
 {
     public class EvoucherDetailsSelectorAndroidListener : IEvoucherDetailsSelectorListener
     {
+        /// <summary>Tag of the popup this listener serves, in the fragment manager.</summary>
+        public const string EvoucherDetailsSelectorPopup = "EvoucherDetailsSelectorPopup";
+
         private readonly LaunchEvoucherDetailsSelectorMessage _stateInfo;
         private readonly Action _closeAction;
 

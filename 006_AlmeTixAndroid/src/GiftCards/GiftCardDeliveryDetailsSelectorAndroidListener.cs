@@ -7,6 +7,9 @@ namespace AlmeTix.Android.GiftCards
 {
     public class GiftCardDeliveryDetailsSelectorAndroidListener : IGiftCardDeliveryDetailsSelectorListener
     {
+        /// <summary>Tag of the popup this listener serves, in the fragment manager.</summary>
+        public const string GiftCardDeliveryDateSelectorFragmentTag = "GiftCardDeliveryDateSelectorFragment";
+
         private readonly LaunchGiftCardDeliveryDetailsSelectorMessage _stateInfo;
         private readonly Action _closeAction;
 

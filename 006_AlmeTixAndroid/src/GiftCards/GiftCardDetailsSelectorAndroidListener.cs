@@ -7,6 +7,9 @@ namespace AlmeTix.Android.GiftCards
 {
     public class GiftCardDetailsSelectorAndroidListener : IGiftCardDetailsSelectorListener
     {
+        /// <summary>Tag of the popup this listener serves, in the fragment manager.</summary>
+        public const string GiftCardDetailsFragmentTag = "GiftCardDetailsFragment";
+
         private readonly LaunchGiftCardDetailsSelectorMessage _stateInfo;
         private readonly Action _closeAction;
 
