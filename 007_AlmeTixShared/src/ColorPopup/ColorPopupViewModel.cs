@@ -1,3 +1,4 @@
+using AlmeTix.Shared.Core;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;

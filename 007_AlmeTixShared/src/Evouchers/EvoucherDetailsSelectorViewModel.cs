@@ -1,3 +1,4 @@
+using AlmeTix.Shared.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +19,8 @@ namespace AlmeTix.Shared.Evouchers
     /// </summary>
     public class EvoucherDetailsSelectorViewModel : BaseViewModel, IHasTitle
     {
+        public string Title => string.Empty;
+
         private static readonly Regex EmailPattern = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$");
 
         private readonly IAppValueProvider _valueProvider;

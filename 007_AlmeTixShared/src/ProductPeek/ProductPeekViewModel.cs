@@ -1,3 +1,4 @@
+using AlmeTix.Shared.Core;
 using System;
 using System.Windows.Input;
 using AlmeTix.Shared.Core;
@@ -15,6 +16,8 @@ namespace AlmeTix.Shared.ProductPeek
     /// </summary>
     public class ProductPeekViewModel : BaseViewModel, IHasTitle
     {
+        public string Title => string.Empty;
+
         private bool _isClosing;
 
         public ProductPeekViewModel(string itemNumber, Action<BagItem> itemAddedToBagAction, SourceContextType source, SearchType searchType,
