@@ -1,0 +1,34 @@
+using Next.Droid.Fragments.Web;
+using AlmeTix.Shared.Messages;
+
+namespace Next.Droid.Fragments.ProductPage
+{
+    /// <summary>
+    /// Makes the fragment a selected product opens in: the native product page, or a web page
+    /// of the product's spread URL when the product page is to be shown as a web view.
+    /// </summary>
+    public static class ProductPageFragmentFactory
+    {
+        public static BaseFragment Create(ProductSelectedMessage message, bool openAsWebView)
+        {
+            if (openAsWebView && !string.IsNullOrEmpty(message.SpreadUrl))
+            {
+                var webFragment = new DeepLinkedWebFragment { TargetUrl = message.SpreadUrl };
+                // The web fragment fills the screen; the caller reads the flag before OnCreate sets it.
+                ((BaseFragment)webFragment).IsFullScreen = true;
+                return webFragment;
+            }
+
+            var fragment = new ProductPageFragment();
+            var viewModel = fragment.ViewModel;
+            viewModel.ItemNumber = message.ItemNumber;
+            viewModel.PageReference = message.PageReference;
+            viewModel.Source = message.Source;
+            viewModel.SpreadUrl = message.SpreadUrl;
+            viewModel.SetItems = message.SetItems;
+            viewModel.IsBrandedMarkdownItem = message.IsBrandedMarkdownItem;
+            viewModel.ClearanceItemInfoItem = message.ClearanceItemInfoItem;
+            return fragment;
+        }
+    }
+}
