@@ -66,7 +66,7 @@ namespace Next.Droid.Fragments.ProductPage
                 else if (uri.ToString().Contains("search?keyword=*&filters="))
                 {
                     //This is case of subcombination page where cache is used to send filters to new screen
-                    _messageHubPublisherService.PublishMessage(new CategorySelectedMessage(uri.ToString(), SearchType.Navigation, false));
+                    _messageHubPublisherService.PublishMessage(new CategorySelectedMessage(uri.ToString(), SearchType.Category, false));
                 }
                 // Any non-null URL returns false, so the WebView loads it even after a message has
                 // been published for it.

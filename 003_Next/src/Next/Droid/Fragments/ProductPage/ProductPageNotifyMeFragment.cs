@@ -137,7 +137,7 @@ namespace Next.Droid.Fragments.ProductPage
         {
             // Only adds the error state; nothing here hides the error text again for other
             // statuses.
-            if (viewModel.NotifyMeUIStatus == NotifyMeUI.ShowError)
+            if (viewModel.NotifyMeUIStatus == NotifyMeUI.WithInvalidEmailError)
             {
                 EmailErrorText.Visibility = ViewStates.Visible;
                 NotifyEmailEditText.SetBackgroundResource(Resource.Drawable.notify_me_email_edit_text_error_background);

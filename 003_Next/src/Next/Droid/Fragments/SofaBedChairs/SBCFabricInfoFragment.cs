@@ -144,9 +144,9 @@ namespace Next.Droid.Fragments.SofaBedChairs
         private void ApplyStyling()
         {
             _labelStyleApplicator.ApplyStyle(FabricNameTextView,
-                 new AlmeTix.Shared.Models.Styles.LabelControlStyle(_fontProvider.GetFont(ValvaVexFontWeight.Semibold), 16.0f, color: _colorResources.TextPrimaryColor));
+                 new AlmeTix.Shared.Models.Styles.LabelControlStyle(_fontProvider.GetFont(ValvaVexFontWeight.Medium), 16.0f, color: _colorResources.TextPrimaryColor));
             _labelStyleApplicator.ApplyStyle(FabricColourTextView,
-                 new AlmeTix.Shared.Models.Styles.LabelControlStyle(_fontProvider.GetFont(ValvaVexFontWeight.Semibold), 16.0f, color: _colorResources.TextPrimaryColor));
+                 new AlmeTix.Shared.Models.Styles.LabelControlStyle(_fontProvider.GetFont(ValvaVexFontWeight.Medium), 16.0f, color: _colorResources.TextPrimaryColor));
             _labelStyleApplicator.ApplyStyle(PriceTextView,
                  new AlmeTix.Shared.Models.Styles.LabelControlStyle(_fontProvider.GetFont(ValvaVexFontWeight.Regular), 14.0f, color: _colorResources.TextPrimaryColor));
             _labelStyleApplicator.ApplyStyle(DeliveryTextView,

@@ -373,11 +373,11 @@ namespace Next.Droid.Fragments.SofaBedChairs
                 // Videos are left out of the zoom list. ActiveIndicator counts all pager items, so
                 // the index only lines up while videos come after the images.
                 var imageCollection = SBCDataContext.Current?.Content?.PrimaryImagery?.Where(img => !img.IsVideo);
-                var fragment = new ImageZoomFragment(imageUrls: imageCollection?.Select(img => ViewModel.ConstructImageUrl(img, ValidImageType.LightBoxMedium)).ToList(),
-                                                     thumbnails: imageCollection?.Select(img => ViewModel.ConstructImageUrl(img, ValidImageType.LightBoxLarge)).ToList(),
+                var fragment = new ImageZoomFragment(imageUrls: imageCollection?.Select(img => ViewModel.ConstructImageUrl(img, ValidImageType.full)).ToList(),
+                                                     thumbnails: imageCollection?.Select(img => ViewModel.ConstructImageUrl(img, ValidImageType.thumb)).ToList(),
                                                      imagePosition: ActiveIndicator, title: ProductTitleTextView.Text = SBCDataContext.Current.Content.StyleTitle,
                                                      itemNumber: SBCDataContext.Current.Content.SelectedItem.ItemNumber, null, null, true);
-                ((StartBaseActivity)Activity)?.Navigate(fragment, true, false, "ProductImageZoomFragment", addToBackStack: true);
+                ((StartBaseActivity)Activity)?.Navigate(fragment, true, false, "ProductImageZoomFragment", true);
                 _analyticsProvider.SendEventToFirebase("PDP", "pdp_imagethumbnail", ActiveIndicator.ToString());
             }
         }

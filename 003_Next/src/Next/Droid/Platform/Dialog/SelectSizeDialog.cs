@@ -76,7 +76,7 @@ namespace Next.Droid.Platform.Dialog
 		{
 			// Accordion style embeds the guide inside the selector when guide data exists; other
 			// cases are handed off by message.
-			if (sizingGuideStyle == SizingGuideVisibility.Accordion && _sizeSelectorViewModel.SizeGuide != null)
+			if (sizingGuideStyle == SizingGuideVisibility.ShowNewDesign && _sizeSelectorViewModel.SizeGuide != null)
 			{
 				var sizingGuideFragmentFactory = _serviceProvider.GetRequiredService<ISizingGuideFragmentFactory>();
 				if (sizingGuideFragmentFactory != null)
