@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
+using AlmeTix.Shared.Extensions;
+using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Services.Interfaces;
@@ -78,6 +82,29 @@ namespace AlmeTix.Shared.ViewModels
             get => _notifyMeUIStatus;
             set => SetProperty(ref _notifyMeUIStatus, value);
         }
+
+        /// <summary>
+        /// Whether the item is a customised one being edited (and how); None otherwise.
+        /// </summary>
+        public CustomisedItemEditType CustomisedItemEditType { get; set; }
+
+        /// <summary>
+        /// The page's side add-to-bag button is for products with a style and sizes, not gift cards.
+        /// </summary>
+        public bool IsSideAddToBagEligible => LeadStyle != null && GiftCardRecipientDetails == null;
+
+        public Task<bool> IsSideAddToBagAnimationEnabledAsync() => Task.FromResult(_featureService.IsFeatureActive("CustomAnimations"));
+
+        /// <summary>
+        /// The product-viewed event data sent to the social SDK for this product.
+        /// </summary>
+        public IReadOnlyDictionary<string, object> GetFacebookPdpEventData() => new Dictionary<string, object>
+        {
+            { "page_type", "Product_Page" },
+            { "fb_content_type", "product_group" },
+            { "fb_content_id", (ActiveCustomColor?.ItemNumber ?? ItemNumber).NormalizeItemNumber() },
+            { "fb_currency", Ioc.Default.GetService<IClientSession>()?.ContentConfig?.Currency?.Code ?? string.Empty },
+        };
 
         /// <summary>
         /// ShowNone when the product has no guide or neither sizing guide feature is on.

@@ -1,4 +1,11 @@
+using System.Collections.Generic;
+using System.Linq;
 using Android.Views;
+using AndroidX.ConstraintLayout.Widget;
+using AndroidX.Core.Widget;
+using AndroidX.RecyclerView.Widget;
+using Next.Droid.Adapters.ProductPage;
+using Next.Droid.Fragments.Monetate;
 using Android.Widget;
 using Microsoft.Extensions.DependencyInjection;
 using TelmeZo.ViewModels;
@@ -25,6 +32,55 @@ namespace Next.Droid.Fragments.ProductPage
         /// Where the recommendation ribbons go; a page sets it from its own layout.
         /// </summary>
         protected LinearLayout RecommendationContainer { get; set; }
+
+        // The page's views; a page finds them in its own layout.
+        protected ConstraintLayout RootConstraintLayout;
+        protected NestedScrollView ProductPageScrollView;
+        protected LinearLayout ProductPageDetails;
+        protected LinearLayout StyleWithContainer;
+        protected RecyclerView StyleWithRecycler;
+        protected FrameLayout BannerContainer;
+        protected MonetateBannerFragment BannerView;
+        protected ProductPageImagePagerAdapter ImagePagerAdapter;
+
+        /// <summary>
+        /// Set when the device turned, so the image pager is rebuilt for the new orientation.
+        /// </summary>
+        protected bool ConfigurationChanged;
+
+        /// <summary>
+        /// The "style with" item selected when the list is first shown.
+        /// </summary>
+        protected int InitialSelectionIdx;
+
+        /// <summary>
+        /// The details (sizes, price, add to bag) of the product's options, one fragment per product shown.
+        /// </summary>
+        protected List<ProductPageDetailsFragment> ProductPageDetailsFragments { get; } = new List<ProductPageDetailsFragment>();
+
+        protected ProductPageDetailsFragment LastProductPageDetailsFragment => ProductPageDetailsFragments.LastOrDefault();
+
+        /// <summary>
+        /// Adds the lead product's details under the pictures, once the content is there.
+        /// </summary>
+        protected void LoadProductOptions()
+        {
+            if (ProductPageDetails == null || ProductPageDetailsFragments.Count > 0)
+            {
+                return;
+            }
+
+            var fragment = new ProductPageDetailsFragment();
+            var details = fragment.ViewModel;
+            details.ItemNumber = ViewModel.LeadProductWithDash;
+            details.Content = ViewModel.Content;
+            details.LeadStyle = ViewModel.LeadProductStyle;
+            details.SpreadImageUrl = ViewModel.SpreadImageUrl;
+            details.ClearanceItemInfoItem = ViewModel.ClearanceItemInfoItem;
+            ProductPageDetailsFragments.Add(fragment);
+
+            ChildFragmentManager.BeginTransaction().Add(ProductPageDetails.Id, fragment).Commit();
+        }
 
         /// <summary>
         /// True when the view model found no content for the product.

@@ -24,6 +24,7 @@ using TelmeZo.Extensions;
 using TelmeZo.Infrastructure;
 using static TelmeZo.ListExtensions;
 using TelmeZo.Models;
+using TelmeZo.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -388,7 +389,7 @@ namespace Next.Droid.Fragments.ProductPage
                     {
                         // In Apps mode all styles are shown. Otherwise the default styles without
                         // the lead product are used.
-                        adapter.Styles = DeviceDetail.Current.Client.AppMode == ValvaVexApp.Apps ? ViewModel.Styles.ToList() : ViewModel.DefaultStylesWithoutLead.ToList();
+                        adapter.Styles = DeviceDetail.Current.Client.AppMode == AppMode.Normal ? ViewModel.Styles.ToList() : ViewModel.DefaultStylesWithoutLead.ToList();
                     }
                     Activity.RunOnUiThread(() =>
                     {
@@ -549,7 +550,7 @@ namespace Next.Droid.Fragments.ProductPage
                 Activity.SupportFragmentManager.BeginTransaction();
                 // ActiveIndicator is the logical index of the image on screen, so zoom opens on
                 // the same image.
-                var imageZoomPop = new ImageZoomFragment(ViewModel.ZoomImageUrls, ViewModel.ZoomImageThumbnailUrls, ActiveIndicator, ViewModel.GetCurrentItemTitle(), ViewModel.LeadProduct);
+                var imageZoomPop = new ImageZoomFragment(ViewModel.ZoomImageUrls, ViewModel.ZoomImageThumbnailUrls, ActiveIndicator, ViewModel.GetCurrentItemTitle(), ViewModel.LeadProduct, null, null);
                 imageZoomPop.PreviousFragment = this;
                 View.ImportantForAccessibility = ImportantForAccessibility.NoHideDescendants; // we need to hide the background
                 (Activity as StartBaseActivity)?.Navigate(imageZoomPop, true, false, "ProductImageZoomFragment");
@@ -772,7 +773,7 @@ namespace Next.Droid.Fragments.ProductPage
             if (_featureService.IsAnyFavouritesFeatureActive()
                 && !(ViewModel.SetItems?.Count > 0)
                 && ViewModel.ClearanceItemInfoItem == null
-                && LastProductPageDetailsFragment?.ViewModel?.CustomisedItemEditType == CustomisedItemEditType.NotEditOrComplete)
+                && LastProductPageDetailsFragment?.ViewModel?.CustomisedItemEditType == CustomisedItemEditType.None)
             {
                 // The active option's favourite flag takes precedence. Without an option, the
                 // colour-level no-option flag is used, and with neither the item shows as not
@@ -826,7 +827,7 @@ namespace Next.Droid.Fragments.ProductPage
                 // The favourite is toggled first, then the icon is refreshed from the updated view
                 // models.
                 _favouritesDataContext.ToggleFavourites(LastProductPageDetailsFragment.ViewModel, LastProductPageDetailsFragment.ViewModel.ActiveOption?.OptionNumber?.ToString(), ViewModel.SpreadImageUrl,
-                    LastProductPageDetailsFragment?.ViewModel?.ActiveOption?.Name, ViewModel.BrandLabel, null, null);
+                    LastProductPageDetailsFragment?.ViewModel?.ActiveOption?.Name, ViewModel.BrandLabel, ViewModel.ProductName, null, null);
                 SetFavouritesImageIcon();
             }
         }
