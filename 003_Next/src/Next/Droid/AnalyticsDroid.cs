@@ -13,7 +13,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
 using AlmeTix.Shared;
-using AlmeTix.Shared.Analytics;
 using AlmeTix.Shared.BloomreachPixel;
 using AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
 using AlmeTix.Shared.Extensions;

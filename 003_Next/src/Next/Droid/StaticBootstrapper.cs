@@ -9,11 +9,9 @@ using Next.Droid.Providers;
 using TelmeZo;
 using TelmeZo.Services.Interfaces;
 using Next.Droid.SizingGuide;
+using Next.Droid.Fragments;
 using Next.Droid.Fragments.Home;
 using TelmeZo.ViewModels;
-using NorvaVio.Android.Fragments;
-using NorvaVio.Android.Providers;
-using NorvaVio.Android.Views;
 using NorvaVio.Shared.Providers;
 using AlmeTix.Android.GoogleAds;
 using AlmeTix.Android.Helpers;
@@ -29,8 +27,6 @@ using AlmeTix.Android.StoreReview;
 using AlmeTix.Shared.CmsControl;
 using AlmeTix.Shared.ColorPopup;
 using AlmeTix.Shared.CmsBanner;
-using AlmeTix.Shared.Contingency;
-using AlmeTix.Shared.DebugTool;
 using AlmeTix.Shared.DependencyInjection;
 using AlmeTix.Shared.Evouchers;
 using AlmeTix.Shared.Forms;
@@ -74,6 +70,7 @@ using AlmeTix.Shared.StoreReview;
 using AlmeTix.Shared.UspBanner;
 using AlmeTix.Shared.VideoInApp;
 using AlmeTix.Shared.Pages.BrandsDirectory;
+using AlmeTix.Shared.Pages.Contingency;
 using AlmeTix.Shared.ViewModels;
 using AlmeTix.Shared.ViewModels.BrandsDirectory;
 using AlmeTix.Shared.ViewModels.InAppMessage;
@@ -101,7 +98,7 @@ namespace Next.Droid
             // The platform services registered here must come before the shared call below. Shared
             // registrations may add the same interfaces, and when several are present the
             // container resolves the one added last.
-            services.AddTransient<IStoreReviewImplementation, StoreReviewImplementation>()
+            services.AddTransient<IStoreReview, StoreReviewImplementation>()
                     .AddTransient<IGoogleAdAnalytics, GoogleAdAnalytics>()
                     .AddSingleton<IGoogleAdServiceMetadata, GoogleAdServiceMetadata>()
                     .AddSingleton<IGoogleAdService, GoogleAdService>()
@@ -167,7 +164,7 @@ namespace Next.Droid
             // same interfaces.
             services.AddSingleton<IKeychainService, KeychainService>()
                 .AddSingleton<IImageViewDataProvider, AndroidImageViewDataProvider>()
-                .AddSingleton<IContingencyModeProvider, ContingencyModeProvider>();
+                .AddSingleton<IContingencyModeProvider, Next.Droid.Providers.ContingencyModeProvider>();
         }
 
         /// <summary>
@@ -219,7 +216,7 @@ namespace Next.Droid
             fragmentProvider.Register(typeof(ShoppingBagCmsContentViewModel), typeof(ShoppingBagCmsContentView));
             fragmentProvider.Register(typeof(UspBannerViewModel), typeof(UspBannerView));
             fragmentProvider.Register(typeof(ProductPeekViewModel), typeof(ProductPeekPage));
-            fragmentProvider.Register(typeof(CmsContentViewModel), typeof(CmsContentView));
+            fragmentProvider.Register(typeof(CmsContentViewModel), typeof(AlmeTix.Shared.CmsControl.CmsContentView));
             fragmentProvider.Register(typeof(ContingencyViewModel), typeof(ContingencyPage));
             fragmentProvider.Register(typeof(FindSimilarCarouselViewModel), typeof(FindSimilarCarouselPage));
             fragmentProvider.Register(typeof(FindSimilarViewModel), typeof(FindSimilarPage));
@@ -247,7 +244,7 @@ namespace Next.Droid
             services.AddSingleton<IFontProvider, FontProvider>();
             services.AddSingleton<IConfigurationProvider, ConfigurationProvider>();
             services.AddSingleton<IBannerProvider, BannerProvider>();
-            services.AddSingleton<IControlStyleProvider, ControlStyleProvider>();
+            services.AddSingleton<IControlStyleProvider, NorvaVio.Shared.Providers.ControlStyleProvider>();
         }
     }
 }

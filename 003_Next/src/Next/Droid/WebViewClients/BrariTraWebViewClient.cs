@@ -23,7 +23,6 @@ using Next.Droid.Helpers;
 using Next.Droid.Platform.Enumerations;
 using Next.Droid.Platform.Infrastructure;
 using Next.Droid.Platform.Models;
-using TelmeZo.ApplicationConstants;
 using TelmeZo.Infrastructure;
 using TelmeZo.Messages;
 using TelmeZo.Models;

@@ -29,7 +29,6 @@ using System.Net;
 using System.Net.Http;
 using Square.OkHttp3;
 using AlmeTix.Shared;
-using AlmeTix.Shared.Analytics;
 using AlmeTix.Shared.Services.Order;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;

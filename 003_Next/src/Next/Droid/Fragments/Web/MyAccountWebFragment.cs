@@ -8,7 +8,6 @@ using Next.Droid.Helpers;
 using Next.Droid.WebViewClients;
 using System.Collections.Generic;
 using AlmeTix.Android.AndroidInterfaceImplementations.Interfaces;
-using AlmeTix.Android.Interfaces;
 using AlmeTix.Android.WebViewClients;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Enumerations;

@@ -1,7 +1,6 @@
 using Android.Widget;
 using System;
 using Android.Gms.Ads;
-using Android.Gms.Ads.DoubleClick;
 
 namespace Next.Droid.Platform.Infrastructure
 {
