@@ -775,7 +775,7 @@ namespace Next.Droid.WebViewClients
                             CheckoutCompleted = false;
                             view.StopLoading();
                             view.ClearHistory();
-                            _messageHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.None));
+                            _messageHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Close));
                             CloseParent();
 
                             return true;

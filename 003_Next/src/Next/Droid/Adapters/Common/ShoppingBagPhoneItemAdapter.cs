@@ -23,7 +23,7 @@ using AlmeTix.Android.GoogleAds;
 namespace Next.Droid.Adapters.Common
 {
 	/// <summary>
-	/// Bag list whose view types are the BagItemType values of BagTableViewItems, one per row.
+	/// Bag list whose view types are the BagCellType values of BagTableViewItems, one per row.
 	/// </summary>
 	public class ShoppingBagPhoneItemAdapter : RecyclerView.Adapter
 	{
@@ -71,43 +71,43 @@ namespace Next.Droid.Adapters.Common
 
 		public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
 		{
-			var currentBagItem = (BagItemType)viewType;
+			var currentBagItem = (BagCellType)viewType;
 
 			switch (currentBagItem)
 			{
-				case BagItemType.Product:
-				case BagItemType.SavedForLater:
+				case BagCellType.BagItem:
+				case BagCellType.SavedItem:
 					var productHolder = _androidViewProvider.CreateAndroidViewHolder<ShoppingBagItemViewModel>(parent.Context, parent);
 					// Assumes the provided holder implements IBagMethodDelegate, otherwise the
 					// cast gives null and InitFunctions throws.
 					var methodDelegateHolder = productHolder as IBagMethodDelegate;
 					methodDelegateHolder.InitFunctions(_viewHolderAction_removeFromBag, _viewHolderAction_UpdateItem, _viewHolderAction_navigateToProductPage, _viewHolderAction_itemEditClicked, _viewHolderAction_SaveForLaterClicked);
 					return productHolder;
-				case BagItemType.CustomItem:
+				case BagCellType.CustomItemNotification:
 					return new CustomItemBannerViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.personalised_item_banner_cell, parent, attachToRoot: false));
 				// One ad view instance is shared by every holder created for this type. Without an
 				// ad view, an empty default cell is used instead.
-				case BagItemType.GoogleAd: // 8
+				case BagCellType.GoogleAd: // 8
 					if (_adView != null)
 					{
 						return new GoogleAdViewHolder(_adView);
 					}
 					return new DefaultBagCellViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.default_shopping_cell, parent, attachToRoot: false));
-				case BagItemType.KlarnaBanner: // 9
+				case BagCellType.ImageBanner: // 9
 					return new AlmeTix.Android.Views.BannerViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.banner_cell, parent, attachToRoot: false));
-				case BagItemType.GiftBanner: // 14
+				case BagCellType.GiftBanner: // 14
 					return new GiftBannerViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.giftbannercell, parent, attachToRoot: false));
-				case BagItemType.AddGift: // 13
+				case BagCellType.AddGiftItem: // 13
 					return new AddGiftItemViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.addgiftitemcell, parent, attachToRoot: false), _shoppingBagViewModel.AddGiftCommand);
-				case BagItemType.GiftSelect: // 12
+				case BagCellType.GiftItem: // 12
 					return new GiftItemViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.giftapplyitemcell, parent, attachToRoot: false), _shoppingBagViewModel.RemoveGiftCommand);
-				case BagItemType.Evoucher: // 11
+				case BagCellType.EvoucherItem: // 11
 					return new EvoucherItemViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.evoucheritemcell, parent, attachToRoot: false), _shoppingBagViewModel.RemoveItemCommand);
-				case BagItemType.GiftCardProduct: // 16
+				case BagCellType.GiftCardItem: // 16
 					return new GiftCardItemViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.giftcarditemcell, parent, attachToRoot: false), _shoppingBagViewModel.RemoveItemCommand);
-				case BagItemType.FlowerProduct:  // 15
+				case BagCellType.FlowerItem:  // 15
 					return new FlowerItemViewHolder(LayoutInflater .From(parent.Context).Inflate(Resource.Layout.flower_item_cell, parent, attachToRoot: false), _shoppingBagViewModel.RemoveCustomItemCommand);
-				case BagItemType.CollectInStoreHeader:
+				case BagCellType.CollectInStoreHeader:
 					return new CollectInStoreHeaderViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.collect_in_store_header_cell, parent, attachToRoot: false));
 				default:
 					return new DefaultBagCellViewHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.default_shopping_cell, parent, attachToRoot: false));
@@ -179,12 +179,12 @@ namespace Next.Droid.Adapters.Common
 		/// <param name="bagType">bag/product descrepancy</param>
 		private void RebuildBagItems(BagNotificationType bagType)
 		{
-			if (bagType == BagNotificationType.RegularBagDescrepancy)
+			if (bagType == BagNotificationType.Descrepancy)
 			{
 				_shoppingBagViewModel.IsRegularDescrepancy = false;
 			}
 
-			if (bagType == BagNotificationType.StaffBagDescrepancy)
+			if (bagType == BagNotificationType.StaffDescrepancy)
 			{
 				_shoppingBagViewModel.IsStaffDescrepancy = false;
 			}

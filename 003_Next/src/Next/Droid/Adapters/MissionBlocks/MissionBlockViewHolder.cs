@@ -69,53 +69,34 @@ namespace Next.Droid.Adapters.MissionBlocks
 
             switch (missionType)
             {
-                // These link types log the event but publish no message, so the tap has no visible
-                // effect for them.
-                case NavigationUrlType.NativePage:
-                case NavigationUrlType.ValnoliaEstore:
-                case NavigationUrlType.ExternalLink:
-                case NavigationUrlType.LaunchShop:                  
+                // This link type logs the event but publishes no message, so the tap has no visible
+                // effect for it.
+                case NavigationUrlType.ExternalWeb:
                     break;
-                case NavigationUrlType.ExternalBrowserLink:
+                case NavigationUrlType.Browser:
                     // The "#browser" marker is removed before the link is handed to the external
                     // browser.
                     _messageHubPublisherService.PublishMessage(new LaunchExternalUrlMessage(this, _missionUrl.Replace("#browser", string.Empty), null, null));
                     break;
-                case NavigationUrlType.StorefrontPage:
+                case NavigationUrlType.CMSStorefront:
                     var storefrontMessage = new CMSStorefrontSelectedMessage { PageId = _missionUrl };
                     _messageHubPublisherService.PublishMessage(storefrontMessage);
                     break;
-                case NavigationUrlType.KeywordSearch:
+                case NavigationUrlType.ProductListPageKeyword:
                     _messageHubPublisherService.PublishMessage(new PerformKeywordSearchMessage(_navigationUrlParserService.ReturnProductListPageKeyword(_missionUrl), searchType: SearchType.Keyword));
                     break;
-                case NavigationUrlType.BrandCategory:
-                    // Links containing "/f/" or "/filters/" are passed to the URL provider flagged
-                    // as filtered.
-                    var brandCategoryUrl = _cmsUrlProvider.GetCMSCategoryUrl(_missionUrl, SearchType.BrandCategory, _missionUrl.Contains("/f/")  || _missionUrl.Contains("/filters/"));
-                    var brandCategoryDepartment = new Department
-                    {
-                        Url = $"/{_departmentName.ToLower()}",
-                        Name = $"{_departmentName}"
-                    };
-                    _messageHubPublisherService.PublishMessage(new CategorySelectedMessage(brandCategoryUrl, _missionUrl, brandCategoryDepartment, SearchType.BrandCategory));
-                    break;
-                case NavigationUrlType.ProductDetailPage:
+                case NavigationUrlType.ProductDetailsPage:
                     // Assumes the product code is the last six characters of the link, so a link
                     // shorter than six characters throws.
                     var prodCode = _missionUrl[^6..];
 
                     var sourceContextType = SourceContextType.ExtrasCarousel;
 
-                    _messageHubPublisherService.PublishMessage(new ProductSelectedMessage(productCode: prodCode, sourceContextType: sourceContextType));
+                    _messageHubPublisherService.PublishMessage(new ProductSelectedMessage(sourceContextType, itemNumber: prodCode));
                     break;
-                case NavigationUrlType.DesignerCategory:
-                    var designerUrl = _cmsUrlProvider.GetCMSCategoryUrl(_missionUrl, SearchType.Designer, _missionUrl.Contains("/f/")  || _missionUrl.Contains("/filters/"));
-                    // Falls back to the raw link when the provider returns null.
-                    _messageHubPublisherService.PublishAsync(new CategorySelectedMessage(designerUrl ?? _missionUrl, searchType: SearchType.Designer));
-                    break;
-                case NavigationUrlType.GeneralCategory:
-                    var generalCategoryUrl = _cmsUrlProvider.GetCMSCategoryUrl(_missionUrl, SearchType.GeneralCategory,_missionUrl.Contains("/f/")  || _missionUrl.Contains("/filters/"));
-                    _messageHubPublisherService.PublishAsync(new CategorySelectedMessage(generalCategoryUrl ?? _missionUrl, searchType: SearchType.GeneralCategory));
+                case NavigationUrlType.ProductListPageCategory:
+                    var generalCategoryUrl = _cmsUrlProvider.GetCMSCategoryUrl(_missionUrl, SearchType.Category,_missionUrl.Contains("/f/")  || _missionUrl.Contains("/filters/"));
+                    _messageHubPublisherService.PublishAsync(new CategorySelectedMessage(generalCategoryUrl ?? _missionUrl, searchType: SearchType.Category));
                     break;
                 default:
                     break;

@@ -128,8 +128,8 @@ namespace Next.Droid.Adapters.NewMenuLayout
 
                 // Product URLs that the app config marks as configurable are rewritten before the
                 // product message is sent.
-                _messageHub.PublishAsync(new ProductSelectedMessage(targetUrl: selectedItem.Url, searchType: SearchType.PartNumberSearch,
-                    sourceContextType: SourceContextType.IntelligentRecommendation, itemNumber: selectedItem.ItemNumber.RemoveDashesInItemCode()));
+                _messageHub.PublishAsync(new ProductSelectedMessage(selectedItem.Url, searchType: SearchType.ItemNumbers,
+                    source: SourceContextType.IntelligentRecommendation, itemNumber: selectedItem.ItemNumber.RemoveDashesInItemCode()));
             }
         }
 
@@ -149,7 +149,7 @@ namespace Next.Droid.Adapters.NewMenuLayout
                 // The term is saved before the search message is published, so recent history
                 // already holds it when the search runs.
                 await _searchViewModel.SaveRecentSearchAsync(keyword);
-                _messageHub.PublishAsync(new PerformKeywordSearchMessage(query: keyword, searchType: SearchType.KeywordSearch, isSuggestion: isSuggestion));
+                _messageHub.PublishAsync(new PerformKeywordSearchMessage(keyword, searchType: SearchType.Keyword, isSuggestion: isSuggestion));
             }
         }
 
@@ -292,6 +292,17 @@ namespace Next.Droid.Adapters.NewMenuLayout
                 analyticsData[paramName] = searchTerm;
             }
             _analyticsService.SendEventToFirebase(_firebaseStrings.Search, analyticsData);
+        }
+
+        /// <summary>
+        /// The view types of the list rows.
+        /// </summary>
+        enum CellType
+        {
+            SearchItem,
+            IntelligentRecommendationItem,
+            RecentSearchItem,
+            NoRecentSearchItem
         }
     }
 }

@@ -178,13 +178,13 @@ namespace Next.Droid.Fragments.BrariTra
 
         void ApplyStyling()
         {
-            var valueFont = _fontProvider.GetFont(weight: ValvaVexFontWeight.Semibold);
+            var valueFont = _fontProvider.GetFont(ValvaVexFontWeight.Medium);
             var valueStyle = new LabelControlStyle(valueFont, 16.0f, textColor: _colorResources.TextPrimaryColor);
 
-            var valueHeaderFont = _fontProvider.GetFont();
+            var valueHeaderFont = _fontProvider.GetFont(ValvaVexFontWeight.Regular);
             var valueHeaderStyle = new LabelControlStyle(valueHeaderFont, 12.0f, textColor: _colorResources.TextSecondaryColor);
 
-            var issueNumberNameFont = _fontProvider.GetFont(weight: ValvaVexFontWeight.Semibold);
+            var issueNumberNameFont = _fontProvider.GetFont(ValvaVexFontWeight.Medium);
             var issueNumberNameStyle = new LabelControlStyle(issueNumberNameFont, 16.0f, textColor: _colorResources.TextPrimaryColor);
 
             _labelStyleApplicator.ApplyStyle(_customerNametextView, valueStyle);
@@ -200,11 +200,11 @@ namespace Next.Droid.Fragments.BrariTra
             _labelStyleApplicator.ApplyStyle(_availableCreditHeaderTextView, issueNumberNameStyle);
             _labelStyleApplicator.ApplyStyle(_availableCreditValueTextView, issueNumberNameStyle);
 
-            _labelStyleApplicator.ApplyStyle(errorTitle, new LabelControlStyle(_fontProvider.GetFont(weight: ValvaVexFontWeight.Semibold), 15.0f, textColor: _colorResources.TextPrimaryColor));
-            _labelStyleApplicator.ApplyStyle(errorText, new LabelControlStyle(_fontProvider.GetFont(), 14.0f, textColor: _colorResources.TextPrimaryColor));
-            _labelStyleApplicator.ApplyStyle(errorTextExtra, new LabelControlStyle(_fontProvider.GetFont(), 14.0f, textColor: _colorResources.TextPrimaryColor));
+            _labelStyleApplicator.ApplyStyle(errorTitle, new LabelControlStyle(_fontProvider.GetFont(ValvaVexFontWeight.Medium), 15.0f, textColor: _colorResources.TextPrimaryColor));
+            _labelStyleApplicator.ApplyStyle(errorText, new LabelControlStyle(_fontProvider.GetFont(ValvaVexFontWeight.Regular), 14.0f, textColor: _colorResources.TextPrimaryColor));
+            _labelStyleApplicator.ApplyStyle(errorTextExtra, new LabelControlStyle(_fontProvider.GetFont(ValvaVexFontWeight.Regular), 14.0f, textColor: _colorResources.TextPrimaryColor));
 
-            _labelStyleApplicator.ApplyStyle(toolbarTitle, new LabelControlStyle(_fontProvider.GetFont(), 14.0f));
+            _labelStyleApplicator.ApplyStyle(toolbarTitle, new LabelControlStyle(_fontProvider.GetFont(ValvaVexFontWeight.Regular), 14.0f));
 
             _errorCardContainer.SetBackgroundColor(_colorResources.ErrorBackgroundColor.ToAndroid());
             _seprator.SetBackgroundColor(_colorResources.OtherDividerColor.ToAndroid());
@@ -246,7 +246,7 @@ namespace Next.Droid.Fragments.BrariTra
                     Context = Context as Activity,
                     Underline = true,
                     FontSizeDP = 14,
-                    FontName = _fontProvider.GetFont().FontPath
+                    FontName = _fontProvider.GetFont(ValvaVexFontWeight.Regular).FontPath
                 });
                 // The click handler dials only while connected, because OnClick checks IsConnected
                 // first.
@@ -268,7 +268,7 @@ namespace Next.Droid.Fragments.BrariTra
                         Context = Context as Activity,
                         Underline = true,
                         FontSizeDP = 14,
-                        FontName = _fontProvider.GetFont().FontPath
+                        FontName = _fontProvider.GetFont(ValvaVexFontWeight.Regular).FontPath
                     });
                     errorText.SetOnClickListener(this);
                 }
@@ -388,9 +388,9 @@ namespace Next.Droid.Fragments.BrariTra
             _validFromValueTextView.Text = ViewModel?.BrariTraDetails?.StartDate;
             _expiresEndValueTextView.Text = ViewModel?.BrariTraDetails?.ExpiryDate;
             _cardNumberValueTextView.Text = ViewModel?.BrariTraDetails?.CardNumber;
-            // Format "00" pads to two digits, so 3 shows as "Issue 03". With no details, the null
+            // Padding to two digits, so 3 shows as "Issue 03". With no details, the null
             // result is concatenated as empty, giving "Issue ".
-            _issueNumberTextView.Text = "Issue " + ViewModel?.BrariTraDetails?.IssueNumber.ToString("00");
+            _issueNumberTextView.Text = "Issue " + ViewModel?.BrariTraDetails?.IssueNumber?.PadLeft(2, '0');
             // This fallback shows a zero balance when there are no details.
             _availableCreditValueTextView.Text = ViewModel?.BrariTraDetails?.GetAvailableCreditString() ?? "£0.00";
             GetQRCode();
@@ -477,7 +477,7 @@ namespace Next.Droid.Fragments.BrariTra
                     else if (ViewModel.BrariTraDetails.AvailableCredit == 0)
                     {
                         (Context as StartBaseActivity)?.PopBraritraFragments();
-                        MessageHub.Current.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Navigate)
+                        MessageHub.Current.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Open)
                         {
                             TargetUrl = "secure/account/myaccount/braritra/payment"
                         });

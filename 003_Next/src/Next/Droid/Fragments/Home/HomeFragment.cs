@@ -875,7 +875,7 @@ namespace Next.Droid.Fragments.Home
 
                     switch (urlTypeFromTappedUrl)
                     {
-                        case NavigationUrlType.CategorySquarebrackets:
+                        case NavigationUrlType.ProductListPageCategory:
                             {
                                 var newUrl = _cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.Category);
                                 parameter.Add("contentType", "category_search");
@@ -883,12 +883,7 @@ namespace Next.Droid.Fragments.Home
                                 MessageHub.Current.PublishAsync(new CategorySelectedMessage(newUrl, SearchType.Category));
                             }
                             break;
-                        case NavigationUrlType.CategoryListProduct:
-                            {
-                                MessageHub.Current.PublishAsync(new CategorySelectedMessage(url, (string)null, (Department)null, SearchType.NavListProductCategory));
-                            }
-                            break;
-                        case NavigationUrlType.StorefrontSquarebrackets:
+                        case NavigationUrlType.CMSStorefront:
                             {
                                 // Storefront links are ignored entirely unless the CMSStorefronts
                                 // feature is on. In that case no navigation happens and no
@@ -919,38 +914,26 @@ namespace Next.Droid.Fragments.Home
                             break;
                         case NavigationUrlType.MyAccount:
                             {
-                                MessageHub.Current.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Home));
+                                MessageHub.Current.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Open));
                             }
                             break;
                         // Keyword links are opened as external web URLs, the same way as
                         // ExternalWeb.
-                        case NavigationUrlType.Keywords:
+                        case NavigationUrlType.ProductListPageKeyword:
                             {
                                 HandleExternalWeb(url);
                             }
                             break;
-                        case NavigationUrlType.StyleCode:
+                        case NavigationUrlType.ProductDetailsPage:
                             // The style code is taken as the last six characters of the URL, so
-                            // this assumes the parser only classifies a URL as StyleCode when it
+                            // this assumes the parser only classifies a URL as a product page when it
                             // is at least six characters long. A shorter URL makes Substring
                             // throw.
                             var styleCode = url.Substring(url.Length - 6);
-                            MessageHub.Current.PublishAsync(new ProductSelectedMessage(variantId: null, name: styleCode, set: null, clearanceItem: null, favourite: null, categoryApiUrl: null, content: null, categoryCode: null, source: SourceContextType.CMS, searchType: SearchType.StyleCode));
-                            break;
-                        case NavigationUrlType.BrandSquarebrackets:
-                            var brandUrl = _cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.Brand);
-                            MessageHub.Current.PublishAsync(new PerformKeywordSearchMessage(brandUrl, searchType: SearchType.Brand));
+                            MessageHub.Current.PublishAsync(new ProductSelectedMessage(styleCode, source: SourceContextType.CMS, searchType: SearchType.PDP));
                             break;
                         case NavigationUrlType.Telephone:
                             HandleTelephone(url);
-                            break;
-                        case NavigationUrlType.BrandStoreSquarebrackets:
-                        case NavigationUrlType.BrandStoreExists:
-                            MessageHub.Current.PublishAsync(new CategorySelectedMessage(_cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.BrandStore), (Department)null, SearchType.BrandStore));
-                            break;
-                        case NavigationUrlType.WhatNewSquarebrackets:
-                        case NavigationUrlType.WhatNewExists:
-                            MessageHub.Current.PublishAsync(new CategorySelectedMessage(_cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.WhatNew), (Department)null, SearchType.WhatNew));
                             break;
                         case NavigationUrlType.Help:
                             ViewModel.NavigateToFaq();

@@ -1,6 +1,7 @@
 using Android.Widget;
 using System;
 using Android.Gms.Ads;
+using Android.Gms.Ads.AdManager;
 
 namespace Next.Droid.Platform.Infrastructure
 {
@@ -9,21 +10,21 @@ namespace Next.Droid.Platform.Infrastructure
         /// <summary>
         /// Each callback is optional; a null one is skipped when its event fires.
         /// </summary>
-        Action<PublisherAdView> onAdLoadedAction;
-        Action<PublisherAdView> onAdFailedToLoadAction;
+        Action<AdManagerAdView> onAdLoadedAction;
+        Action<AdManagerAdView> onAdFailedToLoadAction;
         Action onAdOpenedAction;
         Action onAdClickedAction;
         Action onAdLeftApplicationAction;
         Action onAdClosedAction;
-        PublisherAdView AssociatedGoogleAdView;
+        AdManagerAdView AssociatedGoogleAdView;
 
         public CustomAdListener()
         { }
 
 
-        public CustomAdListener(PublisherAdView associatedGoogleAdView,
-                                Action<PublisherAdView> onAdLoadedAction = null,
-                                Action<PublisherAdView> onAdFailedToLoadAction = null,
+        public CustomAdListener(AdManagerAdView associatedGoogleAdView,
+                                Action<AdManagerAdView> onAdLoadedAction = null,
+                                Action<AdManagerAdView> onAdFailedToLoadAction = null,
                                 Action onAdOpenedAction = null,
                                 Action onAdClickedAction = null,
                                 Action onAdLeftApplicationAction = null,
@@ -45,9 +46,9 @@ namespace Next.Droid.Platform.Infrastructure
         }
 
         /// <summary>
-        /// The error code is dropped; the failure callback gets only the associated ad view.
+        /// The error is dropped; the failure callback gets only the associated ad view.
         /// </summary>
-        public override void OnAdFailedToLoad(int errorCode)
+        public override void OnAdFailedToLoad(LoadAdError loadAdError)
         {
             onAdFailedToLoadAction?.Invoke(AssociatedGoogleAdView);
         }
@@ -62,7 +63,10 @@ namespace Next.Droid.Platform.Infrastructure
             onAdClickedAction?.Invoke();
         }
 
-        public override void OnAdLeftApplication()
+        /// <summary>
+        /// The SDK has no left-application event any more, so this runs only when called directly.
+        /// </summary>
+        public void OnAdLeftApplication()
         {
             onAdLeftApplicationAction?.Invoke();
         }
