@@ -23,13 +23,18 @@ namespace AlmeTix.Shared.Models
         public bool IsSaleEventDepartment { get; set; }
 
         /// <summary>
+        /// The id UI tests find the department's navigation tab by.
+        /// </summary>
+        public string AutomationId { get; set; }
+
+        /// <summary>
         /// Where a sale event department goes in the bar: an index, or "last".
         /// </summary>
         public string DepartmentPosition { get; set; }
 
         public List<Category> Categories { get; set; } = new List<Category>();
         public List<Department> SaleEventDepartments { get; set; }
-        public List<object> MissionBlocks { get; set; }
+        public IReadOnlyList<MissionBlock> MissionBlocks { get; set; }
         public NavHeaderInfo NavHeaderInfo { get; set; }
         public PersonalisedContent PersonalisedContent { get; set; }
         public Homepage HomePageData { get; set; }

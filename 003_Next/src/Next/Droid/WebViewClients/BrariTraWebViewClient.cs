@@ -621,7 +621,7 @@ namespace Next.Droid.WebViewClients
             {
                 if (!string.IsNullOrEmpty(val))
                 {
-                    _contingencyModeProvider.ForceState(ContingencyState.BraritraServerError);
+                    _contingencyModeProvider.ForceState(ContingencyState.FullOutage);
                 }
             }));
         }

@@ -47,6 +47,8 @@ using TinyMessenger;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Enumerations;
+using AlmeTix.Shared.Services.NavigationUrlParser;
+using TelmeZo.Enumerations;
 using Firebase.Analytics;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Extensions;
@@ -151,7 +153,7 @@ namespace Next.Droid.WebViewClients
 
         public void AttemptBiometricLogin()
         {
-            if (_biometricService.GetBiometricStatus() == IBiometricService.BiometricStatus.Ok)
+            if (_biometricService.GetBiometricStatus() == BiometricStatus.Success)
             {
                 if (!string.IsNullOrEmpty(ViewModel?.keychainUsername))
                 {
@@ -575,26 +577,26 @@ namespace Next.Droid.WebViewClients
 
         public override bool ShouldOverrideUrlLoading(Android.Webkit.WebView view, string url)
         {
-            var possibleNavigationUrlTypes = new List<NavigationUrlParser.NavigationUrlType>() { NavigationUrlParser.NavigationUrlType.ExternalBrowser };
+            var possibleNavigationUrlTypes = new List<NavigationUrlType>() { NavigationUrlType.Browser };
 
             if (!view.Url.Contains("zendesk", StringComparison.OrdinalIgnoreCase) && !_fromLegacySizingGuide)
             {
-                possibleNavigationUrlTypes.Add(NavigationUrlParser.NavigationUrlType.InternalBrowser);
+                possibleNavigationUrlTypes.Add(NavigationUrlType.ExternalWeb);
             }
 
             var navigationUrlType = _webActionService.HandleUrl(url, possibleNavigationUrlTypes);
 
             System.Uri.TryCreate(url, UriKind.Absolute, out var uri);
 
-            if (navigationUrlType == NavigationUrlParser.NavigationUrlType.ExternalBrowser)
+            if (navigationUrlType == NavigationUrlType.Browser)
             {
                 CloseParent();
                 return true;
             }
 
-            if(navigationUrlType == NavigationUrlParser.NavigationUrlType.InternalBrowser)
+            if(navigationUrlType == NavigationUrlType.ExternalWeb)
             {
-                if(possibleNavigationUrlTypes.Any(x => x.Equals(NavigationUrlParser.NavigationUrlType.InternalBrowser)))
+                if(possibleNavigationUrlTypes.Any(x => x.Equals(NavigationUrlType.ExternalWeb)))
                 {
                     return true;
                 }
@@ -912,7 +914,7 @@ namespace Next.Droid.WebViewClients
 
         async Task LogoutAndCloseAsync()
         {
-            await _keychainService.HardSignOut(showALert: false);
+            await _keychainService.HardSignOut();
 
             if (_featureService.IsFeatureActive("AndroidTabBar"))
             {

@@ -486,7 +486,7 @@ namespace Next.Droid.Adapters.DebuggingTools
                 if (!string.IsNullOrEmpty(editText.Text))
                 {
                     // Publish is synchronous, so subscribers run before the toast is shown.
-                    _messengerHub.Publish(new DeepLinkMessage(editText.Text, AlmeTix.Shared.Services.NavigationUrlParser.NavigationUrlType.DeepLink));
+                    _messengerHub.Publish(new DeepLinkMessage(editText.Text));
                     SendSuccessToast("Deep Link Sent - Close Debug");
                 }
             });
@@ -512,7 +512,7 @@ namespace Next.Droid.Adapters.DebuggingTools
                 {
                     // PublishAsync is not awaited, so the toast appears without waiting for
                     // subscribers to finish.
-                    _messengerHub.PublishAsync(new ProductSelectedMessage(itemCode: editText.Text));
+                    _messengerHub.PublishAsync(new ProductSelectedMessage(AlmeTix.Shared.Enumerations.SourceContextType.UnknownSource, itemNumber: editText.Text));
                     SendSuccessToast("Navigated - Close Debug");
                 }
             });

@@ -13,6 +13,7 @@ using Newtonsoft.Json;
 using Next.Droid.Platform.Controls;
 using Next.Droid.KeepMeInTheLoop;
 using AlmeTix.Android.Providers.SupportProviders;
+using AlmeTix.Shared.Services.NavigationUrlParser;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Exponea.AppInbox;
 using AlmeTix.Shared.Extensions;
@@ -189,7 +190,7 @@ namespace Next.Droid.Fragments.AppInbox
                 if (!string.IsNullOrWhiteSpace(url))
                 {
                     // The returned task is not awaited.
-                    _messengerHub.PublishAsync(new DeepLinkMessage(url, NavigationUrlParser.NavigationUrlType.ExternalWeb));
+                    _messengerHub.PublishAsync(new DeepLinkMessage(url, NavigationUrlType.ExternalWeb));
                 }
             }
         }

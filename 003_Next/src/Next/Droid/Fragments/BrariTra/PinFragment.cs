@@ -180,7 +180,7 @@ namespace Next.Droid.Fragments.BrariTra
 
             // The login watcher is attached to the web fragment's view model, not this one, so
             // Removesubscriptions does not release it and it is removed here.
-            _webFragment?.ViewModel?.UnwatchProperty(nameof(BrariTraWebFragmentViewModel.LogInComplete), DismissWebFragment);
+            _webFragment?.ViewModel?.UnwatchProperty(nameof(BrariTraWebViewViewModel.LogInComplete), DismissWebFragment);
         }
 
         private void FindViewsById(View view)
@@ -489,7 +489,7 @@ namespace Next.Droid.Fragments.BrariTra
                         // runs if the message arrives after the state was saved. The watcher below
                         // needs the fragment to be attached.
                         transaction.CommitNowAllowingStateLoss();
-                        _webFragment.ViewModel.WatchProperty(nameof(BrariTraWebFragmentViewModel.LogInComplete), DismissWebFragment);
+                        _webFragment.ViewModel.WatchProperty(nameof(BrariTraWebViewViewModel.LogInComplete), DismissWebFragment);
                     }
                     return;
                 }
@@ -502,7 +502,7 @@ namespace Next.Droid.Fragments.BrariTra
         {
             // The watcher is removed first so a later LogInComplete change cannot fetch the
             // account details a second time.
-            _webFragment?.ViewModel?.UnwatchProperty(nameof(BrariTraWebFragmentViewModel.LogInComplete), DismissWebFragment);
+            _webFragment?.ViewModel?.UnwatchProperty(nameof(BrariTraWebViewViewModel.LogInComplete), DismissWebFragment);
 
             Activity?.RunOnUiThread(() =>
             {

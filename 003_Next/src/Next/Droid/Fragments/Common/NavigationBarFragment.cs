@@ -244,7 +244,7 @@ namespace Next.Droid.Fragments.Common
 		private void UpdateUI(object sender, System.ComponentModel.PropertyChangedEventArgs args)
 		{
 			// Only an AppCookies change rebuilds the bar; other session properties are ignored.
-			if (args.PropertyName == nameof(ClientSession.AppCookies))
+			if (args.PropertyName == nameof(TelmeZo.Models.ClientSession.AppCookies))
 			{
 				CreateNewAdapter();
 				SetUpAdapter();

@@ -783,7 +783,7 @@ namespace Next.Droid.Fragments.Common
             }
             catch (Exception e)
             {
-                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, message: nameof(ViewHolderAction_RemoveFromBag));
+                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, methodName: nameof(ViewHolderAction_RemoveFromBag));
             }
         }
 
@@ -826,7 +826,7 @@ namespace Next.Droid.Fragments.Common
             }
             catch (Exception e)
             {
-                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, message: nameof(ViewHolderAction_SaveForLaterClicked));
+                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, methodName: nameof(ViewHolderAction_SaveForLaterClicked));
             }
         }
 
@@ -854,7 +854,7 @@ namespace Next.Droid.Fragments.Common
                     }
                 };
 
-                await ViewModel.AddItemsToBagAsync(bagItems, sourceContext: SourceContextType.SaveForLater);
+                await ViewModel.AddItemsToBagAsync(bagItems, source: SourceContextType.SaveForLater);
 
                 Activity.RunOnUiThread(() =>
                 {
@@ -875,7 +875,7 @@ namespace Next.Droid.Fragments.Common
             }
             catch (Exception e)
             {
-                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, message: nameof(ViewHolderAction_MoveToBagClicked));
+                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, methodName: nameof(ViewHolderAction_MoveToBagClicked));
             }
         }
 
@@ -911,7 +911,7 @@ namespace Next.Droid.Fragments.Common
             }
             catch (Exception e)
             {
-                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, message: nameof(ViewHolderAction_RemoveSaveForLaterClicked));
+                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, methodName: nameof(ViewHolderAction_RemoveSaveForLaterClicked));
             }
         }
 

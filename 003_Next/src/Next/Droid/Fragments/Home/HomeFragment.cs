@@ -1069,7 +1069,7 @@ namespace Next.Droid.Fragments.Home
 
                     socialMediaImageView.Click += (sender, e) =>
                     {
-                        StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(item.Url.AbsoluteUri)));
+                        StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(item.Url)));
                         Ioc.Default.GetRequiredService<IAnalyticsService>().SendEventToFirebase("social", "social_links", item.Platform.ToString());
                     };
                 }

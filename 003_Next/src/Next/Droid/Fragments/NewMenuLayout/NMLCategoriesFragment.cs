@@ -238,7 +238,7 @@ namespace Next.Droid.Fragments.NewMenuLayout
                     break;
                 case "new_in":
                     MessengerHub.PublishAsync(new CategorySelectedMessage(
-                        _catalogueService.BaseAddress?.ToString() + ViewModel.DepartmentNewInLink, SearchType.NewIn, false));
+                        _catalogueService.BaseAddress?.ToString() + ViewModel.DepartmentNewInLink, SearchType.Category, false));
                     ViewModel.TrackExponeaViewCategoryEvent($"New In");
                     _analytics.SendEventToFirebase("header", "nav_sub_cat_open", $"{ViewModel.Department?.Name?.ToLower() ?? string.Empty} {ViewModel.DepartmentNewInText?.ToLower() ?? string.Empty}");
                     break;

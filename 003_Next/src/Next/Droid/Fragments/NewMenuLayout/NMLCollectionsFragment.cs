@@ -194,11 +194,11 @@ namespace Next.Droid.Fragments.NewMenuLayout
                 // tablet. Under any other host the tap opens nothing, but analytics is still sent.
                 if (Activity is StartPhoneActivity phoneActivity)
                 {
-                    phoneActivity.Navigate(nextFragment, true, skipDeeplink: true);
+                    phoneActivity.Navigate(nextFragment, true);
                 }
                 else if (Activity is StartTabbedActivity tabletActivity)
                 {
-                    tabletActivity.Navigate(nextFragment, true, skipDeeplink: true);
+                    tabletActivity.Navigate(nextFragment, true);
                 }
             }
             else

@@ -447,7 +447,7 @@ namespace Next.Droid.Fragments.Web
             {
                 CustomNativeAdView.Rendered -= OnCustomTemplateAdLoaded;
                 CustomNativeAdView.Clicked -= OnCustomTemplateAdClicked;
-                CustomNativeAdView.RemoveFromParent();
+                (CustomNativeAdView.Parent as ViewGroup)?.RemoveView(CustomNativeAdView);
                 CustomNativeAdView = null;
             }
 
@@ -515,7 +515,7 @@ namespace Next.Droid.Fragments.Web
 
         private CustomWebViewClient CreateDefaultWebViewClient()
         {
-            return new CustomWebViewClient()
+            return new CustomWebViewClient(false, false)
             {
                 ParentFragment = this,
                 ParentAc = (AndroidX.AppCompat.App.AppCompatActivity)Activity,

@@ -201,7 +201,7 @@ namespace Next.Droid.Fragments.Web
 
             if (TitleText == "My Account")
             {
-                _analyticsService.TrackScreenName("");
+                _analyticsService.TrackScreenName("", "");
             }
 
             // A page paused part-way through loading is reloaded on resume.
@@ -237,7 +237,7 @@ namespace Next.Droid.Fragments.Web
             WebView?.Destroy();
             // The WebView's cookies may have changed the session, so the app cookies are brought
             // back in step when the screen goes.
-            ClientSession.Current?.UpdateApplicationCookies(shouldRefresh: false);
+            ClientSession.Current?.UpdateApplicationCookies(overrideRebuildShoppingBag: false);
             base.OnDestroy();
         }
 
