@@ -19,8 +19,6 @@ namespace AlmeTix.Shared.Evouchers
     /// </summary>
     public class EvoucherDetailsSelectorViewModel : BaseViewModel, IHasTitle
     {
-        public string Title => string.Empty;
-
         private static readonly Regex EmailPattern = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$");
 
         private readonly IAppValueProvider _valueProvider;

@@ -16,8 +16,6 @@ namespace AlmeTix.Shared.ProductPeek
     /// </summary>
     public class ProductPeekViewModel : BaseViewModel, IHasTitle
     {
-        public string Title => string.Empty;
-
         private bool _isClosing;
 
         public ProductPeekViewModel(string itemNumber, Action<BagItem> itemAddedToBagAction, SourceContextType source, SearchType searchType,
