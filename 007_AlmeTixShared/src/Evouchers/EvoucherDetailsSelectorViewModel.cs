@@ -1,3 +1,4 @@
+using AlmeTix.Shared.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
