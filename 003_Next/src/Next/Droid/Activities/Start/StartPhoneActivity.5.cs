@@ -609,8 +609,8 @@ namespace Next.Droid.Activities.Start
             {
                 if (CanUseEpmPlp(message))
                 {
-                    // This order matches CanUseEpmPlp, so the URL tracked and sent is the one that
-                    // passed the check.
+                    // This order matches CanUseEpmPlp, so the URL tracked is the one that passed the
+                    // check.
                     string url = message.Url ?? message.CanonicalUrl ?? message.ApiUrl;
                     AnalyticsService.PixelSearchTrack(new PixelTrackData(PixelTrackType.Navigate, url: url, searchTerm: message.SelectedCategory?.Name));
                 }
