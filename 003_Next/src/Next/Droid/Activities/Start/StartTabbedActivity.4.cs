@@ -418,26 +418,16 @@ namespace Next.Droid.Activities.Start
 
         protected void ProductSelectedMessageReceived(ProductSelectedMessage message)
         {
-            RunOnUiThread(async () =>
+            RunOnUiThread(() =>
             {
                 _navigationBarFragment?.ClearSelection();
 
-                var openAsWebView = await NativeSettingsProductPageTester.IsShowAsWebViewFeatureEnabled(message);
-
-                // Spread URLs that carry the external app link flag are handed to deep link
-                // handling instead of opening a native page.
-                if (!string.IsNullOrEmpty(message.SpreadUrl) && message.SpreadUrl.Contains(AppUrlHelper.ExternalAppLinkFlag))
-                {
-                    // External app view
-                    var g = new Guid();
-                    DeepLinkingService.HandleDeeplinkedProduct(message, Intent, ref g);
-                }
-                else
-                {
-                    // Native view
-                    var productPageFragment = ProductPageFragmentFactory.Create(message, openAsWebView);
-                    Navigate(productPageFragment, true, false, ProductPage.TAG, productPageFragment.IsFullScreen, targetTab: ValvaVexTab.None);
-                }
+                // The product page loads the item from what the message names.
+                var productPageFragment = new ProductPageFragment();
+                productPageFragment.ViewModel.ItemNumber = message.ItemNumber;
+                productPageFragment.ViewModel.SpreadUrl = message.SpreadUrl;
+                productPageFragment.ViewModel.Source = message.Source;
+                Navigate(productPageFragment, addToBackStack: true, tag: nameof(ProductPageFragment), fullScreen: productPageFragment.IsFullScreen);
             });
         }
 

@@ -71,6 +71,7 @@ using AlmeTix.Shared.Providers;
 using Next.Droid.FindSimilar;
 using AlmeTix.Android.GiftCards;
 using AlmeTix.Android.Evouchers;
+using AlmeTix.Android.VideoInApp;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.FindSimilar;
 using AlmeTix.Shared.Providers.Interfaces;
@@ -633,7 +634,7 @@ namespace Next.Droid.Activities.Start
             {
                 FormsContainerFragment<ColorPopupViewModel> fragment = _serviceProvider.Construct<FormsContainerFragment<ColorPopupViewModel>>(colorPopupViewModel, false, _fragmentProvider.Value);
                 var dialog = new AnimatedDialog(fragment);
-                colorPopupViewModel.ColorPopupListener = new ColorSelectionAndroidListener(dialog.ClosePopup);
+                colorPopupViewModel.ColorPopupListener = new ColorSelectionAndroidListener(message, dialog.ClosePopup);
                 dialog.Show(SupportFragmentManager, ColorSelectionAndroidListener.ColorSelectionPopup);
             });
         }
@@ -729,8 +730,8 @@ namespace Next.Droid.Activities.Start
             {
                 FormsContainerFragment<VideoPageViewModel> videoFragment = _serviceProvider.Construct<FormsContainerFragment<VideoPageViewModel>>(videoPageViewModel, false, _fragmentProvider.Value);
                 var dialog = new AnimatedDialog(videoFragment);
-                videoPageViewModel.VideoOverlayListener = new VideoOverlayAndroidListener(dialog.ClosePopup);
-                dialog.Show(SupportFragmentManager, VideoOverlayAndroidListener.ShowVideoOverlayFragmentTag);
+                videoPageViewModel.VideoPageListener = new VideoPageListener(dialog.ClosePopup);
+                dialog.Show(SupportFragmentManager, "VideoPageFragment");
             });
         }
 
