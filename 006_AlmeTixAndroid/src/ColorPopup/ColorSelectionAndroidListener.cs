@@ -1,32 +1,34 @@
 using System;
 using AlmeTix.Shared.ColorPopup;
 
-namespace AlmeTix.Android
+namespace AlmeTix.Android.ColorPopup
 {
     /// <summary>
-    /// Ends the colour popup shown for a LaunchColorPopupMessage: a confirmed colour goes to the
-    /// message's action, and either way the popup closes.
+    /// Hands the colour popup's close and confirm to the Android dialog that shows it: a confirmed
+    /// colour goes to the message's colour action, then the popup closes.
     /// </summary>
     public class ColorSelectionAndroidListener : IColorPopupListener
     {
-        /// <summary>Tag of the colour popup in the fragment manager.</summary>
-        public const string ColorSelectionPopup = "ColorSelectionPopup";
+        public const string ColorSelectionPopup = "SelectColourPopup";
 
-        private readonly LaunchColorPopupMessage _message;
         private readonly Action _closeAction;
+        private readonly Action<ColorPopupOption> _colorSelectedAction;
 
-        public ColorSelectionAndroidListener(LaunchColorPopupMessage message, Action closeAction)
+        public ColorSelectionAndroidListener(Action closeAction, Action<ColorPopupOption> colorSelectedAction = null)
         {
-            _message = message;
             _closeAction = closeAction;
+            _colorSelectedAction = colorSelectedAction;
         }
 
-        public void ClosePopup() => _closeAction?.Invoke();
+        public void ClosePopup()
+        {
+            _closeAction?.Invoke();
+        }
 
         public void ConfirmColorSelection(ColorPopupOption selectedColor)
         {
-            _message.ColorSelectedAction?.Invoke(selectedColor);
-            _closeAction?.Invoke();
+            _colorSelectedAction?.Invoke(selectedColor);
+            ClosePopup();
         }
     }
 }

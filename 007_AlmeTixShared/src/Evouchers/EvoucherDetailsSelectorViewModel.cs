@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
+using AlmeTix.Shared.Core;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.ViewModels;
@@ -18,8 +19,6 @@ namespace AlmeTix.Shared.Evouchers
     /// </summary>
     public class EvoucherDetailsSelectorViewModel : BaseViewModel, IHasTitle
     {
-        public string Title => string.Empty;
-
         private static readonly Regex EmailPattern = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$");
 
         private readonly IAppValueProvider _valueProvider;
@@ -40,6 +39,8 @@ namespace AlmeTix.Shared.Evouchers
             _confirmCommand = new RelayCommand(ConfirmSelection, () => ConfirmButtonEnabled);
             ClosePopupCommand = new RelayCommand(() => EvoucherDetailsSelectorListener?.ClosePopup());
         }
+
+        public string Title => string.Empty;
 
         public bool IsSideAddToBagClicked { get; set; }
 

@@ -1,6 +1,7 @@
 using AlmeTix.Shared.Core;
 using System;
 using System.Windows.Input;
+using AlmeTix.Shared.Core;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Services.Order;
 using AlmeTix.Shared.Pdp;
@@ -15,8 +16,6 @@ namespace AlmeTix.Shared.ProductPeek
     /// </summary>
     public class ProductPeekViewModel : BaseViewModel, IHasTitle
     {
-        public string Title => string.Empty;
-
         private bool _isClosing;
 
         public ProductPeekViewModel(string itemNumber, Action<BagItem> itemAddedToBagAction, SourceContextType source, SearchType searchType,
@@ -30,6 +29,9 @@ namespace AlmeTix.Shared.ProductPeek
         }
 
         public string ItemNumber { get; }
+
+        // The peek is a popup over the list; the container fragment shows no title for it.
+        public string Title => string.Empty;
 
         public Action<BagItem> ItemAddedToBagAction { get; }
 

@@ -13,63 +13,29 @@ using Google.Android.Material.BottomNavigation;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using Android.Graphics;
-using Next.Droid.Controls;
-using Next.Droid.Controls.StateChecker;
-using Next.Droid.Fragments.BottomSheets;
 using Next.Droid.Fragments.Common;
-using Next.Droid.Fragments.Filter;
 using Next.Droid.Fragments.Home;
-using Next.Droid.Fragments.Home.AdTray;
 using Next.Droid.Helpers;
-using Next.Droid.Fragments.OrderHistory;
 using TelmeZo.Messages;
-using TelmeZo.Models.Content;
 using AlmeTix.Android.Controls;
 using AlmeTix.Android.Providers.SupportProviders;
-using AlmeTix.Android.Activities.StartActivity;
-using AlmeTix.Android.Controls.FormattedText;
-using AlmeTix.Android.ExtensionMethods;
-using AlmeTix.Android.Services.ToastMessage.Interfaces;
-using AlmeTix.Android.SizeSelection;
-using AlmeTix.Android.UserInterface.Utilities.Helpers;
-using AlmeTix.Android.Views.BottomSheets;
-using AlmeTix.Android.Views.BottomSheets.ClearedBags;
-using AlmeTix.Android.Views.Controls;
 using AlmeTix.Android.Views.Interfaces;
 using AlmeTix.Shared;
-using AlmeTix.Shared.Account;
 using AlmeTix.Shared.DependencyInjection;
 using AlmeTix.Shared.Enumerations;
-using AlmeTix.Shared.ExtensionMethods;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Models;
-using AlmeTix.Shared.OOBE;
-using AlmeTix.Shared.ProductDetailsPicker;
-using AlmeTix.Shared.Storage;
-using AlmeTix.Storage;
 using AlmeTix.Shared.ViewModels;
 using AlmeTix.Shared.Models.SizeGuide;
 using Android.Content;
 using Android.Content.Res;
-using AlmeTix.Shared.Messages.Canvasbasket;
-using AlmeTix.Shared.StockNotification;
-using AlmeTix.Android.StockNotification;
-using AlmeTix.Android.Orders;
 using Google.Android.Material.AppBar;
-using SearchView = AndroidX.SearchView.Widget.SearchView;
 using Google.Android.Material.BottomSheet;
-using AlmeTix.Android.Views.BottomSheets.ColorPopup;
-using AndroidX.Transition;
 using AndroidX.ConstraintLayout.Widget;
 using Android.Preferences;
 using AndroidX.RecyclerView.Widget;
-using Next.Droid.Controls.Adapter;
 using Fragment = AndroidX.Fragment.App.Fragment;
-using SearchResultsFragment = Next.Droid.Fragments.Home.SearchResultsFragment;
-using Next.Forms.Droid;
-using AlmeTix.Android.InternationalMarkets;
 using AlmeTix.Shared.LingeriePass;
-using AlmeTix.Shared.InternationalMarkets;
 using AlmeTix.Shared.Messages.International;
 using TelmeZo.Models;
 using TelmeZo.Extensions;
@@ -78,22 +44,12 @@ using Next.Droid.Fragments.Web;
 using TelmeZo.Messages.Braritra;
 using AndroidX.Core.Content;
 using AlmeTix.Shared.ColorPopup;
-using AlmeTix.Shared.ExtensionMethods.SizeAndFit;
 using AlmeTix.Shared.Pdp;
-using AlmeTix.Shared.ViewModels.ProductPages;
 using Next.Droid.Fragments.ProductPage;
 using System.Diagnostics;
-using Next.Droid.Helpers.BranchIO;
-using AlmeTix.Shared.CatalogueTabs;
-using AlmeTix.Shared.ClearBag;
-using AlmeTix.Shared.ClearBag.Views;
-using AlmeTix.Shared.CartTotalRefresh;
-using AlmeTix.Shared.ClearBag.Controls;
 using System.Threading;
 using Android.Text;
-using AlmeTix.Android.BasketSummary;
 using static Android.Views.ViewGroup;
-using AlmeTix.Android.CanvasRecommendation;
 using Android.Graphics.Drawables;
 using Next.Droid.Platform.Dialog;
 using Xamarin.Essentials;
@@ -101,52 +57,25 @@ using Microsoft.Extensions.DependencyInjection;
 using Android.Media.Session;
 using Android.Animation;
 using static Android.Animation.ValueAnimator;
-using AlmeTix.Android.Blocks;
-using AlmeTix.Android.ExtensionMethods.SwiftListCheckout;
-using AlmeTix.Shared.LiveShopping;
 using AlmeTix.Shared.VideoInApp;
 using AlmeTix.Shared.GiftCards;
 using AlmeTix.Shared.SizeSelector;
 using AlmeTix.Shared.Evouchers;
 using AlmeTix.Android.GiftCards;
+using AlmeTix.Android.Evouchers;
+using AlmeTix.Android.ColorPopup;
+using AlmeTix.Android.VideoInApp;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Android.Extensions;
-using AlmeTix.Android.ReviewsAndPoints;
 using AlmeTix.Shared.Helpers;
-using AlmeTix.Android.OrderDetails;
-using AlmeTix.Android.SyriLor;
-using AlmeTix.Shared.Messages.HockeyApp;
 using AlmeTix.Shared.Providers;
-using AlmeTix.Android.Helpers.Animation;
-using AlmeTix.Android.Logger.SupportProviders;
 using AlmeTix.Android.Providers;
-using AlmeTix.Android.Providers.PreDefinedColours;
-using AlmeTix.Android.UserInterface.Animations;
 using AlmeTix.Android.Views;
-using AlmeTix.Shared.AndroidsFCM;
-using AlmeTix.Shared.AndroidsFCM.Providers.Facebook;
-using AlmeTix.Shared.AndroidsFCM.Providers.Google;
-using AlmeTix.Shared.AndroidsFCM.Providers.Google.Model;
-using AlmeTix.Shared.Analytics;
-using AlmeTix.Shared.AnalyticsService;
-using AlmeTix.Shared.PriceAlert;
-using AlmeTix.Shared.Storage.Constants;
 using AndroidX.Navigation.Fragment;
 using Square.OkHttp3;
-using Next.Droid.Fragments.ProductPage.Widgets;
 using System.Net.NetworkInformation;
-using AlmeTix.Android.AnalyticsService;
-using AlmeTix.Android.Notifications;
-using AlmeTix.Shared.CustomerServices;
-using AlmeTix.Shared.CustomerServices.Credit;
 using AlmeTix.Shared.Services.Interfaces;
 using System.Reactive.Linq;
-using AlmeTix.Shared.BrariTra;
-using Branch.Enums;
-using AlmeTix.Shared.DeepLink;
-using AlmeTix.Android.Views.BottomSheets.FilterSort;
-using AlmeTix.Android.ReviewsAndPoints.FilterSort;
-using AlmeTix.Android.Analytics.Prisatix;
 
 
 namespace Next.Droid.Activities.Start
@@ -334,7 +263,7 @@ namespace Next.Droid.Activities.Start
                     };
                     fragment.IsFullScreen = true;
                     // The tag "BraritraWebViewFragment" is stored with the back-stack entry.
-                    Navigate(fragment, addToBackStack: true, animatedNavigation: false, "BraritraWebViewFragment");
+                    Navigate(fragment, addToBackStack: true, drawerIndicatorEnabled: false, "BraritraWebViewFragment");
                 });
             }
         }
@@ -378,7 +307,7 @@ namespace Next.Droid.Activities.Start
                     // Earlier credit fragments are popped before the PIN screen is pushed, so that
                     // back navigation does not return into the earlier flow.
                     PopBraritraFragments();
-                    Navigate(fragment, addToBackStack: true, animatedNavigation: false, "BraritraPinFragment");
+                    Navigate(fragment, addToBackStack: true, drawerIndicatorEnabled: false, "BraritraPinFragment");
                 });
             }
         }
@@ -390,7 +319,7 @@ namespace Next.Droid.Activities.Start
             {
                 var fragment = new ExperianFragment();
                 fragment.ViewModel.ExperianRes = message;
-                Navigate(fragment, addToBackStack: true, animatedNavigation: false, "BraritraExperianFragment");
+                Navigate(fragment, addToBackStack: true, drawerIndicatorEnabled: false, "BraritraExperianFragment");
             });
         }
 
@@ -462,7 +391,7 @@ namespace Next.Droid.Activities.Start
 
             // The sizing guide is requested before the dialog is created; the delegate cast picks
             // the overload that takes a string.
-            sizeSelectorViewModel.GetSizingGuideIfNeeded((Func<string, Task<SizingGuide>>)_catalogueService.GetSizingGuide);
+            sizeSelectorViewModel.GetSizingGuideIfNeeded(_catalogueService.GetSizingGuide);
 
             RunOnUiThread(() =>
             {
@@ -508,13 +437,9 @@ namespace Next.Droid.Activities.Start
 
             RunOnUiThread(() =>
             {
-                var fragment = _fragmentProvider.Value.CreateFragment<EvoucherDesignSelectorViewModel>(designSelectorViewModel, this);
-                if (fragment != null)
-                {
-                    var selectDesignDialog = new SelectDesignDialog(designSelectorViewModel, fragment, designSelectorMessage);
-                    selectDesignDialog.Show(SupportFragmentManager, "SelectDesignPopup");
-                    designSelectorViewModel.EvoucherDesignSelectorListener = selectDesignDialog;
-                }
+                var selectDesignDialog = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<EvoucherDesignSelectorViewModel>>(designSelectorViewModel, false, _fragmentProvider.Value));
+                designSelectorViewModel.EvoucherDesignSelectorListener = new EvoucherDesignSelectorAndroidListener(designSelectorMessage, selectDesignDialog.ClosePopup);
+                selectDesignDialog.Show(SupportFragmentManager, "SelectDesignPopup");
             });
         }
 
@@ -540,14 +465,7 @@ namespace Next.Droid.Activities.Start
             }
             else
             {
-                if (detailsSelectorMessage.ProductPageDetailsViewModel is { } detailsViewModel)
-                {
-                    detailsSelectorViewModel.LoadDetails(detailsViewModel.GiftCardRecipientDetails, detailsViewModel.Content.Shot.Styles.FirstOrDefault().MessageValidationString);
-                }
-                else
-                {
-                    return;
-                }
+                return;
             }
 
             RunOnUiThread(() =>
@@ -607,8 +525,9 @@ namespace Next.Droid.Activities.Start
 
             RunOnUiThread(() =>
             {
-                var selectEvoucherDetailBottomSheet = new SelectEvoucherDetailsBottomSheet(detailsSelectorViewModel, this);
-                selectEvoucherDetailBottomSheet.Show(SupportFragmentManager, "SelectEvoucherDetailsFragment");
+                var selectEvoucherDetailDialog = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<EvoucherDetailsSelectorViewModel>>(detailsSelectorViewModel, false, _fragmentProvider.Value));
+                detailsSelectorViewModel.EvoucherDetailsSelectorListener = new EvoucherDetailsSelectorAndroidListener(detailsSelectorMessage, selectEvoucherDetailDialog.ClosePopup);
+                selectEvoucherDetailDialog.Show(SupportFragmentManager, "SelectEvoucherDetailsFragment");
             });
         }
 
@@ -619,10 +538,9 @@ namespace Next.Droid.Activities.Start
 
             RunOnUiThread(() =>
             {
-                var selectColourDialog =
-                    new SelectColourDialogFragment(_fragmentProvider.Value, colorPopupViewModel, message);
-                selectColourDialog.Show(SupportFragmentManager, "SelectColourPopup");
-                colorPopupViewModel.ColorPopupListener = selectColourDialog;
+                var selectColourDialog = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<ColorPopupViewModel>>(colorPopupViewModel, false, _fragmentProvider.Value));
+                colorPopupViewModel.ColorPopupListener = new ColorSelectionAndroidListener(selectColourDialog.ClosePopup, message.ColorSelectedAction);
+                selectColourDialog.Show(SupportFragmentManager, ColorSelectionAndroidListener.ColorSelectionPopup);
             });
         }
 
@@ -650,11 +568,9 @@ namespace Next.Droid.Activities.Start
                         deliveryDateSelectorViewModel.LoadDetails(pdpContext.GiftCardDeliveryDetails, giftCardPriceWithoutCurrency, deliveryOptions, pdpContext.LeadStyle?.ExcludedDeliveryDates);
                         RunOnUiThread(() =>
                         {
-                            var selectDeliveryDateDialog =
-                                new SelectGiftCardDeliveryDateDialog(deliveryDateSelectorViewModel,
-                                    _fragmentProvider.Value);
+                            var selectDeliveryDateDialog = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<GiftCardDeliveryDetailsSelectorViewModel>>(deliveryDateSelectorViewModel, false, _fragmentProvider.Value));
+                            deliveryDateSelectorViewModel.GiftCardDeliveryDetailsSelectorListener = new GiftCardDeliveryDetailsSelectorAndroidListener(deliveryDateSelectorMessage, selectDeliveryDateDialog.ClosePopup);
                             selectDeliveryDateDialog.Show(SupportFragmentManager, "SelectDeliveryDatePopup");
-                            deliveryDateSelectorViewModel.GiftCardDeliveryDetailsSelectorListener = selectDeliveryDateDialog;
                         });
                     }
                 }
@@ -667,8 +583,9 @@ namespace Next.Droid.Activities.Start
 
             RunOnUiThread(() =>
             {
-                var bottomSheet = new VideoWatchBottomSheet(_fragmentProvider.Value, videoPageViewModel);
-                bottomSheet.Show(SupportFragmentManager, typeof(VideoWatchBottomSheet).Name);
+                var videoDialog = new AnimatedDialog(_serviceProvider.Construct<FormsContainerFragment<VideoPageViewModel>>(videoPageViewModel, false, _fragmentProvider.Value));
+                videoPageViewModel.VideoPageListener = new VideoPageListener(videoDialog.ClosePopup);
+                videoDialog.Show(SupportFragmentManager, "VideoPageFragment");
             });
         }
 

@@ -72,6 +72,7 @@ using Next.Droid.FindSimilar;
 using AlmeTix.Android.GiftCards;
 using AlmeTix.Android.Evouchers;
 using AlmeTix.Android.VideoInApp;
+using AlmeTix.Android.ColorPopup;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.FindSimilar;
 using AlmeTix.Shared.Providers.Interfaces;
@@ -634,7 +635,7 @@ namespace Next.Droid.Activities.Start
             {
                 FormsContainerFragment<ColorPopupViewModel> fragment = _serviceProvider.Construct<FormsContainerFragment<ColorPopupViewModel>>(colorPopupViewModel, false, _fragmentProvider.Value);
                 var dialog = new AnimatedDialog(fragment);
-                colorPopupViewModel.ColorPopupListener = new ColorSelectionAndroidListener(message, dialog.ClosePopup);
+                colorPopupViewModel.ColorPopupListener = new ColorSelectionAndroidListener(dialog.ClosePopup, message.ColorSelectedAction);
                 dialog.Show(SupportFragmentManager, ColorSelectionAndroidListener.ColorSelectionPopup);
             });
         }

@@ -18,13 +18,10 @@ using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Activities.Start;
 using Next.Droid.Adapters.Common;
 using Next.Droid.Helpers;
-using Next.Droid.Navigation;
 using Next.Droid.Fragments.Monetate;
 using Next.Droid.ShoppingBag;
 using TelmeZo.ViewModels;
-using AlmeTix.Android.Bindings;
 using AlmeTix.Android.Controls;
-using AlmeTix.Android.Navigation;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Android.ShoppingBag;
@@ -35,7 +32,6 @@ using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Helpers;
 using AlmeTix.Shared.IntelligentRecommendations;
 using AlmeTix.Shared.Models;
-using AlmeTix.Shared.Models.Extensions;
 using AlmeTix.Shared.Models.Monetate;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
@@ -787,7 +783,7 @@ namespace Next.Droid.Fragments.Common
             }
             catch (Exception e)
             {
-                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, message: nameof(ViewHolderAction_RemoveFromBag));
+                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, methodName: nameof(ViewHolderAction_RemoveFromBag));
             }
         }
 
@@ -830,7 +826,7 @@ namespace Next.Droid.Fragments.Common
             }
             catch (Exception e)
             {
-                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, message: nameof(ViewHolderAction_SaveForLaterClicked));
+                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, methodName: nameof(ViewHolderAction_SaveForLaterClicked));
             }
         }
 
@@ -858,7 +854,7 @@ namespace Next.Droid.Fragments.Common
                     }
                 };
 
-                await ViewModel.AddItemsToBagAsync(bagItems, sourceContext: SourceContextType.SaveForLater);
+                await ViewModel.AddItemsToBagAsync(bagItems, source: SourceContextType.SaveForLater);
 
                 Activity.RunOnUiThread(() =>
                 {
@@ -879,7 +875,7 @@ namespace Next.Droid.Fragments.Common
             }
             catch (Exception e)
             {
-                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, message: nameof(ViewHolderAction_MoveToBagClicked));
+                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, methodName: nameof(ViewHolderAction_MoveToBagClicked));
             }
         }
 
@@ -915,7 +911,7 @@ namespace Next.Droid.Fragments.Common
             }
             catch (Exception e)
             {
-                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, message: nameof(ViewHolderAction_RemoveSaveForLaterClicked));
+                _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, methodName: nameof(ViewHolderAction_RemoveSaveForLaterClicked));
             }
         }
 
