@@ -13,6 +13,10 @@ namespace AlmeTix.Shared.Models
         public string Brand { get; set; }
         public string SearchDescription { get; set; }
         public string ImageUrl { get; set; }
+        /// <summary>
+        /// The colour's product page path on the web site (shared with the item number after "#").
+        /// </summary>
+        public string ApiUrl { get; set; }
         public string SwatchImageUrl { get; set; }
         public string[] AltImageImageURLs { get; set; }
         public string WasPrice { get; set; }

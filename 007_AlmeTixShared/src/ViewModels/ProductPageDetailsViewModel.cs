@@ -1,4 +1,14 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Input;
+using CommunityToolkit.Mvvm.Input;
+using AlmeTix.Shared.Messages;
+using AlmeTix.Shared.Models.PersonalisedItems;
+using AlmeTix.Shared.Providers.Interfaces;
+using AlmeTix.Shared.Services.Order;
+using AlmeTix.Shared.ViewModels.ShoppingListViewModels;
+using TinyMessenger;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using AlmeTix.Shared.Extensions;
@@ -22,6 +32,7 @@ namespace AlmeTix.Shared.ViewModels
         private CustomColor _activeCustomColor;
         private SubStyle _activeSubStyle;
         private NotifyMeUI _notifyMeUIStatus;
+        private ReviewResponse _reviewResponse;
 
         /// <summary>
         /// Sizes of the colour shown; a field, so the page can fill it straight from ItemSizes
@@ -32,7 +43,10 @@ namespace AlmeTix.Shared.ViewModels
         public ProductPageDetailsViewModel(IFeatureService featureService)
         {
             _featureService = featureService;
+            ShowReviewsCommand = new RelayCommand(() => Messenger.Publish(new ReviewMessage(ReviewResponse, ItemNumber, ProductName)));
         }
+
+        private static ITinyMessengerHub Messenger => Ioc.Default.GetRequiredService<ITinyMessengerHub>();
 
         public string ItemNumber { get; set; }
 
@@ -81,6 +95,158 @@ namespace AlmeTix.Shared.ViewModels
         {
             get => _notifyMeUIStatus;
             set => SetProperty(ref _notifyMeUIStatus, value);
+        }
+
+        public string LeadProductWithDash { get; set; }
+
+        public string PageReference { get; set; }
+
+        public string SearchTarget { get; set; }
+
+        public string ItemCategory { get; set; }
+
+        public string FirstFitColor { get; set; }
+
+        public string CountdownEndTime { get; set; }
+
+        public string BannerUri { get; set; }
+
+        public List<SetItem> SetItems { get; set; }
+
+        public PersonalisedItem PersonalisedItem { get; set; }
+
+        public bool IsBrandedMarkdownItem { get; set; }
+
+        /// <summary>
+        /// True when the product's sizes are not on sale yet: the page offers notify-me instead of add to bag.
+        /// </summary>
+        public bool IsComingSoon { get; set; }
+
+        /// <summary>
+        /// Called once the sizes of the colours are loaded.
+        /// </summary>
+        public Action UpdateSizes { get; set; }
+
+        /// <summary>
+        /// Sizes asked to be notified of, keyed size name + option number + colour.
+        /// </summary>
+        public HashSet<string> NotifiedOptionNumbers { get; } = new HashSet<string>();
+
+        public ReviewResponse ReviewResponse
+        {
+            get => _reviewResponse;
+            set => SetProperty(ref _reviewResponse, value);
+        }
+
+        public ICommand ShowReviewsCommand { get; }
+
+        public string ProductName => LeadStyle?.Name ?? ClearanceItemInfoItem?.Name;
+
+        public string FitLabelText => "Fit";
+
+        public string PriceText => ActiveOption?.FormattedPrice ?? ActiveCustomColor?.FormattedCost;
+
+        public string WasPrice => ActiveCustomColor?.WasPrice;
+
+        public bool IsDiscountedOnInternational => ActiveCustomColor?.IsDiscounted == true;
+
+        public bool ShouldShowColourSection => ActiveSubStyle?.Colours?.Count > 1;
+
+        private bool? _showNonLiveSection, _showAddToBag;
+
+        /// <summary>
+        /// A non-live personalised item being edited shows its edit section instead of add to bag, until the page sets otherwise.
+        /// </summary>
+        public bool ShouldShowNonLivePersonalisationSection
+        {
+            get => _showNonLiveSection ?? (PersonalisedItem != null && CustomisedItemEditType == CustomisedItemEditType.NonLive);
+            set => _showNonLiveSection = value;
+        }
+
+        public bool ShouldShowAddToBagButton
+        {
+            get => _showAddToBag ?? !ShouldShowNonLivePersonalisationSection;
+            set => _showAddToBag = value;
+        }
+
+        public string AddToBagButtonText => Ioc.Default.GetRequiredService<ITranslationProvider>().Translate(IsComingSoon ? "NOTIFY ME" : "ADD TO BAG").ToUpper();
+
+        public bool ShouldShowSizeDropDown() => ActiveOptions?.Count > 0;
+
+        public string GetThumbnailImageUrl() => ActiveCustomColor?.ImageUrl ?? SpreadImageUrl;
+
+        /// <summary>
+        /// Sizes of the colour shown, from those loaded for each colour.
+        /// </summary>
+        public void RefreshActiveOptions()
+        {
+            if (ItemSizes.TryGetValue(ActiveCustomColor?.RawItemNumber ?? ItemNumber ?? string.Empty, out var options))
+            {
+                ActiveOptions = options;
+            }
+        }
+
+        /// <summary>
+        /// Loads the sizes of each colour of the fit shown (or of the item alone), then calls UpdateSizes.
+        /// </summary>
+        public async Task LoadSizeData()
+        {
+            var catalogue = Ioc.Default.GetRequiredService<ITPCatalogueProvider>();
+            var itemNumbers = ActiveSubStyle?.Colours?.Select(c => c.RawItemNumber).Where(n => !string.IsNullOrEmpty(n)).ToList();
+            if (!(itemNumbers?.Count > 0))
+            {
+                itemNumbers = new List<string> { ClearanceItemInfoItem?.ItemNumber ?? ItemNumber };
+            }
+
+            foreach (var itemNumber in itemNumbers.Where(n => n != null && !ItemSizes.ContainsKey(n)))
+            {
+                var info = (await catalogue.GetItemOptionsFromItemCodeAsync(itemNumber))?.ItemOptionInfo;
+                ItemSizes[itemNumber] = info?.Options ?? new List<ItemInfoOption>();
+                IsComingSoon |= info?.IsComingSoon == true && itemNumber == (ActiveCustomColor?.RawItemNumber ?? ItemNumber);
+            }
+
+            RefreshActiveOptions();
+            UpdateSizes?.Invoke();
+        }
+
+        public async Task GetReview()
+        {
+            ReviewResponse = await Ioc.Default.GetRequiredService<ITPCatalogueProvider>().GetReview(ActiveCustomColor?.RawItemNumber ?? ItemNumber, null);
+        }
+
+        public void ShowProductDescription() => Messenger.Publish(new ProductDescriptionMessage(LeadStyle, ActiveSubStyle, ActiveCustomColor));
+
+        public void AddToBag(bool isSideAddToBagClicked)
+        {
+            if (ActiveOption == null)
+            {
+                return;
+            }
+
+            Messenger.Publish(new AddToBagMessage(new BagItem { ItemNumber = ActiveCustomColor?.ItemNumber ?? ItemNumber, OptionNumber = ActiveOption.OptionNumber, Quantity = 1 }, false, SourceContextType.Pdp));
+        }
+
+        /// <summary>
+        /// A non-live personalised item in the bag is no longer being edited.
+        /// </summary>
+        public void AddedNonLivePersonalisedItemToBag()
+        {
+            CustomisedItemEditType = CustomisedItemEditType.None;
+        }
+
+        public void RequestNotifyMe(string email)
+        {
+            NotifiedOptionNumbers.Add(ActiveOption?.Name + ActiveOption?.OptionNumber + ActiveCustomColor?.Colour);
+            Ioc.Default.GetRequiredService<FavouritesDataContext>().SendNotifyMeNotification(email, ActiveCustomColor?.ItemNumber ?? ItemNumber, ActiveOption?.OptionNumber);
+        }
+
+        public void SendFacebookAddToCartEventIfInitialized()
+        {
+            var facebookService = Ioc.Default.GetService<IFacebookService>();
+            if (facebookService?.IsInitialized == true)
+            {
+                facebookService.SendEvent("fb_mobile_add_to_cart", GetFacebookPdpEventData());
+            }
         }
 
         /// <summary>

@@ -510,16 +510,16 @@ namespace Next.Droid.Fragments.ProductPage
 
         public void ApplyStyles()
         {
-            _buttonStyleApplicator.ApplyStyle(_addToBagButton, ButtonStyleNames.PrimaryPushButton);
-            _labelStyleApplicator.ApplyStyle(fitHeaderTextView, LabelStyleNames.ProductOptionsLabel);
-            _labelStyleApplicator.ApplyStyle(fitSelectButton, LabelStyleNames.ProductOptionsLabel);
-            _labelStyleApplicator.ApplyStyle(colourHeaderTextView, LabelStyleNames.ProductOptionsLabel);
-            _labelStyleApplicator.ApplyStyle(sizeHeaderTextView, LabelStyleNames.ProductOptionsLabel);
-            _labelStyleApplicator.ApplyStyle(_selectSizeButton, LabelStyleNames.ProductOptionsLabel);
-            _labelStyleApplicator.ApplyStyle(SizingGuideTxt, LabelStyleNames.ProductSizingGuideLabel);
-            _buttonStyleApplicator.ApplyStyle(_shareButton, ButtonStyleNames.ProductShareButton);
-            _buttonStyleApplicator.ApplyStyle(_reviewsButton, ButtonStyleNames.ProductReviewsButton);
-            _buttonStyleApplicator.ApplyStyle(_descriptionAndSizingInfoButton, ButtonStyleNames.ProductDetailsButton);
+            _buttonStyleApplicator.ApplyStyle(_addToBagButton, ControlStyleIds.PrimaryPushButton);
+            _labelStyleApplicator.ApplyStyle(fitHeaderTextView, ControlStyleIds.ProductOptionsLabel);
+            _labelStyleApplicator.ApplyStyle(fitSelectButton, ControlStyleIds.ProductOptionsLabel);
+            _labelStyleApplicator.ApplyStyle(colourHeaderTextView, ControlStyleIds.ProductOptionsLabel);
+            _labelStyleApplicator.ApplyStyle(sizeHeaderTextView, ControlStyleIds.ProductOptionsLabel);
+            _labelStyleApplicator.ApplyStyle(_selectSizeButton, ControlStyleIds.ProductOptionsLabel);
+            _labelStyleApplicator.ApplyStyle(SizingGuideTxt, ControlStyleIds.ProductSizingGuideLabel);
+            _buttonStyleApplicator.ApplyStyle(_shareButton, ControlStyleIds.ProductShareButton);
+            _buttonStyleApplicator.ApplyStyle(_reviewsButton, ControlStyleIds.ProductReviewsButton);
+            _buttonStyleApplicator.ApplyStyle(_descriptionAndSizingInfoButton, ControlStyleIds.ProductDetailsButton);
 
             SizesAvailableTextView.SetTypeface(_typefaceProvider.RegularTypeface(), TypefaceStyle.Normal);
             stockMessageLabel.SetTypeface(_typefaceProvider.RegularTypeface(), TypefaceStyle.Normal);
@@ -873,7 +873,7 @@ namespace Next.Droid.Fragments.ProductPage
             TelmeZo.Infrastructure.MessageHub.Current.PublishAsync(new AlmeTix.Shared.Messages.LaunchSizeSelectorMessage(ConfirmSelectedSize, options =>
             {
                 AddToBag(options.IsSideAddToBagClicked);
-            }, false, ViewModel.LeadStyle?.IsHomeware == true && ViewModel.ClearanceItemInfoItem != null, ViewModel.ProductName, ViewModel.ItemCategory, ViewModel));
+            }, false, ViewModel.HasSizeGuide, ViewModel.ProductName, ViewModel.ItemCategory, ViewModel));
         }
 
         private void ConfirmSelectedSize(ItemInfoOption selectedSizeOption)
@@ -983,7 +983,7 @@ namespace Next.Droid.Fragments.ProductPage
                 // because those belong to the previous sub-style.
                 if (selectedFit != fitsArray?.ElementAtOrDefault(selectedFitIndex))
                 {
-                    ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.DoNotShow;
+                    ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.Default;
                     AddToBagSelected = false;
                     ViewModel.ActiveOption = null;
                     thanksGroup.Visibility = ViewStates.Gone;
@@ -1007,7 +1007,7 @@ namespace Next.Droid.Fragments.ProductPage
                 // For the default sub-style, the colour matching the lead product is preferred.
                 // Otherwise the first colour is used. First() throws on a sub-style with no
                 // colours.
-                if (ViewModel.ActiveSubStyle?.IsDefault ?? false)
+                if (ViewModel.ActiveSubStyle != null && ViewModel.ActiveSubStyle == ViewModel.LeadStyle?.SubStyle?.FirstOrDefault())
                 {
                     ViewModel.ActiveCustomColor = ViewModel.ActiveSubStyle.Colours.FirstOrDefault(cc => cc.ItemNumber.Equals(ViewModel.LeadProductWithDash, StringComparison.OrdinalIgnoreCase)) ?? ViewModel.ActiveSubStyle.Colours.First();
                 }
@@ -1039,7 +1039,7 @@ namespace Next.Droid.Fragments.ProductPage
                     colourChipsContainer.RemoveAllViewsInLayout();
                 }
 
-                ViewModel?.ActiveSubStyle?.Colours?.ForEach(item =>
+                ViewModel?.ActiveSubStyle?.Colours?.ToList().ForEach(item =>
                 {
                     colourChipsContainer.AddView(new ColourChip(Context, item,
                                                                 new FrameLayout.LayoutParams(pixelDipConverter.GetPixelFromDips(28), pixelDipConverter.GetPixelFromDips(28), GravityFlags.Center),
@@ -1076,7 +1076,7 @@ namespace Next.Droid.Fragments.ProductPage
                     // the chosen size and notify-me state.
                     if (ViewModel.ActiveCustomColor?.RawItemNumber?.Equals(itemNumber, StringComparison.OrdinalIgnoreCase) == false)
                     {
-                        ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.DoNotShow;
+                        ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.Default;
                         AddToBagSelected = false;
                         ViewModel.ActiveOption = null;
                         thanksGroup.Visibility = ViewStates.Gone;
@@ -1232,11 +1232,11 @@ namespace Next.Droid.Fragments.ProductPage
                         // An empty email only updates the UI. RequestNotifyMe is called only with
                         // a non-empty address.
                         SubmitNotifyMe(string.Empty);
-                        ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.ConfirmSize;
+                        ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.Submitted;
                     }
                     else
                     {
-                        ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.DoNotShow;
+                        ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.Default;
                         ResetNotifyView();
                     }
                 }
@@ -1305,7 +1305,7 @@ namespace Next.Droid.Fragments.ProductPage
         {
             if (itemNumber != null)
             {
-                var response = await _monetateService.GetDecisionResponse(MonetatePageType.Pdp, itemNumber.AddDashesInItemCode());
+                var response = await _monetateService.GetDecisionResponse(MonetatePageType.productPage, itemNumber.AddDashesInItemCode());
                 _monetateService.FilterCountdownTimerContent(response);
             }
         }
@@ -1376,7 +1376,7 @@ namespace Next.Droid.Fragments.ProductPage
 
         private void ShowSizingGuide()
         {
-            if (ViewModel?.ShouldShowSizingGuideElement() == Enumerations.SizingGuideVisibility.NoGuide)
+            if (ViewModel?.ShouldShowSizingGuideElement() == Enumerations.SizingGuideVisibility.ShowNone)
             {
                 SizingGuideBtn.Visibility = ViewStates.Gone;
                 SizingGuideTxt.Visibility = ViewStates.Gone;
@@ -1490,7 +1490,7 @@ namespace Next.Droid.Fragments.ProductPage
 
             var itemName = ViewModel.ClearanceItemInfoItem.Name ?? string.Empty;
             _productSummaryViewModel.TitleLabel = itemName;
-            _productSummaryViewModel.ItemNumberLabel = ViewModel.ClearanceItemInfoItem.ItemNumberWithDash() ?? string.Empty;
+            _productSummaryViewModel.ItemNumberLabel = ViewModel.ClearanceItemInfoItem.ItemNumber?.AddDashesInItemCode() ?? string.Empty;
 
             //Update the toolbar title
             parentPhoneAc?.AddToolbarTitleText(itemName);
@@ -1588,7 +1588,7 @@ namespace Next.Droid.Fragments.ProductPage
         private void SizingGuideBtn_Click()
         {
             SizingGuideBtn.Enabled = false;
-            TelmeZo.Infrastructure.MessageHub.Current.PublishAsync(new SizingGuideSelectedMessage(ViewModel.ItemNumber, ViewModel.ShouldShowSizingGuideElement(), shouldShowSizeSelectorSizingGuide: false, _sizeSelectorViewModel) { TargetDept = ViewModel.Department });
+            TelmeZo.Infrastructure.MessageHub.Current.PublishAsync(new SizingGuideSelectedMessage(ViewModel.ItemNumber, ViewModel.ShouldShowSizingGuideElement(), false, _sizeSelectorViewModel) { TargetDept = ViewModel.Department });
             HideKeyboard();
         }
 
@@ -1617,7 +1617,7 @@ namespace Next.Droid.Fragments.ProductPage
         private void PriceHistoryTextView_Click()
         {
             // Clearance history is used first, then the colour's history, then the sub-style's.
-            var priceHistoryList = ViewModel?.ClearanceItemInfoItem?.History?.PriceHistory ?? ViewModel?.ActiveCustomColor?.PriceHistory ?? ViewModel.ActiveSubStyle?.PriceHistory;
+            var priceHistoryList = (ViewModel?.ClearanceItemInfoItem?.History?.PriceHistory ?? ViewModel?.ActiveCustomColor?.PriceHistory ?? ViewModel.ActiveSubStyle?.PriceHistory)?.ToList();
 
             if (priceHistoryList != null)
             {
@@ -1630,7 +1630,7 @@ namespace Next.Droid.Fragments.ProductPage
 
                     if (_featureService.IsFeatureActive("AndroidTabBar"))
                     {
-                        ((StartTabbedActivity)Activity).Navigate(priceHistoryFragment, backAllowed: true, showNavBar: false, tag: nameof(SaleClearancePriceHistoryFragment), addToBackStack: false);
+                        ((StartTabbedActivity)Activity).Navigate(priceHistoryFragment, addToBackStack: true, tag: nameof(SaleClearancePriceHistoryFragment), fullScreen: true);
                     }
                     else
                     {
@@ -1652,27 +1652,27 @@ namespace Next.Droid.Fragments.ProductPage
         {
             // SelectSize also shows the "please select a size" prompt after the notify-me view is
             // reset.
-            if (ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.DoNotShow || ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.SelectSize)
+            if (ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.Default || ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.WithSelectSizeError)
             {
                 ResetNotifyView();
-                if (ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.SelectSize)
+                if (ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.WithSelectSizeError)
                 {
                     ShowSizeNotSelectedLabel();
                 }
             }
             else
             {
-                if (ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.EmailAddressRequested)
+                if (ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.ShownEmail)
                 {
                     ToggleNotifyMeView(true);
                     stockArrivingSoon.Text = "Stock arriving soon. Tap Notify Me to be emailed when the item is ready to order".Translate();
                     _addToBagButton.Text = "SUBMIT EMAIL ADDRESS".Translate().ToUpper();
                 }
-                else if (ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.ConfirmSize)
+                else if (ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.Submitted)
                 {
                     SubmitNotifyMe(string.Empty);
                 }
-                else if (ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.InvalidEmailAddress)
+                else if (ViewModel.NotifyMeUIStatus == Enumerations.NotifyMeUI.WithInvalidEmailError)
                 {
                     ToggleNotifyMeView(true);
                     _addToBagButton.Text = "SUBMIT EMAIL ADDRESS".Translate().ToUpper();
@@ -1720,11 +1720,11 @@ namespace Next.Droid.Fragments.ProductPage
                 if (!string.IsNullOrEmpty(loggedInUserEmailAddress))
                 {
                     SubmitNotifyMe(loggedInUserEmailAddress);
-                    ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.ConfirmSize;
+                    ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.Submitted;
                 }
                 else
                 {
-                    ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.EmailAddressRequested;
+                    ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.ShownEmail;
                     ToggleNotifyMeView(true);
                     _addToBagButton.Text = "SUBMIT EMAIL ADDRESS".Translate().ToUpper();
                 }
@@ -1740,7 +1740,7 @@ namespace Next.Droid.Fragments.ProductPage
 
                     if (ViewModel is not null)
                     {
-                        ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.ConfirmSize;
+                        ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.Submitted;
                     }
                 }
                 else
@@ -1751,7 +1751,7 @@ namespace Next.Droid.Fragments.ProductPage
 
                     if (ViewModel is not null)
                     {
-                        ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.InvalidEmailAddress;
+                        ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.WithInvalidEmailError;
                     }
                 }
             }
@@ -1775,7 +1775,7 @@ namespace Next.Droid.Fragments.ProductPage
 
                 if (_addToBagButton.Text == "NOTIFY ME".Translate().ToUpper())
                 {
-                    ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.SelectSize;
+                    ViewModel.NotifyMeUIStatus = Enumerations.NotifyMeUI.WithSelectSizeError;
                 }
 
                 //Hidekeyboard
@@ -2045,7 +2045,7 @@ namespace Next.Droid.Fragments.ProductPage
                         Chain = ViewModel.LeadStyle.Chain,
                         IsPersonalised = ViewModel.LeadStyle.Personalisation,
                         PersonalisedGiftTheme = ViewModel.LeadStyle.PersonalisedGiftTheme,
-                        DDFulfiller = ViewModel.ActiveCustomColor?.DDFulfiller,
+                        DDFulfiller = ViewModel.PersonalisedItem?.DDFulfiller,
                         ItemPrice = ViewModel.ActiveOption.Price,
                         ItemDescription = ViewModel.LeadStyle.Name,
                         FulfilmentType = ViewModel.LeadStyle.FulfilmentType,
