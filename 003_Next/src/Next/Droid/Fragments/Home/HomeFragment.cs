@@ -23,26 +23,16 @@ using Google.Android.Material.Snackbar;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Next.Droid.Activities.Start;
-using Next.Droid.Collections;
 using Next.Droid.Fragments.Monetate;
 using Next.Droid.Helpers;
 using Next.Droid.KeepMeInTheLoop;
 using Next.Droid.Platform.Controls;
-using Next.Droid.Platform.Gestures;
 using Next.Droid.WebViewClients;
 using TelmeZo;
 using TelmeZo.Infrastructure;
-using TelmeZo.ItemViewModels;
 using TelmeZo.Models;
-using TelmeZo.Models.Default;
-using TelmeZo.Models.Interfaces;
 using TelmeZo.Services;
-using TelmeZo.Services.AppActions;
-using TelmeZo.Services.HapticFeedback;
-using TelmeZo.Services.Hyperlinks;
-using TelmeZo.Utils;
 using TelmeZo.ViewModels;
-using TelmeZo.ViewModels.Base;
 using TelmeZo.ViewModels.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -52,7 +42,6 @@ using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using TinyMessenger;
 using AlmeTix.Android.AndroidInterfaceImplementations;
-using AlmeTix.Android.AndroidInterfaceImplementations.Implementations.Droid;
 using AlmeTix.Android.AndroidInterfaceImplementations.Interfaces;
 using AlmeTix.Android.Controls;
 using AlmeTix.Android.Extensions;
@@ -81,11 +70,8 @@ using AlmeTix.Shared.SaleEvent.Banners;
 using IBannerService = AlmeTix.Shared.SaleEvent.Banners.IBannerService;
 using AlmeTix.Shared.Services;
 using AlmeTix.Shared.Services.CmsUrl;
-using AlmeTix.Shared.Services.HapticFeedback;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Services.NavigationUrlParser;
-using AlmeTix.Shared.Services.TelephoneActionService;
-using AlmeTix.Shared.Utils;
 using AlmeTix.Shared.ViewModels.Interfaces;
 
 namespace Next.Droid.Fragments.Home
@@ -889,7 +875,7 @@ namespace Next.Droid.Fragments.Home
 
                     switch (urlTypeFromTappedUrl)
                     {
-                        case NavigationUrlType.CategorySquarebrackets:
+                        case NavigationUrlType.ProductListPageCategory:
                             {
                                 var newUrl = _cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.Category);
                                 parameter.Add("contentType", "category_search");
@@ -897,12 +883,7 @@ namespace Next.Droid.Fragments.Home
                                 MessageHub.Current.PublishAsync(new CategorySelectedMessage(newUrl, SearchType.Category));
                             }
                             break;
-                        case NavigationUrlType.CategoryListProduct:
-                            {
-                                MessageHub.Current.PublishAsync(new CategorySelectedMessage(url, (string)null, (Department)null, SearchType.NavListProductCategory));
-                            }
-                            break;
-                        case NavigationUrlType.StorefrontSquarebrackets:
+                        case NavigationUrlType.CMSStorefront:
                             {
                                 // Storefront links are ignored entirely unless the CMSStorefronts
                                 // feature is on. In that case no navigation happens and no
@@ -933,38 +914,26 @@ namespace Next.Droid.Fragments.Home
                             break;
                         case NavigationUrlType.MyAccount:
                             {
-                                MessageHub.Current.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Home));
+                                MessageHub.Current.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Open));
                             }
                             break;
                         // Keyword links are opened as external web URLs, the same way as
                         // ExternalWeb.
-                        case NavigationUrlType.Keywords:
+                        case NavigationUrlType.ProductListPageKeyword:
                             {
                                 HandleExternalWeb(url);
                             }
                             break;
-                        case NavigationUrlType.StyleCode:
+                        case NavigationUrlType.ProductDetailsPage:
                             // The style code is taken as the last six characters of the URL, so
-                            // this assumes the parser only classifies a URL as StyleCode when it
+                            // this assumes the parser only classifies a URL as a product page when it
                             // is at least six characters long. A shorter URL makes Substring
                             // throw.
                             var styleCode = url.Substring(url.Length - 6);
-                            MessageHub.Current.PublishAsync(new ProductSelectedMessage(variantId: null, name: styleCode, set: null, clearanceItem: null, favourite: null, categoryApiUrl: null, content: null, categoryCode: null, source: SourceContextType.CMS, searchType: SearchType.StyleCode));
-                            break;
-                        case NavigationUrlType.BrandSquarebrackets:
-                            var brandUrl = _cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.Brand);
-                            MessageHub.Current.PublishAsync(new PerformKeywordSearchMessage(brandUrl, searchType: SearchType.Brand));
+                            MessageHub.Current.PublishAsync(new ProductSelectedMessage(styleCode, source: SourceContextType.CMS, searchType: SearchType.PDP));
                             break;
                         case NavigationUrlType.Telephone:
                             HandleTelephone(url);
-                            break;
-                        case NavigationUrlType.BrandStoreSquarebrackets:
-                        case NavigationUrlType.BrandStoreExists:
-                            MessageHub.Current.PublishAsync(new CategorySelectedMessage(_cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.BrandStore), (Department)null, SearchType.BrandStore));
-                            break;
-                        case NavigationUrlType.WhatNewSquarebrackets:
-                        case NavigationUrlType.WhatNewExists:
-                            MessageHub.Current.PublishAsync(new CategorySelectedMessage(_cmsUrlProvider.GetCMSCategoryUrl(url, SearchType.WhatNew), (Department)null, SearchType.WhatNew));
                             break;
                         case NavigationUrlType.Help:
                             ViewModel.NavigateToFaq();
@@ -1100,7 +1069,7 @@ namespace Next.Droid.Fragments.Home
 
                     socialMediaImageView.Click += (sender, e) =>
                     {
-                        StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(item.Url.AbsoluteUri)));
+                        StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(item.Url)));
                         Ioc.Default.GetRequiredService<IAnalyticsService>().SendEventToFirebase("social", "social_links", item.Platform.ToString());
                     };
                 }
