@@ -77,6 +77,12 @@ namespace Next.Droid.Fragments.ProductPage
             details.LeadStyle = ViewModel.LeadProductStyle;
             details.SpreadImageUrl = ViewModel.SpreadImageUrl;
             details.ClearanceItemInfoItem = ViewModel.ClearanceItemInfoItem;
+            details.LeadProductWithDash = ViewModel.LeadProductWithDash;
+            details.PageReference = ViewModel.PageReference;
+            details.SearchTarget = ViewModel.SearchTarget;
+            details.SetItems = ViewModel.SetItems;
+            details.IsBrandedMarkdownItem = ViewModel.IsBrandedMarkdownItem;
+            details.CustomisedItemEditType = ViewModel.CustomisedItemEditType;
             ProductPageDetailsFragments.Add(fragment);
 
             ChildFragmentManager.BeginTransaction().Add(ProductPageDetails.Id, fragment).Commit();
