@@ -39,7 +39,7 @@ namespace Next.Droid
     {
         private string _webPageType;
         private readonly IFirebaseStrings _firebaseStrings = Ioc.Default.GetRequiredService<IFirebaseStrings>();
-        private FirebaseAnalytics _firebaseAnalytics = FirebaseAnalytics.GetInstance(Platform.AppContext);
+        private FirebaseAnalytics _firebaseAnalytics = FirebaseAnalytics.GetInstance(Xamarin.Essentials.Platform.AppContext);
         private readonly IClientSession _clientSession;
         private List<string> customDimensionCode;
         private const string CurrencyCode = "GBP";
@@ -301,9 +301,9 @@ namespace Next.Droid
                     {
                         if (string.Equals(eventCategory, "select_item", StringComparison.OrdinalIgnoreCase) || string.Equals(eventCategory, "view_item_list", StringComparison.OrdinalIgnoreCase))
                         {
-                            if (item.SearchPosition >= 0)
+                            if (colourway.SearchPosition >= 0)
                             {
-                                itemArray[index] = BundleItem(item, colourway, item.SearchPosition, itemListName);
+                                itemArray[index] = BundleItem(item, colourway, colourway.SearchPosition, itemListName);
                                 index++;
                                 continue;
                             }
@@ -574,8 +574,8 @@ namespace Next.Droid
             var bundle = new Bundle();
             bundle.PutString(_firebaseStrings.ItemName, ReduceLongValueIfNeeded((item.ItemDescription ?? string.Empty).ToString()));
             bundle.PutString(_firebaseStrings.ItemId, ReduceLongValueIfNeeded((item?.ItemNumber?.Replace("-", "") ?? string.Empty).ToString()));
-            bundle.PutDouble(_firebaseStrings.Value, item.GetRawPrice());
-            bundle.PutDouble(_firebaseStrings.Price, item.GetRawPrice());
+            bundle.PutDouble(_firebaseStrings.Value, item.GetAnalyticsPrice());
+            bundle.PutDouble(_firebaseStrings.Price, item.GetAnalyticsPrice());
             bundle.PutDouble(_firebaseStrings.Quantity, 1);
             bundle.PutInt(_firebaseStrings.Index, index);
             bundle.PutString(_firebaseStrings.ItemBrand, item.Brand ?? string.Empty);
@@ -665,11 +665,11 @@ namespace Next.Droid
                 // values supplied by the caller take precedence.
                 if (!bundle.ContainsKey("logged_in_status"))
                 {
-                    bundle.PutString("logged_in_status", ReduceLongValueIfNeeded(Shared.Models.ClientSession.Current.IsLoggedIn ? "true" : "false"));
+                    bundle.PutString("logged_in_status", ReduceLongValueIfNeeded(TelmeZo.Models.ClientSession.Current.IsLoggedIn ? "true" : "false"));
                 }
                 if (!bundle.ContainsKey("rpid"))
                 {
-                    bundle.PutString("rpid", ReduceLongValueIfNeeded(Shared.Models.ClientSession.Current?.AppCookies?.RPId));
+                    bundle.PutString("rpid", ReduceLongValueIfNeeded(TelmeZo.Models.ClientSession.Current?.AppCookies?.RPId));
                 }
                 // Both site_country and selected_country are driven by the site_country check, so
                 // if a caller sets site_country, selected_country is never added.
@@ -1431,7 +1431,7 @@ namespace Next.Droid
                 try
                 {
                     var dictionaryAttributes =
-                        JsonConvert.DeserializeObject<Dictionary<object, object>>(json).Convert();
+                        JsonConvert.DeserializeObject<Dictionary<object, object>>(json);
                     dictionary = dictionaryAttributes.Count > 0 ? dictionaryAttributes : null;
                 }
                 catch (Exception)
@@ -1587,7 +1587,7 @@ namespace Next.Droid
         {
             // Screen views are dropped until the tab bar has finished initialising, so screens
             // shown during start-up are not logged.
-            if (Platform.CurrentActivity is StartTabbedActivity startTabbedActivity &&
+            if (Xamarin.Essentials.Platform.CurrentActivity is StartTabbedActivity startTabbedActivity &&
                 !startTabbedActivity.TabBarInitComplete)
                 return;
 
@@ -1673,9 +1673,9 @@ namespace Next.Droid
                 Bundle bundle;
                 if (string.Equals(eventCategory, "select_item", StringComparison.OrdinalIgnoreCase) || string.Equals(eventCategory, "view_item_list", StringComparison.OrdinalIgnoreCase))
                 {
-                    if (searchItem.SearchPosition > 0)
+                    if (colourway?.SearchPosition > 0)
                     {
-                        bundle = BundleItem(searchItem, colourway, searchItem.SearchPosition, itemListName);
+                        bundle = BundleItem(searchItem, colourway, colourway.SearchPosition, itemListName);
                     }
                     else
                     {

@@ -1,3 +1,4 @@
+using Microsoft.Extensions.DependencyInjection;
 using Android.Views;
 using TelmeZo.ViewModels;
 using System;
@@ -194,7 +195,7 @@ namespace Next.Droid.Fragments.Common
             {
                 if (navigationCollectionLink.IsNewIn)
                 {
-                    MessageHub.Current.PublishAsync(new CategorySelectedMessage($"{ClientSession.Current.catalogueService.BaseAddress}{ViewModel.Department.NavHeaderInfo.NewInLink}", ViewModel.Department.NavHeaderInfo.NewInLink, ViewModel.Department, SearchType.Catalogue));
+                    MessageHub.Current.PublishAsync(new CategorySelectedMessage($"{ClientSession.Current.catalogueService.BaseAddress}{ViewModel.Department.NavHeaderInfo.NewInLink}", ViewModel.Department.NavHeaderInfo.NewInLink, ViewModel.Department, SearchType.Category));
 
                     var navigationResult = new Dictionary<object, object>()
                     {
@@ -272,7 +273,7 @@ namespace Next.Droid.Fragments.Common
                 {
                     var urlPath = secondaryNavigationCategoryLinkGroup.Links.ElementAtOrDefault(e.ChildPosition)?.Url;
                     // Flowers urls are hosted from another website but we want to keep them seamless for users so nothing "falls out" and serves a price
-                    if (_navigationUrlParserService.GetNavigationUrlType(urlPath) == NavigationUrlType.Flowers)
+                    if (_navigationUrlParserService.GetNavigationUrlType(urlPath) == NavigationUrlType.FlowersExternalLink)
                     {
                         // A Flowers link is first resolved over HTTP to a CMS category URL, and
                         // the category message is sent when the request completes. If the response
@@ -305,7 +306,7 @@ namespace Next.Droid.Fragments.Common
                     var childLink = secondaryNavigationCategoryLinkGroup.Links?.ElementAtOrDefault(positions.ElementAtOrDefault(1));
                     childItem = childLink?.Text ?? string.Empty;
 
-                    if (_navigationUrlParserService.GetNavigationUrlType(childLink?.Url) == NavigationUrlType.Flowers && childLink?.Url != null)
+                    if (_navigationUrlParserService.GetNavigationUrlType(childLink?.Url) == NavigationUrlType.FlowersExternalLink && childLink?.Url != null)
                     {
                         // Same Flowers resolution as the single-column path. The extra null check
                         // keeps a null URL from reaching the request.
@@ -449,7 +450,7 @@ namespace Next.Droid.Fragments.Common
         /// </summary>
         private void NavigateIfStorefrontLink(string url)
         {
-            if (_navigationUrlParserService.GetNavigationUrlType(url) == NavigationUrlType.StoreFront)
+            if (_navigationUrlParserService.GetNavigationUrlType(url) == NavigationUrlType.CMSStorefront)
             {
                 var selectedStorefrontMessage = new CMSStorefrontSelectedMessage { PageId = url };
                 _analytics.SendEventToFirebase("menu", "category storefront", url);
@@ -472,7 +473,7 @@ namespace Next.Droid.Fragments.Common
                 {
                     urlStorefront = urlStorefront.Split("?")[0];
                 }
-                return _cmsUrlProvider.GetCMSCategoryUrl(urlStorefront, SearchType.Catalogue);
+                return _cmsUrlProvider.GetCMSCategoryUrl(urlStorefront, SearchType.Category);
             }
             return string.Empty;
         }
