@@ -1,22 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
+using Microsoft.Extensions.DependencyInjection;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Models.PersonalisedItems;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Services.Order;
 using AlmeTix.Shared.ViewModels.ShoppingListViewModels;
-using TinyMessenger;
-using System.Threading.Tasks;
-using Microsoft.Extensions.DependencyInjection;
+using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Providers;
-using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.SizeSelector;
+using TinyMessenger;
 
 namespace AlmeTix.Shared.ViewModels
 {
