@@ -1,6 +1,5 @@
-using System.Collections.Generic;
+using AlmeTix.Shared.Constants;
 using AlmeTix.Shared.Providers.Interfaces;
-using static AlmeTix.Shared.Constants.AnalyticsConstants.VisualSearch;
 
 namespace AlmeTix.Shared.VisualSearch;
 
@@ -15,24 +14,29 @@ public enum VisualSearchIcon
     Photos
 }
 
-/// <summary>
-/// The visual search analytics events, named as AnalyticsConstants.VisualSearch names them.
-/// </summary>
 public static class VisualSearchAnalytics
 {
-    public static void TrackVisualSearchStart(IAnalyticsService analyticsService, VisualSearchIcon icon)
+    /// <summary>
+    /// Sent when a visual search is started, with the option it was started from.
+    /// </summary>
+    public static void TrackVisualSearchStart(this IAnalyticsService analyticsService, VisualSearchIcon icon)
     {
         var option = icon switch
         {
-            VisualSearchIcon.Camera => CameraButtonOption,
-            VisualSearchIcon.Photos => PhotoButtonOption,
-            _ => CameraIconOption
+            VisualSearchIcon.Camera => AnalyticsConstants.VisualSearch.CameraButtonOption,
+            VisualSearchIcon.Photos => AnalyticsConstants.VisualSearch.PhotoButtonOption,
+            _ => AnalyticsConstants.VisualSearch.CameraIconOption
         };
-        analyticsService.SendEventToFirebase(VisualSearchEvent, new Dictionary<object, object> { { "action", VisualSearchAction }, { Option, option } });
+        analyticsService.SendEventToFirebase(AnalyticsConstants.VisualSearch.VisualSearchEvent,
+            AnalyticsConstants.VisualSearch.VisualSearchAction, option);
     }
 
-    public static void TrackVisualSearchImageCancel(IAnalyticsService analyticsService)
+    /// <summary>
+    /// Sent when no image came back for a visual search: the picker or camera was cancelled or failed.
+    /// </summary>
+    public static void TrackVisualSearchImageCancel(this IAnalyticsService analyticsService)
     {
-        analyticsService.SendEventToFirebase(VisualSearchEvent, new Dictionary<object, object> { { "action", ImageCancelAction } });
+        analyticsService.SendEventToFirebase(AnalyticsConstants.VisualSearch.VisualSearchEvent,
+            AnalyticsConstants.VisualSearch.ImageAction, AnalyticsConstants.VisualSearch.ImageCancelAction);
     }
 }

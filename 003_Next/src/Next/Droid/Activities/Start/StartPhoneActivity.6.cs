@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
-using Android.Gms.Location.Places;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -14,17 +13,10 @@ using AndroidX.Fragment.App;
 using Android.Net;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.Extensions.DependencyInjection;
-using Next.ClientApiUpdates.Shared.Infrastructure;
-using Next.Droid.Controls;
-using Next.Droid.Controls.Browser;
 using Next.Droid.Fragments.Common;
 using Next.Droid.Fragments.CMSStorefront;
-using Next.Droid.Fragments.FeatureHighlights;
-using Next.Droid.Fragments.FindInStore;
-using Next.Droid.Fragments.HelpLink;
 using Next.Droid.Fragments.Help;
 using Next.Droid.Fragments.KeywordSearch;
-using Next.Droid.Fragments.LocationStore;
 using Next.Droid.Fragments.PersonalisedItem;
 using Next.Droid.Fragments.ProductPage;
 using Next.Droid.Fragments.SaleClearance;
@@ -32,89 +24,51 @@ using Next.Droid.Fragments.SearchResults;
 using Next.Droid.Fragments.SizingGuide;
 using Next.Droid.Fragments.SofaBedChairs;
 using Next.Droid.Fragments.StoreLocator;
-using Next.Droid.Fragments.Styles;
-using Next.Droid.Fragments.SubscriptionDetails;
-using Next.Droid.Helpers.PrisatixHelper;
-using Next.Droid.Messages.ApiCalls;
 using Next.Droid.Platform.Dialogs;
-using Next.Droid.StartupTasks;
-using Next.Models;
 using AlmeTix.Shared.Models.SizeGuide;
-using TelmeZo.Models.StoreLocator;
 using TelmeZo.Services.Interfaces;
 using TelmeZo.ViewModels;
 using System;
-using AlmeTix.Android.Activities.ValvaVex;
 using AlmeTix.Android.SizingGuide;
 using Xamarin.Forms.Platform.Android;
 using TelmeZo.Models;
 using TelmeZo.Messages;
+using AlmeTix.Shared.Messages.Personalisation;
 using TelmeZo.Extensions;
 using ZXing.Net.Mobile.Android;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared;
 using TelmeZo.Infrastructure;
-using Next.Droid.Utils;
 using AlmeTix.Shared.ViewModels;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using System.Threading.Tasks;
-using Next.Droid.Fragments.HomePage;
 using Next.Droid.Fragments.Web;
-using Next.Droid.Wallet;
-using StringExtensions = Xamarin.Forms.StringExtensions;
 using System.Collections.Generic;
-using Next.Droid.Fragments.ProductPage.Favourites;
 using System.Linq;
-using Next.Droid.Fragments.TallyCheck;
-using Next.Droid.Fragments.Survey;
-using Next.Droid.Fragments.SearchResults.Filters.Phone.Coldroom;
 using Xamarin.Essentials;
 using WebView = Android.Webkit.WebView;
 using AlmeTix.Android.Controls;
-using Next.Droid.Fragments.AddAdvertisementCard;
-using Android.GoogleMobileAds;
-using Android.GoogleMobileAds.Gms.Ads;
 using AlmeTix.Android.WebViewClients;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Services.Interfaces;
 using AlmeTix.Shared.Providers.Interfaces;
 using TelmeZo.Providers;
-using Next.Droid.Fragments.ConversationalCommerce;
 using TelmeZo.Enumerations;
 using Xamarin.Forms;
 using AlmeTix.Shared.ProductPeek;
-using TelmeZo.Methods;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
-using AlmeTix.Android.ProductPeek;
 using AlmeTix.Android.Controls;
 using Next.Droid.Fragments.ProductPage;
-using AlmeTix.Android.ImageSources;
-using TelmeZo.ViewModels.Authentication;
 using AlmeTix.Shared.DependencyInjection;
-using Next.Droid.Fragments.OmniChat;
-using AlmeTix.Android.Tracking;
-using AlmeTix.Android.ProductPeek.Interfaces;
-using AlmeTix.Android.Fragments;
 using Exception = Java.Lang.Exception;
 using Uri = Android.Net.Uri;
-using Pingone = PingOne.sdk.Pingone;
 using AlmeTix.Shared.Providers.Interfaces;
-using TelmeZo.Providers.Interfaces;
-using Next.Droid.Fragments.Brands;
-using AlmeTix.Shared.Models.Products;
-using AlmeTix.Shared.Models.Tracking;
 using AlmeTix.Shared.Services;
-using Batch.Xamarin;
-using AlmeTix.Shared.Models.LiveChat;
 using AlmeTix.Android.Services.Interfaces;
-using Next.Droid.Services.Interfaces;
 using Android.Webkit;
 using CookieManager = Android.Webkit.CookieManager;
 using AlmeTix.Android.Providers.SupportProviders;
-using Next.Droid.Fragments.User;
-using Next.Droid.Fragments.CookieBanner;
-using BranchSharp.Xamarin.Droid;
 
 namespace Next.Droid.Activities.Start;
 
@@ -129,10 +83,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
                 return;
             }
             else if (_featureService.IsFeatureActive("EpmPlp")
-                && _featureService.IsFeatureActive("EnhancedPLP")
-                && message.SearchType != SearchType.ColdroomItemSearch
-                && message.SearchType != SearchType.StyleSearch
-                && message.SearchType != SearchType.ColdroomStyleSearch)
+                && _featureService.IsFeatureActive("EnhancedPLP"))
             {
                 // Unlike the legacy path, the V2 fragment is not given message.Filter, so any
                 // initial filter in the message is not carried into V2 results.
@@ -228,7 +179,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
             SupportFragmentManager.PopBackStackImmediate(entry.Id, (int)PopBackStackFlags.Inclusive);
 
             DrawerToggle.DrawerIndicatorEnabled = true;
-            MessengerHub.PublishAsync(new NavigationHighlightMessage() { HighlightedDepartment = null });
+            MessengerHub.PublishAsync(new NavigationHighlightMessage(null));
             DeepLinkUsedRefreshHomepage();
         }
 
@@ -279,31 +230,10 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
     {
         RunOnUiThread(() =>
         {
-            // A null transitioning view stays null, and Navigate then receives no shared view.
-            var transitioningView = (ExpandableImageView)((null != message.TransitioningView) ? message.TransitioningView : null);
-
-            var stylesPrimaryProductPageFragment = new StylesPrimaryProductPageFragment(message.ItemAddedToBagAction, message.ItemNumber, message.SearchType, message.Source);
-
-            var imageZoomFragment = new PhoneImageZoomFragment(message.StyleCode);
-
-            var fragmentListToAdd = new List<BaseFragment>
-            {
-                stylesPrimaryProductPageFragment,
-                imageZoomFragment,
-            };
-
-            // The extra product page sections are added only for shelving unit sources in the
-            // styles market. Every other source gets just the primary page and the image zoom.
-            if (message.Source == SourceContextType.ShelvingUnit && Ioc.Default.GetRequiredService<IClientSession>().IsNextStylesMarket)
-            {
-                fragmentListToAdd.Add(new ProductPageDescriptionFragment(ScreenWidthType.FullWidth));
-                fragmentListToAdd.Add(new ProductPageConsultantFragment());
-                fragmentListToAdd.Add(new ProductPageSharingFragment());
-                fragmentListToAdd.Add(new ProductPageBuyHistoryFragment());
-                fragmentListToAdd.Add(new ProductPageOftenTogetherFragment());
-                fragmentListToAdd.Add(new RelatedPlpFragment());
-            }
-            Navigate(fragmentListToAdd, stylesPrimaryProductPageFragment, true, transitioningView as Android.Views.View);
+            navigationBarFragment?.ClearSelection();
+            // The product page is made as the tabbed activity makes it; the phone has no web view setting.
+            var productPageFragment = ProductPageFragmentFactory.Create(message, false);
+            Navigate(productPageFragment, addToBackStack: true, tag: "ProductPage", fullScreen: productPageFragment.IsFullScreen, userActivityToolbar: true);
         });
     }
 
@@ -311,7 +241,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
     {
         // Product peek only runs when the PlpLongPressToProductPeek tuning feature is on.
         // Otherwise the message is dropped without any effect.
-        if (_featureService.IsFeatureActive(nameof(TuningFeature.PlpLongPressToProductPeek)))
+        if (_featureService.IsFeatureActive("PlpLongPressToProductPeek"))
         {
             // No peek is opened while a product page navigation is in progress, in sale event
             // mode, or when the app config treats the spread URL as a configurable product page.
@@ -592,15 +522,15 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
                 {
                     if (yes)
                     {
-                        var uri = Android.Net.Uri.Parse(ClientSession.Current.AppConfig.BaseUrl + "Help/searchresults?searchterm=" + message.SearchTerm);
+                        var uri = Android.Net.Uri.Parse(ClientSession.Current.AppConfig.WebRootUrl + "Help/searchresults?searchterm=" + message.SelectedHelpId);
                         var intent = new Intent(Intent.ActionView, uri);
                         StartActivity(intent);
                     }
-                }, "No".ToUpper().Translate(), "Yes".ToUpper().Translate());
+                });
 
                 // The account close is published right after the alert is shown, without waiting
                 // for the user's choice.
-                MessengerHub.PublishAsync(new CloseMyAccountMessage(true));
+                MessengerHub.PublishAsync(new MyAccountMessage(MyAccountMessageInstruction.Close));
             });
         }
         else {
@@ -622,7 +552,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
             var fragment = new BaseWebFragment(string.IsNullOrEmpty(message.Url) ? _zendeskUrlProvider.GetZendeskUrl() : message.Url, null, new ZendeskWebViewClient());
             fragment.CloseCallback += () =>
             {
-                GetActivity().OnBackPressed();
+                OnBackPressed();
             };
             fragment.IsFullScreen = true;
             Navigate(fragment, true, false, null, true);
@@ -747,7 +677,7 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
             sizingGuideWebFragment = _serviceProvider.Construct<PhoneSizingGuideWebFragment>();
             sizingGuideWebFragment.IsFullScreen = true;
             sizingGuideWebFragment.ViewModel.TargetDept = obj.TargetDept;
-            var sizingGuideDialog = new AnimatedDialog(sizingGuideWebFragment);
+            var sizingGuideDialog = new Next.Droid.Platform.Dialogs.AnimatedDialog(sizingGuideWebFragment);
             // The close callback dismisses the dialog that hosts this fragment, so the fragment
             // does not pop the back stack itself.
             sizingGuideWebFragment.CloseCallback = () =>

@@ -71,6 +71,8 @@ using AlmeTix.Shared.Providers;
 using Next.Droid.FindSimilar;
 using AlmeTix.Android.GiftCards;
 using AlmeTix.Android.Evouchers;
+using AlmeTix.Android.VideoInApp;
+using AlmeTix.Android.ColorPopup;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.FindSimilar;
 using AlmeTix.Shared.Providers.Interfaces;
@@ -274,38 +276,16 @@ namespace Next.Droid.Activities.Start
             {
                 RunOnUiThread(() =>
                 {
-                    // Re-read on every message, so a flag change takes effect the next time this
-                    // runs.
-                    BraritraDeeplinkEnabled = _featureService.IsFeatureActive(FeatureFlag.BraritraDeeplink);
-
-                    // When a raw Url is supplied, only its extracted reference URL is used as the
-                    // target, replacing any TargetURL set by the sender.
-                    if (message.Url != null)
-                        message.TargetURL = UriHelpers.ExtractReferences(new System.Uri(message.Url)).Url;
                     // Popping previously loaded Braritra webview fragments when Initiate Braritra Message is broadcasted
                     PopBraritraFragments();
 
-                    // An existing customer with no keychain service has to sign in first.
-                    // LoginActivity is started with request code 1 and a flag to resume this flow.
-                    if (KeychainService is null && message.ExistingNPCustomer)
+                    // The web view opens in the account tab under the tag the pop above looks for.
+                    var fragment = new BrariTraWebFragment
                     {
-                        StartActivityForResult(new Intent(this, typeof(LoginActivity)).PutExtra(IntentConstants.START_BRARITRA, true), 1);
-                    }
-                    else if (message.ExistingNPCustomer)
-                    {
-                        BrariTraFragment fragment = new BrariTraFragment(resetMode: message.ResetMode);
-                        fragment.ViewModel.TargetUrl = message.TargetURL;
-                        Navigate(fragment, true, false, tag: message.TargetURL, currentTab: ValvaVexTab.MyAccount);
-                    }
-                    else
-                    { // For NonExisting
-                        // New customers get "exists=false" added, while the tag keeps the original
-                        // target URL.
-                        var targetUrl = UriHelpers.AddParam(message.TargetURL, "exists", "false"); //load for new
-                        var fragment = new BrariTraFragment(false, message.IsSuspended, message.ResetMode);
-                        fragment.ViewModel.TargetUrl = targetUrl;
-                        Navigate(fragment, true, false, tag: message.TargetURL, currentTab: ValvaVexTab.MyAccount);
-                    }
+                        TargetUrl = message.TargetURL,
+                        InitRequired = message.InitRequired
+                    };
+                    Navigate(fragment, addToBackStack: true, tag: "BraritraWebViewFragment", targetTab: ValvaVexTab.MyAccount);
                 });
             }
         }
@@ -655,7 +635,7 @@ namespace Next.Droid.Activities.Start
             {
                 FormsContainerFragment<ColorPopupViewModel> fragment = _serviceProvider.Construct<FormsContainerFragment<ColorPopupViewModel>>(colorPopupViewModel, false, _fragmentProvider.Value);
                 var dialog = new AnimatedDialog(fragment);
-                colorPopupViewModel.ColorPopupListener = new ColorSelectionAndroidListener(dialog.ClosePopup);
+                colorPopupViewModel.ColorPopupListener = new ColorSelectionAndroidListener(dialog.ClosePopup, message.ColorSelectedAction);
                 dialog.Show(SupportFragmentManager, ColorSelectionAndroidListener.ColorSelectionPopup);
             });
         }
@@ -751,8 +731,8 @@ namespace Next.Droid.Activities.Start
             {
                 FormsContainerFragment<VideoPageViewModel> videoFragment = _serviceProvider.Construct<FormsContainerFragment<VideoPageViewModel>>(videoPageViewModel, false, _fragmentProvider.Value);
                 var dialog = new AnimatedDialog(videoFragment);
-                videoPageViewModel.VideoOverlayListener = new VideoOverlayAndroidListener(dialog.ClosePopup);
-                dialog.Show(SupportFragmentManager, VideoOverlayAndroidListener.ShowVideoOverlayFragmentTag);
+                videoPageViewModel.VideoPageListener = new VideoPageListener(dialog.ClosePopup);
+                dialog.Show(SupportFragmentManager, "VideoPageFragment");
             });
         }
 
