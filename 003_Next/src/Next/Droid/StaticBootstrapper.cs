@@ -229,7 +229,7 @@ namespace Next.Droid
             
             fragmentProvider.Register(typeof(IHomeFooterViewModel), typeof(HomeFooterFragment));
             fragmentProvider.Register(typeof(HomeCategoryBarViewModel), typeof(HomeCategoryBarFragment));
-            viewProvider.Register(typeof(IProductSummaryViewModel), typeof(ProductSummaryView));
+            viewProvider.Register(typeof(IProductSummaryViewModel), typeof(AlmeTix.Android.Views.BaseProductSummaryView));
             fragmentProvider.Register(typeof(AdTrayViewModel), typeof(AdTrayFragment));
             fragmentProvider.Register(typeof(LingeriePassRecommendationViewModel), typeof(LingeriePassRecommendationPage));
             fragmentProvider.Register(typeof(LingeriePassDetailsViewModel), typeof(LingeriePassOptionsFragment));
