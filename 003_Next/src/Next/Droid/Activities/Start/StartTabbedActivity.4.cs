@@ -422,12 +422,9 @@ namespace Next.Droid.Activities.Start
             {
                 _navigationBarFragment?.ClearSelection();
 
-                // The product page loads the item from what the message names.
-                var productPageFragment = new ProductPageFragment();
-                productPageFragment.ViewModel.ItemNumber = message.ItemNumber;
-                productPageFragment.ViewModel.SpreadUrl = message.SpreadUrl;
-                productPageFragment.ViewModel.Source = message.Source;
-                Navigate(productPageFragment, addToBackStack: true, tag: nameof(ProductPageFragment), fullScreen: productPageFragment.IsFullScreen);
+                // Native view
+                var productPageFragment = ProductPageFragmentFactory.Create(message, false);
+                Navigate(productPageFragment, true, false, nameof(ProductPageFragment), productPageFragment.IsFullScreen, targetTab: ValvaVexTab.None);
             });
         }
 
