@@ -7,6 +7,9 @@ namespace AlmeTix.Shared.Enumerations
     {
         None,
         Live,
-        NonLive
+        NonLive,
+        // Where the full-screen personalisation editor was opened from (PersonalisedItemViewModel).
+        FromBag,
+        FromNewPDP
     }
 }

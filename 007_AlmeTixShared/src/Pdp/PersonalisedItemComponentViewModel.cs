@@ -26,10 +26,45 @@ namespace AlmeTix.Shared.Pdp
 
         public override bool IsVisible => Context?.Bag?.ShowPersonalisedItemCustomWebView ?? false;
 
-        public string GatewayUrl =>
-            string.Equals(Context?.LeadStyle?.FulfilmentType, "F", StringComparison.OrdinalIgnoreCase) ? _valueProvider.FlowersCustomGatewayUrl
-            : Context?.IsMadeToMeasure == true ? _valueProvider.M2MCurtainsAndBlindsCustomGatewayUrl
-            : _valueProvider.PersonalisedGiftsCustomGatewayUrl;
+        public string GatewayUrl => GatewayUrlFor(_valueProvider, Context?.LeadStyle?.FulfilmentType);
+
+        /// <summary>
+        /// The gateway for a product's fulfilment type: "F" flowers, "M" made to measure, else
+        /// personalised gifts. Also used by the full-screen PersonalisedItemViewModel.
+        /// </summary>
+        public static string GatewayUrlFor(IAppValueProvider valueProvider, string fulfilmentType) =>
+            string.Equals(fulfilmentType, "F", StringComparison.OrdinalIgnoreCase) ? valueProvider.FlowersCustomGatewayUrl
+            : fulfilmentType == "M" ? valueProvider.M2MCurtainsAndBlindsCustomGatewayUrl
+            : valueProvider.PersonalisedGiftsCustomGatewayUrl;
+
+        /// <summary>
+        /// Reads the flags of one configurator message that need no bag: fitting or measurement,
+        /// a frame resize or a scroll (the one number in the message), a PDF to open.
+        /// </summary>
+        public static PersonalisedItemCallbackResult ReadMessage(string data)
+        {
+            var number = NumberPattern.Match(data);
+            var result = new PersonalisedItemCallbackResult
+            {
+                IsFitting = data.Contains(PersonalisedItemConstants.FittingService),
+                IsMeasurement = data.Contains(PersonalisedItemConstants.MeasurementService),
+                IsOpenPDF = data.Contains(PersonalisedItemConstants.OpenMadeToMeasurePDF),
+            };
+
+            if (data.Contains(PersonalisedItemConstants.IFrameResize))
+            {
+                result.IsFrameResize = number.Success;
+                result.Height = number.Success ? double.Parse(number.Value, CultureInfo.InvariantCulture) : 0;
+            }
+
+            if (data.Contains(PersonalisedItemConstants.ScrollToCallback) && number.Success)
+            {
+                result.IsScrollToCall = true;
+                result.Y = (int)double.Parse(number.Value, CultureInfo.InvariantCulture);
+            }
+
+            return result;
+        }
 
         /// <summary>
         /// Reads one message of the configurator. An add to cart puts the configured item (its
@@ -38,18 +73,7 @@ namespace AlmeTix.Shared.Pdp
         /// </summary>
         public PersonalisedItemCallbackResult FlowersJavascriptCallback(string data)
         {
-            var result = new PersonalisedItemCallbackResult
-            {
-                IsFitting = data.Contains(PersonalisedItemConstants.FittingService),
-                IsMeasurement = data.Contains(PersonalisedItemConstants.MeasurementService),
-            };
-
-            if (data.Contains(PersonalisedItemConstants.IFrameResize))
-            {
-                var height = NumberPattern.Match(data);
-                result.IsFrameResize = height.Success;
-                result.Height = height.Success ? double.Parse(height.Value, CultureInfo.InvariantCulture) : 0;
-            }
+            var result = ReadMessage(data);
 
             if (data.Contains(PersonalisedItemConstants.AddToCartCallback))
             {
@@ -79,5 +103,12 @@ namespace AlmeTix.Shared.Pdp
         public bool IsFitting { get; set; }
         public bool IsMeasurement { get; set; }
         public string ProductType { get; set; }
+        public bool IsOpenPDF { get; set; }
+        public bool IsScrollToCall { get; set; }
+        public int Y { get; set; }
+        /// <summary>
+        /// The item number of the configured item put in the bag.
+        /// </summary>
+        public string ItemCode { get; set; }
     }
 }

@@ -19,6 +19,7 @@ using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Models.PersonalisedItems;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Services.Interfaces;
+using TelmeZo.ViewModels;
 using View = Android.Views.View;
 using static Next.Droid.Helpers.AddToBagPopoverHelper;
 
