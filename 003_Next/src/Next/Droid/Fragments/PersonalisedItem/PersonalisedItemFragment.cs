@@ -140,7 +140,7 @@ namespace Next.Droid.Fragments.PersonalisedItem
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
-            Android.Net.Uri[] result = null;
+            global::Android.Net.Uri[] result = null;
             if (requestCode == PickerIntentRequestCode && resultCode == (int)Result.Ok && data != null)
             {
                 result = WebChromeClient.FileChooserParams.ParseResult(resultCode, data);
@@ -246,7 +246,7 @@ namespace Next.Droid.Fragments.PersonalisedItem
                     if (ViewModel.MadeToMeasurePDFurl.EndsWith("pdf"))
                     {
                         Intent intent = new Intent(Intent.ActionView);
-                        intent.SetDataAndType(Android.Net.Uri.Parse(ViewModel.MadeToMeasurePDFurl), "application/pdf");
+                        intent.SetDataAndType(global::Android.Net.Uri.Parse(ViewModel.MadeToMeasurePDFurl), "application/pdf");
                         StartActivity(intent);
                     }
                     else
@@ -271,7 +271,7 @@ namespace Next.Droid.Fragments.PersonalisedItem
                 // The height arrives in dips and is converted to pixels; the current width is
                 // kept.
                 personalisedItemWebView.LayoutParameters = 
-                new RelativeLayout.LayoutParams(personalisedItemWebView.Width, _pixelDipConverter.GetPixelFromDips(result.Height));
+                new RelativeLayout.LayoutParams(personalisedItemWebView.Width, _pixelDipConverter.GetPixelFromDips((float)result.Height));
             }
         }
 
@@ -420,7 +420,7 @@ namespace Next.Droid.Fragments.PersonalisedItem
             this.personalisedItemWebListener = personalisedItemWebListener;
         }
 
-        public override void OnPageStarted(WebView view, string url, Android.Graphics.Bitmap favicon)
+        public override void OnPageStarted(WebView view, string url, global::Android.Graphics.Bitmap favicon)
         {
             personalisedItemWebListener.PageStartedLoading();
             base.OnPageStarted(view, url, favicon);
@@ -503,7 +503,7 @@ namespace Next.Droid.Fragments.PersonalisedItem
         }
 
 
-        [Android.Webkit.JavascriptInterface]
+        [global::Android.Webkit.JavascriptInterface]
         [Java.Interop.ExportAttribute]
         public void MadeToMeasureJavascriptCallback(Java.Lang.String message)
         {
@@ -516,7 +516,7 @@ namespace Next.Droid.Fragments.PersonalisedItem
         }
 
         [Java.Interop.ExportAttribute]
-        [Android.Webkit.JavascriptInterface]
+        [global::Android.Webkit.JavascriptInterface]
         public void GetHtmlContentJavascriptCallback(Java.Lang.String message)
         {
             activity.RunOnUiThread(() =>
