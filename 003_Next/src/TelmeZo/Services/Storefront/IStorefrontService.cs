@@ -10,5 +10,7 @@ namespace TelmeZo.Services.Storefront
     public interface IStorefrontService
     {
         void StorefrontTapped(Point point, Rectangle rect, StorefrontContent storefrontContent);
+
+        void NavigateByMapTapped(MapArea map);
     }
 }
