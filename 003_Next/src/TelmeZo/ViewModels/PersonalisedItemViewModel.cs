@@ -79,7 +79,8 @@ namespace TelmeZo.ViewModels
 
             if (result.IsOpenPDF)
             {
-                var link = UrlPattern.Match(message);
+                // The page's message arrives JSON-stringified, so slashes may be escaped.
+                var link = UrlPattern.Match(message.Replace("\\/", "/"));
                 MadeToMeasurePDFurl = link.Success ? link.Value : null;
             }
 
