@@ -129,6 +129,8 @@ namespace AlmeTix.Shared.Resources
 		public Color OtherBrandBarContentColor => (Color)this[nameof(OtherBrandBarContentColor)];
 		public Color OtherClearanceColor => (Color)this[nameof(OtherClearanceColor)];
 		public Color OtherDividerColor => (Color)this[nameof(OtherDividerColor)];
+		public Color SeasonsDividerColor => (Color)this[nameof(SeasonsDividerColor)];
+		public Color SeasonsBackgroundColor => (Color)this[nameof(SeasonsBackgroundColor)];
 		public Color OtherFocusColor => (Color)this[nameof(OtherFocusColor)];
 		public Color OtherGlobalBarColor => (Color)this[nameof(OtherGlobalBarColor)];
 		public Color OtherGlobalBarContentColor => (Color)this[nameof(OtherGlobalBarContentColor)];

@@ -181,6 +181,12 @@ namespace AlmeTix.Shared.Resources
 
         Color OtherDividerColor { get; }
 
+		/// <summary>Divider between rows of a Seasons department menu.</summary>
+		Color SeasonsDividerColor { get; }
+
+		/// <summary>Row background of a Seasons department menu.</summary>
+		Color SeasonsBackgroundColor { get; }
+
 		Color OtherFocusColor { get; }
 
 		Color OtherGlobalBarColor { get; }

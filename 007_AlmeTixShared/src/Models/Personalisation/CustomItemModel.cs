@@ -20,6 +20,9 @@ namespace AlmeTix.Shared.Models.PersonalisedItems
 
         public string ImageUrl { get; set; }
 
+        /// <summary>Add-ons bought with the item; empty when there are none.</summary>
+        public List<CustomItemAddOn> CustomItemAddons { get; set; } = new List<CustomItemAddOn>();
+
         public CustomItemModel()
         {
         }

@@ -10,5 +10,6 @@ namespace AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels
         public string Colour { get; set; }
         public string Url { get; set; }
         public int SearchPosition { get; set; }
+        public ColourwayItemPrice ItemPrice { get; set; }
     }
 }

@@ -5,5 +5,9 @@ namespace AlmeTix.Shared.Epm.RealtimeServices.RealtimeIngressService.Models
     /// </summary>
     public class RealtimeIngressGaEvent
     {
+        /// <summary>
+        /// Title of the event in the debug menu list: the event's type name, as the event carries no name of its own.
+        /// </summary>
+        public string GetFormattedTitleText() => GetType().Name;
     }
 }
