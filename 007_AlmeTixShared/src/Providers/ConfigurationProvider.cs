@@ -14,5 +14,6 @@ namespace AlmeTix.Shared.Providers
         public string ExponeaAccessToken => "YOUR_EXPONEA_ACCESS_TOKEN";
         public string ExponeaProjectToken => "YOUR_EXPONEA_PROJECT_TOKEN";
         public string ExponeaBaseUrl => "YOUR_EXPONEA_BASE_URL";
+        public string CookieEncryptionKey => "YOUR_COOKIE_ENCRYPTION_KEY";
     }
 }

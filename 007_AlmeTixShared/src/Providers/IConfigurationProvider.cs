@@ -13,5 +13,6 @@ namespace AlmeTix.Shared.Providers
         string ExponeaAccessToken { get; }
         string ExponeaProjectToken { get; }
         string ExponeaBaseUrl { get; }
+        string CookieEncryptionKey { get; }
     }
 }
