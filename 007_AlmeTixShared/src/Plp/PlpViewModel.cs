@@ -483,17 +483,12 @@ namespace AlmeTix.Shared.Plp
             };
         }
 
+        private static ProductItemInfoOptions ItemInfoOptions(SaleEventPlpItem item)
+            => new ProductItemInfoOptions { IsSaleEventItem = true, Options = item.Options, ActiveOption = item.ActiveOption, RawItemNumber = item.ItemNumber };
+
         private void SelectSize(SaleEventPlpItem item)
         {
-            var itemInfoOptions = new ProductItemInfoOptions
-            {
-                IsSaleEventItem = true,
-                Options = item.Options,
-                ActiveOption = item.ActiveOption,
-                RawItemNumber = item.ItemNumber
-            };
-
-            _plpMessengerService.SelectSize(option => item.ActiveOption = option, _ => AddToBag(item), itemInfoOptions, item.CurrentColor?.Title,
+            _plpMessengerService.SelectSize(option => item.ActiveOption = option, _ => AddToBag(item), ItemInfoOptions(item), item.CurrentColor?.Title,
                 _wishListService.IsInWishList(item.ItemNumber), _ => ToggleWishListAsync(item));
         }
 
@@ -549,7 +544,7 @@ namespace AlmeTix.Shared.Plp
                 ImageUrl = item.CurrentColor?.ImageUrl,
                 Price = item.CurrentColor?.CurrentPrice,
                 ActiveOption = item.ActiveOption,
-                ItemOptions = new ProductItemInfoOptions { IsSaleEventItem = true, Options = item.Options, ActiveOption = item.ActiveOption, RawItemNumber = item.ItemNumber }
+                ItemOptions = ItemInfoOptions(item)
             };
 
             return _wishListService.IsInWishList(item.ItemNumber) ? _wishListService.RemoveItemAsync(wishListItem) : _wishListService.AddItemAsync(wishListItem);
