@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Xamarin.CommunityToolkit.Converters;
 using Xamarin.Forms;
 using AlmeTix.Shared.CollectInStore;
 using AlmeTix.Shared.SizeSelector;
@@ -18,7 +19,7 @@ namespace AlmeTix.Shared.SizeSelection
         {
             var back = new Button { Text = "<", BackgroundColor = Color.Transparent };
             back.SetBinding(Button.CommandProperty, "CurrentItem.BackCommand");
-            back.SetBinding(IsVisibleProperty, "CurrentItem.BackCommand", converter: new NotNullConverter());
+            back.SetBinding(IsVisibleProperty, "CurrentItem.BackCommand", converter: new IsNotNullOrEmptyConverter());
             var title = new Label { FontAttributes = FontAttributes.Bold, VerticalTextAlignment = TextAlignment.Center };
             title.SetBinding(Label.TextProperty, "CurrentItem.Title");
             var link = new Button { BackgroundColor = Color.Transparent };
@@ -68,13 +69,6 @@ namespace AlmeTix.Shared.SizeSelection
             if (view != null)
                 view.BindingContext = item.ViewModel;
             _body.Content = view;
-        }
-
-        private class NotNullConverter : IValueConverter
-        {
-            public object Convert(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) => value != null;
-
-            public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture) => throw new System.NotSupportedException();
         }
     }
 }
