@@ -72,7 +72,6 @@ namespace AlmeTix.Shared.ViewModels.ShoppingListViewModels
         /// <summary>
         /// An item saved with a linked item (a configured product) opens its page without a picture.
         /// </summary>
-        public static void NavigateToSelectedConfigurableItem(string itemNumber)
-            => Ioc.Default.GetRequiredService<ITinyMessengerHub>().PublishAsync(new ProductSelectedMessage(itemNumber, itemNumber, source: SourceContextType.FavouritesPage));
+        public static void NavigateToSelectedConfigurableItem(string itemNumber) => NavigateToSelectedItem(itemNumber, null);
     }
 }
