@@ -142,6 +142,13 @@ namespace AlmeTix.Shared.ViewModels
 
         public string ProductName => LeadStyle?.Name ?? ClearanceItemInfoItem?.Name;
 
+        /// <summary>
+        /// The (raw) item number of the colour shown, else the page's own.
+        /// </summary>
+        private string ActiveItemNumber => ActiveCustomColor?.ItemNumber ?? ItemNumber;
+
+        private string ActiveRawItemNumber => ActiveCustomColor?.RawItemNumber ?? ItemNumber;
+
         public string FitLabelText => "Fit";
 
         public string PriceText => ActiveOption?.FormattedPrice ?? ActiveCustomColor?.FormattedCost;
@@ -180,7 +187,7 @@ namespace AlmeTix.Shared.ViewModels
         /// </summary>
         public void RefreshActiveOptions()
         {
-            if (ItemSizes.TryGetValue(ActiveCustomColor?.RawItemNumber ?? ItemNumber ?? string.Empty, out var options))
+            if (ItemSizes.TryGetValue(ActiveRawItemNumber ?? string.Empty, out var options))
             {
                 ActiveOptions = options;
             }
@@ -202,7 +209,7 @@ namespace AlmeTix.Shared.ViewModels
             {
                 var info = (await catalogue.GetItemOptionsFromItemCodeAsync(itemNumber))?.ItemOptionInfo;
                 ItemSizes[itemNumber] = info?.Options ?? new List<ItemInfoOption>();
-                IsComingSoon |= info?.IsComingSoon == true && itemNumber == (ActiveCustomColor?.RawItemNumber ?? ItemNumber);
+                IsComingSoon |= info?.IsComingSoon == true && itemNumber == ActiveRawItemNumber;
             }
 
             RefreshActiveOptions();
@@ -211,7 +218,7 @@ namespace AlmeTix.Shared.ViewModels
 
         public async Task GetReview()
         {
-            ReviewResponse = await Ioc.Default.GetRequiredService<ITPCatalogueProvider>().GetReview(ActiveCustomColor?.RawItemNumber ?? ItemNumber, null);
+            ReviewResponse = await Ioc.Default.GetRequiredService<ITPCatalogueProvider>().GetReview(ActiveRawItemNumber, null);
         }
 
         public void ShowProductDescription() => Messenger.Publish(new ProductDescriptionMessage(LeadStyle, ActiveSubStyle, ActiveCustomColor));
@@ -223,7 +230,7 @@ namespace AlmeTix.Shared.ViewModels
                 return;
             }
 
-            Messenger.Publish(new AddToBagMessage(new BagItem { ItemNumber = ActiveCustomColor?.ItemNumber ?? ItemNumber, OptionNumber = ActiveOption.OptionNumber, Quantity = 1 }, false, SourceContextType.Pdp));
+            Messenger.Publish(new AddToBagMessage(new BagItem { ItemNumber = ActiveItemNumber, OptionNumber = ActiveOption.OptionNumber, Quantity = 1 }, false, SourceContextType.Pdp));
         }
 
         /// <summary>
@@ -237,7 +244,7 @@ namespace AlmeTix.Shared.ViewModels
         public void RequestNotifyMe(string email)
         {
             NotifiedOptionNumbers.Add(ActiveOption?.Name + ActiveOption?.OptionNumber + ActiveCustomColor?.Colour);
-            Ioc.Default.GetRequiredService<FavouritesDataContext>().SendNotifyMeNotification(email, ActiveCustomColor?.ItemNumber ?? ItemNumber, ActiveOption?.OptionNumber);
+            Ioc.Default.GetRequiredService<FavouritesDataContext>().SendNotifyMeNotification(email, ActiveItemNumber, ActiveOption?.OptionNumber);
         }
 
         public void SendFacebookAddToCartEventIfInitialized()
@@ -268,7 +275,7 @@ namespace AlmeTix.Shared.ViewModels
         {
             { "page_type", "Product_Page" },
             { "fb_content_type", "product_group" },
-            { "fb_content_id", (ActiveCustomColor?.ItemNumber ?? ItemNumber).NormalizeItemNumber() },
+            { "fb_content_id", ActiveItemNumber.NormalizeItemNumber() },
             { "fb_currency", Ioc.Default.GetService<IClientSession>()?.ContentConfig?.Currency?.Code ?? string.Empty },
         };
 
