@@ -1,9 +1,8 @@
 using Android.Content.Res;
 using Android.Graphics;
-using Android.Text;
-using Android.Text.Style;
 using Microsoft.Extensions.DependencyInjection;
 using AlmeTix.Android.Providers;
+using AlmeTix.Android.Renderers;
 using AlmeTix.Shared;
 using AlmeTix.Shared.Enumerations;
 
@@ -13,28 +12,16 @@ namespace Next.Droid
     /// Draws and measures the spanned text in one of the app's fonts: a weight of the brand font,
     /// or a font file from the app's assets.
     /// </summary>
-    public class TypefaceSpanWithCustomFont : MetricAffectingSpan
+    public class TypefaceSpanWithCustomFont : CustomTypefaceSpan
     {
-        private readonly Typeface _typeface;
-
         public TypefaceSpanWithCustomFont(ValvaVexFontWeight fontWeight)
+            : base(Ioc.Default.GetRequiredService<ITypefaceProvider>().GetTypeface(fontWeight))
         {
-            _typeface = Ioc.Default.GetRequiredService<ITypefaceProvider>().GetTypeface(fontWeight);
         }
 
         public TypefaceSpanWithCustomFont(string fontPath, AssetManager assets)
+            : base(Typeface.CreateFromAsset(assets, fontPath))
         {
-            _typeface = Typeface.CreateFromAsset(assets, fontPath);
-        }
-
-        public override void UpdateDrawState(TextPaint tp)
-        {
-            tp.SetTypeface(_typeface);
-        }
-
-        public override void UpdateMeasureState(TextPaint textPaint)
-        {
-            textPaint.SetTypeface(_typeface);
         }
     }
 }
