@@ -241,7 +241,7 @@ namespace AlmeTix.Android.Providers.SupportProviders
         /// alignment flips in right-to-left layouts. Values that aren't recognised fall back to
         /// Inherit.
         /// </summary>
-        private TextAlignment GetTextAlignment(Xamarin.Forms.TextAlignment textAlignment)
+        internal static TextAlignment GetTextAlignment(Xamarin.Forms.TextAlignment textAlignment)
         {
             switch (textAlignment)
             {

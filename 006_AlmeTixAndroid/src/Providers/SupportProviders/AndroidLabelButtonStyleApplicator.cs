@@ -76,7 +76,7 @@ namespace AlmeTix.Android.Providers.SupportProviders
             }
             if (style.TextAlignment != null)
             {
-                textView.TextAlignment = AndroidLabelStyleApplicator.ToTextAlignment(style.TextAlignment.Value);
+                textView.TextAlignment = AndroidButtonStyleApplicator.GetTextAlignment(style.TextAlignment.Value);
             }
             if (style.TextCharacterSpacing != null)
             {

@@ -8,7 +8,6 @@ using AlmeTix.Shared.Models.Styles;
 using AlmeTix.Shared.Providers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using TextAlignment = Android.Views.TextAlignment;
 
 namespace AlmeTix.Android.Providers.SupportProviders
 {
@@ -66,7 +65,7 @@ namespace AlmeTix.Android.Providers.SupportProviders
             }
             if (style.TextAlignment != null)
             {
-                textView.TextAlignment = ToTextAlignment(style.TextAlignment.Value);
+                textView.TextAlignment = AndroidButtonStyleApplicator.GetTextAlignment(style.TextAlignment.Value);
             }
             if (style.Padding != null)
             {
@@ -120,24 +119,6 @@ namespace AlmeTix.Android.Providers.SupportProviders
             bool bold = fontAttributes.HasFlag(FontAttributes.Bold);
             bool italic = fontAttributes.HasFlag(FontAttributes.Italic);
             return bold && italic ? TypefaceStyle.BoldItalic : bold ? TypefaceStyle.Bold : italic ? TypefaceStyle.Italic : TypefaceStyle.Normal;
-        }
-
-        /// <summary>
-        /// Start and End follow the view's layout direction.
-        /// </summary>
-        internal static TextAlignment ToTextAlignment(Xamarin.Forms.TextAlignment textAlignment)
-        {
-            switch (textAlignment)
-            {
-                case Xamarin.Forms.TextAlignment.Start:
-                    return TextAlignment.ViewStart;
-                case Xamarin.Forms.TextAlignment.Center:
-                    return TextAlignment.Center;
-                case Xamarin.Forms.TextAlignment.End:
-                    return TextAlignment.ViewEnd;
-                default:
-                    return TextAlignment.Inherit;
-            }
         }
     }
 }
