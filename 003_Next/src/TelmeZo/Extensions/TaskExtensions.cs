@@ -1,5 +1,5 @@
-using System;
 using System.Threading.Tasks;
+using AlmeTix.Shared.Infrastructure;
 
 namespace TelmeZo.Extensions
 {
@@ -8,15 +8,6 @@ namespace TelmeZo.Extensions
         /// <summary>
         /// Waits for the task and swallows its failure; callers read IsFaulted and Result after.
         /// </summary>
-        public static async Task RunSafe(this Task task)
-        {
-            try
-            {
-                await task.ConfigureAwait(false);
-            }
-            catch (Exception)
-            {
-            }
-        }
+        public static Task RunSafe(this Task task) => TaskRunner.RunSafe(task);
     }
 }
