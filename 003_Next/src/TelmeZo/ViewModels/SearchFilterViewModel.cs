@@ -666,11 +666,9 @@ namespace TelmeZo.ViewModels
 
         private string AddExcludedDataElementsToUrl(string url, string[] dataElements)
         {
-            // Keyword searches append to an existing query string and all others start one. The
-            // string check matches enum names containing "Keyword" only if they are spelled in
-            // that mixed case, so the two sale and clearance keyword types are also listed
-            // explicitly.
-            var appendSymbol = this.SearchType.ToString().Contains("Keyword") || this.SearchType == SearchType.SaleKeyword || this.SearchType == SearchType.ClearanceKeyword ? "&" : "?";
+            // Keyword searches (every search type named with "Keyword") append to an existing
+            // query string and all others start one.
+            var appendSymbol = this.SearchType.ToString().Contains("Keyword") ? "&" : "?";
 
             url += $"{appendSymbol}ExcludeDataElements={string.Join("-", dataElements)}";
             return url;
