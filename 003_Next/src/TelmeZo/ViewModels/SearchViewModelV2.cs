@@ -409,7 +409,7 @@ namespace TelmeZo.ViewModels
                         });
                 var searchResponse = await GetSearchAsync(CriteriaUrl, SearchType);
                 // Keeps the current type when there is no response or when the response type is
-                // NotDefined.
+                // Undefined.
                 SearchType = searchResponse is {SearchType: not SearchType.Undefined} ? searchResponse.SearchType : SearchType;
 
                 // Redirect and product-detail responses end the load here and hand navigation
