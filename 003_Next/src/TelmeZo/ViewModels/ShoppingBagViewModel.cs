@@ -278,7 +278,7 @@ namespace TelmeZo.ViewModels
 					// Images already served from SofaContent keep their own URL. All other items
 					// use the thumbnail base URL plus the item number plus ".jpg", and every image
 					// is then resized to 132.
-					string url = ((bagItem.BagItem.Image?.Contains("SofaContent", StringComparison.OrdinalIgnoreCase) ?? false) ? bagItem.BagItem.Image : (_valueProvider.ProductThumbBaseImageUrl + bagItem.BagItem.ItemNumber + ".jpg"));
+					string url = UrlHelper.GetBagItemImageUrl(_valueProvider, bagItem.BagItem);
 					bagItem.BagItem.Image = _akamaiImageryHelper.Resize(url, 132);
 				}
 				Raise("BagItems");
