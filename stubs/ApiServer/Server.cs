@@ -1,0 +1,37 @@
+// Stands in for the shop's HTTP API: builds the web application, maps each area's paths and
+// prints every request that no path answers (404), so a gap shows when a job runs.
+using System;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Logging;
+
+namespace ApiServer
+{
+    public static class Server
+    {
+        public static WebApplication Create(string[] args)
+        {
+            var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
+            builder.Logging.ClearProviders();
+            var app = builder.Build();
+            app.Use(async (context, next) =>
+            {
+                await next();
+                if (context.Response.StatusCode == StatusCodes.Status404NotFound)
+                    Console.Error.WriteLine($"[api] 404 {context.Request.Method} {context.Request.Path}{context.Request.QueryString}");
+            });
+            return app;
+        }
+
+        /// <summary>Starts the server on a free port of 127.0.0.1 and gives its base address.</summary>
+        public static async Task<(WebApplication App, string Url)> StartLocalAsync()
+        {
+            var app = Create(new[] { "--urls", "http://127.0.0.1:0" });
+            await app.StartAsync();
+            string url = null;
+            foreach (var u in app.Urls) url = u;
+            return (app, url);
+        }
+    }
+}
