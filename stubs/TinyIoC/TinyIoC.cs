@@ -149,6 +149,12 @@ namespace TinyIoC
         public RegisterOptions Register(Type registerType, object instance)
             => RegisterInternal(registerType, string.Empty, new InstanceFactory(instance));
 
+        public RegisterOptions Register(Type registerType, Type registerImplementation)
+            => RegisterInternal(registerType, string.Empty, DefaultFactory(registerType, registerImplementation));
+
+        public RegisterOptions Register(Type registerType, Func<TinyIoCContainer, NamedParameterOverloads, object> factory)
+            => RegisterInternal(registerType, string.Empty, new DelegateFactory(factory));
+
         public RegisterOptions Register<RegisterType>() where RegisterType : class
             => RegisterInternal(typeof(RegisterType), string.Empty, DefaultFactory(typeof(RegisterType), typeof(RegisterType)));
 

@@ -138,7 +138,7 @@ namespace Next.Droid
                     .AddSingleton<ISizingGuideFragmentFactory, SizingGuideFragmentFactory>()
                     .AddSingleton((System.Func<IServiceProvider, IPrisatix>)(_ => Agent.Instance))
                     .AddSingleton<IFallBackImageLocator, FallBackImageLocator>()
-                    .AddSingleton<IDynamicTypeHelper, DynamicTypeHelper>()
+                    .AddSingleton<DynamicTypeHelper>(typeof(IDynamicTypeHelper), typeof(BaseDynamicTypeHelper))
                     .AddSingleton<IPixelDipConverterProvider, PixelDipConverterProvider>()
                     .AddSingleton<IFragmentProvider, FragmentProvider>()
                     .AddSingleton<IImageMapProvider, ImageMapProvider>()
@@ -243,7 +243,7 @@ namespace Next.Droid
         {
             services.AddSingleton<IFontProvider, FontProvider>();
             services.AddSingleton<IConfigurationProvider, ConfigurationProvider>();
-            services.AddSingleton<IBannerProvider, BannerProvider>();
+            services.AddSingleton<BannerProvider>(typeof(IBannerProvider), typeof(IBannerService));
             services.AddSingleton<IControlStyleProvider, NorvaVio.Shared.Providers.ControlStyleProvider>();
         }
     }

@@ -34,6 +34,13 @@ namespace Xamarin.Forms
             Device.PlatformServices = new AndroidPlatformServices(activity);
             Device.Info = new AndroidDeviceInfo(activity);
             Device.SetIdiom(TargetIdiom.Phone);
+            // As on a device, every assembly the app ships is there for Forms to search (XAML
+            // namespaces, renderers, dependencies), not only those the runtime has loaded so far.
+            foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+            {
+                try { Assembly.Load(AssemblyName.GetAssemblyName(file)); }
+                catch (BadImageFormatException) { }
+            }
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute), typeof(ExportCellAttribute), typeof(ExportImageSourceHandlerAttribute) });
         }
 
