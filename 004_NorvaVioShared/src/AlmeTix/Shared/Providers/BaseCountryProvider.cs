@@ -8,8 +8,8 @@ namespace AlmeTix.Shared.Providers
 {
     /// <summary>
     /// Country lookups every brand shares. Countries are matched by code without regard to case;
-    /// a language asked for as "en" matches "en-gb". The United Kingdom is the home country, used
-    /// where a brand lists no countries of its own and when a code is not served.
+    /// a language asked for as "en" matches "en-gb". The United Kingdom is the home country, listed
+    /// where a brand lists no countries of its own.
     /// </summary>
     public abstract class BaseCountryProvider
     {
@@ -49,12 +49,13 @@ namespace AlmeTix.Shared.Providers
             };
         }
 
+        /// <summary>
+        /// The served country of the code, or null when it is not served, so the country
+        /// selector shows its list.
+        /// </summary>
         public virtual Country GetDefaultCountry(string countryCode, string languageCode)
         {
-            var countries = GetSupportedCountries();
-            var country = FindCountry(countries, countryCode)
-                ?? FindCountry(countries, HomeCountryCode)
-                ?? countries.FirstOrDefault();
+            var country = FindCountry(GetSupportedCountries(), countryCode);
 
             SelectLanguage(country, languageCode);
             return country;
