@@ -283,6 +283,8 @@ namespace AndroidX.Fragment.App
         protected override void OnPause() { Move(4); base.OnPause(); }
         protected override void OnStop() { Move(3); base.OnStop(); }
         protected override void OnDestroy() { Move(0); base.OnDestroy(); }
+        // As AndroidX's back dispatcher: the fragment back stack is popped before the activity finishes.
+        public override void OnBackPressed() { if (!SupportFragmentManager.PopBackStackImmediate()) base.OnBackPressed(); }
 
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
         {

@@ -181,8 +181,9 @@ namespace Google.Android.Material.Snackbar
         public string Text { get; }
         public int Duration { get; }
         public bool IsShown { get; private set; }
+        public static event Action<Snackbar> Shown;
         public static Snackbar Make(View view, string text, int duration) => new Snackbar(view, text, duration);
-        public void Show() => IsShown = true;
+        public void Show() { IsShown = true; Shown?.Invoke(this); }
         public void Dismiss() => IsShown = false;
     }
 }

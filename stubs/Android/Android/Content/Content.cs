@@ -1,7 +1,10 @@
-// Stand-in for Mono.Android's Android.Content: Context (resources, services, preferences, activity start), Intent, preferences, dialog interfaces.
+// Stand-in for Mono.Android's Android.Content: Context (resources, services, preferences kept in the data directory, activity start), Intent, preferences, dialog interfaces.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using Android.App;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -72,7 +75,7 @@ namespace Android.Content
             lock (preferences)
             {
                 if (!preferences.TryGetValue(name ?? "", out var p))
-                    preferences[name ?? ""] = p = new SharedPreferences();
+                    preferences[name ?? ""] = p = new SharedPreferences(Path.Combine(DataDirectory, "shared_prefs", (name ?? "") + ".xml"));
                 return p;
             }
         }
@@ -155,7 +158,7 @@ namespace Android.Content
         public bool GetBooleanExtra(string name, bool def) => Extras == null ? def : Extras.GetBoolean(name, def);
         public IList<string> GetStringArrayListExtra(string name) => Extras?.GetStringArrayList(name);
         public ComponentName ResolveActivity(PackageManager pm) => Component;
-        public static Intent CreateChooser(Intent target, string title) => new Intent("android.intent.action.CHOOSER").PutExtra("android.intent.extra.INTENT", target.Action);
+        public static Intent CreateChooser(Intent target, string title) { var c = new Intent("android.intent.action.CHOOSER").PutExtra("android.intent.extra.TITLE", title); c.Extras.Put("android.intent.extra.INTENT", target); return c; }
         public static Intent CreateChooser(Intent target, Java.Lang.ICharSequence title) => CreateChooser(target, title?.ToString());
     }
 
@@ -235,9 +238,36 @@ namespace Android.Content
         ISharedPreferencesEditor Remove(string key);
     }
 
+    // Kept in the data directory as Android keeps them (shared_prefs/NAME.xml), so they outlive the process.
     sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
         readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        readonly string file;
+        public SharedPreferences(string file)
+        {
+            this.file = file;
+            if (!File.Exists(file)) return;
+            foreach (var e in XDocument.Load(file).Root.Elements())
+            {
+                string v = (string)e.Attribute("value");
+                values[(string)e.Attribute("name")] = e.Name.LocalName switch
+                {
+                    "boolean" => bool.Parse(v), "int" => int.Parse(v, CultureInfo.InvariantCulture), "long" => long.Parse(v, CultureInfo.InvariantCulture),
+                    "float" => float.Parse(v, CultureInfo.InvariantCulture), "set" => e.Elements().Select(x => x.Value).ToList(), _ => e.Value,
+                };
+            }
+        }
+        void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            new XDocument(new XElement("map", values.Select(kv => kv.Value switch
+            {
+                string t => new XElement("string", new XAttribute("name", kv.Key), t),
+                ICollection<string> set => new XElement("set", new XAttribute("name", kv.Key), set.Select(x => new XElement("string", x))),
+                _ => new XElement(kv.Value is bool ? "boolean" : kv.Value is int ? "int" : kv.Value is long ? "long" : "float", new XAttribute("name", kv.Key),
+                    new XAttribute("value", Convert.ToString(kv.Value, CultureInfo.InvariantCulture).ToLowerInvariant())),
+            }))).Save(file);
+        }
         public IDictionary<string, object> All { get { lock (values) return new Dictionary<string, object>(values); } }
         public bool Contains(string key) { lock (values) return values.ContainsKey(key); }
         T Get<T>(string key, T def) { lock (values) return values.TryGetValue(key, out var v) && v is T t ? t : def; }
@@ -272,6 +302,7 @@ namespace Android.Content
                     if (clear) owner.values.Clear();
                     foreach (var kv in changes)
                         if (kv.Value == null) owner.values.Remove(kv.Key); else owner.values[kv.Key] = kv.Value;
+                    owner.Save();
                 }
                 return true;
             }

@@ -58,9 +58,19 @@ namespace Android.OS
         public Thread Thread => thread;
         public bool IsCurrentThread => thread == null || thread == Thread.CurrentThread;
         public static void Prepare() { }
-        public static void Loop() { main.thread = Thread.CurrentThread; for (; ; ) main.queue.Take()(); }
-        public static void RunPending() { while (main.queue.TryTake(out var a)) a(); }
-        internal void Enqueue(Action a) { if (thread == null) a(); else queue.Add(a); }
+        public static void Loop() { main.thread = Thread.CurrentThread; for (; ; ) main.Run(main.queue.Take()); }
+        public static void RunPending() { while (main.queue.TryTake(out var a)) main.Run(a); }
+        internal void Enqueue(Action a) { if (thread == null) a(); else { Interlocked.Increment(ref pending); queue.Add(a); } }
+        void Run(Action a) { try { a(); } finally { Interlocked.Decrement(ref pending); } }
+        // What a host waits for before it calls the UI idle: posts queued or running, delayed posts not yet due.
+        int pending, delayed;
+        internal int Pending => Volatile.Read(ref pending);
+        internal int Delayed => Volatile.Read(ref delayed);
+        internal void Schedule(Action a, long delayMillis)
+        {
+            Interlocked.Increment(ref delayed);
+            Task.Delay(TimeSpan.FromMilliseconds(delayMillis)).ContinueWith(_ => { Enqueue(a); Interlocked.Decrement(ref delayed); });
+        }
 
         sealed class BlockingCollection
         {
@@ -95,7 +105,7 @@ namespace Android.OS
             lock (pending) pending.Add(p);
             Action guarded = () => { lock (pending) pending.Remove(p); if (!p.Cancelled) action(); };
             if (delay <= 0) looper.Enqueue(guarded);
-            else Task.Delay(TimeSpan.FromMilliseconds(delay)).ContinueWith(_ => looper.Enqueue(guarded));
+            else looper.Schedule(guarded, delay);
         }
 
         void Cancel(Action action)

@@ -1,0 +1,425 @@
+// Stands in for the Android OS: the screen as the user sees it -- the foreground activity's views
+// (native views, and Xamarin.Forms pages through their element tree), dialogs, toasts, snackbars --
+// printed one a line, and the touch, keyboard and scroll input that a command gives a view.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text;
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Views.InputMethods;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Google.Android.Material.Navigation;
+using Xamarin.Forms.Platform.Android;
+using AView = Android.Views.View;
+using F = Xamarin.Forms;
+
+namespace AndroidHost
+{
+    static class Screen
+    {
+        // One thing on the screen: what is printed for it, and the id and texts a command can name it by.
+        sealed class Node
+        {
+            public object Target;
+            public int Depth;
+            public string Line, Id;
+            public string[] Texts;
+        }
+
+        sealed class MenuTarget { public NavigationBarView Bar; public IMenuItem Item; }
+        sealed class ItemTarget { public AlertDialog Dialog; public int Index; }
+
+        static readonly List<Dialog> dialogs = new List<Dialog>();
+        static readonly ConditionalWeakTable<F.Element, Dictionary<object, F.Element>> made = new ConditionalWeakTable<F.Element, Dictionary<object, F.Element>>();
+
+        public static void Watch()
+        {
+            Dialog.Shown += d =>
+            {
+                lock (dialogs) { dialogs.Remove(d); dialogs.Add(d); }
+                Console.WriteLine("[dialog] " + (d.Title ?? (d as AlertDialog)?.Message ?? d.GetType().Name));
+            };
+            Toast.Shown += t => Console.WriteLine("[toast] " + t.Text);
+            Google.Android.Material.Snackbar.Snackbar.Shown += s => Console.WriteLine("[snackbar] " + s.Text);
+        }
+
+        static List<Dialog> Showing()
+        {
+            lock (dialogs)
+            {
+                dialogs.RemoveAll(d => !d.IsShowing);
+                return dialogs.ToList();
+            }
+        }
+
+        public static void Print()
+        {
+            var o = new StringBuilder();
+            var top = Program.Top;
+            o.AppendLine("== " + (top == null ? "(no activity: the app is closed)" : top.GetType().Name));
+            if (top != null) Write(ActivityNodes(top), o);
+            foreach (var d in Showing())
+            {
+                o.AppendLine("== dialog" + (d.Title != null ? " " + Q(d.Title) : ""));
+                Write(DialogNodes(d), o);
+            }
+            Console.Write(o.ToString());
+        }
+
+        static void Write(List<Node> nodes, StringBuilder o)
+        {
+            foreach (var n in nodes)
+                if (n.Line != null) o.Append(' ', n.Depth * 2).AppendLine(n.Line);
+        }
+
+        // A frame: the windows measured and laid out to the display, as Android does before it draws.
+        public static void Layout()
+        {
+            var m = Android.Content.Res.Resources.System.DisplayMetrics;
+            var roots = Showing().Select(d => d.Window.DecorView).ToList();
+            if (Program.Top != null) roots.Insert(0, Program.Top.Window.DecorView);
+            foreach (var root in roots)
+            {
+                root.Measure(AView.MeasureSpec.MakeMeasureSpec(m.WidthPixels, MeasureSpecMode.Exactly), AView.MeasureSpec.MakeMeasureSpec(m.HeightPixels, MeasureSpecMode.Exactly));
+                root.Layout(0, 0, m.WidthPixels, m.HeightPixels);
+            }
+        }
+
+        static List<Node> ActivityNodes(Activity a)
+        {
+            var list = new List<Node>();
+            var content = (ViewGroup)a.Window.FindViewById(Android.Resource.Id.Content);
+            for (int i = 0; i < content.ChildCount; i++) Native(content.GetChildAt(i), 1, list);
+            return list;
+        }
+
+        static List<Node> DialogNodes(Dialog d)
+        {
+            var list = new List<Node>();
+            if (d is AlertDialog a)
+            {
+                if (a.Message != null) list.Add(new Node { Depth = 1, Line = "message " + Q(a.Message), Texts = new[] { a.Message } });
+                for (int i = 0; a.Items != null && i < a.Items.Count; i++)
+                    list.Add(new Node { Target = new ItemTarget { Dialog = a, Index = i }, Depth = 1, Line = "item " + Q(a.Items[i]) + (i == a.CheckedItem ? " checked" : ""), Texts = new[] { a.Items[i] } });
+                Native(a.View, 1, list);
+                foreach (var type in new[] { DialogButtonType.Positive, DialogButtonType.Negative, DialogButtonType.Neutral })
+                    Native(a.GetButton(type), 1, list);
+            }
+            var content = (ViewGroup)d.Window.FindViewById(Android.Resource.Id.Content);
+            for (int i = 0; i < content.ChildCount; i++) Native(content.GetChildAt(i), 1, list);
+            return list;
+        }
+
+        // ---- native views ----
+
+        static void Native(AView v, int depth, List<Node> list)
+        {
+            if (v == null || v.Visibility != ViewStates.Visible) return;
+            if (v is IVisualElementRenderer r && r.Element != null)
+            {
+                Forms(r.Element, depth, list);
+                return;
+            }
+            var n = new Node { Target = v, Depth = depth, Line = Describe(v), Id = IdName(v), Texts = Texts(v) };
+            list.Add(n);
+            if (n.Line != null) depth++;
+            if (v is NavigationBarView bar)
+            {
+                for (int i = 0; i < bar.Menu.Size(); i++)
+                {
+                    var item = bar.Menu.GetItem(i);
+                    var title = item.TitleFormatted?.ToString();
+                    if (item.IsVisible)
+                        list.Add(new Node { Target = new MenuTarget { Bar = bar, Item = item }, Depth = depth, Line = "item " + Q(title) + (item.IsChecked ? " checked" : ""), Id = ResourceIdName(item.ItemId), Texts = new[] { title } });
+                }
+                return;
+            }
+            if (v is ViewGroup g)
+                for (int i = 0; i < g.ChildCount; i++) Native(g.GetChildAt(i), depth, list);
+        }
+
+        static string IdName(AView v) => v.IdName ?? ResourceIdName(v.Id);
+
+        // The app's own ids only (0x7f......); the framework's and generated ones have no name a user would give.
+        static string ResourceIdName(int id) =>
+            (uint)id >> 24 == 0x7f && Android.Content.Res.Resources.TryGetName(id, out var kind, out var name) && kind == "Id" ? name : null;
+
+        static string[] Texts(AView v) => v switch
+        {
+            TextView t => new[] { t.Text, t.Hint, t.ContentDescription },
+            _ => new[] { v.ContentDescription },
+        };
+
+        static string Describe(AView v)
+        {
+            var parts = new List<string>();
+            if (IdName(v) is string id) parts.Add("#" + id);
+            switch (v)
+            {
+                case EditText e:
+                    parts.Add(Q(e.Text));
+                    if (!string.IsNullOrEmpty(e.Hint)) parts.Add("hint=" + Q(e.Hint));
+                    break;
+                case TextView t when t.Text.Length > 0: parts.Add(Q(t.Text)); break;
+                case Android.Webkit.WebView w: parts.Add("url=" + (w.Url ?? "(none)")); break;
+                case RecyclerView rv: parts.Add("rows=" + (rv.GetAdapter()?.ItemCount ?? 0)); break;
+                case AbsListView lv: parts.Add("rows=" + lv.Count); break;
+                case Spinner sp: parts.Add(Q(sp.SelectedItem?.ToString() ?? "")); break;
+                case AndroidX.AppCompat.Widget.Toolbar tb when !string.IsNullOrEmpty(tb.Title): parts.Add(Q(tb.Title)); break;
+            }
+            if (!(v is TextView) && !string.IsNullOrEmpty(v.ContentDescription)) parts.Add("desc=" + Q(v.ContentDescription));
+            if (v is ICheckable c && c.Checked) parts.Add("checked");
+            if (!v.Enabled) parts.Add("disabled");
+            return parts.Count == 0 ? null : v.GetType().Name + " " + string.Join(" ", parts);
+        }
+
+        // ---- Xamarin.Forms elements ----
+
+        static void Forms(F.Element e, int depth, List<Node> list)
+        {
+            if (e is F.VisualElement ve && !ve.IsVisible) return;
+            var n = new Node { Target = e, Depth = depth, Line = Describe(e), Id = string.IsNullOrEmpty(e.AutomationId) ? e.StyleId : e.AutomationId, Texts = Texts(e) };
+            list.Add(n);
+            if (n.Line != null) depth++;
+            foreach (var c in Children(e).ToList()) Forms(c, depth, list);
+        }
+
+        static IEnumerable<F.Element> Children(F.Element e) => e switch
+        {
+            F.ItemsView iv => Items(iv, iv.ItemsSource, iv.ItemTemplate, (iv as F.GroupableItemsView)?.IsGrouped == true ? (iv as F.GroupableItemsView).GroupHeaderTemplate : null,
+                (iv as F.GroupableItemsView)?.IsGrouped == true, iv.EmptyView),
+            F.ListView lv => Items(lv, lv.ItemsSource, lv.ItemTemplate, lv.GroupHeaderTemplate, lv.IsGroupingEnabled, null),
+            F.ViewCell cell => cell.View == null ? Enumerable.Empty<F.Element>() : new F.Element[] { cell.View },
+            _ => ((F.IElementController)e).LogicalChildren,
+        };
+
+        // A list's rows as its templates make them for the items bound now (made once an item, kept for the next print and tap).
+        static IEnumerable<F.Element> Items(F.Element list, IEnumerable source, F.DataTemplate template, F.DataTemplate header, bool grouped, object empty)
+        {
+            var rows = new List<F.Element>();
+            foreach (var item in source ?? Array.Empty<object>())
+            {
+                if (grouped && item is IEnumerable group)
+                {
+                    if (header != null) rows.Add(Make(list, header, item, Tuple.Create("group", item)));
+                    foreach (var sub in group) rows.Add(Make(list, template, sub, sub));
+                }
+                else rows.Add(Make(list, template, item, item));
+            }
+            if (rows.Count == 0 && empty is F.View emptyView) rows.Add(emptyView);
+            else if (rows.Count == 0 && empty is string emptyText) rows.Add(Make(list, null, emptyText, Tuple.Create("empty", emptyText)));
+            return rows;
+        }
+
+        static F.Element Make(F.Element list, F.DataTemplate template, object item, object key)
+        {
+            var rows = made.GetOrCreateValue(list);
+            key ??= typeof(DBNull);
+            if (rows.TryGetValue(key, out var row)) return row;
+            if (template is F.DataTemplateSelector selector) template = selector.SelectTemplate(item, list);
+            row = template?.CreateContent() as F.Element ?? (list is F.ListView ? new F.TextCell { Text = item?.ToString() } : new F.Label { Text = item?.ToString() });
+            row.BindingContext = item;
+            row.Parent = list;
+            return rows[key] = row;
+        }
+
+        static int Count(IEnumerable source) => source?.Cast<object>().Count() ?? 0;
+
+        static string[] Texts(F.Element e) => e switch
+        {
+            F.Label l => new[] { l.Text ?? l.FormattedText?.ToString() },
+            F.Button b => new[] { b.Text },
+            F.Entry en => new[] { en.Text, en.Placeholder },
+            F.Editor ed => new[] { ed.Text, ed.Placeholder },
+            F.SearchBar sb => new[] { sb.Text, sb.Placeholder },
+            F.TextCell tc => new[] { tc.Text, tc.Detail },
+            F.Page p => new[] { p.Title },
+            _ => Array.Empty<string>(),
+        };
+
+        static string Describe(F.Element e)
+        {
+            var parts = new List<string>();
+            var id = string.IsNullOrEmpty(e.AutomationId) ? e.StyleId : e.AutomationId;
+            if (!string.IsNullOrEmpty(id)) parts.Add("#" + id);
+            switch (e)
+            {
+                case F.Label l when !string.IsNullOrEmpty(l.Text ?? l.FormattedText?.ToString()): parts.Add(Q(l.Text ?? l.FormattedText.ToString())); break;
+                case F.Button b when !string.IsNullOrEmpty(b.Text): parts.Add(Q(b.Text)); break;
+                case F.Entry en: parts.Add(Q(en.Text ?? "")); if (!string.IsNullOrEmpty(en.Placeholder)) parts.Add("placeholder=" + Q(en.Placeholder)); break;
+                case F.Editor ed: parts.Add(Q(ed.Text ?? "")); if (!string.IsNullOrEmpty(ed.Placeholder)) parts.Add("placeholder=" + Q(ed.Placeholder)); break;
+                case F.SearchBar sb: parts.Add(Q(sb.Text ?? "")); if (!string.IsNullOrEmpty(sb.Placeholder)) parts.Add("placeholder=" + Q(sb.Placeholder)); break;
+                case F.CheckBox cb when cb.IsChecked: parts.Add("checked"); break;
+                case F.Switch sw when sw.IsToggled: parts.Add("checked"); break;
+                case F.RadioButton rb: parts.Add(Q(rb.Content?.ToString() ?? "")); if (rb.IsChecked) parts.Add("checked"); break;
+                case F.Picker pk: parts.Add(Q(pk.SelectedItem?.ToString() ?? pk.Title ?? "")); break;
+                case F.WebView w: parts.Add("url=" + ((w.Source as F.UrlWebViewSource)?.Url ?? (w.Source is F.HtmlWebViewSource ? "(html)" : "(none)"))); break;
+                case F.TextCell tc: parts.Add(Q(tc.Text ?? "")); if (!string.IsNullOrEmpty(tc.Detail)) parts.Add(Q(tc.Detail)); break;
+                case F.ItemsView iv: parts.Add("items=" + Count(iv.ItemsSource)); break;
+                case F.ListView lv: parts.Add("items=" + Count(lv.ItemsSource)); break;
+                case F.Page p: if (!string.IsNullOrEmpty(p.Title)) parts.Add(Q(p.Title)); return e.GetType().Name + (parts.Count > 0 ? " " + string.Join(" ", parts) : "");
+            }
+            if (e is F.VisualElement v && !v.IsEnabled) parts.Add("disabled");
+            return parts.Count == 0 ? null : e.GetType().Name + " " + string.Join(" ", parts);
+        }
+
+        // ---- input ----
+
+        // The dialogs first (the top one first), then the activity; a view's id before any shown text.
+        static object Find(string name, Func<object, bool> prefer = null)
+        {
+            var nodes = Showing().AsEnumerable().Reverse().SelectMany(DialogNodes).ToList();
+            if (Program.Top != null) nodes.AddRange(ActivityNodes(Program.Top));
+            var hits = nodes.Where(n => n.Target != null && n.Id == name)
+                .Concat(nodes.Where(n => n.Target != null && n.Texts != null && n.Texts.Any(t => t != null && string.Equals(t.Trim(), name, StringComparison.OrdinalIgnoreCase))))
+                .Select(n => n.Target).ToList();
+            var hit = hits.FirstOrDefault(t => prefer?.Invoke(t) == true) ?? hits.FirstOrDefault();
+            return hit ?? throw new HostError("nothing on the screen is named or shows \"" + name + "\"");
+        }
+
+        public static void Tap(string name)
+        {
+            switch (Find(name))
+            {
+                case MenuTarget m: m.Bar.Select(m.Item); break;
+                case ItemTarget i: i.Dialog.ClickItem(i.Index); break;
+                case AView v: TapView(v, name); break;
+                case F.Element e: TapForms(e, name); break;
+            }
+        }
+
+        static void TapView(AView v, string name)
+        {
+            if (!v.Enabled) throw new HostError(name + " is disabled");
+            for (var x = v; x != null && !(x is IVisualElementRenderer); x = x.Parent as AView)
+            {
+                if (x is CompoundButton button) { button.PerformClick(); return; }
+                if (x.PerformClick()) return;
+            }
+            long now = Android.OS.SystemClock.UptimeMillis();
+            bool down = v.DispatchTouchEvent(MotionEvent.Obtain(now, now, MotionEventActions.Down, 1, 1, 0));
+            if (!(v.DispatchTouchEvent(MotionEvent.Obtain(now, now, MotionEventActions.Up, 1, 1, 0)) | down) && !v.RequestFocus())
+                throw new HostError("nothing answers a tap on " + name);
+        }
+
+        static void TapForms(F.Element e, string name)
+        {
+            for (var x = e; x != null; x = x.Parent)
+            {
+                if (x is F.VisualElement ve && !ve.IsEnabled) throw new HostError(name + " is disabled");
+                switch (x)
+                {
+                    case F.Button b: b.SendClicked(); return;
+                    case F.ImageButton ib: ib.SendClicked(); return;
+                    case F.CheckBox cb: cb.IsChecked = !cb.IsChecked; return;
+                    case F.Switch sw: sw.IsToggled = !sw.IsToggled; return;
+                    case F.RadioButton rb: rb.IsChecked = true; return;
+                }
+                if (x is F.View view && view.GestureRecognizers.OfType<F.TapGestureRecognizer>().FirstOrDefault() is F.TapGestureRecognizer tap)
+                {
+                    tap.SendTapped(view);
+                    return;
+                }
+                if (x.Parent is F.SelectableItemsView list && list.SelectionMode != F.SelectionMode.None)
+                {
+                    if (list.SelectionMode == F.SelectionMode.Single) list.SelectedItem = x.BindingContext;
+                    else list.SelectedItems.Add(x.BindingContext);
+                    return;
+                }
+                if (x is F.Cell cell && x.Parent is F.ListView lv)
+                {
+                    lv.NotifyRowTapped(lv.ItemsSource.Cast<object>().ToList().IndexOf(cell.BindingContext), cell);
+                    return;
+                }
+            }
+            throw new HostError("nothing answers a tap on " + name);
+        }
+
+        static bool Editable(object t) => t is EditText || t is F.InputView;
+
+        public static void Type(string name, string text)
+        {
+            switch (Find(name, Editable))
+            {
+                case TextView t:
+                    t.RequestFocus();
+                    t.Text = text;
+                    (t as EditText)?.SetSelection(text.Length);
+                    break;
+                case F.Entry en: en.Text = text; break;
+                case F.Editor ed: ed.Text = text; break;
+                case F.SearchBar sb: sb.Text = text; break;
+                default: throw new HostError(name + " takes no text");
+            }
+        }
+
+        public static void Enter(string name)
+        {
+            switch (Find(name, Editable))
+            {
+                case TextView t:
+                    var action = (ImeAction)((int)t.ImeOptions & (int)ImeAction.ImeMaskAction);
+                    if (!t.OnEditorAction(action == ImeAction.Unspecified ? ImeAction.Done : action))
+                    {
+                        t.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.Enter));
+                        t.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.Enter));
+                    }
+                    break;
+                case F.Entry en: en.SendCompleted(); break;
+                case F.Editor ed: ed.SendCompleted(); break;
+                case F.SearchBar sb: sb.OnSearchButtonPressed(); break;
+                default: throw new HostError(name + " has no keyboard");
+            }
+        }
+
+        public static void Scroll(string name)
+        {
+            switch (Find(name, t => t is RecyclerView || t is AbsListView || t is ScrollView || t is AndroidX.Core.Widget.NestedScrollView || t is F.ItemsView || t is F.ScrollView))
+            {
+                case RecyclerView rv: if (rv.GetAdapter()?.ItemCount > 0) rv.ScrollToPosition(rv.GetAdapter().ItemCount - 1); break;
+                case AbsListView lv: if (lv.Count > 0) lv.SmoothScrollToPosition(lv.Count - 1); break;
+                case ScrollView sv: sv.FullScroll(FocusSearchDirection.Down); break;
+                case AndroidX.Core.Widget.NestedScrollView nsv: nsv.FullScroll(FocusSearchDirection.Down); break;
+                case F.ItemsView iv:
+                    var last = Count(iv.ItemsSource) - 1;
+                    iv.SendScrolled(new F.ItemsViewScrolledEventArgs { FirstVisibleItemIndex = Math.Max(0, last), CenterItemIndex = Math.Max(0, last), LastVisibleItemIndex = last, VerticalDelta = 1, VerticalOffset = 1 });
+                    if (iv.RemainingItemsThreshold >= 0) iv.SendRemainingItemsThresholdReached();
+                    break;
+                case F.ScrollView fsv: ((F.IScrollViewController)fsv).SetScrolledPosition(0, Math.Max(1, fsv.ContentSize.Height - fsv.Height)); break;
+                default: throw new HostError(name + " does not scroll");
+            }
+        }
+
+        public static void Back()
+        {
+            var d = Showing().LastOrDefault();
+            if (d != null)
+            {
+                d.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.Back));
+                d.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.Back));
+                return;
+            }
+            var a = Program.Top ?? throw new HostError("no activity to go back from");
+            a.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.Back));
+            a.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.Back));
+        }
+
+        internal static string Describe(Intent i)
+        {
+            var s = new StringBuilder((i.Action ?? "(no action)").Replace("android.intent.action.", ""));
+            if (i.Data != null) s.Append(' ').Append(i.Data);
+            if (i.Type != null) s.Append(" type=").Append(i.Type);
+            foreach (var key in new[] { Intent.ExtraSubject, Intent.ExtraText })
+                if (i.GetStringExtra(key) is string v) s.Append(' ').Append(key.Substring(key.LastIndexOf('.') + 1).ToLowerInvariant()).Append('=').Append(Q(v));
+            if (i.Extras?.Get("android.intent.extra.INTENT") is Intent target) s.Append(" [").Append(Describe(target)).Append(']');
+            return s.ToString();
+        }
+
+        static string Q(string s) => "\"" + (s ?? "").Replace("\n", "\\n") + "\"";
+    }
+}
