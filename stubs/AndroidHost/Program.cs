@@ -203,6 +203,7 @@ namespace AndroidHost
                 return;
             }
 
+            Console.Error.WriteLine("[am] start " + type.Name + (intent.Data != null ? " " + intent.Data : ""));
             var activity = (Activity)Activator.CreateInstance(type);
             activity.Intent = intent;
             if (top?.Activity.State == Activity.Lifecycle.Resumed) top.Activity.PerformPause();
@@ -233,6 +234,7 @@ namespace AndroidHost
         {
             var rec = stack.Find(r => r.Activity == activity);
             if (rec == null) return;
+            Console.Error.WriteLine("[am] finish " + activity.GetType().Name);
             bool wasTop = rec == stack.Last();
             if (wasTop && activity.State == Activity.Lifecycle.Resumed) activity.PerformPause();
             stack.Remove(rec);
