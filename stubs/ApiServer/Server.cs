@@ -4,6 +4,7 @@ using System;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 
 namespace ApiServer
@@ -14,6 +15,8 @@ namespace ApiServer
         {
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { Args = args, ContentRootPath = AppContext.BaseDirectory });
             builder.Logging.ClearProviders();
+            // The app's models are read by Newtonsoft with their own (Pascal case) names.
+            builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
             var app = builder.Build();
             app.Use(async (context, next) =>
             {
@@ -21,8 +24,22 @@ namespace ApiServer
                 if (context.Response.StatusCode == StatusCodes.Status404NotFound)
                     Console.Error.WriteLine($"[api] 404 {context.Request.Method} {context.Request.Path}{context.Request.QueryString}");
             });
+            // The catalogue API: every path under /catalogue/v3/{country}/{language}/; a country
+            // the shop does not serve answers 404.
+            var catalogue = app.MapGroup("/catalogue/v3/{country}/{language}");
+            catalogue.AddEndpointFilter(async (context, next) =>
+                Config.Country(context.HttpContext.Request.RouteValues["country"] as string) == null ? Results.NotFound() : await next(context));
+            Config.Map(app, catalogue);
+            Session.Map(app);
+            Navigation.Map(catalogue);
+            Cms.Map(catalogue);
+            Catalogue.Map(app, catalogue);
+            Search.Map(app, catalogue);
             return app;
         }
+
+        /// <summary>The address the request came to, e.g. http://127.0.0.1:5080, for the absolute links the answers carry.</summary>
+        public static string Root(HttpContext context) => $"{context.Request.Scheme}://{context.Request.Host}";
 
         /// <summary>Starts the server on a free port of 127.0.0.1 and gives its base address.</summary>
         public static async Task<(WebApplication App, string Url)> StartLocalAsync()
