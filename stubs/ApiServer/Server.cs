@@ -31,10 +31,6 @@ namespace ApiServer
                 Config.Country(context.HttpContext.Request.RouteValues["country"] as string) == null ? Results.NotFound() : await next(context));
             Config.Map(app, catalogue);
             Session.Map(app);
-            Navigation.Map(catalogue);
-            Cms.Map(catalogue);
-            Catalogue.Map(app, catalogue);
-            Search.Map(app, catalogue);
             return app;
         }
 
