@@ -31,6 +31,12 @@ namespace ApiServer
                 Config.Country(context.HttpContext.Request.RouteValues["country"] as string) == null ? Results.NotFound() : await next(context));
             Config.Map(app, catalogue);
             Session.Map(app);
+            Navigation.Map(catalogue);
+            Cms.Map(app, catalogue);
+            Reviews.Map(catalogue);
+            Catalogue.Map(catalogue);
+            Images.Map(app);
+            Syte.Map(app);
             return app;
         }
 

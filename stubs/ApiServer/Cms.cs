@@ -1,0 +1,59 @@
+// Stands in for the shop's HTTP API: the CMS pages of data/cms.json (the home page "root" and the
+// department storefronts), as JSON items for the app's own views (view=json) and as HTML for its
+// web views (view=webview), under {CmsEnvironmentBaseUrl}{CmsUrlRelativePath}/params;view=...;pageId=...;
+// and the catalogue's content/GetCMSHtml?pageId=.
+using System;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+
+namespace ApiServer
+{
+    public static class Cms
+    {
+        /// <summary>The page, with "{root}" made this server's address; null when there is none of that id.</summary>
+        static JsonNode Page(HttpContext context, string pageId)
+        {
+            var page = pageId == null ? null : Data.Load("cms")[pageId.Trim('/').ToLowerInvariant()];
+            return page == null ? null : JsonNode.Parse(page.ToJsonString().Replace("{root}", Server.Root(context)));
+        }
+
+        /// <summary>The page as a web page: its title, and each teaser as a link to its target.</summary>
+        static string Html(JsonNode page)
+        {
+            var html = new StringBuilder($"<html><head><title>{WebUtility.HtmlEncode((string)page["title"])}</title></head><body>");
+            void Write(JsonNode item)
+            {
+                if ((string)item["type"] == "teaser")
+                    html.Append($"<a href=\"{WebUtility.HtmlEncode((string)item["target"])}\">{WebUtility.HtmlEncode((string)item["teaserTitle"])}</a>");
+                foreach (var child in item["items"]?.AsArray() ?? new JsonArray())
+                    Write(child);
+            }
+            foreach (var item in page["items"].AsArray())
+                Write(item);
+            return html.Append("</body></html>").ToString();
+        }
+
+        public static void Map(WebApplication app, RouteGroupBuilder catalogue)
+        {
+            app.MapMethods("/cms/service/fragment/next/{**parameters}", new[] { "GET", "HEAD" }, (HttpContext context) =>
+            {
+                var parameters = WebUtility.UrlDecode(context.Request.Path.Value);
+                var page = Page(context, Regex.Match(parameters, "pageid=([^;]+)", RegexOptions.IgnoreCase).Groups[1].Value);
+                if (page == null) return Results.NotFound();
+                context.Response.GetTypedHeaders().LastModified = DateTimeOffset.Parse((string)page["lastModified"]);
+                return parameters.Contains("view=json", StringComparison.OrdinalIgnoreCase)
+                    ? Results.Text(new JsonObject { ["items"] = page["items"].DeepClone() }.ToJsonString(), "application/json")
+                    : Results.Content(Html(page), "text/html");
+            });
+
+            catalogue.MapGet("/content/getcmshtml", (HttpContext context, string pageId) =>
+                Page(context, pageId) is { } page ? Results.Content(Html(page), "text/html") : Results.NotFound());
+        }
+    }
+}
