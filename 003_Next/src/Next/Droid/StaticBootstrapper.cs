@@ -164,7 +164,8 @@ namespace Next.Droid
             // same interfaces.
             services.AddSingleton<IKeychainService, KeychainService>()
                 .AddSingleton<IImageViewDataProvider, AndroidImageViewDataProvider>()
-                .AddSingleton<IContingencyModeProvider, Next.Droid.Providers.ContingencyModeProvider>();
+                .AddSingleton<IContingencyModeProvider, Next.Droid.Providers.ContingencyModeProvider>()
+                .AddSingleton<IFormsImageProvider, FormsImageProvider>();
         }
 
         /// <summary>
