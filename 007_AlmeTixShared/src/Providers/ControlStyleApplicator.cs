@@ -17,9 +17,15 @@ namespace AlmeTix.Shared.Providers
 
         protected IControlStyleProvider ControlStyleProvider { get; }
 
+        /// <summary>
+        /// A style id the brand's provider has no style for leaves the control as it is.
+        /// </summary>
         public virtual void ApplyStyle(TControl control, string styleId)
         {
-            ApplyStyle(control, ControlStyleProvider.GetStyle<TStyle>(styleId));
+            if (ControlStyleProvider.TryGetStyle<TStyle>(styleId, out var style))
+            {
+                ApplyStyle(control, style);
+            }
         }
 
         public abstract void ApplyStyle(TControl control, TStyle style);

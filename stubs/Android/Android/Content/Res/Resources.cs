@@ -204,7 +204,11 @@ namespace Android.Content.Res
             if (!TryGetName(id, out var kind, out var name)) throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
             if (kind == "Color") return new ColorDrawable(new Graphics.Color(GetColor(id)));
             var file = FindFile(kind.ToLowerInvariant(), name);
-            var d = file != null && !file.EndsWith(".xml") && Graphics.BitmapFactory.DecodeFile(file) is Graphics.Bitmap b ? new BitmapDrawable(this, b) : new Drawable();
+            var root = file != null && file.EndsWith(".xml") ? XDocument.Load(file).Root : null;
+            var d = file != null && !file.EndsWith(".xml") && Graphics.BitmapFactory.DecodeFile(file) is Graphics.Bitmap b ? new BitmapDrawable(this, b)
+                // A <transition> is the layers its items name, one drawable an item.
+                : root?.Name.LocalName == "transition" ? new TransitionDrawable(root.Elements("item").Select(i => i.Attributes().FirstOrDefault(x => x.Name.LocalName == "drawable")?.Value is string r && r.StartsWith("@drawable/") ? GetDrawable(IdOf("drawable", r.Substring(10)), theme) : new Drawable()).ToArray())
+                : new Drawable();
             d.ResourceId = id;
             d.ResourceName = name;
             return d;
