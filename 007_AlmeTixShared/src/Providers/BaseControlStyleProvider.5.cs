@@ -43,6 +43,40 @@ namespace AlmeTix.Shared.Providers
             return GetContingencyLabelStyle(ValvaVexFontWeight.Light, 12);
         }
 
+        protected virtual LoadingSpinnerControlStyle GetBlackLoadingSpinnerStyle()
+        {
+            return GetLoadingSpinnerStyle("dark", "grey", 12);
+        }
+
+        protected virtual LoadingSpinnerControlStyle GetWhiteLoadingSpinnerStyle()
+        {
+            return GetLoadingSpinnerStyle("white", "white", 9);
+        }
+
+        protected virtual LoadingSpinnerControlStyle GetGreyLoadingSpinnerStyle()
+        {
+            return GetLoadingSpinnerStyle("dark", "grey", 12);
+        }
+
+        /// <summary>
+        /// A ring turning around the logo. Android names the art as its drawables are named and
+        /// sizes it from the layout; iOS puts the 40 by 40 ring and 16 by 16 logo in the padding.
+        /// </summary>
+        private LoadingSpinnerControlStyle GetLoadingSpinnerStyle(string androidShade, string iosShade, double iosPadding)
+        {
+            switch (PlatformType)
+            {
+                case PlatformType.Android:
+                    return new LoadingSpinnerControlStyle(null, $"loading_spinner_ring_{androidShade}", 0, 0,
+                        $"loading_spinner_logo_{androidShade}", 0, 0, null, null);
+                case PlatformType.iOS:
+                    return new LoadingSpinnerControlStyle(new Thickness(iosPadding), $"loading-spinner-ring-{iosShade}@3x.png", 40, 40,
+                        $"loading-spinner-logo-next-{iosShade}@3x.png", 16, 16, null, null);
+            }
+
+            return null;
+        }
+
         private LabelControlStyle GetContingencyLabelStyle(ValvaVexFontWeight fontWeight, float fontSize)
         {
             var style = GetLabelStyle(fontWeight, fontSize, ColorResources.TextPrimaryColor);

@@ -130,6 +130,9 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.ContingencyParagraph1Medium, GetContingencyParagraph1MediumLabelStyle() },
                 { ControlStyleIds.ContingencyParagraph2, GetContingencyParagraph2LabelStyle() },
                 { ControlStyleIds.ContingencyFooterText, GetContingencyFooterLabelStyle() },
+                { ControlStyleIds.BlackLoadingSpinner, GetBlackLoadingSpinnerStyle() },
+                { ControlStyleIds.WhiteLoadingSpinner, GetWhiteLoadingSpinnerStyle() },
+                { ControlStyleIds.GreyLoadingSpinner, GetGreyLoadingSpinnerStyle() },
             };
         }
 

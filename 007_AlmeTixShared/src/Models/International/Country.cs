@@ -34,7 +34,10 @@ namespace AlmeTix.Shared.Models.International
         }
 
         public List<Language> Languages { get; set; } = new List<Language>();
-        public Language SelectedLanguage { get; set; }
+        /// <summary>
+        /// The language marked selected in Languages, so it follows whichever language is chosen.
+        /// </summary>
+        public Language SelectedLanguage => Languages?.Find(language => language.IsSelected);
         public List<SocialMediaLink> SocialMediaLinks { get; set; } = new List<SocialMediaLink>();
     }
 }

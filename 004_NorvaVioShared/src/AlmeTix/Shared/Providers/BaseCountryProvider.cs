@@ -88,7 +88,7 @@ namespace AlmeTix.Shared.Providers
 
         /// <summary>
         /// Selects the language whose code is or starts with languageCode, else the country's
-        /// default language, else its first; the country's SelectedLanguage is that language.
+        /// default language, else its first.
         /// </summary>
         private static void SelectLanguage(Country country, string languageCode)
         {
@@ -109,8 +109,6 @@ namespace AlmeTix.Shared.Providers
             {
                 language.IsSelected = language == selected;
             }
-
-            country.SelectedLanguage = selected;
         }
     }
 }
