@@ -296,7 +296,10 @@ namespace Next.Droid.Activities
                // selector on purpose, the list is always shown.
                if (res.Result != null && !userInitiatedSelector)
                {
-                   InitSplash(_countryProvider.FixCountry(res.Result));
+                   // Selected as on the other paths, so the services are set up for the country.
+                   selectedCountry = _countryProvider.FixCountry(res.Result);
+                   ViewModel.SelectCountry(selectedCountry);
+                   InitSplash(selectedCountry);
                    return;
                }
                else if (!userInitiatedSelector)
