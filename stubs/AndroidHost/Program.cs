@@ -150,7 +150,8 @@ namespace AndroidHost
 
             application.OnCreate();
             var launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            Launch(new Intent(application, launcher) { Action = Intent.ActionMain }.AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask), false);
+            var li = new Intent(application, launcher) { Action = Intent.ActionMain }.AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask);
+            Launch(li, false);
         }
 
         static Type Resolve(Intent intent, bool fromUser)

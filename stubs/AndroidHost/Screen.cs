@@ -175,6 +175,7 @@ namespace AndroidHost
             if (!(v is TextView) && !string.IsNullOrEmpty(v.ContentDescription)) parts.Add("desc=" + Q(v.ContentDescription));
             if (v is ICheckable c && c.Checked) parts.Add("checked");
             if (!v.Enabled) parts.Add("disabled");
+            if (v.Parent is RecyclerView || v.Parent is AdapterView) parts.Insert(0, "row " + ((ViewGroup)v.Parent).IndexOfChild(v));
             return parts.Count == 0 ? null : v.GetType().Name + " " + string.Join(" ", parts);
         }
 

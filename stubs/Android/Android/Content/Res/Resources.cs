@@ -204,10 +204,19 @@ namespace Android.Content.Res
             if (!TryGetName(id, out var kind, out var name)) throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
             if (kind == "Color") return new ColorDrawable(new Graphics.Color(GetColor(id)));
             var file = FindFile(kind.ToLowerInvariant(), name);
-            var d = file != null && !file.EndsWith(".xml") && Graphics.BitmapFactory.DecodeFile(file) is Graphics.Bitmap b ? new BitmapDrawable(this, b) : new Drawable();
+            var root = file != null && file.EndsWith(".xml") ? XDocument.Load(file).Root : null;
+            var d = root?.Name.LocalName is "transition" or "layer-list" ? Layers(root, theme)
+                : file != null && !file.EndsWith(".xml") && Graphics.BitmapFactory.DecodeFile(file) is Graphics.Bitmap b ? new BitmapDrawable(this, b) : new Drawable();
             d.ResourceId = id;
             d.ResourceName = name;
             return d;
+        }
+        // A <transition> or <layer-list> drawable: its items' drawables, one layer each.
+        LayerDrawable Layers(XElement root, Theme theme)
+        {
+            var layers = root.Elements("item").Select(e => e.Attributes().FirstOrDefault(a => a.Name.LocalName == "drawable")?.Value is string r && r.StartsWith("@")
+                && IdOf(r.Substring(1, r.IndexOf('/') - 1), r.Substring(r.IndexOf('/') + 1)) is int rid && rid != 0 ? GetDrawable(rid, theme) : new Drawable()).ToArray();
+            return root.Name.LocalName == "transition" ? new TransitionDrawable(layers) : new LayerDrawable(layers);
         }
         public int GetIdentifier(string name, string defType, string defPackage) => IdOf(defType, name);
         public string GetResourceEntryName(int id) => TryGetName(id, out _, out var n) ? n : throw new NotFoundException(id.ToString());
