@@ -35,6 +35,7 @@ namespace ApiServer
             Cms.Map(app, catalogue);
             Reviews.Map(catalogue);
             Catalogue.Map(catalogue);
+            Search.Map(app, catalogue);
             Images.Map(app);
             Syte.Map(app);
             return app;
