@@ -24,6 +24,9 @@ namespace ApiServer
                 if (context.Response.StatusCode == StatusCodes.Status404NotFound)
                     Console.Error.WriteLine($"[api] 404 {context.Request.Method} {context.Request.Path}{context.Request.QueryString}");
             });
+            // The shop's API address ends in /api (the countries' BaseUrl); the paths answer with it or without.
+            app.UsePathBase("/api");
+            app.UseRouting();
             // The catalogue API: every path under /catalogue/v3/{country}/{language}/; a country
             // the shop does not serve answers 404.
             var catalogue = app.MapGroup("/catalogue/v3/{country}/{language}");
@@ -41,8 +44,8 @@ namespace ApiServer
             return app;
         }
 
-        /// <summary>The address the request came to, e.g. http://127.0.0.1:5080, for the absolute links the answers carry.</summary>
-        public static string Root(HttpContext context) => $"{context.Request.Scheme}://{context.Request.Host}";
+        /// <summary>The address the request came to, e.g. http://127.0.0.1:5080/api, for the absolute links the answers carry.</summary>
+        public static string Root(HttpContext context) => $"{context.Request.Scheme}://{context.Request.Host}{context.Request.PathBase}";
 
         /// <summary>Starts the server on a free port of 127.0.0.1 and gives its base address.</summary>
         public static async Task<(WebApplication App, string Url)> StartLocalAsync()
