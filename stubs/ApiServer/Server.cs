@@ -21,6 +21,16 @@ namespace ApiServer
                 if (context.Response.StatusCode == StatusCodes.Status404NotFound)
                     Console.Error.WriteLine($"[api] 404 {context.Request.Method} {context.Request.Path}{context.Request.QueryString}");
             });
+            // Commerce: sessions, bag, favourites, stores, help, store credit, gift cards, sale event, configurator.
+            app.MapShoppers();
+            app.MapBag();
+            app.MapFavourites();
+            app.MapStores();
+            app.MapHelp();
+            app.MapCollectInStore();
+            app.MapStoreCredit();
+            app.MapSaleEvent();
+            app.MapConfigurator();
             return app;
         }
 

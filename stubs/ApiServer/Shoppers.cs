@@ -1,0 +1,114 @@
+// Stands in for the shop's HTTP API: the order API's shopping sessions (visitor and session ids,
+// kept in memory), the application cookies, and the hand-over of a session to the checkout and
+// account web pages.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+
+namespace ApiServer
+{
+    /// <summary>One shopping session: its bag lines and promo code.</summary>
+    public class ShopSession
+    {
+        public string VisitorId;
+        public string SessionId;
+        public string Country = "gb";
+        public List<JsonObject> Lines = new List<JsonObject>();
+        public int NextLineId = 1;
+        public string PromoCode;
+        /// <summary>The store credit account signed in on this session's web pages, if any.</summary>
+        public string AccountNumber;
+    }
+
+    /// <summary>What is kept per visitor across sessions: favourites, saved items, notify-me requests.</summary>
+    public class Visitor
+    {
+        public List<JsonObject> Favourites = new List<JsonObject>();
+        public List<JsonObject> SavedItems = new List<JsonObject>();
+        public int NextSavedId = 1;
+        public List<JsonObject> Notifications = new List<JsonObject>();
+        public List<JsonObject> WishList = new List<JsonObject>();
+    }
+
+    public static class Shoppers
+    {
+        static readonly ConcurrentDictionary<string, ShopSession> sessions = new ConcurrentDictionary<string, ShopSession>(StringComparer.OrdinalIgnoreCase);
+        static readonly ConcurrentDictionary<string, Visitor> visitors = new ConcurrentDictionary<string, Visitor>(StringComparer.OrdinalIgnoreCase);
+
+        public static Visitor VisitorOf(string visitorId) => visitors.GetOrAdd(visitorId ?? "", _ => new Visitor());
+
+        /// <summary>The session the ids name; one the server never gave out is started afresh under them.</summary>
+        public static ShopSession Get(string visitorId, string sessionId, string country = "gb") =>
+            sessions.GetOrAdd(sessionId, id => new ShopSession { VisitorId = visitorId, SessionId = id, Country = country });
+
+        static string NewId() => Guid.NewGuid().ToString("N");
+
+        public static void MapShoppers(this WebApplication app)
+        {
+            const string root = "/order/v2/{country}/{language}";
+            // A known session is given back; otherwise a new one starts (for the same visitor when
+            // a visitor id is sent).
+            Func<string, string, string, JsonObject> session = (country, visitorId, nextSessionId) =>
+            {
+                if (string.IsNullOrEmpty(nextSessionId) || !sessions.TryGetValue(nextSessionId, out var s) || !string.Equals(s.VisitorId, visitorId, StringComparison.OrdinalIgnoreCase))
+                {
+                    s = Get(string.IsNullOrEmpty(visitorId) ? NewId() : visitorId, NewId(), country);
+                }
+                return new JsonObject { ["VisitorId"] = s.VisitorId, ["SessionId"] = s.SessionId, ["Bag"] = Bag.Of(s) };
+            };
+            app.MapGet(root + "/", (string country) => session(country, null, null));
+            app.MapGet(root + "/{visitorId}", (string country, string visitorId, string nextSessionId) => session(country, visitorId, nextSessionId));
+
+            app.MapGet("/tracking/v2/{country}/{language}/{visitorId}/{sessionId}/getApplicationCookies", (string visitorId, string sessionId) =>
+                new JsonObject
+                {
+                    ["RPId"] = visitorId,
+                    ["NPUI"] = true,
+                    ["FirstName"] = Accounts.Find(Get(visitorId, sessionId).AccountNumber)?["FullName"]?.ToString().Split(' ')[0],
+                    ["PreviousShoppingBagId"] = null,
+                    ["RebuildShoppingBag"] = false,
+                });
+            app.MapPut("/tracking/v2/{country}/{language}/{visitorId}/{sessionId}/resetRebuildFlag", () => Results.Json("OK"));
+
+            // The bag of another session of the visitor is added to this one.
+            app.MapPut(root + "/{visitorId}/{sessionId}/MergeShoppingBag", (string visitorId, string sessionId, string sourceNextSessionId) =>
+            {
+                var s = Get(visitorId, sessionId);
+                if (!string.IsNullOrEmpty(sourceNextSessionId) && sourceNextSessionId != sessionId && sessions.TryRemove(sourceNextSessionId, out var source))
+                    foreach (var line in source.Lines)
+                    {
+                        line["ItemID"] = s.NextLineId++;
+                        s.Lines.Add(line);
+                    }
+                return new JsonObject { ["Bag"] = Bag.Of(s) };
+            });
+
+            app.MapPost(root + "/{visitorId}/{sessionId}/applyPromotionCode", (string visitorId, string sessionId, JsonNode code) =>
+            {
+                Get(visitorId, sessionId).PromoCode = (string)code;
+                return Results.Json((string)code);
+            });
+
+            // Hands the session over to the web pages: a 302 to the page, carrying the session in a cookie.
+            app.MapPost(root + "/{visitorId}/{sessionId}/checkout/app", (HttpContext http, string visitorId, string sessionId) =>
+                HandOver(http, Get(visitorId, sessionId), "/secure/checkout/delivery"));
+            app.MapPost(root + "/{visitorId}/{sessionId}/checkout/app/promo/{code}", (HttpContext http, string visitorId, string sessionId, string code) =>
+            {
+                var s = Get(visitorId, sessionId);
+                s.PromoCode = code;
+                return HandOver(http, s, "/secure/checkout/delivery");
+            });
+            app.MapPost(root + "/{visitorId}/{sessionId}/account/app", (HttpContext http, string visitorId, string sessionId) =>
+                HandOver(http, Get(visitorId, sessionId), "/secure/account/myaccount"));
+        }
+
+        static IResult HandOver(HttpContext http, ShopSession s, string page)
+        {
+            http.Response.Headers.Append("Set-Cookie", $"NextSessionId={s.SessionId}; Path=/");
+            return Results.Redirect($"{http.Request.Scheme}://{http.Request.Host}{page}?sessionid={s.SessionId}");
+        }
+    }
+}
