@@ -1,6 +1,6 @@
-// Stands in for the shop's HTTP API: the order API's shopping sessions (visitor and session ids,
-// kept in memory), the application cookies, and the hand-over of a session to the checkout and
-// account web pages.
+// Stands in for the shop's HTTP API: what the order API keeps for a shopping session (its bag
+// lines, promo code, signed-in account) and for a visitor, merging bags, and the hand-over of a
+// session to the checkout and account web pages.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -44,33 +44,11 @@ namespace ApiServer
         public static ShopSession Get(string visitorId, string sessionId, string country = "gb") =>
             sessions.GetOrAdd(sessionId, id => new ShopSession { VisitorId = visitorId, SessionId = id, Country = country });
 
-        static string NewId() => Guid.NewGuid().ToString("N");
-
         public static void MapShoppers(this WebApplication app)
         {
             const string root = "/order/v2/{country}/{language}";
-            // A known session is given back; otherwise a new one starts (for the same visitor when
-            // a visitor id is sent).
-            Func<string, string, string, JsonObject> session = (country, visitorId, nextSessionId) =>
-            {
-                if (string.IsNullOrEmpty(nextSessionId) || !sessions.TryGetValue(nextSessionId, out var s) || !string.Equals(s.VisitorId, visitorId, StringComparison.OrdinalIgnoreCase))
-                {
-                    s = Get(string.IsNullOrEmpty(visitorId) ? NewId() : visitorId, NewId(), country);
-                }
-                return new JsonObject { ["VisitorId"] = s.VisitorId, ["SessionId"] = s.SessionId, ["Bag"] = Bag.Of(s) };
-            };
-            app.MapGet(root + "/", (string country) => session(country, null, null));
-            app.MapGet(root + "/{visitorId}", (string country, string visitorId, string nextSessionId) => session(country, visitorId, nextSessionId));
-
-            app.MapGet("/tracking/v2/{country}/{language}/{visitorId}/{sessionId}/getApplicationCookies", (string visitorId, string sessionId) =>
-                new JsonObject
-                {
-                    ["RPId"] = visitorId,
-                    ["NPUI"] = true,
-                    ["FirstName"] = Accounts.Find(Get(visitorId, sessionId).AccountNumber)?["FullName"]?.ToString().Split(' ')[0],
-                    ["PreviousShoppingBagId"] = null,
-                    ["RebuildShoppingBag"] = false,
-                });
+            // The session answer (Session.cs) carries the session's bag.
+            Session.BagOf = sessionId => Bag.Of(Get(null, sessionId));
             app.MapPut("/tracking/v2/{country}/{language}/{visitorId}/{sessionId}/resetRebuildFlag", () => Results.Json("OK"));
 
             // The bag of another session of the visitor is added to this one.
@@ -108,7 +86,7 @@ namespace ApiServer
         static IResult HandOver(HttpContext http, ShopSession s, string page)
         {
             http.Response.Headers.Append("Set-Cookie", $"NextSessionId={s.SessionId}; Path=/");
-            return Results.Redirect($"{http.Request.Scheme}://{http.Request.Host}{page}?sessionid={s.SessionId}");
+            return Results.Redirect($"{Server.Root(http)}{page}?sessionid={s.SessionId}");
         }
     }
 }
