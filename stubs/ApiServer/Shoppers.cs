@@ -5,6 +5,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 
@@ -38,6 +39,8 @@ namespace ApiServer
         static readonly ConcurrentDictionary<string, ShopSession> sessions = new ConcurrentDictionary<string, ShopSession>(StringComparer.OrdinalIgnoreCase);
         static readonly ConcurrentDictionary<string, Visitor> visitors = new ConcurrentDictionary<string, Visitor>(StringComparer.OrdinalIgnoreCase);
 
+        static readonly ConcurrentDictionary<string, bool> newsletter = new ConcurrentDictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
+
         public static Visitor VisitorOf(string visitorId) => visitors.GetOrAdd(visitorId ?? "", _ => new Visitor());
 
         /// <summary>The session the ids name; one the server never gave out is started afresh under them.</summary>
@@ -68,6 +71,14 @@ namespace ApiServer
             {
                 Get(visitorId, sessionId).PromoCode = (string)code;
                 return Results.Json((string)code);
+            });
+
+            // Keep me in the loop: the newsletter choice for an email address, refused for an invalid one.
+            app.MapPost(root + "/{visitorId}/{sessionId}/UpdateBITN/{email}/{subscribed:bool}", (string email, bool subscribed) =>
+            {
+                if (!Regex.IsMatch(email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$")) return Results.Json(false);
+                if (subscribed) newsletter[email] = true; else newsletter.TryRemove(email, out _);
+                return Results.Json(true);
             });
 
             // Hands the session over to the web pages: a 302 to the page, carrying the session in a cookie.

@@ -1,5 +1,5 @@
 // Stands in for the shop's HTTP API: the store locator (all stores, store types, one store, free
-// text search) and the place lookup that turns a town or postcode into a position.
+// text search), with the towns and postcode districts (data/places.json) that give a position.
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -37,13 +37,6 @@ namespace ApiServer
                 }
                 int size = Math.Max(1, pageSize ?? 21), page = Math.Max(1, pageNumber ?? 1);
                 return new JsonObject { ["Stores"] = new JsonArray(stores.Skip((page - 1) * size).Take(size).ToArray<JsonNode>()) };
-            });
-            // Plays the device's geocoder: a town or postcode (", United Kingdom" and the like
-            // after a comma are ignored) gives its position, or an empty list.
-            app.MapGet("/geocode", (string address) =>
-            {
-                var place = Places.Find(address);
-                return place == null ? new JsonArray() : new JsonArray(new JsonObject { ["Name"] = place.Value.Name, ["Latitude"] = place.Value.Lat, ["Longitude"] = place.Value.Lon });
             });
         }
 
