@@ -31,7 +31,7 @@ namespace ApiServer
                 Config.Country(context.HttpContext.Request.RouteValues["country"] as string) == null ? Results.NotFound() : await next(context));
             Config.Map(app, catalogue);
             Session.Map(app);
-            // Commerce: bag, favourites, stores, help, store credit, gift cards, sale event, configurator.
+            // Commerce: bag, favourites, stores, help, store credit, gift cards, sale event, configurator, web pages.
             app.MapShoppers();
             app.MapBag();
             app.MapFavourites();
@@ -41,6 +41,7 @@ namespace ApiServer
             app.MapStoreCredit();
             app.MapSaleEvent();
             app.MapConfigurator();
+            app.MapWebPages();
             return app;
         }
 
