@@ -17,6 +17,10 @@ namespace ApiServer
         public const int MaxLineQuantity = 10;
         const double DeliveryCharge = 3.99;
 
+        /// <summary>The size of a colourway that the option number names, or null.</summary>
+        public static JsonNode SizeOf(JsonNode colourway, string optionNumber) =>
+            colourway?["sizes"]?.AsArray().FirstOrDefault(s => (string)s["optionNumber"] == optionNumber);
+
         static string Money(decimal value) => value.ToString("0.00", CultureInfo.InvariantCulture);
 
         public static (string Code, string Symbol) Currency(string country) =>
@@ -58,12 +62,12 @@ namespace ApiServer
         static JsonObject View(JsonObject line, string symbol)
         {
             var item = (JsonObject)line.DeepClone();
-            var (product, colourway) = ItemLookup.Find((string)line["ItemNumber"]);
-            var size = ItemLookup.Size(colourway, (string)line["OptionNo"]);
+            var (product, colourway) = Products.Find((string)line["ItemNumber"]);
+            var size = Bag.SizeOf(colourway, (string)line["OptionNo"]);
             var stock = (int?)size?["stock"] ?? 0;
             if (product != null && line["Price"] == null)
             {
-                var price = ItemLookup.Price(product);
+                var price = Products.Current(product);
                 item["Description"] = (string)product["title"];
                 item["ItemBrand"] = (string)product["brand"];
                 item["Department"] = (string)product["department"];
@@ -91,9 +95,9 @@ namespace ApiServer
                 item["CanUpdateQuantity"] = false;
                 item["CanSaveForLater"] = false;
             }
-            var inStock = stock >= (int)line["Quantity"];
-            item["StockStatus"] = stock == 0 ? "SoldOut" : inStock ? "InStock" : "LowStock";
-            item["StockMessage"] = stock == 0 ? "Sold Out" : inStock ? "In Stock" : $"Only {stock} left";
+            var status = Products.StockOf(stock);
+            item["StockStatus"] = (string)status["Status"];
+            item["StockMessage"] = (string)status["Text"];
             item["CanOrder"] = stock > 0;
             item["PriceFormatted"] = symbol + (string)item["Price"];
             item["IsFreeGiftItem"] = (bool?)line["IsFreeGiftItem"] ?? false;
@@ -104,8 +108,8 @@ namespace ApiServer
         /// <summary>Why the item cannot go in the bag with this many, or null when it can.</summary>
         static string Refusal(string itemNumber, string optionNumber, int quantity)
         {
-            var (product, colourway) = ItemLookup.Find(itemNumber);
-            var size = ItemLookup.Size(colourway, optionNumber);
+            var (product, colourway) = Products.Find(itemNumber);
+            var size = Bag.SizeOf(colourway, optionNumber);
             if (product == null || size == null) return "Sorry, this item is not available.";
             var stock = (int)size["stock"];
             if (stock == 0) return "Sorry, this item is out of stock.";
@@ -133,7 +137,7 @@ namespace ApiServer
             lock (s)
             {
                 var same = s.Lines.FirstOrDefault(l => l["Price"] == null && (bool?)l["IsFreeGiftItem"] != true && l["CistStoreId"] == null
-                    && ItemLookup.Plain((string)l["ItemNumber"]) == ItemLookup.Plain(itemNumber) && (string)l["OptionNo"] == optionNumber);
+                    && Products.Code((string)l["ItemNumber"]) == Products.Code(itemNumber) && (string)l["OptionNo"] == optionNumber);
                 var refusal = Refusal(itemNumber, optionNumber, quantity + ((int?)same?["Quantity"] ?? 0));
                 if (refusal != null) return refusal;
                 if (same != null && extra == null)
@@ -143,7 +147,7 @@ namespace ApiServer
                 }
                 var line = extra ?? new JsonObject();
                 line["ItemID"] = s.NextLineId++;
-                line["ItemNumber"] = (string)ItemLookup.Find(itemNumber).Colourway["itemNumber"];
+                line["ItemNumber"] = (string)Products.Find(itemNumber).Colourway["itemNumber"];
                 line["OptionNo"] = optionNumber;
                 line["Quantity"] = quantity;
                 s.Lines.Add(line);
@@ -215,7 +219,7 @@ namespace ApiServer
             app.MapPost(root + "/AddCustomItem", (string country, string visitorId, string sessionId, JsonObject model) =>
             {
                 var s = session(country, visitorId, sessionId);
-                var (product, colourway) = ItemLookup.Find((string)model["ItemId"]);
+                var (product, colourway) = Products.Find((string)model["ItemId"]);
                 var fields = model["Summary"] as JsonArray ?? new JsonArray();
                 var refusal = Personalisation.Check(product, fields.Select(f => (string)f["Value"]).ToList());
                 if (refusal != null) return Refused(s, refusal, false);
@@ -224,7 +228,7 @@ namespace ApiServer
                     ["ItemNumber"] = (string)colourway?["itemNumber"] ?? (string)model["ItemId"],
                     ["OptionNo"] = (string)model["Option"],
                     ["Quantity"] = Math.Max(1, (int?)model["Qty"] ?? 1),
-                    ["Price"] = Money(product != null ? ItemLookup.Price(product) : (decimal?)model["Price"] ?? 0),
+                    ["Price"] = Money(product != null ? Products.Current(product) : (decimal?)model["Price"] ?? 0),
                     ["Description"] = (string)product?["title"] ?? (string)model["ItemType"],
                     ["Image"] = (string)model["ImageUrl"],
                     ["CustomItemType"] = (string)model["ItemType"],
@@ -347,7 +351,7 @@ namespace ApiServer
                 var id = (string)promotion["Id"];
                 var gift = s.Lines.FirstOrDefault(l => (string)l["PromotionId"] == id);
                 var spend = s.Lines.Where(l => (bool?)l["IsFreeGiftItem"] != true).Sum(l =>
-                    (l["Price"] != null ? decimal.Parse((string)l["Price"], CultureInfo.InvariantCulture) : ItemLookup.Price(ItemLookup.Find((string)l["ItemNumber"]).Product ?? new JsonObject { ["price"] = 0 })) * (int)l["Quantity"]);
+                    (l["Price"] != null ? decimal.Parse((string)l["Price"], CultureInfo.InvariantCulture) : Products.Current(Products.Find((string)l["ItemNumber"]).Product ?? new JsonObject { ["price"] = 0 })) * (int)l["Quantity"]);
                 if (spend >= (decimal)promotion["SpendThreshold"])
                 {
                     if (gift == null)

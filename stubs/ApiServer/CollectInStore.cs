@@ -15,7 +15,7 @@ namespace ApiServer
         /// <summary>The store's stock of the item in the size the option names.</summary>
         public static int StockAt(string branchId, string itemNumber, string optionNumber)
         {
-            var colourway = ItemLookup.Find(itemNumber).Colourway;
+            var colourway = Products.Find(itemNumber).Colourway;
             var sizes = colourway?["sizes"].AsArray();
             var index = sizes == null ? -1 : sizes.ToList().FindIndex(s => (string)s["optionNumber"] == optionNumber);
             var stock = Data.Load("storestock")[branchId]?[(string)colourway?["itemNumber"] ?? ""];

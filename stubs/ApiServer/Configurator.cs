@@ -21,10 +21,10 @@ namespace ApiServer
         public static (decimal Price, string Title, string Refusal) PriceOf(string itemNumber, string optionCode, string fabricItem, string fabricOption)
         {
             var sofa = Data.Load("configurator");
-            var size = sofa["Sizes"].AsArray().FirstOrDefault(s => ItemLookup.Plain((string)s["ItemNumber"]) == ItemLookup.Plain(itemNumber) && (string)s["OptionCode"] == optionCode);
-            var group = sofa["SwatchGroups"].AsArray().FirstOrDefault(g => g["Swatches"].AsArray().Any(s => ItemLookup.Plain((string)s["ItemNumber"]) == ItemLookup.Plain(fabricItem) && (string)s["OptionCode"] == fabricOption));
+            var size = sofa["Sizes"].AsArray().FirstOrDefault(s => Products.Code((string)s["ItemNumber"]) == Products.Code(itemNumber) && (string)s["OptionCode"] == optionCode);
+            var group = sofa["SwatchGroups"].AsArray().FirstOrDefault(g => g["Swatches"].AsArray().Any(s => Products.Code((string)s["ItemNumber"]) == Products.Code(fabricItem) && (string)s["OptionCode"] == fabricOption));
             if (size == null || group == null) return (0, null, "Sorry, this combination is not available.");
-            var swatch = group["Swatches"].AsArray().First(s => ItemLookup.Plain((string)s["ItemNumber"]) == ItemLookup.Plain(fabricItem));
+            var swatch = group["Swatches"].AsArray().First(s => Products.Code((string)s["ItemNumber"]) == Products.Code(fabricItem));
             return ((decimal)size["Price"] + (decimal)group["Price"], $"{sofa["StyleTitle"]} {size["Title"]} in {group["Title"]} {swatch["Title"]}", null);
         }
 
@@ -64,7 +64,7 @@ namespace ApiServer
                         {
                             ["ParentId"] = (int)g["ID"], ["Title"] = (string)s["Title"], ["Selected"] = (int)s["SwatchId"] == swatchId, ["Sequence"] = i + 1,
                             ["Price"] = (decimal)size["Price"] + (decimal)g["Price"], ["DeliveryWeeks"] = (int)s["DeliveryWeeks"], ["DeliveryDesc"] = delivery(s),
-                            ["Url"] = UrlOf(sofa, sizeId, (int)s["SwatchId"], feetId), ["ImageFileName"] = ItemLookup.Plain((string)s["ItemNumber"]) + ".jpg",
+                            ["Url"] = UrlOf(sofa, sizeId, (int)s["SwatchId"], feetId), ["ImageFileName"] = Products.Code((string)s["ItemNumber"]) + ".jpg",
                         }).ToArray()),
                 }).ToArray();
 
@@ -100,9 +100,9 @@ namespace ApiServer
                         {
                             ["Title"] = (string)f["Title"], ["Selected"] = (int)f["FeetId"] == feetId, ["Url"] = UrlOf(sofa, sizeId, swatchId, (int)f["FeetId"]),
                         }).ToArray())),
-                    ["PrimaryImagery"] = new JsonArray(new JsonObject { ["Key"] = "main", ["Image"] = ItemLookup.Plain((string)size["ItemNumber"]) + ".jpg", ["ImageThumb"] = ItemLookup.Plain((string)size["ItemNumber"]) + "t.jpg" }),
+                    ["PrimaryImagery"] = new JsonArray(new JsonObject { ["Key"] = "main", ["Image"] = Products.Code((string)size["ItemNumber"]) + ".jpg", ["ImageThumb"] = Products.Code((string)size["ItemNumber"]) + "t.jpg" }),
                     ["ItemImagery"] = new JsonArray(),
-                    ["Properties"] = new JsonObject { ["fileSofaDimensions"] = ItemLookup.Plain((string)size["ItemNumber"]) + "d.jpg" },
+                    ["Properties"] = new JsonObject { ["fileSofaDimensions"] = Products.Code((string)size["ItemNumber"]) + "d.jpg" },
                 };
                 return Results.Json(new JsonObject
                 {

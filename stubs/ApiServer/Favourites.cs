@@ -21,7 +21,7 @@ namespace ApiServer
         static JsonObject View(JsonObject favourite, string symbol)
         {
             var item = new JsonObject { ["ListId"] = (int)favourite["ListId"], ["OptionCode"] = (string)favourite["OptionCode"] };
-            var (product, colourway) = ItemLookup.Find((string)favourite["ItemNumber"]);
+            var (product, colourway) = Products.Find((string)favourite["ItemNumber"]);
             if (product == null) return item;
             item["ItemNumber"] = (string)colourway["itemNumber"];
             item["ItemDescription"] = (string)product["title"];
@@ -29,9 +29,9 @@ namespace ApiServer
             item["Brand"] = (string)product["brand"];
             item["Department"] = (string)product["department"];
             item["ImageUrl"] = (string)colourway["images"]?[0];
-            item["Price"] = $"{symbol}{ItemLookup.Price(product):0.00}";
+            item["Price"] = $"{symbol}{Products.Current(product):0.00}";
             if (product["salePrice"] != null) item["OriginalPrice"] = $"{symbol}{(decimal)product["price"]:0.00}";
-            item["OptionName"] = (string)ItemLookup.Size(colourway, (string)favourite["OptionCode"])?["name"];
+            item["OptionName"] = (string)Bag.SizeOf(colourway, (string)favourite["OptionCode"])?["name"];
             return item;
         }
 
@@ -64,9 +64,9 @@ namespace ApiServer
                 var option = (string)item["OptionCode"];
                 lock (v)
                 {
-                    if (ItemLookup.Find(itemNumber).Product == null) return Results.BadRequest();
+                    if (Products.Find(itemNumber).Product == null) return Results.BadRequest();
                     if (v.Favourites.Count >= MaximumLimit) return Results.Conflict();
-                    if (v.Favourites.Any(f => ItemLookup.Plain((string)f["ItemNumber"]) == ItemLookup.Plain(itemNumber) && (string)f["OptionCode"] == option)) return Results.Conflict();
+                    if (v.Favourites.Any(f => Products.Code((string)f["ItemNumber"]) == Products.Code(itemNumber) && (string)f["OptionCode"] == option)) return Results.Conflict();
                     v.Favourites.Add(new JsonObject { ["ListId"] = ListIdOf(listType), ["ItemNumber"] = itemNumber, ["OptionCode"] = option });
                     return Results.Json(new JsonObject());
                 }
@@ -76,14 +76,14 @@ namespace ApiServer
                 var v = Shoppers.VisitorOf(visitorId);
                 lock (v)
                 {
-                    var removed = v.Favourites.RemoveAll(f => ItemLookup.Plain((string)f["ItemNumber"]) == ItemLookup.Plain(itemNumber) && (string)f["OptionCode"] == optionCode);
+                    var removed = v.Favourites.RemoveAll(f => Products.Code((string)f["ItemNumber"]) == Products.Code(itemNumber) && (string)f["OptionCode"] == optionCode);
                     return removed == 0 ? Results.Conflict() : Results.Json(new JsonObject());
                 }
             });
             app.MapDelete(root + "/customer/lists/{listType:int}/{listId:int}/purge/{visitorId}", (string country, string visitorId) =>
             {
                 var v = Shoppers.VisitorOf(visitorId);
-                lock (v) v.Favourites.RemoveAll(f => ItemLookup.Find((string)f["ItemNumber"]).Product == null);
+                lock (v) v.Favourites.RemoveAll(f => Products.Find((string)f["ItemNumber"]).Product == null);
                 return Result(v, country);
             });
 
@@ -98,7 +98,7 @@ namespace ApiServer
                 var v = Shoppers.VisitorOf(rpId);
                 lock (v)
                 {
-                    var same = v.SavedItems.FirstOrDefault(i => ItemLookup.Plain((string)i["ItemNumber"]) == ItemLookup.Plain((string)item["ItemNumber"]) && (string)i["OptionCode"] == (string)item["OptionCode"]);
+                    var same = v.SavedItems.FirstOrDefault(i => Products.Code((string)i["ItemNumber"]) == Products.Code((string)item["ItemNumber"]) && (string)i["OptionCode"] == (string)item["OptionCode"]);
                     if (same != null) v.SavedItems.Remove(same);
                     item["ItemId"] = (int?)same?["ItemId"] ?? v.NextSavedId++;
                     v.SavedItems.Add(item);
@@ -115,12 +115,12 @@ namespace ApiServer
             // Notify me: only for a size of a known item that is out of stock, with a valid email.
             app.MapPost(root + "/{visitorId}/{sessionId}/addNotification", (string visitorId, JsonObject request) =>
             {
-                var size = ItemLookup.Size(ItemLookup.Find((string)request["ItemNumber"]).Colourway, (string)request["OptionNumber"]);
+                var size = Bag.SizeOf(Products.Find((string)request["ItemNumber"]).Colourway, (string)request["OptionNumber"]);
                 if (size == null || (int)size["stock"] > 0 || !EmailPattern.IsMatch((string)request["EmailAddress"] ?? "")) return Results.BadRequest();
                 var v = Shoppers.VisitorOf(visitorId);
                 lock (v)
                 {
-                    v.Notifications.RemoveAll(n => ItemLookup.Plain((string)n["ItemNumber"]) == ItemLookup.Plain((string)request["ItemNumber"]) && (string)n["OptionNumber"] == (string)request["OptionNumber"]);
+                    v.Notifications.RemoveAll(n => Products.Code((string)n["ItemNumber"]) == Products.Code((string)request["ItemNumber"]) && (string)n["OptionNumber"] == (string)request["OptionNumber"]);
                     v.Notifications.Add(request);
                 }
                 return Results.Json("OK");

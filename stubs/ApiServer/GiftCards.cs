@@ -16,7 +16,7 @@ namespace ApiServer
         {
             foreach (var product in Data.Load("giftcards").AsArray())
                 foreach (var design in product["colourways"].AsArray())
-                    if (ItemLookup.Plain((string)design["itemNumber"]) == ItemLookup.Plain(itemNumber))
+                    if (Products.Code((string)design["itemNumber"]) == Products.Code(itemNumber))
                         return (product, design);
             return (null, null);
         }
@@ -42,7 +42,7 @@ namespace ApiServer
         public static (decimal Price, string Refusal) CheckEvoucher(string itemNumber, string optionNumber, JsonObject details)
         {
             var (product, design) = Find(itemNumber);
-            var amount = ItemLookup.Size(design, optionNumber);
+            var amount = Bag.SizeOf(design, optionNumber);
             if (product == null || (string)product["kind"] != "evoucher" || amount == null) return (0, "Sorry, this e-voucher is not available.");
             if (string.IsNullOrWhiteSpace((string)details?["SenderName"])) return (0, "Please enter your name.");
             if (string.IsNullOrWhiteSpace((string)details["RecipientName"])) return (0, "Please enter the recipient's name.");

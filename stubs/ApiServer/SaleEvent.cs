@@ -34,21 +34,21 @@ namespace ApiServer
 
         static (JsonNode Product, JsonNode Colourway) SaleItem(string itemNumber)
         {
-            var found = ItemLookup.Find(itemNumber);
+            var found = Products.Find(itemNumber);
             return found.Product?["salePrice"] == null ? (null, null) : found;
         }
 
         static JsonObject BasketItem(JsonObject line)
         {
             var (product, colourway) = SaleItem((string)line["ItemNumber"]);
-            var size = ItemLookup.Size(colourway, (string)line["OptionNumber"]);
+            var size = Bag.SizeOf(colourway, (string)line["OptionNumber"]);
             var stock = (int?)size?["stock"] ?? 0;
             var quantity = (int)line["Quantity"];
             return new JsonObject
             {
                 ["ItemId"] = (int)line["ItemId"], ["ItemNumber"] = (string)colourway?["itemNumber"], ["OptionNumber"] = (string)line["OptionNumber"], ["SizeCode"] = (string)line["OptionNumber"],
                 ["ItemDescription"] = (string)product?["title"], ["OptionDescription"] = (string)size?["name"], ["ImageURL"] = (string)colourway?["images"]?[0],
-                ["Price"] = product == null ? 0 : ItemLookup.Price(product), ["Quantity"] = quantity,
+                ["Price"] = product == null ? 0 : Products.Current(product), ["Quantity"] = quantity,
                 ["StockStatus"] = stock == 0 ? 2 : stock < quantity ? 3 : 0,
                 ["StockMessage"] = stock == 0 ? "Sold Out" : stock < quantity ? $"Only {stock} left" : "In Stock",
                 ["QuantityList"] = new JsonArray(Enumerable.Range(1, Math.Max(1, Math.Min(stock, Bag.MaxLineQuantity))).Select(i => (JsonNode)i).ToArray()),
@@ -85,8 +85,8 @@ namespace ApiServer
                         var product = SaleItem((string)w["ItemNumber"]).Product;
                         if (product != null)
                         {
-                            item["Price"] = $"£{ItemLookup.Price(product):0.00}";
-                            item["RawPrice"] = ItemLookup.Price(product).ToString("0.00", CultureInfo.InvariantCulture);
+                            item["Price"] = $"£{Products.Current(product):0.00}";
+                            item["RawPrice"] = Products.Current(product).ToString("0.00", CultureInfo.InvariantCulture);
                         }
                         return (JsonNode)item;
                     }).ToArray());
@@ -97,7 +97,7 @@ namespace ApiServer
                 var v = Shoppers.VisitorOf(VisitorOf(http));
                 lock (v)
                 {
-                    if (v.WishList.Count >= WishListMaxEntries || v.WishList.Any(w => ItemLookup.Plain((string)w["ItemNumber"]) == ItemLookup.Plain((string)item["ItemNumber"])))
+                    if (v.WishList.Count >= WishListMaxEntries || v.WishList.Any(w => Products.Code((string)w["ItemNumber"]) == Products.Code((string)item["ItemNumber"])))
                         return Results.Conflict();
                     item["IsAddToBagProcessing"] = false;
                     v.WishList.Add(item);
@@ -107,7 +107,7 @@ namespace ApiServer
             app.MapDelete(order + "/WishList/{itemNumber}", (HttpContext http, string itemNumber) =>
             {
                 var v = Shoppers.VisitorOf(VisitorOf(http));
-                lock (v) v.WishList.RemoveAll(w => ItemLookup.Plain((string)w["ItemNumber"]) == ItemLookup.Plain(itemNumber));
+                lock (v) v.WishList.RemoveAll(w => Products.Code((string)w["ItemNumber"]) == Products.Code(itemNumber));
                 return Results.Json(new JsonObject());
             });
 
@@ -121,12 +121,12 @@ namespace ApiServer
             app.MapPost(order + "/Bag/AddItem", (HttpContext http, JsonObject request) =>
             {
                 var (_, colourway) = SaleItem((string)request["ItemNumber"]);
-                var size = ItemLookup.Size(colourway, (string)request["ItemSize"]);
+                var size = Bag.SizeOf(colourway, (string)request["ItemSize"]);
                 if (size == null || (int)size["stock"] == 0) return Results.BadRequest();
                 var bag = bagOf(http);
                 lock (bag)
                 {
-                    var same = bag.FirstOrDefault(l => ItemLookup.Plain((string)l["ItemNumber"]) == ItemLookup.Plain((string)request["ItemNumber"]) && (string)l["OptionNumber"] == (string)request["ItemSize"]);
+                    var same = bag.FirstOrDefault(l => Products.Code((string)l["ItemNumber"]) == Products.Code((string)request["ItemNumber"]) && (string)l["OptionNumber"] == (string)request["ItemSize"]);
                     if (same != null && (int)same["Quantity"] >= Math.Min((int)size["stock"], Bag.MaxLineQuantity)) return Results.BadRequest();
                     if (same != null) same["Quantity"] = (int)same["Quantity"] + 1;
                     else bag.Add(new JsonObject { ["ItemId"] = bag.Select(l => (int)l["ItemId"]).DefaultIfEmpty(0).Max() + 1, ["ItemNumber"] = (string)request["ItemNumber"], ["OptionNumber"] = (string)request["ItemSize"], ["Quantity"] = 1 });
@@ -147,7 +147,7 @@ namespace ApiServer
                         bag.Remove(line);
                         return Results.Json(count(bag));
                     }
-                    var size = ItemLookup.Size(SaleItem((string)line["ItemNumber"]).Colourway, (string)request["ItemSize"]);
+                    var size = Bag.SizeOf(SaleItem((string)line["ItemNumber"]).Colourway, (string)request["ItemSize"]);
                     if (size == null || quantity > Math.Min((int)size["stock"], Bag.MaxLineQuantity)) return Results.BadRequest();
                     line["OptionNumber"] = (string)request["ItemSize"];
                     line["Quantity"] = quantity;
