@@ -43,9 +43,15 @@ namespace ApiServer
 
         public static Visitor VisitorOf(string visitorId) => visitors.GetOrAdd(visitorId ?? "", _ => new Visitor());
 
-        /// <summary>The session the ids name; one the server never gave out is started afresh under them.</summary>
-        public static ShopSession Get(string visitorId, string sessionId, string country = "gb") =>
-            sessions.GetOrAdd(sessionId, id => new ShopSession { VisitorId = visitorId, SessionId = id, Country = country });
+        /// <summary>The session the ids name (one the server never gave out is started afresh
+        /// under them), in the country of the request when one is given.</summary>
+        public static ShopSession Get(string visitorId, string sessionId, string country = null)
+        {
+            var s = sessions.GetOrAdd(sessionId, id => new ShopSession { VisitorId = visitorId, SessionId = id });
+            s.VisitorId ??= visitorId;
+            if (country != null) s.Country = country;
+            return s;
+        }
 
         public static void MapShoppers(this WebApplication app)
         {
