@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Services.Interfaces;
@@ -31,7 +32,15 @@ namespace AlmeTix.Shared.Services
 
         public Dictionary<object, object> GetCampaignDetailsAttributes(string url)
         {
-            var attributes = new Dictionary<object, object>();
+            // The deep-link handler reads the source, medium, campaign and the type of click id
+            // ("aclid") from every result, so these are always present, empty when the link has none.
+            var attributes = new Dictionary<object, object>
+            {
+                { _firebaseStrings.Source, string.Empty },
+                { _firebaseStrings.Medium, string.Empty },
+                { _firebaseStrings.Campaign, string.Empty },
+                { "aclid", string.Empty }
+            };
             if (!Uri.TryCreate(url ?? string.Empty, UriKind.Absolute, out var uri))
             {
                 return attributes;
@@ -56,6 +65,8 @@ namespace AlmeTix.Shared.Services
             {
                 Add(key, key);
             }
+
+            attributes["aclid"] = OtherKeys.FirstOrDefault(key => key != CampaignDetails.UtmId && key != CampaignDetails.parameter && attributes.ContainsKey(key)) ?? string.Empty;
 
             return attributes;
         }

@@ -96,6 +96,7 @@ namespace AndroidX.Preference
         public string Title { get; set; }
         public string Summary { get; set; }
         public bool Enabled { get; set; } = true;
+        internal string DefaultValue;
         public ISharedPreferences SharedPreferences => PreferenceManager.GetDefaultSharedPreferences(Context);
         public event EventHandler<PreferenceChangeEventArgs> PreferenceChange;
         public event EventHandler<PreferenceClickEventArgs> PreferenceClick;
@@ -162,9 +163,89 @@ namespace AndroidX.Preference
         public PreferenceScreen(Context context) : base(context) { }
     }
 
+    public class SwitchPreference : Preference
+    {
+        public SwitchPreference(Context context) : base(context) { }
+    }
+
+    public class EditTextPreference : Preference
+    {
+        public EditTextPreference(Context context) : base(context) { }
+    }
+
+    public class ListPreference : Preference
+    {
+        public ListPreference(Context context) : base(context) { }
+        internal string[] Entries, EntryValues;
+    }
+
     public abstract class PreferenceFragmentCompat : AndroidX.Fragment.App.Fragment
     {
         public PreferenceScreen PreferenceScreen { get; set; }
+        Android.Widget.LinearLayout _list;
+
+        // The library's list, one row a preference: a category's title, a preference's title and
+        // summary, a switch in its stored state. A tap runs the click listener, then the
+        // preference's own editor; a change the listener accepts is stored under its key.
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            _list = new Android.Widget.LinearLayout(RequireContext()) { Orientation = Android.Widget.Orientation.Vertical, Id = Android.Resource.Id.List };
+            Bind();
+            return _list;
+        }
+
+        void Bind()
+        {
+            _list.RemoveAllViews();
+            if (PreferenceScreen != null) Bind(PreferenceScreen);
+        }
+
+        void Bind(PreferenceGroup group)
+        {
+            for (int i = 0; i < group.PreferenceCount; i++)
+            {
+                var p = group.GetPreference(i);
+                var prefs = p.SharedPreferences;
+                Android.Widget.TextView title = p is SwitchPreference
+                    ? new Android.Widget.Switch(RequireContext()) { Checked = prefs.GetBoolean(p.Key, p.DefaultValue == "true") }
+                    : new Android.Widget.TextView(RequireContext()) { Clickable = !(p is PreferenceGroup) };
+                title.Id = Android.Resource.Id.Title;
+                title.Text = p.Title;
+                if (title.Clickable) title.Click += (s, e) => Tapped(p);
+                _list.AddView(title);
+                if (!string.IsNullOrEmpty(p.Summary)) _list.AddView(new Android.Widget.TextView(RequireContext()) { Id = Android.Resource.Id.Summary, Text = p.Summary });
+                if (p is PreferenceGroup g) Bind(g);
+            }
+        }
+
+        void Tapped(Preference p)
+        {
+            if (p.PerformClick()) return;
+            var prefs = p.SharedPreferences;
+            if (p is SwitchPreference) Change(p, !prefs.GetBoolean(p.Key, p.DefaultValue == "true"));
+            else if (p is EditTextPreference)
+            {
+                var edit = new Android.Widget.EditText(RequireContext()) { Id = Android.Resource.Id.Edit, Text = prefs.GetString(p.Key, p.DefaultValue) };
+                new Android.App.AlertDialog.Builder(RequireContext()).SetTitle(p.Title).SetView(edit)
+                    .SetPositiveButton("OK", (s, e) => Change(p, edit.Text)).SetNegativeButton("Cancel", null).Show();
+            }
+            else if (p is ListPreference l)
+            {
+                Android.App.AlertDialog dialog = null;
+                dialog = new Android.App.AlertDialog.Builder(RequireContext()).SetTitle(p.Title)
+                    .SetSingleChoiceItems(l.Entries, Array.IndexOf(l.EntryValues, prefs.GetString(p.Key, p.DefaultValue)), (s, e) => { dialog.Dismiss(); Change(p, l.EntryValues[e.Which]); })
+                    .SetNegativeButton("Cancel", null).Show();
+            }
+        }
+
+        void Change(Preference p, Java.Lang.Object value)
+        {
+            if (!p.CallChangeListener(value)) { Bind(); return; }
+            var editor = p.SharedPreferences.Edit();
+            if (value is Java.Lang.Boolean b) editor.PutBoolean(p.Key, b.BooleanValue()); else editor.PutString(p.Key, value?.ToString());
+            editor.Apply();
+            Bind();
+        }
 
         public abstract void OnCreatePreferences(Bundle savedInstanceState, string rootKey);
 
@@ -185,14 +266,20 @@ namespace AndroidX.Preference
         Preference Build(XElement e)
         {
             var local = e.Name.LocalName;
-            var p = local.EndsWith("PreferenceCategory") ? new PreferenceCategory(RequireContext()) : local.EndsWith("PreferenceScreen") ? new PreferenceScreen(RequireContext()) : new Preference(RequireContext());
+            var p = local.EndsWith("PreferenceCategory") ? new PreferenceCategory(RequireContext()) : local.EndsWith("PreferenceScreen") ? new PreferenceScreen(RequireContext())
+                : local.EndsWith("SwitchPreference") ? new SwitchPreference(RequireContext()) : local.EndsWith("EditTextPreference") ? new EditTextPreference(RequireContext())
+                : local.EndsWith("ListPreference") ? new ListPreference(RequireContext()) : new Preference(RequireContext());
             string A(string n) => e.Attributes().FirstOrDefault(a => a.Name.LocalName == n)?.Value;
             p.Key = A("key");
             p.Title = Text(A("title"));
             p.Summary = Text(A("summary"));
+            p.DefaultValue = A("defaultValue");
+            if (p is ListPreference l) (l.Entries, l.EntryValues) = (StringArray(A("entries")), StringArray(A("entryValues")));
             if (p is PreferenceGroup g) foreach (var c in e.Elements()) g.AddPreference(Build(c));
             return p;
         }
+
+        string[] StringArray(string value) => value != null && value.StartsWith("@array/") ? Resources.GetStringArray(Resources.IdOf("array", value.Substring(7))) : System.Array.Empty<string>();
 
         string Text(string value) => value != null && value.StartsWith("@string/") ? Resources.GetString(Resources.IdOf("string", value.Substring(8))) : value;
 

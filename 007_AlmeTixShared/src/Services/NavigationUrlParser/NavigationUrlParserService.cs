@@ -30,7 +30,10 @@ namespace AlmeTix.Shared.Services.NavigationUrlParser
             if (link.StartsWith("tel:")) return NavigationUrlType.Telephone;
             if (link.StartsWith("mailto:")) return NavigationUrlType.Email;
 
-            Uri.TryCreate(link, UriKind.Absolute, out var absolute);
+            // A path ("/shop/...") is a relative link, though Unix runtimes parse it as an absolute
+            // file address.
+            Uri absolute = null;
+            if (!link.StartsWith("/")) Uri.TryCreate(link, UriKind.Absolute, out absolute);
             if (absolute != null && absolute.Scheme != Uri.UriSchemeHttp && absolute.Scheme != Uri.UriSchemeHttps)
             {
                 // market:, itms-apps: and the like open the store app.
