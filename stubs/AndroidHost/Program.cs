@@ -57,13 +57,14 @@ namespace AndroidHost
                 line = line.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 Console.WriteLine("> " + line);
+                int quiet = 300, bound = 15000;
                 var sp = line.IndexOf(' ');
                 string cmd = sp < 0 ? line : line.Substring(0, sp), arg = sp < 0 ? "" : line.Substring(sp + 1).Trim();
                 switch (cmd)
                 {
                     case "quit": Exit(0); break;
                     case "screen": break;
-                    case "wait": Settle(2500, 60000); break;
+                    case "wait": quiet = 2500; bound = 60000; break;
                     case "tap": Ui(() => Screen.Tap(arg)); break;
                     case "type":
                         var s = arg.IndexOf(' ');
@@ -75,7 +76,7 @@ namespace AndroidHost
                     case "open": Ui(() => Launch(new Intent(Intent.ActionView, Android.Net.Uri.Parse(arg)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask), true)); break;
                     default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, open, wait, screen, quit)"); continue;
                 }
-                Settle(300, 15000);
+                Settle(quiet, bound);
             }
             Exit(0);
         }

@@ -144,6 +144,8 @@ namespace AndroidX.Fragment.App
         void CreateView()
         {
             var container = ContainerId != 0 ? Host.FindContainer(ContainerId) : null;
+            if (ContainerId != 0 && container == null)
+                throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + ContainerId.ToString("x") + " for fragment " + GetType().Name);
             View = OnCreateView(LayoutInflater, container, null);
             if (View != null)
             {
