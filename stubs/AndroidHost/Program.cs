@@ -28,6 +28,7 @@ namespace AndroidHost
             for (int i = 0; i + 1 < args.Length; i++)
                 if (args[i] == "--api") api = args[++i];
                 else if (args[i] == "--data") Context.DataDirectory = Path.GetFullPath(args[++i]);
+                else if (args[i] == "--locale") { var l = args[++i].Split('-', '_'); Java.Util.Locale.Default = new Java.Util.Locale(l[0], l.Length > 1 ? l[1] : ""); }
             Directory.CreateDirectory(Context.DataDirectory);
             Android.Content.Res.Resources.SearchPaths.Add(Path.Combine(AppContext.BaseDirectory, "Libraries", "AlmeTix.Android", "Resources"));
             SynchronizationContext.SetSynchronizationContext(new LooperContext());

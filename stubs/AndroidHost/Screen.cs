@@ -145,9 +145,9 @@ namespace AndroidHost
 
         static string IdName(AView v) => v.IdName ?? ResourceIdName(v.Id);
 
-        // The app's own ids only (0x7f......); the framework's and generated ones have no name a user would give.
+        // The app's ids by their names, the framework's as android:name (android:edit); generated ones have none.
         static string ResourceIdName(int id) =>
-            (uint)id >> 24 == 0x7f && Android.Content.Res.Resources.TryGetName(id, out var kind, out var name) && kind == "Id" ? name : null;
+            (uint)id >> 24 is 0x7f or 0x01 && Android.Content.Res.Resources.TryGetName(id, out var kind, out var name) && kind == "Id" ? ((uint)id >> 24 == 0x01 ? "android:" + name.ToLowerInvariant() : name) : null;
 
         static string[] Texts(AView v) => v switch
         {

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.Android (Xamarin.Forms 5): Forms.Init, renderers that build native views for Forms elements, effects, page fragments, colour and size helpers.
+// Stand-in for Xamarin.Forms.Platform.Android (Xamarin.Forms 5): Forms.Init (with the alert and action sheet popups), renderers that build native views for Forms elements, effects, page fragments, colour and size helpers.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -42,6 +42,32 @@ namespace Xamarin.Forms
                 catch (BadImageFormatException) { }
             }
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute), typeof(ExportCellAttribute), typeof(ExportImageSourceHandlerAttribute) });
+            MessagingCenter.Subscribe<Page, AlertArguments>(Popups, Page.AlertSignalName, (page, a) => Alert(activity, a));
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(Popups, Page.ActionSheetSignalName, (page, a) => ActionSheet(activity, a));
+        }
+
+        // The platform's popups for DisplayAlert and DisplayActionSheet: alert dialogs whose buttons answer the page.
+        static readonly object Popups = new object();
+
+        static void Alert(Context context, AlertArguments a)
+        {
+            var builder = new global::Android.App.AlertDialog.Builder(Xamarin.Essentials.Platform.CurrentActivity ?? context).SetTitle(a.Title).SetMessage(a.Message);
+            if (a.Accept != null) builder.SetPositiveButton(a.Accept, (s, e) => a.SetResult(true));
+            builder.SetNegativeButton(a.Cancel, (s, e) => a.SetResult(false));
+            var dialog = builder.Create();
+            dialog.CancelEvent += (s, e) => a.SetResult(false);
+            dialog.Show();
+        }
+
+        static void ActionSheet(Context context, ActionSheetArguments a)
+        {
+            var items = a.Buttons.Where(b => b != null).ToArray();
+            var builder = new global::Android.App.AlertDialog.Builder(Xamarin.Essentials.Platform.CurrentActivity ?? context).SetTitle(a.Title).SetItems(items, (s, e) => a.SetResult(items[e.Which]));
+            if (a.Cancel != null) builder.SetPositiveButton(a.Cancel, (s, e) => a.SetResult(a.Cancel));
+            if (a.Destruction != null) builder.SetNegativeButton(a.Destruction, (s, e) => a.SetResult(a.Destruction));
+            var dialog = builder.Create();
+            dialog.CancelEvent += (s, e) => a.SetResult(a.Cancel);
+            dialog.Show();
         }
 
         sealed class AndroidDeviceInfo : DeviceInfo
