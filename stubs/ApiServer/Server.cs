@@ -18,12 +18,18 @@ namespace ApiServer
             // The app's models are read by Newtonsoft with their own (Pascal case) names.
             builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
             var app = builder.Build();
+            // The app's base API address ends in /api (pref_baseapiurl); the paths are matched after it.
+            app.UsePathBase("/api");
+            app.UseRouting();
             app.Use(async (context, next) =>
             {
                 await next();
                 if (context.Response.StatusCode == StatusCodes.Status404NotFound)
                     Console.Error.WriteLine($"[api] 404 {context.Request.Method} {context.Request.Path}{context.Request.QueryString}");
             });
+            // The shop's API address ends in /api (the countries' BaseUrl); the paths answer with it or without.
+            app.UsePathBase("/api");
+            app.UseRouting();
             // The catalogue API: every path under /catalogue/v3/{country}/{language}/; a country
             // the shop does not serve answers 404.
             var catalogue = app.MapGroup("/catalogue/v3/{country}/{language}");
@@ -35,13 +41,25 @@ namespace ApiServer
             Cms.Map(app, catalogue);
             Reviews.Map(catalogue);
             Catalogue.Map(catalogue);
+            Search.Map(app, catalogue);
             Images.Map(app);
             Syte.Map(app);
+            // Commerce: bag, favourites, stores, help, store credit, gift cards, sale event, configurator, web pages.
+            app.MapShoppers();
+            app.MapBag();
+            app.MapFavourites();
+            app.MapStores();
+            app.MapHelp();
+            app.MapCollectInStore();
+            app.MapStoreCredit();
+            app.MapSaleEvent();
+            app.MapConfigurator();
+            app.MapWebPages();
             return app;
         }
 
-        /// <summary>The address the request came to, e.g. http://127.0.0.1:5080, for the absolute links the answers carry.</summary>
-        public static string Root(HttpContext context) => $"{context.Request.Scheme}://{context.Request.Host}";
+        /// <summary>The address the request came to, e.g. http://127.0.0.1:5080/api, for the absolute links the answers carry.</summary>
+        public static string Root(HttpContext context) => $"{context.Request.Scheme}://{context.Request.Host}{context.Request.PathBase}";
 
         /// <summary>Starts the server on a free port of 127.0.0.1 and gives its base address.</summary>
         public static async Task<(WebApplication App, string Url)> StartLocalAsync()
