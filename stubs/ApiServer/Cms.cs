@@ -1,8 +1,10 @@
 // Stands in for the shop's HTTP API: the CMS pages of data/cms.json (the home page "root" and the
 // department storefronts), as JSON items for the app's own views (view=json) and as HTML for its
 // web views (view=webview), under {CmsEnvironmentBaseUrl}{CmsUrlRelativePath}/params;view=...;pageId=...;
-// and the catalogue's content/GetCMSHtml?pageId=.
+// the catalogue's content/GetCMSHtml?pageId=, and the image-map storefronts of content/CmsHomePage
+// (the home page) and content/{pageId} (a department's landing page).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -39,6 +41,36 @@ namespace ApiServer
             return html.Append("</body></html>").ToString();
         }
 
+        /// <summary>
+        /// The page as one storefront image per orientation, each teaser a band of the image map
+        /// (1080 wide, 300 high a band) linking to its target; the API address of a category or
+        /// product target goes with it.
+        /// </summary>
+        static JsonObject Storefront(HttpContext context, string pageId, JsonNode page)
+        {
+            var teasers = new List<JsonNode>();
+            void Collect(JsonNode item)
+            {
+                if ((string)item["type"] == "teaser") teasers.Add(item);
+                foreach (var child in item["items"]?.AsArray() ?? new JsonArray()) Collect(child);
+            }
+            foreach (var item in page["items"].AsArray()) Collect(item);
+            JsonNode Image(string orientation) => new JsonObject
+            {
+                ["Img"] = $"{Server.Root(context)}/cdn/storefronts/{pageId}-{orientation}.jpg",
+                ["ImgOrientation"] = orientation,
+                ["ImageSizes"] = new JsonArray("1080"),
+                ["Map"] = new JsonArray(teasers.Select((t, i) =>
+                {
+                    var target = (string)t["target"];
+                    var api = target.StartsWith("/shop/") ? Products.Base(context) + "category/" + target.Substring(6)
+                        : target.StartsWith("/style/") ? Products.Base(context) + "item/" + target.Substring(7) : null;
+                    return (JsonNode)new JsonObject { ["Shape"] = "rect", ["Coords"] = $"0,{i * 300},1080,{(i + 1) * 300}", ["Url"] = target, ["ApiUrl"] = api, ["Alt"] = (string)t["teaserTitle"] };
+                }).ToArray()),
+            };
+            return new JsonObject { ["Content"] = new JsonObject { ["Storefront"] = new JsonObject { ["StorefrontContent"] = new JsonArray(Image("portrait"), Image("landscape")) } } };
+        }
+
         public static void Map(WebApplication app, RouteGroupBuilder catalogue)
         {
             app.MapMethods("/cms/service/fragment/next/{**parameters}", new[] { "GET", "HEAD" }, (HttpContext context) =>
@@ -54,6 +86,10 @@ namespace ApiServer
 
             catalogue.MapGet("/content/getcmshtml", (HttpContext context, string pageId) =>
                 Page(context, pageId) is { } page ? Results.Content(Html(page), "text/html") : Results.NotFound());
+
+            catalogue.MapGet("/content/cmshomepage", (HttpContext context) => Results.Json(Storefront(context, "root", Page(context, "root"))));
+            catalogue.MapGet("/content/{pageId}", (HttpContext context, string pageId) =>
+                Page(context, pageId) is { } page ? Results.Json(Storefront(context, pageId, page)) : Results.NotFound());
         }
     }
 }
