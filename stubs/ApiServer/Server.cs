@@ -18,9 +18,6 @@ namespace ApiServer
             // The app's models are read by Newtonsoft with their own (Pascal case) names.
             builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
             var app = builder.Build();
-            // The app's base API address ends in /api (pref_baseapiurl); the paths are matched after it.
-            app.UsePathBase("/api");
-            app.UseRouting();
             app.Use(async (context, next) =>
             {
                 await next();
