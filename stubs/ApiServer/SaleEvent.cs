@@ -1,5 +1,6 @@
 // Stands in for the shop's HTTP API: the sale event's admin service (the live event, a shopper's
-// slot) and its order service (the wish list and the sale bag, kept per visitor by a cookie). Only
+// slot, its navigation), its search service (q=KEYWORD followed by NAME:VALUE filters, page, sort)
+// and its order service (the wish list and the sale bag, kept per visitor by a cookie). Only
 // catalogue items with a sale price are in the event.
 using System;
 using System.Collections.Concurrent;
@@ -55,6 +56,64 @@ namespace ApiServer
             };
         }
 
+        static string Title(string code) => CultureInfo.InvariantCulture.TextInfo.ToTitleCase(code);
+
+        static IEnumerable<JsonNode> SaleItems() => Products.All().Where(p => p["salePrice"] != null);
+
+        const int PageSize = 24;
+        static readonly string[] FacetNames = { "department", "category", "brand" };
+
+        /// <summary>Sale items whose title, category, department or brand hold every word of the
+        /// keyword, filtered by NAME:VALUE terms; facets counted over the items matching the other
+        /// facets' choices; sorted by price (price or -price) or name; a page of 24 from page 0.</summary>
+        static IResult Search(HttpContext http)
+        {
+            var terms = Uri.UnescapeDataString((string)http.Request.Query["q"] ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            var filters = terms.Where(t => t.Contains(':')).Select(t => (Name: t[..t.IndexOf(':')].ToLowerInvariant(), Value: t[(t.IndexOf(':') + 1)..])).ToList();
+            var words = terms.Where(t => !t.Contains(':')).ToList();
+            bool matches(JsonNode p, string skip) =>
+                words.All(w => FacetNames.Append("title").Any(f => ((string)p[f] ?? "").Contains(w, StringComparison.OrdinalIgnoreCase)))
+                && filters.Where(f => f.Name != skip).GroupBy(f => f.Name).All(g => g.Any(f => string.Equals((string)p[g.Key], f.Value, StringComparison.OrdinalIgnoreCase)));
+            var items = SaleItems().Where(p => matches(p, null)).ToList();
+            var sort = ((string)http.Request.Query["sort"] ?? "").ToLowerInvariant();
+            items = sort switch
+            {
+                "price" => items.OrderBy(Products.Current).ToList(),
+                "-price" => items.OrderByDescending(Products.Current).ToList(),
+                "name" => items.OrderBy(p => (string)p["title"]).ToList(),
+                _ => items,
+            };
+            int.TryParse(http.Request.Query["page"], out var page);
+            var facets = FacetNames.Select(f => (JsonNode)new JsonObject
+            {
+                ["Title"] = Title(f), ["Code"] = f,
+                ["FacetItems"] = new JsonArray(SaleItems().Where(p => matches(p, f)).GroupBy(p => (string)p[f]).OrderBy(g => g.Key).Select(g => (JsonNode)new JsonObject
+                {
+                    ["Title"] = Title(g.Key), ["Code"] = g.Key, ["Count"] = g.Count(),
+                    ["Selected"] = filters.Any(x => x.Name == f && string.Equals(x.Value, g.Key, StringComparison.OrdinalIgnoreCase)), ["Hidden"] = false,
+                }).ToArray()),
+            }).ToArray();
+            var products = items.Skip(page * PageSize).Take(PageSize).SelectMany(p => Products.Colourways(p).Select(c => (JsonNode)new JsonObject
+            {
+                ["ItemNumber"] = (string)c["itemNumber"], ["Title"] = (string)p["title"], ["Brand"] = (string)p["brand"], ["Department"] = (string)p["department"],
+                ["Colour"] = (string)c["colour"], ["Composition"] = (string)p["composition"],
+                ["Imagery"] = new JsonObject { ["Title"] = (string)p["title"], ["LargeImage"] = Products.ImageBase(http) + (string)c["images"][0], ["ThumbImage"] = Products.ImageBase(http) + (string)c["images"][0] },
+                ["Options"] = new JsonArray(Products.Sizes(c).Select(z => (JsonNode)new JsonObject
+                {
+                    ["OptionNo"] = (string)z["optionNumber"], ["Title"] = (string)z["name"], ["SizeCode"] = (string)z["optionNumber"],
+                    ["Status"] = (string)Products.StockOf(Products.Stock(z))["Status"] switch { "SoldOut" => 2, "LowStock" => 3, _ => 0 },
+                    ["Balance"] = Products.Stock(z), ["SellingPrice"] = Products.Current(p), ["OriginalPrice"] = Products.Price(p),
+                }).ToArray()),
+            })).ToArray();
+            return Results.Json(new JsonObject
+            {
+                ["Title"] = string.Join(" ", words),
+                ["Products"] = new JsonArray(products),
+                ["Facets"] = new JsonArray(facets),
+                ["Pagination"] = new JsonObject { ["TotalItems"] = items.Count, ["CurrentPage"] = page, ["PageSize"] = PageSize, ["TotalPages"] = (items.Count + PageSize - 1) / PageSize },
+            });
+        }
+
         public static void MapSaleEvent(this WebApplication app)
         {
             app.MapPost("/saleevent/admin/Event/Fetch", () =>
@@ -73,6 +132,27 @@ namespace ApiServer
                 var status = DateTime.UtcNow < start ? 3 : DateTime.UtcNow <= end ? 2 : 4;
                 return Results.Json(new JsonObject { ["Session"] = $"{request["AccountNumber"]}-{sale["Event"]["Code"]}", ["SlotStatus"] = status, ["ExpiryDate"] = end });
             });
+
+            // One menu for the event: a group per department, a link per category with sale items.
+            app.MapPost("/saleevent/admin/Navigation/Fetch", () =>
+            {
+                var sale = Data.Load("saleevent");
+                var groups = SaleItems().GroupBy(p => (string)p["department"]).Select(d => (JsonNode)new JsonObject
+                {
+                    ["MenuGroupId"] = d.Key, ["Title"] = Title(d.Key), ["MenuId"] = "sale",
+                    ["Products"] = new JsonArray(d.Select(p => (string)p["category"]).Distinct().Select(c => (JsonNode)new JsonObject
+                    {
+                        ["MenuGroupItemId"] = $"{d.Key}-{c}", ["Title"] = Title(c), ["MenuGroupId"] = d.Key, ["Link"] = $"/search?q={c}%20department:{d.Key}%20",
+                    }).ToArray()),
+                }).ToArray();
+                var data = new JsonObject { ["Id"] = "sale", ["Menus"] = new JsonArray(new JsonObject { ["MenuId"] = "sale", ["Title"] = (string)sale["Event"]["BrandingName"], ["MenuGroups"] = new JsonArray(groups) }) };
+                return new JsonObject { ["Navigation"] = new JsonObject { ["Id"] = "sale", ["NavigationData"] = data.ToJsonString() } };
+            });
+
+            // The search: the links above go to the server root, the sort and filter addresses to
+            // the order service's base, the search service's own base is kept too.
+            foreach (var path in new[] { "/search", "/saleevent/search/search", "/saleevent/order/search" })
+                app.MapGet(path, (HttpContext http) => Search(http));
 
             const string order = "/saleevent/order/api";
             app.MapGet(order + "/WishList", (HttpContext http) =>
