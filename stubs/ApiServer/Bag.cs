@@ -299,7 +299,7 @@ namespace ApiServer
             });
 
             // A configured item (sofa, bed, chair) with the choices it was configured with.
-            app.MapPost(root + "/linkTobag", (string country, string visitorId, string sessionId, JsonObject saved) =>
+            app.MapPost(root + "/linkTobag", (HttpContext http, string country, string visitorId, string sessionId, JsonObject saved) =>
             {
                 var s = session(country, visitorId, sessionId);
                 var (price, title, refusal) = Configurator.PriceOf((string)saved["ItemNumber"], (string)saved["OptionCode"], (string)saved["LinkedItemNo"], (string)saved["LinkedOptionNo"]);
@@ -310,6 +310,7 @@ namespace ApiServer
                     ["OptionNo"] = (string)saved["OptionCode"],
                     ["Price"] = Money(price),
                     ["Description"] = title,
+                    ["Image"] = $"{Server.Root(http)}/cdn/SofaContent/{Products.Code((string)saved["ItemNumber"])}{Products.Code((string)saved["LinkedItemNo"])}.jpg",
                     ["LinkedItems"] = new JsonArray(new JsonObject { ["ItemNumber"] = (string)saved["LinkedItemNo"], ["OptionNo"] = (string)saved["LinkedOptionNo"], ["Quantity"] = 1 }),
                 });
                 return Answer(s);
