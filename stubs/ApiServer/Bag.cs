@@ -84,9 +84,10 @@ namespace ApiServer
             }
             else
             {
+                // Made or sent to order: one at a time, never short of stock.
                 item["OriginalPrice"] ??= item["Price"]?.DeepClone();
                 item["MaxQuantity"] = 1;
-                stock = Math.Max(stock, 1);
+                stock = int.MaxValue;
             }
             if ((bool?)line["IsFreeGiftItem"] == true)
             {
