@@ -41,7 +41,7 @@ namespace ApiServer
             Search.Map(app, catalogue);
             Images.Map(app);
             Syte.Map(app);
-            // Commerce: bag, favourites, stores, help, store credit, gift cards, sale event, configurator, web pages.
+            // Commerce: bag, favourites, stores, help, store credit, gift cards, sale event, configurator.
             app.MapShoppers();
             app.MapBag();
             app.MapFavourites();
@@ -51,7 +51,6 @@ namespace ApiServer
             app.MapStoreCredit();
             app.MapSaleEvent();
             app.MapConfigurator();
-            app.MapWebPages();
             return app;
         }
 

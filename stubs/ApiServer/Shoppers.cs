@@ -24,7 +24,7 @@ namespace ApiServer
         public string AccountNumber;
     }
 
-    /// <summary>What is kept per visitor across sessions: favourites, saved items, notify-me requests, wish list, orders.</summary>
+    /// <summary>What is kept per visitor across sessions: favourites, saved items, notify-me requests, wish list.</summary>
     public class Visitor
     {
         public List<JsonObject> Favourites = new List<JsonObject>();
@@ -32,7 +32,6 @@ namespace ApiServer
         public int NextSavedId = 1;
         public List<JsonObject> Notifications = new List<JsonObject>();
         public List<JsonObject> WishList = new List<JsonObject>();
-        public List<JsonObject> Orders = new List<JsonObject>();
     }
 
     public static class Shoppers

@@ -38,18 +38,21 @@ namespace ApiServer
             // the cookie the hand-over set (or the sessionid the page was opened with).
             app.MapGet("/secure/account/myaccount/braritra/signin", (HttpContext http) => Results.Content(
                 "<html><body><form method=\"post\"><input name=\"username\" type=\"email\"/><input name=\"password\" type=\"password\"/>"
-                + $"<input name=\"sessionid\" type=\"hidden\" value=\"{WebUtility.HtmlEncode(WebPages.SessionOf(http))}\"/><button type=\"submit\">Sign in</button></form></body></html>", "text/html"));
+                + $"<input name=\"sessionid\" type=\"hidden\" value=\"{WebUtility.HtmlEncode(SessionOf(http))}\"/><button type=\"submit\">Sign in</button></form></body></html>", "text/html"));
             app.MapPost("/secure/account/myaccount/braritra/signin", async (HttpContext http) =>
             {
                 var form = await http.Request.ReadFormAsync();
                 var account = Data.Load("accounts").AsArray().FirstOrDefault(a =>
                     string.Equals((string)a["Username"], form["username"], StringComparison.OrdinalIgnoreCase) && (string)a["Password"] == form["password"]);
-                var sessionId = (string)form["sessionid"] ?? WebPages.SessionOf(http);
+                var sessionId = (string)form["sessionid"] ?? SessionOf(http);
                 if (account == null || string.IsNullOrEmpty(sessionId))
                     return Results.Redirect("/secure/account/MyAccount/braritra/Error");
                 Shoppers.Get(null, sessionId).AccountNumber = (string)account["AccountNumber"];
                 return Results.Redirect("/secure/account/myaccount");
             });
         }
+
+        /// <summary>The session the page was opened with (sessionid), or the one the hand-over's cookie names.</summary>
+        static string SessionOf(HttpContext http) => (string)http.Request.Query["sessionid"] ?? http.Request.Cookies["NextSessionId"];
     }
 }
