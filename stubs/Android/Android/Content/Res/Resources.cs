@@ -112,7 +112,9 @@ namespace Android.Content.Res
         {
             foreach (var t in Classes())
             {
-                var f = t.GetNestedType(KindName(kind))?.GetField(name, BindingFlags.Public | BindingFlags.Static | BindingFlags.IgnoreCase);
+                // The name as written first: ids may differ only in case (DrawerLayout, drawerLayout).
+                var k = t.GetNestedType(KindName(kind));
+                var f = k?.GetField(name, BindingFlags.Public | BindingFlags.Static) ?? k?.GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase));
                 if (f != null && f.FieldType == typeof(int)) return (int)f.GetValue(null);
             }
             return 0;
