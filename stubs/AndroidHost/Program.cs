@@ -72,6 +72,9 @@ namespace AndroidHost
                     case "enter": Ui(() => Screen.Enter(arg)); break;
                     case "scroll": Ui(() => Screen.Scroll(arg)); break;
                     case "back": Ui(Screen.Back); break;
+                    case "swipe": Ui(() => Screen.Swipe(arg)); break;
+                    case "locate": Ui(() => Device.Locate(arg)); break;
+                    case "push": Ui(() => Device.Push(arg)); break;
                     case "open": Ui(() => Launch(new Intent(Intent.ActionView, Android.Net.Uri.Parse(arg)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask), true)); break;
                     default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, open, wait, screen, quit)"); continue;
                 }

@@ -395,6 +395,19 @@ namespace AndroidHost
             }
         }
 
+        // A list row swiped off to the left, as to delete it, where the list's touch helper takes swipes.
+        public static void Swipe(string name)
+        {
+            for (var v = Find(name) as AView; v != null; v = v.Parent as AView)
+                if (v.Parent is RecyclerView rv && rv.GetChildViewHolder(v) is RecyclerView.ViewHolder holder)
+                {
+                    var helper = Enumerable.Range(0, rv.ItemDecorationCount).Select(rv.GetItemDecorationAt).OfType<ItemTouchHelper>().FirstOrDefault();
+                    (helper ?? throw new HostError("the list of " + name + " takes no swipe")).Swipe(holder, ItemTouchHelper.Left);
+                    return;
+                }
+            throw new HostError(name + " is not a row of a list");
+        }
+
         public static void Back()
         {
             var d = Showing().LastOrDefault();

@@ -411,6 +411,12 @@ namespace AndroidX.RecyclerView.Widget
             _view?.AddItemDecoration(this);
         }
 
+        // A row the user swipes off the list that way: the callback hears of it if it lets rows go that way.
+        public void Swipe(RecyclerView.ViewHolder holder, int direction)
+        {
+            if ((_callback.GetMovementFlags(_view, holder) >> 8 & direction) != 0) _callback.OnSwiped(holder, direction);
+        }
+
         public abstract class Callback : Java.Lang.Object
         {
             public static int MakeMovementFlags(int dragFlags, int swipeFlags) => swipeFlags << 8 | dragFlags << 16 | (swipeFlags | dragFlags);

@@ -1,4 +1,5 @@
-// Stand-in for the Exponea (Bloomreach) Xamarin SDK: configuration is kept; there is no Exponea backend here, so no in-app message arrives.
+// Stand-in for the Exponea (Bloomreach) Xamarin SDK: configuration is kept; there is no Exponea backend here, so no in-app
+// message arrives, and the app inbox holds the pushes the device is given (Receive).
 using System;
 using System.Collections.Generic;
 
@@ -49,10 +50,13 @@ namespace Exponea
         }
         public void TrackPushToken(string token) => PushToken = token;
 
-        // The inbox holds only the messages put here: none arrive without the backend.
-        public List<ExponeaSDK.Models.MessageItem> AppInbox { get; } = new List<ExponeaSDK.Models.MessageItem>();
-        public System.Threading.Tasks.Task<IList<ExponeaSDK.Models.MessageItem>> FetchAppInbox() =>
-            System.Threading.Tasks.Task.FromResult<IList<ExponeaSDK.Models.MessageItem>>(new List<ExponeaSDK.Models.MessageItem>(AppInbox));
+        // The inbox holds only the messages put here: none arrive without the backend but the pushes the device receives.
+        static readonly List<ExponeaSDK.Models.MessageItem> inbox = new List<ExponeaSDK.Models.MessageItem>();
+        public static void Receive(ExponeaSDK.Models.MessageItem push) { lock (inbox) inbox.Add(push); }
+        public System.Threading.Tasks.Task<IList<ExponeaSDK.Models.MessageItem>> FetchAppInbox()
+        {
+            lock (inbox) return System.Threading.Tasks.Task.FromResult<IList<ExponeaSDK.Models.MessageItem>>(new List<ExponeaSDK.Models.MessageItem>(inbox));
+        }
         public System.Threading.Tasks.Task<bool> MarkAppInboxAsRead(ExponeaSDK.Models.MessageItem message)
         {
             message.Read = true;

@@ -1,0 +1,41 @@
+// Stands in for the device itself where a job needs it: the position its location provider
+// reports, and a push arriving from the messaging service.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+
+namespace AndroidHost
+{
+    static class Device
+    {
+        // "locate <latitude> <longitude>": the position the device reports from now on.
+        public static void Locate(string arg)
+        {
+            var p = arg.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            if (p.Length != 2 || !double.TryParse(p[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var lat)
+                || !double.TryParse(p[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var lon))
+                throw new HostError("locate takes a latitude and a longitude");
+            Xamarin.Essentials.Geolocation.Current = new Xamarin.Essentials.Location(lat, lon);
+            Console.WriteLine("[location] " + lat.ToString(CultureInfo.InvariantCulture) + ", " + lon.ToString(CultureInfo.InvariantCulture));
+        }
+
+        // "push <title> | <text> [| <link>]": the messaging service delivers a push; its SDK keeps it
+        // in the app inbox and the system shows its notification.
+        public static void Push(string arg)
+        {
+            var p = arg.Split('|').Select(s => s.Trim()).ToArray();
+            if (p[0].Length == 0) throw new HostError("push takes a title | text [| link]");
+            var content = new Dictionary<string, object> { ["title"] = p[0] };
+            if (p.Length > 1) content["message"] = p[1];
+            if (p.Length > 2) content["url"] = p[2];
+            Exponea.ExponeaSdk.Receive(new ExponeaSDK.Models.MessageItem
+            {
+                Id = Guid.NewGuid().ToString("N"),
+                ReceivedTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                Content = content,
+            });
+            Console.WriteLine("[notification] " + p[0] + (p.Length > 1 ? ": " + p[1] : ""));
+        }
+    }
+}
