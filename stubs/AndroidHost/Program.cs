@@ -28,6 +28,7 @@ namespace AndroidHost
             for (int i = 0; i + 1 < args.Length; i++)
                 if (args[i] == "--api") api = args[++i];
                 else if (args[i] == "--data") Context.DataDirectory = Path.GetFullPath(args[++i]);
+                else if (args[i] == "--locale") { var l = args[++i].Split('-', '_'); Java.Util.Locale.Default = new Java.Util.Locale(l[0], l.Length > 1 ? l[1] : ""); }
             Directory.CreateDirectory(Context.DataDirectory);
             Android.Content.Res.Resources.SearchPaths.Add(Path.Combine(AppContext.BaseDirectory, "Libraries", "AlmeTix.Android", "Resources"));
             SynchronizationContext.SetSynchronizationContext(new LooperContext());
@@ -57,13 +58,14 @@ namespace AndroidHost
                 line = line.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 Console.WriteLine("> " + line);
+                int quiet = 300, bound = 15000;
                 var sp = line.IndexOf(' ');
                 string cmd = sp < 0 ? line : line.Substring(0, sp), arg = sp < 0 ? "" : line.Substring(sp + 1).Trim();
                 switch (cmd)
                 {
                     case "quit": Exit(0); break;
                     case "screen": break;
-                    case "wait": Settle(2500, 60000); break;
+                    case "wait": quiet = 2500; bound = 60000; break;
                     case "tap": Ui(() => Screen.Tap(arg)); break;
                     case "type":
                         var s = arg.IndexOf(' ');
@@ -72,10 +74,13 @@ namespace AndroidHost
                     case "enter": Ui(() => Screen.Enter(arg)); break;
                     case "scroll": Ui(() => Screen.Scroll(arg)); break;
                     case "back": Ui(Screen.Back); break;
+                    case "swipe": Ui(() => Screen.Swipe(arg)); break;
+                    case "locate": Ui(() => Device.Locate(arg)); break;
+                    case "push": Ui(() => Device.Push(arg)); break;
                     case "open": Ui(() => Launch(new Intent(Intent.ActionView, Android.Net.Uri.Parse(arg)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask), true)); break;
                     default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, open, wait, screen, quit)"); continue;
                 }
-                Settle(300, 15000);
+                Settle(quiet, bound);
             }
             Exit(0);
         }
@@ -150,7 +155,8 @@ namespace AndroidHost
 
             application.OnCreate();
             var launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-            Launch(new Intent(application, launcher) { Action = Intent.ActionMain }.AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask), false);
+            var li = new Intent(application, launcher) { Action = Intent.ActionMain }.AddCategory(Intent.CategoryLauncher).AddFlags(ActivityFlags.NewTask);
+            Launch(li, false);
         }
 
         static Type Resolve(Intent intent, bool fromUser)
