@@ -18,9 +18,6 @@ namespace ApiServer
             // The app's models are read by Newtonsoft with their own (Pascal case) names.
             builder.Services.ConfigureHttpJsonOptions(o => o.SerializerOptions.PropertyNamingPolicy = null);
             var app = builder.Build();
-            // The app's base API address ends in /api (pref_baseapiurl); the paths are matched after it.
-            app.UsePathBase("/api");
-            app.UseRouting();
             app.Use(async (context, next) =>
             {
                 await next();
@@ -44,7 +41,7 @@ namespace ApiServer
             Search.Map(app, catalogue);
             Images.Map(app);
             Syte.Map(app);
-            // Commerce: bag, favourites, stores, help, store credit, gift cards, sale event, configurator, web pages.
+            // Commerce: bag, favourites, stores, help, store credit, gift cards, sale event, configurator.
             app.MapShoppers();
             app.MapBag();
             app.MapFavourites();
@@ -54,7 +51,6 @@ namespace ApiServer
             app.MapStoreCredit();
             app.MapSaleEvent();
             app.MapConfigurator();
-            app.MapWebPages();
             return app;
         }
 

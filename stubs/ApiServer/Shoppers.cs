@@ -24,7 +24,7 @@ namespace ApiServer
         public string AccountNumber;
     }
 
-    /// <summary>What is kept per visitor across sessions: favourites, saved items, notify-me requests.</summary>
+    /// <summary>What is kept per visitor across sessions: favourites, saved items, notify-me requests, wish list.</summary>
     public class Visitor
     {
         public List<JsonObject> Favourites = new List<JsonObject>();
