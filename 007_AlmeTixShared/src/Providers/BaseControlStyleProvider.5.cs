@@ -77,6 +77,23 @@ namespace AlmeTix.Shared.Providers
             return null;
         }
 
+        /// <summary>
+        /// The splash: black, the spinner turning at 200 by 200 around a 126 by 36 logo on Android
+        /// (its drawables), 234 by 234 and 147 by 42 on iOS.
+        /// </summary>
+        protected virtual SplashViewControlStyle GetSplashViewStyle()
+        {
+            switch (PlatformType)
+            {
+                case PlatformType.Android:
+                    return new SplashViewControlStyle(Color.Black, "splash_spinner", 200, 200, "splash_logo", 126, 36);
+                case PlatformType.iOS:
+                    return new SplashViewControlStyle(Color.Black, "splash-spinner-next@3x.png", 234, 234, "splash-logo-next@3x.png", 147, 42);
+            }
+
+            return null;
+        }
+
         private LabelControlStyle GetContingencyLabelStyle(ValvaVexFontWeight fontWeight, float fontSize)
         {
             var style = GetLabelStyle(fontWeight, fontSize, ColorResources.TextPrimaryColor);

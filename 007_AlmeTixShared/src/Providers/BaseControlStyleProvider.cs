@@ -133,6 +133,7 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.BlackLoadingSpinner, GetBlackLoadingSpinnerStyle() },
                 { ControlStyleIds.WhiteLoadingSpinner, GetWhiteLoadingSpinnerStyle() },
                 { ControlStyleIds.GreyLoadingSpinner, GetGreyLoadingSpinnerStyle() },
+                { ControlStyleIds.SplashView, GetSplashViewStyle() },
             };
         }
 
