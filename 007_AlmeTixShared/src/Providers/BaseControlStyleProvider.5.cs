@@ -94,6 +94,23 @@ namespace AlmeTix.Shared.Providers
             return null;
         }
 
+        /// <summary>
+        /// The app header: the logo on the left, 85 by 55 on Android and 68 by 19.2 on iOS, white on
+        /// black on Android and the inverse on iOS; Android's bag spins the white ring, iOS shows
+        /// its spinner below the hamburger.
+        /// </summary>
+        protected virtual AppHeaderViewStyle GetAppHeaderViewStyle()
+        {
+            var android = PlatformType == PlatformType.Android;
+            return new AppHeaderViewStyle(
+                AppHeaderLogoAlignment.Left,
+                android ? new Size(85, 55) : PlatformType == PlatformType.iOS ? new Size(68, 19.2) : default,
+                android ? Color.Black : Color.White,
+                android ? Color.White : Color.Black,
+                android ? "loading_spinner_ring_white" : null,
+                showIOSSpinnerBelowHamburger: PlatformType == PlatformType.iOS);
+        }
+
         private LabelControlStyle GetContingencyLabelStyle(ValvaVexFontWeight fontWeight, float fontSize)
         {
             var style = GetLabelStyle(fontWeight, fontSize, ColorResources.TextPrimaryColor);

@@ -134,18 +134,17 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.WhiteLoadingSpinner, GetWhiteLoadingSpinnerStyle() },
                 { ControlStyleIds.GreyLoadingSpinner, GetGreyLoadingSpinnerStyle() },
                 { ControlStyleIds.SplashView, GetSplashViewStyle() },
+                { ControlStyleIds.AppHeaderView, GetAppHeaderViewStyle() },
             };
         }
 
+        /// <summary>
+        /// Null when the brand has no style of that id, or one of another type.
+        /// </summary>
         public T GetStyle<T>(string styleId)
             where T : ControlStyle
         {
-            if (!_items.TryGetValue(styleId, out var style))
-            {
-                throw new KeyNotFoundException($"No control style with id '{styleId}'.");
-            }
-
-            return (T)style;
+            return TryGetStyle<T>(styleId, out var style) ? style : null;
         }
 
         public bool TryGetStyle<T>(string styleId, out T value)
