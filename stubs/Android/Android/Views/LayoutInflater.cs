@@ -141,6 +141,8 @@ namespace Android.Views
             if (v is Widget.ImageView iv && (A("src") ?? A("srcCompat")) is string src && src.StartsWith("@") && !src.StartsWith("@android:") && src != "@null")
                 iv.SetImageResource(Resources.IdOf(src.Substring(1, src.IndexOf('/') - 1), src.Substring(src.IndexOf('/') + 1)));
             if (v is Widget.LinearLayout ll && A("orientation") == "vertical") ll.Orientation = Widget.Orientation.Vertical;
+            if (v is Google.Android.Material.BottomNavigation.BottomNavigationView bn && A("menu") is string menu && menu.StartsWith("@menu/"))
+                bn.InflateMenu(Resources.IdOf("menu", menu.Substring(6)));
             if (v is Widget.CompoundButton cb && A("checked") == "true") cb.Checked = true;
         }
 
