@@ -1,4 +1,5 @@
 using System;
+using Microsoft.Extensions.DependencyInjection;
 using TinyIoC;
 
 namespace AlmeTix.Shared.DependencyInjection
@@ -6,9 +7,10 @@ namespace AlmeTix.Shared.DependencyInjection
     /// <summary>
     /// The IServiceProvider over a TinyIoC container, so GetService / GetRequiredService reach
     /// TinyIoC's registrations. A type the container cannot resolve gives null, as
-    /// IServiceProvider.GetService requires.
+    /// IServiceProvider.GetService requires. IsService tells Construct which constructor
+    /// parameters the container can fill.
     /// </summary>
-    public class TelnoLix : IServiceProvider
+    public class TelnoLix : IServiceProvider, IServiceProviderIsService
     {
         private readonly TinyIoCContainer _container;
 
@@ -22,5 +24,7 @@ namespace AlmeTix.Shared.DependencyInjection
             if (serviceType == null) throw new ArgumentNullException(nameof(serviceType));
             return _container.CanResolve(serviceType) ? _container.Resolve(serviceType) : null;
         }
+
+        public bool IsService(Type serviceType) => _container.CanResolve(serviceType);
     }
 }

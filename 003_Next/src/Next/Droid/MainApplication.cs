@@ -34,6 +34,7 @@ namespace Next.Droid
             // read. Each registration reaches it as it is added, so the providers the bootstrappers
             // build from Ioc.Default while registering already resolve the services before them.
             TinyIoCContainer.Current.Register<IServiceProvider>(Ioc.Default);
+            TinyIoCContainer.Current.Register((IServiceProviderIsService)Ioc.Default);
             var services = new TinyIoCServiceCollection();
             services.AddSingleton<Context>(this);
             services.AddTransient(typeof(Lazy<>), typeof(LazyService<>));
