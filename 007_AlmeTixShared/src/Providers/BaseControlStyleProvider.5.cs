@@ -111,6 +111,22 @@ namespace AlmeTix.Shared.Providers
                 showIOSSpinnerBelowHamburger: PlatformType == PlatformType.iOS);
         }
 
+        /// <summary>
+        /// The tab bar is black on every platform.
+        /// </summary>
+        protected virtual TabBarControlStyle GetTabBarStyle()
+        {
+            return new TabBarControlStyle { BackgroundColor = Color.Black };
+        }
+
+        /// <summary>
+        /// The search bar's hint, in the secondary text colour.
+        /// </summary>
+        protected virtual LabelControlStyle GetNMLSearchPlaceholderLabelStyle()
+        {
+            return GetLabelStyle(ValvaVexFontWeight.Regular, 14, ColorResources.TextSecondaryColor);
+        }
+
         private LabelControlStyle GetContingencyLabelStyle(ValvaVexFontWeight fontWeight, float fontSize)
         {
             var style = GetLabelStyle(fontWeight, fontSize, ColorResources.TextPrimaryColor);

@@ -135,6 +135,8 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.GreyLoadingSpinner, GetGreyLoadingSpinnerStyle() },
                 { ControlStyleIds.SplashView, GetSplashViewStyle() },
                 { ControlStyleIds.AppHeaderView, GetAppHeaderViewStyle() },
+                { ControlStyleIds.TabBar, GetTabBarStyle() },
+                { ControlStyleIds.NMLSearchPlaceholderLabel, GetNMLSearchPlaceholderLabelStyle() },
             };
         }
 
