@@ -90,7 +90,7 @@ namespace AndroidHost
         {
             Idle(quiet, bound);
             Ui(Screen.Layout);
-            Idle(100, bound);
+            Idle(100, 2000);
             Ui(Screen.Print);
         }
 
@@ -115,6 +115,7 @@ namespace AndroidHost
                 else if (still.ElapsedMilliseconds >= quiet) return;
                 Thread.Sleep(10);
             }
+            if (bound >= 5000) Console.Error.WriteLine($"[host] not idle after {bound / 1000} s ({HttpWatch.InFlight} requests in flight, {Looper.MainLooper.Delayed} delayed posts)");
         }
 
         // ---- the package manager and the activity manager ----
@@ -229,6 +230,7 @@ namespace AndroidHost
 
         static void NewIntent(Activity activity, Intent intent)
         {
+            Console.Error.WriteLine("[am] new intent to " + activity.GetType().Name + (intent.Data != null ? " " + intent.Data : ""));
             bool resumed = activity.State == Activity.Lifecycle.Resumed;
             if (resumed) activity.PerformPause();
             activity.PerformNewIntent(intent);
