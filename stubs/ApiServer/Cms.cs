@@ -23,7 +23,7 @@ namespace ApiServer
             return page == null ? null : JsonNode.Parse(page.ToJsonString().Replace("{root}", Server.Root(context)));
         }
 
-        /// <summary>The page as a web page: its title, and each teaser as a link to its target.</summary>
+        /// <summary>The page as a web page: its title, each teaser as a link to its target, each add-to-bag item as a button posting the page's add-to-bag message.</summary>
         static string Html(JsonNode page)
         {
             var html = new StringBuilder($"<html><head><title>{WebUtility.HtmlEncode((string)page["title"])}</title></head><body>");
@@ -31,6 +31,8 @@ namespace ApiServer
             {
                 if ((string)item["type"] == "teaser")
                     html.Append($"<a href=\"{WebUtility.HtmlEncode((string)item["target"])}\">{WebUtility.HtmlEncode((string)item["teaserTitle"])}</a>");
+                if ((string)item["type"] == "addToBag")
+                    html.Append($"<button onclick='window.postMessage({WebUtility.HtmlEncode(new JsonObject { ["id"] = "addToBag", ["productID"] = (string)item["productID"], ["option"] = (string)item["option"], ["quantity"] = 1 }.ToJsonString())}, \"*\")'>{WebUtility.HtmlEncode((string)item["label"])}</button>");
                 foreach (var child in item["items"]?.AsArray() ?? new JsonArray())
                     Write(child);
             }
