@@ -1,5 +1,5 @@
 // Stands in for the Android OS: the screen as the user sees it -- the foreground activity's views
-// (native views, and Xamarin.Forms pages through their element tree), dialogs, toasts, snackbars --
+// (native views, a web page's links and buttons, and Xamarin.Forms pages through their element tree), dialogs, toasts, snackbars --
 // printed one a line, and the touch, keyboard and scroll input that a command gives a view.
 using System;
 using System.Collections;
@@ -33,6 +33,7 @@ namespace AndroidHost
 
         sealed class MenuTarget { public NavigationBarView Bar; public IMenuItem Item; }
         sealed class ItemTarget { public AlertDialog Dialog; public int Index; }
+        sealed class WebTarget { public Android.Webkit.WebView View; public string Href, Message; }
 
         static readonly List<Dialog> dialogs = new List<Dialog>();
         static readonly ConditionalWeakTable<F.Element, Dictionary<object, F.Element>> made = new ConditionalWeakTable<F.Element, Dictionary<object, F.Element>>();
@@ -139,8 +140,26 @@ namespace AndroidHost
                 }
                 return;
             }
+            if (v is Android.Webkit.WebView w) WebNodes(w, depth, list);
             if (v is ViewGroup g)
                 for (int i = 0; i < g.ChildCount; i++) Native(g.GetChildAt(i), depth, list);
+        }
+
+        // A loaded page's links and buttons: a link's tap goes to its address (resolved against the
+        // page's base), a button's posts the message its onclick gives to window.postMessage.
+        static void WebNodes(Android.Webkit.WebView w, int depth, List<Node> list)
+        {
+            if (w.LoadedData == null) return;
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(w.LoadedData,
+                @"<a\s[^>]*href=""([^""]*)""[^>]*>(.*?)</a>|<button\s[^>]*onclick='[^']*postMessage\((\{.*?\})\s*,[^']*'[^>]*>(.*?)</button>", System.Text.RegularExpressions.RegexOptions.Singleline))
+            {
+                var link = m.Groups[1].Success;
+                var text = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(link ? m.Groups[2].Value : m.Groups[4].Value, "<[^>]*>", "")).Trim();
+                var href = System.Net.WebUtility.HtmlDecode(m.Groups[1].Value);
+                if (link && Uri.TryCreate(w.Url, UriKind.Absolute, out var page) && !href.Contains(':')) href = new Uri(page, href).ToString();
+                list.Add(new Node { Target = new WebTarget { View = w, Href = link ? href : null, Message = link ? null : System.Net.WebUtility.HtmlDecode(m.Groups[3].Value) },
+                    Depth = depth, Line = (link ? "link " : "button ") + Q(text), Texts = new[] { text } });
+            }
         }
 
         static string IdName(AView v) => v.IdName ?? ResourceIdName(v.Id);
@@ -288,6 +307,8 @@ namespace AndroidHost
             {
                 case MenuTarget m: m.Bar.Select(m.Item); break;
                 case ItemTarget i: i.Dialog.ClickItem(i.Index); break;
+                case WebTarget t when t.Href != null: t.View.NavigateTo(t.Href); break;
+                case WebTarget t: t.View.PostMessage(t.Message); break;
                 case AView v: TapView(v, name); break;
                 case F.Element e: TapForms(e, name); break;
             }

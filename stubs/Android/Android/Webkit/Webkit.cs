@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Webkit: a WebView with settings, history and client callbacks (no page engine: scripts answer "null"), and a real cookie store.
+// Stand-in for Mono.Android's Android.Webkit: a WebView with settings, history and client callbacks (no page engine: scripts answer "null"; a posted message reaches the listeners scripts added), and a real cookie store.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -198,6 +198,19 @@ namespace Android.Webkit
         public void ClearCache(bool includeDiskFiles) { }
         public void EvaluateJavascript(string script, IValueCallback resultCallback) { EvaluatedScripts.Add(script); if (resultCallback != null) Post(() => resultCallback.OnReceiveValue(new Java.Lang.String("null"))); }
         public void AddJavascriptInterface(Java.Lang.Object obj, string interfaceName) => JavascriptInterfaces[interfaceName] = obj;
+        /// <summary>
+        /// The page posts a message (window.postMessage): each 'message' listener the evaluated scripts
+        /// added, of the form Interface.Method(JSON.stringify(e.data)), calls that method of the
+        /// JavaScript interface with the message's JSON, as the page's own script would.
+        /// </summary>
+        public void PostMessage(string json)
+        {
+            foreach (var script in EvaluatedScripts.ToList())
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(script, @"addEventListener\(\s*'message'.*?(\w+)\.(\w+)\(\s*JSON\.stringify\(\s*e\.data\s*\)\s*\)"))
+                    if (JavascriptInterfaces.TryGetValue(m.Groups[1].Value, out var target)
+                        && target.GetType().GetMethod(m.Groups[2].Value) is System.Reflection.MethodInfo method && method.GetCustomAttributes(typeof(JavascriptInterfaceAttribute), false).Length > 0)
+                        method.Invoke(target, new object[] { new Java.Lang.String(json) });
+        }
         public void RemoveJavascriptInterface(string interfaceName) => JavascriptInterfaces.Remove(interfaceName);
         public void SetInitialScale(int scaleInPercent) { }
         public void OnPause() { }
