@@ -164,9 +164,9 @@ namespace AndroidHost
 
         static string IdName(AView v) => v.IdName ?? ResourceIdName(v.Id);
 
-        // The app's own ids only (0x7f......); the framework's and generated ones have no name a user would give.
+        // The app's ids by their names, the framework's as android:name (android:edit); generated ones have none.
         static string ResourceIdName(int id) =>
-            (uint)id >> 24 == 0x7f && Android.Content.Res.Resources.TryGetName(id, out var kind, out var name) && kind == "Id" ? name : null;
+            (uint)id >> 24 is 0x7f or 0x01 && Android.Content.Res.Resources.TryGetName(id, out var kind, out var name) && kind == "Id" ? ((uint)id >> 24 == 0x01 ? "android:" + name.ToLowerInvariant() : name) : null;
 
         static string[] Texts(AView v) => v switch
         {
@@ -194,6 +194,7 @@ namespace AndroidHost
             if (!(v is TextView) && !string.IsNullOrEmpty(v.ContentDescription)) parts.Add("desc=" + Q(v.ContentDescription));
             if (v is ICheckable c && c.Checked) parts.Add("checked");
             if (!v.Enabled) parts.Add("disabled");
+            if (v.Parent is RecyclerView || v.Parent is AdapterView) parts.Insert(0, "row " + ((ViewGroup)v.Parent).IndexOfChild(v));
             return parts.Count == 0 ? null : v.GetType().Name + " " + string.Join(" ", parts);
         }
 
@@ -414,6 +415,19 @@ namespace AndroidHost
                 case F.ScrollView fsv: ((F.IScrollViewController)fsv).SetScrolledPosition(0, Math.Max(1, fsv.ContentSize.Height - fsv.Height)); break;
                 default: throw new HostError(name + " does not scroll");
             }
+        }
+
+        // A list row swiped off to the left, as to delete it, where the list's touch helper takes swipes.
+        public static void Swipe(string name)
+        {
+            for (var v = Find(name) as AView; v != null; v = v.Parent as AView)
+                if (v.Parent is RecyclerView rv && rv.GetChildViewHolder(v) is RecyclerView.ViewHolder holder)
+                {
+                    var helper = Enumerable.Range(0, rv.ItemDecorationCount).Select(rv.GetItemDecorationAt).OfType<ItemTouchHelper>().FirstOrDefault();
+                    (helper ?? throw new HostError("the list of " + name + " takes no swipe")).Swipe(holder, ItemTouchHelper.Left);
+                    return;
+                }
+            throw new HostError(name + " is not a row of a list");
         }
 
         public static void Back()
