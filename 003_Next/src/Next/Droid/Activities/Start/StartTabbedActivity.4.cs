@@ -204,10 +204,18 @@ namespace Next.Droid.Activities.Start
         }
         protected void CategorySelectionMessageReceived(CategorySelectedMessage message)
         {
-            // The category opens on the results page, which loads it from the message's URLs.
+            // The category opens on the results page, which loads it from the message's URLs; an
+            // A to Z brands link opens the brands directory of its URL.
             RunOnUiThread(() =>
             {
                 _navigationBarFragment?.ClearSelection();
+                if (message.SearchType == SearchType.BrandsAZ)
+                {
+                    var brandsFragment = _serviceProvider.Construct<Next.Droid.Fragments.AZBrands.BrandsDirectoryFragment>();
+                    brandsFragment.TargetUrl = message.ApiUrl;
+                    Navigate(brandsFragment, addToBackStack: true, tag: "AZBrandsFragment");
+                    return;
+                }
                 var searchResultsFragment = new SearchResultsPhoneFragment();
                 searchResultsFragment.ViewModel.SearchType = message.SearchType;
                 searchResultsFragment.ViewModel.InitialApiUrl = message.ApiUrl;
