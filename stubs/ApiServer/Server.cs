@@ -35,7 +35,6 @@ namespace ApiServer
             Config.Map(app, catalogue);
             Session.Map(app);
             Navigation.Map(catalogue);
-            Brands.Map(catalogue);
             Cms.Map(app, catalogue);
             Reviews.Map(catalogue);
             Catalogue.Map(catalogue);
