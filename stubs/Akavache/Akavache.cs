@@ -1,11 +1,13 @@
 // Stands in for Akavache (namespace Akavache): BlobCache.LocalMachine and BlobCache.UserAccount as
 // key/value blob caches kept in memory for the life of the process, with the object helpers the app
 // calls (objects stored as Newtonsoft.Json). Each operation runs at once, whether or not the returned
-// observable is subscribed; reading an absent or expired key fails with KeyNotFoundException.
+// observable is subscribed; a read's value (or KeyNotFoundException, for an absent or expired key)
+// comes on the task pool, as the device's caches deliver it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reactive;
+using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -44,11 +46,11 @@ namespace Akavache
                 if (_entries.TryGetValue(key, out var entry))
                 {
                     if (!IsExpired(entry.Expiration))
-                        return Observable.Return(entry.Data);
+                        return Observable.Return(entry.Data, TaskPoolScheduler.Default);
                     _entries.Remove(key);
                 }
             }
-            return Observable.Throw<byte[]>(new KeyNotFoundException($"The given key '{key}' was not present in the cache."));
+            return Observable.Throw<byte[]>(new KeyNotFoundException($"The given key '{key}' was not present in the cache."), TaskPoolScheduler.Default);
         }
 
         public IObservable<IEnumerable<string>> GetAllKeys()
