@@ -30,10 +30,10 @@ namespace ApiServer
                 return product == null ? Results.NotFound() : Results.Json(new JsonObject { ["Content"] = Products.Content(context, product, Products.Colourways(product).First()) });
             });
 
-            catalogue.MapGet("/item/{itemNumber}/stockoptions", (string itemNumber) =>
+            catalogue.MapGet("/item/{itemNumber}/stockoptions", (HttpContext context, string itemNumber) =>
             {
                 var (product, colourway) = Products.Find(itemNumber);
-                return product == null ? Results.NotFound() : Results.Json(new JsonObject { ["ItemOptionInfo"] = Products.OptionInfo(product, colourway) });
+                return product == null ? Results.NotFound() : Results.Json(new JsonObject { ["ItemOptionInfo"] = Products.OptionInfo(product, colourway, context) });
             });
 
             // A product with no guide, or an unknown one, answers Valid false, as the app's own fallback does.

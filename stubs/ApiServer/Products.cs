@@ -38,6 +38,10 @@ namespace ApiServer
 
         public static string Text(decimal price) => price.ToString("0.00", CultureInfo.InvariantCulture);
 
+        /// <summary>A price as the pages show it, in the currency of the request's country (e.g. £45.00).</summary>
+        public static string Shown(HttpContext context, decimal price) =>
+            (string)Config.Country(context.Request.RouteValues["country"] as string)?["Currency"]?["Symbol"] + Text(price);
+
         public static IEnumerable<JsonNode> Colourways(JsonNode product) => product["colourways"].AsArray();
 
         public static IEnumerable<JsonNode> Sizes(JsonNode colourway) => colourway["sizes"].AsArray();
@@ -66,21 +70,22 @@ namespace ApiServer
                 : new JsonObject { ["Status"] = "InStock", ["Text"] = "In Stock" };
 
         /// <summary>A colourway's sizes as ItemInfoOption: option number, name, price and stock.</summary>
-        public static JsonArray Options(JsonNode product, JsonNode colourway) => new JsonArray(Sizes(colourway).Select(size => (JsonNode)new JsonObject
+        public static JsonArray Options(JsonNode product, JsonNode colourway, HttpContext context = null) => new JsonArray(Sizes(colourway).Select(size => (JsonNode)new JsonObject
         {
             ["Name"] = (string)size["name"],
             ["OptionNumber"] = (string)size["optionNumber"],
             ["Price"] = Text(Current(product)),
+            ["FormattedPrice"] = context == null ? null : Shown(context, Current(product)),
             ["OriginalPrice"] = Text(Price(product)),
             ["Stock"] = StockOf(Stock(size)),
             ["MarkdownType"] = OnSale(product) ? "Sale" : "None",
         }).ToArray());
 
-        public static JsonObject OptionInfo(JsonNode product, JsonNode colourway) => new JsonObject
+        public static JsonObject OptionInfo(JsonNode product, JsonNode colourway, HttpContext context = null) => new JsonObject
         {
             ["ItemNumber"] = (string)colourway["itemNumber"],
             ["IsComingSoon"] = false,
-            ["Options"] = Options(product, colourway),
+            ["Options"] = Options(product, colourway, context),
         };
 
         /// <summary>One product as a search result (SearchItem), its colourways as Colours; colourway picks the one shown first.</summary>
@@ -175,7 +180,7 @@ namespace ApiServer
                 ["Media"] = media,
                 ["Style"] = style,
                 ["Shot"] = shot.DeepClone(),
-                ["Colour"] = OptionInfo(product, colourway),
+                ["Colour"] = OptionInfo(product, colourway, context),
                 ["Departments"] = new JsonArray(new JsonObject { ["Collections"] = new JsonArray(new JsonObject { ["Stories"] = new JsonArray(new JsonObject { ["Spreads"] = new JsonArray(new JsonObject { ["Shots"] = new JsonArray(shot) }) }) }) }),
             };
         }
@@ -194,10 +199,10 @@ namespace ApiServer
                 ["SwatchImageUrl"] = images[0],
                 ["AltImageImageURLs"] = new JsonArray(images.Select(i => (JsonNode)i).ToArray()),
                 ["ApiUrl"] = $"/style/{Code((string)colourway["itemNumber"])}#{colourway["itemNumber"]}",
-                ["WasPrice"] = OnSale(product) ? Text(Price(product)) : null,
+                ["WasPrice"] = OnSale(product) ? Shown(context, Price(product)) : null,
                 ["IsDiscounted"] = OnSale(product),
                 ["IsInStock"] = Sizes(colourway).Any(s => Stock(s) > 0),
-                ["FormattedCost"] = Text(Current(product)),
+                ["FormattedCost"] = Shown(context, Current(product)),
                 ["Media"] = Media(context, colourway),
                 ["PriceHistory"] = PriceHistory(product),
             };

@@ -127,6 +127,14 @@ namespace AlmeTix.Shared.Providers
             return GetLabelStyle(ValvaVexFontWeight.Regular, 14, ColorResources.TextSecondaryColor);
         }
 
+        /// <summary>
+        /// A product page's size or colour chip: white, with a thin border and rounded corners.
+        /// </summary>
+        protected virtual ViewControlStyle GetProductChipTextCellNormalStyle()
+        {
+            return new ViewControlStyle(backgroundColour: Color.White, borderWidths: new Thickness(1), cornerRadius: new CornerRadius(4), borderColour: ColorResources.ActionEnabledBorderColor);
+        }
+
         private LabelControlStyle GetContingencyLabelStyle(ValvaVexFontWeight fontWeight, float fontSize)
         {
             var style = GetLabelStyle(fontWeight, fontSize, ColorResources.TextPrimaryColor);

@@ -137,6 +137,7 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.AppHeaderView, GetAppHeaderViewStyle() },
                 { ControlStyleIds.TabBar, GetTabBarStyle() },
                 { ControlStyleIds.NMLSearchPlaceholderLabel, GetNMLSearchPlaceholderLabelStyle() },
+                { ControlStyleIds.ProductChipTextCellNormal, GetProductChipTextCellNormalStyle() },
             };
         }
 

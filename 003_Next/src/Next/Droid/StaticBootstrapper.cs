@@ -230,7 +230,7 @@ namespace Next.Droid
             
             fragmentProvider.Register(typeof(IHomeFooterViewModel), typeof(HomeFooterFragment));
             fragmentProvider.Register(typeof(HomeCategoryBarViewModel), typeof(HomeCategoryBarFragment));
-            viewProvider.Register(typeof(IProductSummaryViewModel), typeof(AlmeTix.Android.Views.BaseProductSummaryView));
+            viewProvider.Register(typeof(IProductSummaryViewModel), typeof(ProductSummaryView));
             fragmentProvider.Register(typeof(AdTrayViewModel), typeof(AdTrayFragment));
             fragmentProvider.Register(typeof(LingeriePassRecommendationViewModel), typeof(LingeriePassRecommendationPage));
             fragmentProvider.Register(typeof(LingeriePassDetailsViewModel), typeof(LingeriePassOptionsFragment));

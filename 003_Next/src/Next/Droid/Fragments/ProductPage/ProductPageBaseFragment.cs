@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Views;
@@ -83,6 +84,10 @@ namespace Next.Droid.Fragments.ProductPage
             details.SetItems = ViewModel.SetItems;
             details.IsBrandedMarkdownItem = ViewModel.IsBrandedMarkdownItem;
             details.CustomisedItemEditType = ViewModel.CustomisedItemEditType;
+            // The first fit, in the colour opened (else its first), as a fit chosen later is shown.
+            details.ActiveSubStyle = details.LeadStyle?.SubStyle?.FirstOrDefault();
+            details.ActiveCustomColor = details.ActiveSubStyle?.Colours?.FirstOrDefault(cc => string.Equals(cc.ItemNumber, details.LeadProductWithDash, StringComparison.OrdinalIgnoreCase))
+                ?? details.ActiveSubStyle?.Colours?.FirstOrDefault();
             ProductPageDetailsFragments.Add(fragment);
 
             ChildFragmentManager.BeginTransaction().Add(ProductPageDetails.Id, fragment).Commit();
