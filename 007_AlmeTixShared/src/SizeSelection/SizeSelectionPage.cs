@@ -62,6 +62,7 @@ namespace AlmeTix.Shared.SizeSelection
             View view = item?.ViewModel switch
             {
                 SizeSelectorViewModel _ => new SizeSelectorPage().Content,
+                SizeSelectorReducedViewModel _ => new SizeSelectorReducedPage(),
                 SizingGuideViewModel _ => new SizingGuidePage().Content,
                 CollectInStoreViewModel _ => new CollectInStoreView(),
                 _ => null

@@ -69,7 +69,7 @@ namespace Next.Droid.Activities.Start
             _analyticsService.SetFirebaseUserProperty("site_country", _clientSession?.Country?.CountryCode.ToUpper() ?? "GB");
             _analyticsService.SetFirebaseUserProperty(
                 "site_country_language",
-                _clientSession?.Country?.SelectedLanguage?.ISOLanguageCode.ToUpper() ?? "EN");
+                _clientSession?.Country?.SelectedLanguage?.ISOLanguageCode?.ToUpper() ?? "EN");
             _analyticsService.SetFirebaseUserProperty(
                 "screen_reader",
                 Convert.ToString(_accessibilityService.IsScreenReaderEnabled));
