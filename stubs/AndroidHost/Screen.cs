@@ -47,7 +47,12 @@ namespace AndroidHost
             };
             Toast.Shown += t => Console.WriteLine("[toast] " + t.Text);
             Google.Android.Material.Snackbar.Snackbar.Shown += s => Console.WriteLine("[snackbar] " + s.Text);
+            // A popup window (e.g. the added-to-bag notice): its shown texts on one line.
+            PopupWindow.Shown += p => Console.WriteLine("[popup] " + string.Join(" | ", PopupTexts(p.ContentView)));
         }
+
+        static IEnumerable<string> PopupTexts(AView v) => v is TextView t ? (string.IsNullOrEmpty(t.Text) || v.Visibility != ViewStates.Visible ? new string[0] : new[] { t.Text })
+            : v is ViewGroup g && v.Visibility == ViewStates.Visible ? Enumerable.Range(0, g.ChildCount).SelectMany(i => PopupTexts(g.GetChildAt(i))) : new string[0];
 
         static List<Dialog> Showing()
         {
@@ -135,8 +140,11 @@ namespace AndroidHost
                 {
                     var item = bar.Menu.GetItem(i);
                     var title = item.TitleFormatted?.ToString();
-                    if (item.IsVisible)
-                        list.Add(new Node { Target = new MenuTarget { Bar = bar, Item = item }, Depth = depth, Line = "item " + Q(title) + (item.IsChecked ? " checked" : ""), Id = ResourceIdName(item.ItemId), Texts = new[] { title } });
+                    if (!item.IsVisible) continue;
+                    list.Add(new Node { Target = new MenuTarget { Bar = bar, Item = item }, Depth = depth, Line = "item " + Q(title) + (item.IsChecked ? " checked" : ""), Id = ResourceIdName(item.ItemId), Texts = new[] { title } });
+                    // What the app adds to a tab's view (a badge).
+                    if ((bar.ChildCount > 0 ? bar.GetChildAt(0) : null) is ViewGroup menuView && menuView.GetChildAt(i) is ViewGroup itemView)
+                        for (int c = 0; c < itemView.ChildCount; c++) Native(itemView.GetChildAt(c), depth + 1, list);
                 }
                 return;
             }

@@ -148,7 +148,7 @@ namespace ApiServer
                 }
                 var line = extra ?? new JsonObject();
                 line["ItemID"] = s.NextLineId++;
-                line["ItemNumber"] = (string)Products.Find(itemNumber).Colourway["itemNumber"];
+                line["ItemNumber"] = Products.Code((string)Products.Find(itemNumber).Colourway["itemNumber"]);
                 line["OptionNo"] = optionNumber;
                 line["Quantity"] = quantity;
                 s.Lines.Add(line);

@@ -275,7 +275,9 @@ namespace Android.Widget
         public void ShowAsDropDown(View anchor, int xoff, int yoff) { Anchor = anchor; Show(); }
         public void ShowAsDropDown(View anchor, int xoff, int yoff, GravityFlags gravity) => ShowAsDropDown(anchor, xoff, yoff);
         public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y) { Anchor = parent; Show(); }
-        void Show() { IsShowing = true; ContentView?.DispatchAttached(true); }
+        void Show() { IsShowing = true; ContentView?.DispatchAttached(true); Shown?.Invoke(this); }
+        /// <summary>Raised as a popup shows, so the host can report it as it does dialogs.</summary>
+        public static event Action<PopupWindow> Shown;
         public void Update(int width, int height) { Width = width; Height = height; }
         public void Dismiss() { if (!IsShowing) return; IsShowing = false; ContentView?.DispatchAttached(false); DismissEvent?.Invoke(this, EventArgs.Empty); }
     }
