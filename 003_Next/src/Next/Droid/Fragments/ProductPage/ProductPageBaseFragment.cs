@@ -88,6 +88,13 @@ namespace Next.Droid.Fragments.ProductPage
             details.ActiveSubStyle = details.LeadStyle?.SubStyle?.FirstOrDefault();
             details.ActiveCustomColor = details.ActiveSubStyle?.Colours?.FirstOrDefault(cc => string.Equals(cc.ItemNumber, details.LeadProductWithDash, StringComparison.OrdinalIgnoreCase))
                 ?? details.ActiveSubStyle?.Colours?.FirstOrDefault();
+            // A colour or fit chosen on the details changes the page's pictures.
+            fragment.ColourSelectedCallback = UpdateActiveColour;
+            fragment.SubStyleSelectedCallback = (subStyle, colour) =>
+            {
+                ViewModel.UpdateActiveSubStyle(subStyle);
+                UpdateActiveColour(colour);
+            };
             ProductPageDetailsFragments.Add(fragment);
 
             ChildFragmentManager.BeginTransaction().Add(ProductPageDetails.Id, fragment).Commit();
