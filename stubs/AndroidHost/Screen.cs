@@ -285,7 +285,8 @@ namespace AndroidHost
                 case F.CheckBox cb when cb.IsChecked: parts.Add("checked"); break;
                 case F.Switch sw when sw.IsToggled: parts.Add("checked"); break;
                 case F.RadioButton rb: parts.Add(Q(rb.Content?.ToString() ?? "")); if (rb.IsChecked) parts.Add("checked"); break;
-                case F.Picker pk: parts.Add(Q(pk.SelectedItem?.ToString() ?? pk.Title ?? "")); break;
+                // The chosen item as the picker shows it (its ItemDisplayBinding's property).
+                case F.Picker pk: parts.Add(Q((pk.ItemDisplayBinding is F.Binding db && pk.SelectedItem != null ? pk.SelectedItem.GetType().GetProperty(db.Path)?.GetValue(pk.SelectedItem) : pk.SelectedItem)?.ToString() ?? pk.Title ?? "")); break;
                 case F.WebView w: parts.Add("url=" + ((w.Source as F.UrlWebViewSource)?.Url ?? (w.Source is F.HtmlWebViewSource ? "(html)" : "(none)"))); break;
                 case F.TextCell tc: parts.Add(Q(tc.Text ?? "")); if (!string.IsNullOrEmpty(tc.Detail)) parts.Add(Q(tc.Detail)); break;
                 case F.ItemsView iv: parts.Add("items=" + Count(iv.ItemsSource)); break;

@@ -76,7 +76,7 @@ namespace ApiServer
             {
                 var cells = new JsonArray(new JsonObject { ["Title"] = size });
                 foreach (var cm in values.AsArray().Select(v => (decimal)v))
-                    cells.Add(new JsonObject { ["Title"] = "", ["Measurements"] = new JsonObject { ["cm"] = cm.ToString("0.#", CultureInfo.InvariantCulture), ["inches"] = (cm / 2.54m).ToString("0.#", CultureInfo.InvariantCulture) } });
+                    cells.Add(new JsonObject { ["Title"] = "", ["Measurements"] = new JsonObject { ["CM"] = cm.ToString("0.#", CultureInfo.InvariantCulture), ["Inches"] = (cm / 2.54m).ToString("0.#", CultureInfo.InvariantCulture) } });
                 rows.Add(new JsonObject { ["IsHeader"] = false, ["Cells"] = cells });
             }
             var steps = guide["measure"].AsArray().Select(s => (string)s).ToList();

@@ -63,7 +63,8 @@ namespace AlmeTix.Shared.SizeSelection
             {
                 SizeSelectorViewModel _ => new SizeSelectorPage().Content,
                 SizeSelectorReducedViewModel _ => new SizeSelectorReducedPage(),
-                SizingGuideViewModel _ => new SizingGuidePage().Content,
+                // The guide's rows read the fit from their page, so the page gets the view model too.
+                SizingGuideViewModel _ => new SizingGuidePage { BindingContext = item.ViewModel }.Content,
                 CollectInStoreViewModel _ => new CollectInStoreView(),
                 _ => null
             };
