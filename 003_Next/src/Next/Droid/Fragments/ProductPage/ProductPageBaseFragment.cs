@@ -96,6 +96,7 @@ namespace Next.Droid.Fragments.ProductPage
                 UpdateActiveColour(colour);
             };
             ProductPageDetailsFragments.Add(fragment);
+            UpdateActiveColour(details.ActiveCustomColor);
 
             ChildFragmentManager.BeginTransaction().Add(ProductPageDetails.Id, fragment).Commit();
         }
@@ -108,6 +109,8 @@ namespace Next.Droid.Fragments.ProductPage
         public virtual void UpdateActiveColour(CustomColor colour)
         {
             ViewModel.UpdateActiveColour(colour);
+            // The pictures are the colour's own.
+            ViewModel.UpdateTitleAndImages();
         }
 
         public virtual void ScrollToTop()
