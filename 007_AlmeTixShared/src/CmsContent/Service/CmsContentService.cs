@@ -41,6 +41,8 @@ namespace AlmeTix.Shared.CmsContent.Service
         {
             _apiRequestHandler = apiRequestHandler;
             _clientSession = clientSession;
+            // The handler is the service's own (transient); the content address is absolute, so it needs no base.
+            _apiRequestHandler.Initialize(null, null, null);
         }
 
         public async Task<CmsContentResponse> GetContentAsync(CmsContentRequest request)
