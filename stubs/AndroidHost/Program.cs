@@ -139,7 +139,10 @@ namespace AndroidHost
             Application.Current = application;
             var baseApiUrl = api.TrimEnd('/');
             if (!baseApiUrl.EndsWith("/api")) baseApiUrl += "/api"; // the form the app's endpoint list and its default use
-            Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(application).Edit().PutString("pref_baseapiurl", baseApiUrl).Commit();
+            // The CMS's content and resource addresses ("content|resource", the Settings screen's CMS API) are this server's /cms.
+            var root = baseApiUrl.Substring(0, baseApiUrl.Length - "/api".Length);
+            Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(application).Edit().PutString("pref_baseapiurl", baseApiUrl)
+                .PutString("pref_cmsbaseapiurl", root + "/cms|" + root + "/cms/resource").Commit();
             Console.Error.WriteLine("[host] data " + Context.DataDirectory + ", api " + baseApiUrl);
 
             var ui = new Handler(Looper.MainLooper);
