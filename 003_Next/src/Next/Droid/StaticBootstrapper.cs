@@ -90,8 +90,8 @@ namespace Next.Droid
     {
         /// <summary>
         /// The serviceProvider passed in is a separate, already built provider, used only to
-        /// construct the view and fragment providers. Services added to the collection here cannot
-        /// be resolved through it.
+        /// construct the view and fragment providers. The start passes Ioc.Default, whose container
+        /// receives each service as it is added here.
         /// </summary>
         public static void RegisterServices(IServiceCollection services, IServiceProvider serviceProvider)
         {
