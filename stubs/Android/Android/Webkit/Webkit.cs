@@ -172,6 +172,8 @@ namespace Android.Webkit
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
         {
             LoadedData = data;
+            // The page's title is its <title>, as the engine reads it.
+            Title = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(data ?? "", @"<title\b[^>]*>\s*(.*?)\s*</title>", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value);
             history.Add(baseUrl ?? "about:blank"); index = history.Count - 1;
             Load(Url, true);
         }
