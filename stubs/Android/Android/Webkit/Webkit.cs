@@ -207,8 +207,8 @@ namespace Android.Webkit
         /// </summary>
         public void PostMessage(string json)
         {
-            foreach (var script in EvaluatedScripts.ToList())
-                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(script, @"addEventListener\(\s*'message'.*?(\w+)\.(\w+)\(\s*JSON\.stringify\(\s*e\.data\s*\)\s*\)"))
+            foreach (var script in EvaluatedScripts.Where(x => System.Text.RegularExpressions.Regex.IsMatch(x, @"addEventListener\(\s*'message'")).ToList())
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(script, @"(\w+)\.(\w+)\(\s*JSON\.stringify\(\s*e\.data\s*\)\s*\)"))
                     if (JavascriptInterfaces.TryGetValue(m.Groups[1].Value, out var target)
                         && target.GetType().GetMethod(m.Groups[2].Value) is System.Reflection.MethodInfo method && method.GetCustomAttributes(typeof(JavascriptInterfaceAttribute), false).Length > 0)
                         method.Invoke(target, new object[] { new Java.Lang.String(json) });

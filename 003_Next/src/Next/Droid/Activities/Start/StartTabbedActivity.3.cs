@@ -65,11 +65,12 @@ namespace Next.Droid.Activities.Start
             _analyticsService.SetFirebaseUserProperty("device_type", "Android");
             _analyticsService.SetFirebaseUserProperty("rpid", _clientSession?.AppCookies?.RPId ?? string.Empty);
             // When the session or country is missing, the country defaults to "GB" and the
-            // language to "EN". A country with a null CountryCode would still throw in ToUpper.
+            // language to "EN" (as when a language has no ISO code). A country with a null
+            // CountryCode would still throw in ToUpper.
             _analyticsService.SetFirebaseUserProperty("site_country", _clientSession?.Country?.CountryCode.ToUpper() ?? "GB");
             _analyticsService.SetFirebaseUserProperty(
                 "site_country_language",
-                _clientSession?.Country?.SelectedLanguage?.ISOLanguageCode.ToUpper() ?? "EN");
+                _clientSession?.Country?.SelectedLanguage?.ISOLanguageCode?.ToUpper() ?? "EN");
             _analyticsService.SetFirebaseUserProperty(
                 "screen_reader",
                 Convert.ToString(_accessibilityService.IsScreenReaderEnabled));
