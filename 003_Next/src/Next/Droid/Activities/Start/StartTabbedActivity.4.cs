@@ -205,14 +205,15 @@ namespace Next.Droid.Activities.Start
         protected void CategorySelectionMessageReceived(CategorySelectedMessage message)
         {
             // The category opens on the results page, which loads it from the message's URLs; an
-            // A to Z brands link opens the brands directory of its URL.
+            // A to Z brands link opens the brands directory of its path ("/brands/women"), which
+            // the catalogue's content answers.
             RunOnUiThread(() =>
             {
                 _navigationBarFragment?.ClearSelection();
                 if (message.SearchType == SearchType.BrandsAZ)
                 {
                     var brandsFragment = _serviceProvider.Construct<Next.Droid.Fragments.AZBrands.BrandsDirectoryFragment>();
-                    brandsFragment.TargetUrl = message.ApiUrl;
+                    brandsFragment.TargetUrl = System.Uri.TryCreate(message.ApiUrl, UriKind.Absolute, out var link) ? link.AbsolutePath : message.ApiUrl;
                     Navigate(brandsFragment, addToBackStack: true, tag: "AZBrandsFragment");
                     return;
                 }
