@@ -221,7 +221,7 @@ namespace AndroidHost
                 activity.PerformStart();
                 activity.PerformResume();
             }
-            if (top != null && stack.Contains(top))
+            if (top != null && stack.Contains(top) && !activity.IsFinishing)
             {
                 if (top.NoHistory) Destroy(top);
                 else if (top.Activity.State == Activity.Lifecycle.Paused) top.Activity.PerformStop();

@@ -196,6 +196,8 @@ namespace AndroidHost
                 (iv as F.GroupableItemsView)?.IsGrouped == true, iv.EmptyView),
             F.ListView lv => Items(lv, lv.ItemsSource, lv.ItemTemplate, lv.GroupHeaderTemplate, lv.IsGroupingEnabled, null),
             F.ViewCell cell => cell.View == null ? Enumerable.Empty<F.Element>() : new F.Element[] { cell.View },
+            F.NavigationPage np => np.CurrentPage == null ? Enumerable.Empty<F.Element>() : new F.Element[] { np.CurrentPage },
+            F.TabbedPage tp => tp.CurrentPage == null ? Enumerable.Empty<F.Element>() : new F.Element[] { tp.CurrentPage },
             _ => ((F.IElementController)e).LogicalChildren,
         };
 
