@@ -77,6 +77,40 @@ namespace AlmeTix.Shared.Providers
             return null;
         }
 
+        /// <summary>
+        /// The splash: black, the spinner turning at 200 by 200 around a 126 by 36 logo on Android
+        /// (its drawables), 234 by 234 and 147 by 42 on iOS.
+        /// </summary>
+        protected virtual SplashViewControlStyle GetSplashViewStyle()
+        {
+            switch (PlatformType)
+            {
+                case PlatformType.Android:
+                    return new SplashViewControlStyle(Color.Black, "splash_spinner", 200, 200, "splash_logo", 126, 36);
+                case PlatformType.iOS:
+                    return new SplashViewControlStyle(Color.Black, "splash-spinner-next@3x.png", 234, 234, "splash-logo-next@3x.png", 147, 42);
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// The app header: the logo on the left, 85 by 55 on Android and 68 by 19.2 on iOS, white on
+        /// black on Android and the inverse on iOS; Android's bag spins the white ring, iOS shows
+        /// its spinner below the hamburger.
+        /// </summary>
+        protected virtual AppHeaderViewStyle GetAppHeaderViewStyle()
+        {
+            var android = PlatformType == PlatformType.Android;
+            return new AppHeaderViewStyle(
+                AppHeaderLogoAlignment.Left,
+                android ? new Size(85, 55) : PlatformType == PlatformType.iOS ? new Size(68, 19.2) : default,
+                android ? Color.Black : Color.White,
+                android ? Color.White : Color.Black,
+                android ? "loading_spinner_ring_white" : null,
+                showIOSSpinnerBelowHamburger: PlatformType == PlatformType.iOS);
+        }
+
         private LabelControlStyle GetContingencyLabelStyle(ValvaVexFontWeight fontWeight, float fontSize)
         {
             var style = GetLabelStyle(fontWeight, fontSize, ColorResources.TextPrimaryColor);
