@@ -121,6 +121,8 @@ namespace AndroidHost
         static void Native(AView v, int depth, List<Node> list)
         {
             if (v == null || v.Visibility != ViewStates.Visible) return;
+            // A drawer (a DrawerLayout child with a layout_gravity) shows only while it is open.
+            if (v.Parent is AndroidX.DrawerLayout.Widget.DrawerLayout drawers && v.Attributes?.GetAttributeValue(null, "layout_gravity") != null && !drawers.IsDrawerOpen(v)) return;
             if (v is IVisualElementRenderer r && r.Element != null)
             {
                 Forms(r.Element, depth, list);
@@ -142,7 +144,12 @@ namespace AndroidHost
             }
             if (v is Android.Webkit.WebView w) WebNodes(w, depth, list);
             if (v is ViewGroup g)
+            {
+                var before = list.Count;
                 for (int i = 0; i < g.ChildCount; i++) Native(g.GetChildAt(i), depth, list);
+                // An empty container says nothing but its id: it stays findable, unprinted.
+                if (n.Line == v.GetType().Name + " #" + n.Id && !list.Skip(before).Any(c => c.Line != null)) n.Line = null;
+            }
         }
 
         // A loaded page's links and buttons: a link's tap goes to its address (resolved against the
