@@ -145,7 +145,7 @@ namespace AndroidX.Fragment.App
         {
             var container = ContainerId != 0 ? Host.FindContainer(ContainerId) : null;
             if (ContainerId != 0 && container == null)
-                throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + ContainerId.ToString("x") + " for fragment " + GetType().Name);
+                throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + ContainerId.ToString("x") + " (" + (Resources.TryGetName(ContainerId, out _, out var id) ? id : "?") + ") for fragment " + GetType().Name);
             View = OnCreateView(LayoutInflater, container, null);
             if (View != null)
             {
