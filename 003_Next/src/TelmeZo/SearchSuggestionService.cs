@@ -54,8 +54,9 @@ namespace TelmeZo
         var requestID = DateTime.Now.ToString("yyyyMMddHHmmssfffffff");
 
         // The keyword is inserted without URL encoding, and view_id is only appended for the resm_
-        // and vicm_ prefixes, not for gb.
-        return apiRequestHandler.GetAsync<SearchSuggestionsResponse>($"?account_id={accountID}&auth_key=&domain_key={domainKey}&request_id={requestID}&request_type=suggest&q={keyword}{((CountryCode?.ToLower().StartsWith("resm_") ?? false) || (CountryCode?.ToLower().StartsWith("vicm_") ?? false) ? "&view_id=" + _clientSession.Country.CountryCodeAlpha2 : string.Empty)}",
+        // and vicm_ prefixes, not for gb. The domain is read here, as the content config that
+        // names it arrives after the country (and ResetService) is set.
+        return apiRequestHandler.GetAsync<SearchSuggestionsResponse>($"{_clientSession.ContentConfig?.BloomReachAutosuggestDomain}?account_id={accountID}&auth_key=&domain_key={domainKey}&request_id={requestID}&request_type=suggest&q={keyword}{((CountryCode?.ToLower().StartsWith("resm_") ?? false) || (CountryCode?.ToLower().StartsWith("vicm_") ?? false) ? "&view_id=" + _clientSession.Country.CountryCodeAlpha2 : string.Empty)}",
           response => response["response"]);
       }
       else

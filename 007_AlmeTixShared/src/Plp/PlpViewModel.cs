@@ -401,6 +401,13 @@ namespace AlmeTix.Shared.Plp
         private static SearchItem ColourSearchItem(SearchItem searchItem, int colorIndex)
             => colorIndex == 0 ? searchItem : searchItem.Colours.ElementAtOrDefault(colorIndex - 1) ?? searchItem;
 
+        /// <summary>
+        /// The colourway of a V2 tile's colour: the tile lists them by SearchPosition, as the
+        /// mapping orders them; none when the item has no colourways.
+        /// </summary>
+        private static AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels.Colourway TileColourway(EpmSearchItem searchItem, int colorIndex)
+            => searchItem.Colourways?.OrderBy(c => c.SearchPosition).ElementAtOrDefault(colorIndex);
+
         private void GoToPdp(object parameter)
         {
             var (tile, colorIndex) = FindTile(parameter);
@@ -416,7 +423,7 @@ namespace AlmeTix.Shared.Plp
             }
             else if (_searchItemsV2.TryGetValue(tile, out var searchItemV2))
             {
-                _plpMessengerService.ProductSelected(searchItemV2, searchItemV2.Colourways.ElementAtOrDefault(colorIndex), _searchImageBaseUrl, HasEmbeddedProductInfo, IsSaleEvent, isBrandedMarkdown);
+                _plpMessengerService.ProductSelected(searchItemV2, TileColourway(searchItemV2, colorIndex), _searchImageBaseUrl, HasEmbeddedProductInfo, IsSaleEvent, isBrandedMarkdown);
             }
         }
 
@@ -435,7 +442,7 @@ namespace AlmeTix.Shared.Plp
             }
             else if (_searchItemsV2.TryGetValue(tile, out var searchItemV2))
             {
-                _plpMessengerService.ProductPeek(searchItemV2, searchItemV2.Colourways.ElementAtOrDefault(colorIndex), null, IsSaleEvent, isBrandedMarkdown, _searchType);
+                _plpMessengerService.ProductPeek(searchItemV2, TileColourway(searchItemV2, colorIndex), null, IsSaleEvent, isBrandedMarkdown, _searchType);
             }
         }
 

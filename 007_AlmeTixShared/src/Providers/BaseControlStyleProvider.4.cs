@@ -113,6 +113,14 @@ namespace AlmeTix.Shared.Providers
             return GetLabelStyle(ValvaVexFontWeight.Regular, 12, ColorResources.TextSecondaryColor);
         }
 
+        /// <summary>
+        /// The listing's title, at the start of its line.
+        /// </summary>
+        protected virtual LabelControlStyle GetPLPCategoryLabelStyle()
+        {
+            return GetLabelStyle(ValvaVexFontWeight.Medium, 16, ColorResources.TextPrimaryColor);
+        }
+
         protected virtual LabelControlStyle GetNMLTitleLabelControlStyle()
         {
             return GetLabelStyle(ValvaVexFontWeight.Medium, 16, ColorResources.TextPrimaryColor);

@@ -115,6 +115,7 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.PrimaryPushButton, GetPrimaryPushButtonControlStyle() },
                 { ControlStyleIds.PLPSortFilterLabel, GetPLPSortFilterLabelStyle() },
                 { ControlStyleIds.PLPListTotalItemCount, GetPLPListTotalItemCountLabelStyle() },
+                { ControlStyleIds.PLPCategoryLabel, GetPLPCategoryLabelStyle() },
                 { ControlStyleIds.NMLTitleLabel, GetNMLTitleLabelControlStyle() },
                 { ControlStyleIds.NMLUpperCaseTitleLabel, GetNMLUpperCaseTitleLabelControlStyle() },
                 { ControlStyleIds.StoreLocatorSearchBar, GetStoreLocatorSearchBarStyle() },

@@ -135,6 +135,7 @@ namespace Android.Views
             {
                 if (A("text") is string text) t.Text = Str(v, text);
                 if (A("hint") is string hint) t.Hint = Str(v, hint);
+                if (A("imeOptions") is string ime) t.ImeOptions = ime switch { "actionSearch" => InputMethods.ImeAction.Search, "actionGo" => InputMethods.ImeAction.Go, "actionSend" => InputMethods.ImeAction.Send, "actionNext" => InputMethods.ImeAction.Next, "actionDone" => InputMethods.ImeAction.Done, _ => t.ImeOptions };
                 if (A("textColor") is string tc && (tc.StartsWith("#") || tc.StartsWith("@color/"))) t.SetTextColor(new Graphics.Color(Resources.ParseColor(tc)));
                 if (A("textSize") is string ts) t.SetTextSize(ComplexUnitType.Px, ViewGroup.LayoutParams.Dim(ts));
             }
