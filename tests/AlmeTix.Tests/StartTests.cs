@@ -16,7 +16,7 @@ namespace AlmeTix.Tests
             Assert.Contains("== CountrySelectActivity", first.Output);
             Assert.Contains("\"USA\"", first.Output);
             var home = first.Output.Substring(first.Output.LastIndexOf("== StartTabbedActivity"));
-            Assert.Contains("#home_fragment_root_layout", home);
+            Assert.Contains("HomepagePage", home);
             Assert.Contains("item \"Home\"", home);
             Assert.Contains("\"WOMEN\"", home);
 
