@@ -75,7 +75,7 @@ namespace ApiServer
 
         public static void Map(WebApplication app, RouteGroupBuilder catalogue)
         {
-            app.MapMethods("/cms/content/service/fragment/next/{**parameters}", new[] { "GET", "HEAD" }, (HttpContext context) =>
+            app.MapMethods("/cms/service/fragment/next/{**parameters}", new[] { "GET", "HEAD" }, (HttpContext context) =>
             {
                 var parameters = WebUtility.UrlDecode(context.Request.Path.Value);
                 var page = Page(context, Regex.Match(parameters, "pageid=([^;]+)", RegexOptions.IgnoreCase).Groups[1].Value);
