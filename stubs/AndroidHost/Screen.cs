@@ -144,12 +144,7 @@ namespace AndroidHost
             }
             if (v is Android.Webkit.WebView w) WebNodes(w, depth, list);
             if (v is ViewGroup g)
-            {
-                var before = list.Count;
                 for (int i = 0; i < g.ChildCount; i++) Native(g.GetChildAt(i), depth, list);
-                // An empty container says nothing but its id: it stays findable, unprinted.
-                if (n.Line == v.GetType().Name + " #" + n.Id && !list.Skip(before).Any(c => c.Line != null)) n.Line = null;
-            }
         }
 
         // A loaded page's links and buttons: a link's tap goes to its address (resolved against the
