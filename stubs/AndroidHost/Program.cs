@@ -104,14 +104,16 @@ namespace AndroidHost
             done.Wait();
         }
 
-        // Idle: nothing queued or due on the looper, no request of the app's in flight, no thread-pool work, for `quiet` ms on end.
+        // Idle: nothing queued or due on the looper, no request of the app's in flight, no thread-pool work queued or running, for `quiet` ms on end.
         static void Idle(int quiet, int bound)
         {
             var all = Stopwatch.StartNew();
             var still = Stopwatch.StartNew();
             while (all.ElapsedMilliseconds < bound)
             {
-                if (Looper.MainLooper.Pending > 0 || Looper.MainLooper.Delayed > 0 || HttpWatch.InFlight > 0 || ThreadPool.PendingWorkItemCount > 0) still.Restart();
+                ThreadPool.GetAvailableThreads(out var available, out _);
+                ThreadPool.GetMaxThreads(out var max, out _);
+                if (Looper.MainLooper.Pending > 0 || Looper.MainLooper.Delayed > 0 || HttpWatch.InFlight > 0 || ThreadPool.PendingWorkItemCount > 0 || available < max) still.Restart();
                 else if (still.ElapsedMilliseconds >= quiet) return;
                 Thread.Sleep(10);
             }
