@@ -9,6 +9,18 @@ namespace AndroidHost
 {
     static class Device
     {
+        // What the device's geocoder knows: the towns and postcode districts of this machine's place list.
+        public static void KnowPlaces()
+        {
+            foreach (var p in ApiServer.Data.Load("places").AsArray())
+                foreach (var district in p["Postcodes"].AsArray())
+                {
+                    var a = new Android.Locations.Address(new Java.Util.Locale("en", "GB")) { Locality = (string)p["Name"], PostalCode = (string)district, CountryCode = "GB", Latitude = (double)p["Latitude"], Longitude = (double)p["Longitude"] };
+                    a.Lines.Add(a.Locality + ", United Kingdom");
+                    Android.Locations.Geocoder.Known.Add(a);
+                }
+        }
+
         // "locate <latitude> <longitude>": the position the device reports from now on.
         public static void Locate(string arg)
         {

@@ -50,6 +50,7 @@ namespace AndroidHost
         {
             while (Looper.MainLooper.Thread == null) Thread.Sleep(5);
             if (api == null) api = ApiServer.Server.StartLocalAsync().GetAwaiter().GetResult().Url;
+            Device.KnowPlaces();
             Ui(Start);
             Settle(300, 15000);
             string line;

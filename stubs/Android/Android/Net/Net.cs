@@ -246,8 +246,14 @@ namespace Android.Locations
         public Geocoder(Context context) { }
         public Task<IList<Address>> GetFromLocationAsync(double latitude, double longitude, int maxResults) =>
             Task.FromResult<IList<Address>>(Known.OrderBy(a => Math.Abs(a.Latitude - latitude) + Math.Abs(a.Longitude - longitude)).Take(maxResults).ToList());
-        public Task<IList<Address>> GetFromLocationNameAsync(string locationName, int maxResults) =>
-            Task.FromResult<IList<Address>>(Known.Where(a => a.Lines.Concat(new[] { a.Locality, a.PostalCode }).Any(l => l != null && l.IndexOf(locationName ?? "", StringComparison.OrdinalIgnoreCase) >= 0)).Take(maxResults).ToList());
+        // A name is found by its place (the part before a comma: a line of the address, its town, or a postcode, by its district before the space).
+        public Task<IList<Address>> GetFromLocationNameAsync(string locationName, int maxResults)
+        {
+            var place = (locationName ?? "").Split(',')[0].Trim();
+            bool Same(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+            return Task.FromResult<IList<Address>>(Known.Where(a => place.Length > 0 && (a.Lines.Any(l => l.IndexOf(locationName, StringComparison.OrdinalIgnoreCase) >= 0)
+                || Same(a.Locality, place) || Same(a.PostalCode, place.Split(' ')[0]))).Take(maxResults).ToList());
+        }
     }
 }
 
