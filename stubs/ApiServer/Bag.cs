@@ -23,8 +23,12 @@ namespace ApiServer
 
         static string Money(decimal value) => value.ToString("0.00", CultureInfo.InvariantCulture);
 
-        public static (string Code, string Symbol) Currency(string country) =>
-            string.Equals(country, "gb", StringComparison.OrdinalIgnoreCase) ? ("GBP", "£") : ("EUR", "€");
+        /// <summary>The country's currency (data/config.json).</summary>
+        public static (string Code, string Symbol) Currency(string country)
+        {
+            var currency = Config.Country(country)?["Currency"];
+            return ((string)currency?["Code"], (string)currency?["Symbol"]);
+        }
 
         /// <summary>The bag as the order API answers it, with lines, stock and totals.</summary>
         public static JsonObject Of(ShopSession s)

@@ -165,7 +165,7 @@ namespace ApiServer
                         var product = SaleItem((string)w["ItemNumber"]).Product;
                         if (product != null)
                         {
-                            item["Price"] = $"£{Products.Current(product):0.00}";
+                            item["Price"] = $"{Bag.Currency("gb").Symbol}{Products.Current(product):0.00}";
                             item["RawPrice"] = Products.Current(product).ToString("0.00", CultureInfo.InvariantCulture);
                         }
                         return (JsonNode)item;
