@@ -121,6 +121,8 @@ namespace AndroidHost
         static void Native(AView v, int depth, List<Node> list)
         {
             if (v == null || v.Visibility != ViewStates.Visible) return;
+            // A drawer (a DrawerLayout child with a layout_gravity) shows only while it is open.
+            if (v.Parent is AndroidX.DrawerLayout.Widget.DrawerLayout drawers && v.Attributes?.GetAttributeValue(null, "layout_gravity") != null && !drawers.IsDrawerOpen(v)) return;
             if (v is IVisualElementRenderer r && r.Element != null)
             {
                 Forms(r.Element, depth, list);
@@ -215,6 +217,8 @@ namespace AndroidHost
                 (iv as F.GroupableItemsView)?.IsGrouped == true, iv.EmptyView),
             F.ListView lv => Items(lv, lv.ItemsSource, lv.ItemTemplate, lv.GroupHeaderTemplate, lv.IsGroupingEnabled, null),
             F.ViewCell cell => cell.View == null ? Enumerable.Empty<F.Element>() : new F.Element[] { cell.View },
+            F.NavigationPage np => np.CurrentPage == null ? Enumerable.Empty<F.Element>() : new F.Element[] { np.CurrentPage },
+            F.TabbedPage tp => tp.CurrentPage == null ? Enumerable.Empty<F.Element>() : new F.Element[] { tp.CurrentPage },
             _ => ((F.IElementController)e).LogicalChildren,
         };
 
