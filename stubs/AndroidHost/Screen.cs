@@ -308,6 +308,13 @@ namespace AndroidHost
 
         public static void Tap(string name)
         {
+            // An address, where a page is shown: the page's link to it is followed, as a tap on that link would.
+            if (Uri.IsWellFormedUriString(name, UriKind.Absolute) && Program.Top != null
+                && ActivityNodes(Program.Top).Select(n => n.Target).OfType<Android.Webkit.WebView>().LastOrDefault() is Android.Webkit.WebView page)
+            {
+                page.NavigateTo(name);
+                return;
+            }
             switch (Find(name))
             {
                 case MenuTarget m: m.Bar.Select(m.Item); break;
