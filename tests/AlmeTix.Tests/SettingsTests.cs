@@ -4,12 +4,12 @@ namespace AlmeTix.Tests
 {
     public class SettingsTests
     {
-        // The drawer's App Settings opens the settings screen; a switch changed there is stored,
-        // Done restarts the app through the splash, and the next start's screen shows it still on.
+        // The drawer (behind the toolbar's cog) offers App Settings; a switch changed there is
+        // stored, Done restarts the app through the splash, and the next start shows it still on.
         [Fact]
         public void AChangedSettingIsKeptAcrossARestart()
         {
-            var first = HostRun.Run("tap App Settings\ntap Keep me logged in\ntap Done\nwait\nquit");
+            var first = HostRun.Run("tap cogButton\ntap App Settings\ntap Keep me logged in\ntap Done\nwait\nquit");
 
             Assert.Equal(0, first.ExitCode);
             var settings = first.Output.Substring(first.Output.IndexOf("> tap App Settings"));
@@ -20,7 +20,7 @@ namespace AlmeTix.Tests
             Assert.Contains("[am] finish SettingsActivity", first.Errors);
             Assert.Contains("[am] start SplashActivity", first.Errors.Substring(first.Errors.IndexOf("[am] finish SettingsActivity")));
 
-            var second = HostRun.Run("tap App Settings\nquit", first.Data);
+            var second = HostRun.Run("tap cogButton\ntap App Settings\nquit", first.Data);
 
             Assert.Equal(0, second.ExitCode);
             Assert.Contains("Switch #android:title \"Keep me logged in\" checked", second.Output);
