@@ -15,6 +15,56 @@ namespace AlmeTix.Tests
     // loop, help, store locator, sale-event wish list.
     public class AccountFavouritesInboxStoresJobsTests
     {
+        // The text between a command's echo and the next command's: the screen that command left.
+        static string After(HostRun run, string command)
+        {
+            var from = run.Output.LastIndexOf("> " + command + "\n");
+            Assert.True(from >= 0, run.Output + run.Errors);
+            var to = run.Output.IndexOf("\n> ", from + 1);
+            return to < 0 ? run.Output.Substring(from) : run.Output.Substring(from, to - from);
+        }
+
+        [Fact]
+        public void TheAccountTabOpensTheAccountPageWithTheSessionAndTheBagLinkStaysOutOfThePage()
+        {
+            var run = HostRun.Run("wait\ntap navigation_account\nwait\ntap https://www.store-uk.example/shoppingbag\nwait\nquit");
+            Assert.Equal(0, run.ExitCode);
+            Assert.Matches(@"WebView #webview url=http://127\.0\.0\.1:\d+/api/secure/account/myaccount\?sessionid=\w+", After(run, "tap navigation_account"));
+            Assert.Contains("/secure/account/myaccount?sessionid=", After(run, "tap https://www.store-uk.example/shoppingbag"));
+        }
+
+        [Fact]
+        public void HelpListsTheServersTopicsAndOpensOneWithItsSections()
+        {
+            var run = HostRun.Run("wait\ntap cogButton\ntap Contact Us\nwait\ntap Returns and refunds\nwait\nquit");
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("#labelName \"Delivery\"", After(run, "tap Contact Us"));
+            Assert.Contains("#labelName \"Gift cards and e-vouchers\"", After(run, "tap Contact Us"));
+            var open = After(run, "tap Returns and refunds");
+            Assert.Contains("ListView #listDetail rows=", open);
+            Assert.Contains("#textview_help_topic_section_header", open);
+        }
+
+        [Fact]
+        public void TheStoreLocatorListsStoresNearestTheDeviceThenNearestATypedPostcodeAndShowsAStore()
+        {
+            var run = HostRun.Run("wait\nlocate 51.5072 -0.1276\ntap cogButton\ntap Store Locator\nwait\ntap button_list_mode\n"
+                + "type searchEntry Atlantis\nenter searchEntry\nwait\ntype searchEntry LS1 4AP\nenter searchEntry\nwait\ntap Leeds Trinity\nwait\nquit");
+            Assert.Equal(0, run.ExitCode);
+            var titles = new System.Text.RegularExpressions.Regex("#item_storelocator_title \"([^\"]+)\"");
+            string[] Order(string screen) => titles.Matches(screen).Select(m => m.Groups[1].Value).ToArray();
+            var fromDevice = Order(After(run, "tap button_list_mode"));
+            Assert.Equal("London Oxford Street", fromDevice[0]);
+            Assert.Equal("Glasgow Buchanan", fromDevice[^1]);
+            // A place the geocoder does not know leaves the list as it was (the code shows no message).
+            Assert.Equal(fromDevice, Order(After(run, "type searchEntry LS1 4AP")));
+            Assert.Equal(new[] { "Leeds Trinity", "Manchester Arndale" }, Order(After(run, "enter searchEntry")).Take(2));
+            var store = After(run, "tap Leeds Trinity");
+            Assert.Contains("#storeNameText \"Leeds Trinity\"", store);
+            Assert.Contains("LS1 5ER", store);
+            Assert.Contains("#tvDayName \"Monday\"", store);
+        }
+
         static StoreSummary Store(string id, decimal lat, decimal lon) =>
             new StoreSummary { BranchId = id, Details = new StoreDetails { Latitude = lat, Longitude = lon } };
 
