@@ -133,6 +133,7 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.BlackLoadingSpinner, GetBlackLoadingSpinnerStyle() },
                 { ControlStyleIds.WhiteLoadingSpinner, GetWhiteLoadingSpinnerStyle() },
                 { ControlStyleIds.GreyLoadingSpinner, GetGreyLoadingSpinnerStyle() },
+                { ControlStyleIds.BrariTraLoadingSpinner, GetGreyLoadingSpinnerStyle() },
                 { ControlStyleIds.SplashView, GetSplashViewStyle() },
                 { ControlStyleIds.AppHeaderView, GetAppHeaderViewStyle() },
                 { ControlStyleIds.TabBar, GetTabBarStyle() },
