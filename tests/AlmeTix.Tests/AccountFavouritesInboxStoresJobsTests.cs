@@ -1,7 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using System;
 using AlmeTix.Android.Services;
+using AlmeTix.Shared.Exponea.AppInbox;
+using AlmeTix.Shared.Providers;
+using TelmeZo.Providers;
+using TelmeZo.Services;
 using AlmeTix.Shared.Infrastructure.Location;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.ShoppingList;
@@ -82,6 +87,32 @@ namespace AlmeTix.Tests
             Assert.InRange(viewModel.SearchStores[1].Distance, 35m, 37m);
             Assert.Equal(new[] { "leeds", "london", "reading" }, viewModel.Stores.Select(s => s.BranchId));
             Assert.False(viewModel.SearchModeActive);
+        }
+
+        [Fact]
+        public async Task AnOpenedMessageLeavesTheUnreadCountAndADeletedOneStaysOutOfTheInbox()
+        {
+            TinyIoC.TinyIoCContainer.Current.Register<ITranslationProvider>(new TranslationProvider());
+            ExponeaSDK.Models.MessageItem Push(string title) => new ExponeaSDK.Models.MessageItem
+            {
+                Id = Guid.NewGuid().ToString("N"),
+                ReceivedTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                Content = new Dictionary<string, object> { ["title"] = title, ["priority"] = "1" },
+            };
+            var (first, second) = (Push("Sale starts"), Push("Back in stock"));
+            Exponea.ExponeaSdk.Receive(first);
+            Exponea.ExponeaSdk.Receive(second);
+            var inbox = new ExponeaAppInboxService(new Exponea.ExponeaSdk(), new AkavacheKeyValueStorageService());
+            var messages = await inbox.GetMessagesAsync(true);
+            var unread = inbox.GetUnreadPriorityMessagesCount();
+
+            await inbox.MarkAppInboxMessageAsReadAsync(messages.Single(m => m.Id == first.Id));
+            Assert.Equal(unread - 1, inbox.GetUnreadPriorityMessagesCount());
+
+            await inbox.DeleteMessageAsync(messages.Single(m => m.Id == second.Id));
+            var again = await inbox.GetMessagesAsync(true);
+            Assert.DoesNotContain(again, m => m.Id == second.Id);
+            Assert.True(again.Single(m => m.Id == first.Id).IsRead);
         }
 
         [Fact]
