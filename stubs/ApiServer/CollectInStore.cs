@@ -24,45 +24,54 @@ namespace ApiServer
 
         public static void MapCollectInStore(this WebApplication app)
         {
-            // itemOption is the item number followed by the two-digit option number.
-            app.MapGet("/collectInStoreEnquiry", (string location, string itemOption) =>
+            // The app puts the enquiry after the help address (the app config's, or a country's
+            // without "help/").
+            foreach (var path in new[] { "/help/collectInStoreEnquiry", "/collectInStoreEnquiry" })
+                app.MapGet(path, Enquiry);
+        }
+
+        /// <summary>itemOption is the item number followed by the two-digit option number.</summary>
+        static JsonObject Enquiry(string location, string itemOption)
+        {
+            var options = new JsonArray();
+            var place = Places.Find(location);
+            var code = itemOption ?? "";
+            if (place != null && code.Length > 2)
             {
-                var options = new JsonArray();
-                var place = Places.Find(location);
-                var code = itemOption ?? "";
-                if (place != null && code.Length > 2)
-                {
-                    string item = code[..^2], option = code[^2..];
-                    var now = DateTime.Now;
-                    var branches = Stores.StoresOf("gb").Concat(Stores.StoresOf("ie"))
-                        .Select(s => (Store: s, Miles: Places.Miles(place.Value.Lat, place.Value.Lon, (double)s["Details"]["Latitude"], (double)s["Details"]["Longitude"])))
-                        .Where(s => s.Miles <= NearbyMiles).OrderBy(s => s.Miles)
-                        .Select(s =>
+                string item = code[..^2], option = code[^2..];
+                var now = DateTime.Now;
+                var branches = Stores.StoresOf("gb").Concat(Stores.StoresOf("ie"))
+                    .Select(s => (Store: s, Miles: Places.Miles(place.Value.Lat, place.Value.Lon, (double)s["Details"]["Latitude"], (double)s["Details"]["Longitude"])))
+                    .Where(s => s.Miles <= NearbyMiles).OrderBy(s => s.Miles)
+                    .Select(s =>
+                    {
+                        // Within the last hour before closing (or after it) the item is collected
+                        // tomorrow, from the store's opening time then.
+                        var days = s.Store["DetailedOpeningHours"].AsArray();
+                        var todayIndex = days.ToList().FindIndex(d => (bool)d["IsToday"]);
+                        JsonNode today = days[todayIndex], tomorrow = days[(todayIndex + 1) % days.Count];
+                        var closingSoon = now.TimeOfDay >= TimeSpan.Parse((string)today["CloseTime"]) - TimeSpan.FromHours(1);
+                        var address = s.Store["Details"]["Address"];
+                        return (JsonNode)new JsonObject
                         {
-                            var today = s.Store["DetailedOpeningHours"].AsArray().First(d => (bool)d["IsToday"]);
-                            var closes = TimeSpan.Parse((string)today["CloseTime"]);
-                            var address = s.Store["Details"]["Address"];
-                            return (JsonNode)new JsonObject
+                            ["BranchNumber"] = (string)s.Store["BranchId"],
+                            ["Stock"] = StockAt((string)s.Store["BranchId"], item, option),
+                            ["IsClosingSoon"] = closingSoon,
+                            ["BranchData"] = new JsonObject
                             {
-                                ["BranchNumber"] = (string)s.Store["BranchId"],
-                                ["Stock"] = StockAt((string)s.Store["BranchId"], item, option),
-                                ["IsClosingSoon"] = now.TimeOfDay < closes && closes - now.TimeOfDay <= TimeSpan.FromHours(1),
-                                ["BranchData"] = new JsonObject
-                                {
-                                    ["BranchName"] = (string)s.Store["BranchName"],
-                                    ["BranchDisplayAddress"] = string.Join(", ", new[] { (string)address["AddressLine"], (string)address["Street"], (string)address["Town"] }.Where(p => !string.IsNullOrEmpty(p))),
-                                    ["BranchPostcode"] = (string)address["PostalCode"],
-                                    ["Distance"] = Math.Round(s.Miles, 1),
-                                    ["OpeningTime"] = $"{today["OpenTime"]} - {today["CloseTime"]}",
-                                    ["CistOpeningMessage"] = now.TimeOfDay < closes ? $"Collect today until {today["CloseTime"]}" : "Closed now, collect tomorrow",
-                                },
-                            };
-                        }).ToArray();
-                    if (branches.Length > 0)
-                        options.Add(new JsonObject { ["ItemOptionName"] = code, ["Branches"] = new JsonArray(branches) });
-                }
-                return new JsonObject { ["ItemOptions"] = options };
-            });
+                                ["BranchName"] = (string)s.Store["BranchName"],
+                                ["BranchDisplayAddress"] = string.Join(", ", new[] { (string)address["AddressLine"], (string)address["Street"], (string)address["Town"] }.Where(p => !string.IsNullOrEmpty(p))),
+                                ["BranchPostcode"] = (string)address["PostalCode"],
+                                ["Distance"] = Math.Round(s.Miles, 1),
+                                ["OpeningTime"] = (string)tomorrow["OpenTime"],
+                                ["CistOpeningMessage"] = $"{today["OpenTime"]} - {today["CloseTime"]}",
+                            },
+                        };
+                    }).ToArray();
+                if (branches.Length > 0)
+                    options.Add(new JsonObject { ["ItemOptionName"] = code, ["Branches"] = new JsonArray(branches) });
+            }
+            return new JsonObject { ["ItemOptions"] = options };
         }
     }
 }

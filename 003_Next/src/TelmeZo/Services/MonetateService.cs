@@ -826,9 +826,9 @@ namespace TelmeZo.Services
         public async Task<CollectInStoreResponse> GetCollectInStoreTodayResponse(string productOptionCode, string postcode)
         {
             // Prefers the English help URL with "help/" removed, then the native-language URL as
-            // it stands, then empty.
+            // it stands, then the app config's help URL, then empty.
             var countryHelpUrl = string.IsNullOrEmpty(_clientSession?.Country?.HelpUrlEnglishLanguage) ? string.IsNullOrEmpty(_clientSession?.Country?.HelpUrlNativeLanguage) ?
-                string.Empty : _clientSession?.Country?.HelpUrlNativeLanguage : _clientSession?.Country?.HelpUrlEnglishLanguage?.Replace("help/", "");
+                _clientSession?.AppConfig?.HelpUrl ?? string.Empty : _clientSession?.Country?.HelpUrlNativeLanguage : _clientSession?.Country?.HelpUrlEnglishLanguage?.Replace("help/", "");
             // Assumes the chosen URL ends with a slash, because the path below is appended
             // directly.
             countryHelpUrl = countryHelpUrl.Replace("/faqs", "");
