@@ -47,6 +47,7 @@ namespace AndroidHost
             };
             Toast.Shown += t => Console.WriteLine("[toast] " + t.Text);
             Google.Android.Material.Snackbar.Snackbar.Shown += s => Console.WriteLine("[snackbar] " + s.Text);
+            Xamarin.Essentials.Launcher.Handed += what => Console.WriteLine("[intent] " + what + " -> another app, not opened");
         }
 
         static List<Dialog> Showing()

@@ -182,8 +182,13 @@ namespace Xamarin.Essentials
         public static Task OpenAsync(string uri)
         {
             if (string.IsNullOrWhiteSpace(uri)) throw new ArgumentNullException(nameof(uri));
+            Handed?.Invoke("VIEW " + uri);
             return Task.CompletedTask;
         }
+
+        /// <summary>What the device's system is handed to open in another app (a link, a share), as Android's intent would carry it.</summary>
+        public static event Action<string> Handed;
+        internal static void Hand(string what) => Handed?.Invoke(what);
 
         public static async Task<bool> TryOpenAsync(string uri)
         {
@@ -199,6 +204,7 @@ namespace Xamarin.Essentials
         public static Task OpenAsync(Uri uri)
         {
             if (uri == null) throw new ArgumentNullException(nameof(uri));
+            Launcher.Hand("VIEW " + uri);
             return Task.CompletedTask;
         }
     }
@@ -231,6 +237,7 @@ namespace Xamarin.Essentials
             if (request == null) throw new ArgumentNullException(nameof(request));
             if (string.IsNullOrEmpty(request.Text) && string.IsNullOrEmpty(request.Uri))
                 throw new ArgumentException("Text or Uri must be set.", nameof(request));
+            Launcher.Hand("SEND text=\"" + string.Join(" ", new[] { request.Text, request.Uri }).Trim() + "\"");
             return Task.CompletedTask;
         }
     }
