@@ -115,6 +115,7 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.PrimaryPushButton, GetPrimaryPushButtonControlStyle() },
                 { ControlStyleIds.PLPSortFilterLabel, GetPLPSortFilterLabelStyle() },
                 { ControlStyleIds.PLPListTotalItemCount, GetPLPListTotalItemCountLabelStyle() },
+                { ControlStyleIds.PLPCategoryLabel, GetPLPCategoryLabelStyle() },
                 { ControlStyleIds.NMLTitleLabel, GetNMLTitleLabelControlStyle() },
                 { ControlStyleIds.NMLUpperCaseTitleLabel, GetNMLUpperCaseTitleLabelControlStyle() },
                 { ControlStyleIds.StoreLocatorSearchBar, GetStoreLocatorSearchBarStyle() },
@@ -133,10 +134,12 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.BlackLoadingSpinner, GetBlackLoadingSpinnerStyle() },
                 { ControlStyleIds.WhiteLoadingSpinner, GetWhiteLoadingSpinnerStyle() },
                 { ControlStyleIds.GreyLoadingSpinner, GetGreyLoadingSpinnerStyle() },
+                { ControlStyleIds.BrariTraLoadingSpinner, GetGreyLoadingSpinnerStyle() },
                 { ControlStyleIds.SplashView, GetSplashViewStyle() },
                 { ControlStyleIds.AppHeaderView, GetAppHeaderViewStyle() },
                 { ControlStyleIds.TabBar, GetTabBarStyle() },
                 { ControlStyleIds.NMLSearchPlaceholderLabel, GetNMLSearchPlaceholderLabelStyle() },
+                { ControlStyleIds.ProductChipTextCellNormal, GetProductChipTextCellNormalStyle() },
             };
         }
 
