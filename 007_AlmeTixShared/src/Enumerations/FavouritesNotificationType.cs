@@ -11,10 +11,11 @@ namespace AlmeTix.Shared.Enumerations
         SignInNotification,
         FavouritesContent,
 
-        // The rows the favourites page and its adapter name: a favourite (ItemCell, or
-        // NoNotification for a row without a notice) and the notices above the list.
+        // The rows the favourites page and its adapter name: a favourite (the page makes it as
+        // NoNotification, a row without a notice; the adapter binds it as ItemCell) and the
+        // notices above the list.
         NoNotification,
-        ItemCell,
+        ItemCell = NoNotification,
         NoFavouritesWhenViewDidLoad,
         LoggedOutFavouritesNotSynced,
         InvalidItemsInFavourites,

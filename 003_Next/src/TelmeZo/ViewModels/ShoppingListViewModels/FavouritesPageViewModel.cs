@@ -195,7 +195,7 @@ namespace TelmeZo.ViewModels.ShoppingListViewModels
 			var validItems = new List<ShoppingListItem>();
 			// With no favourites the call is skipped and both lists stay empty, so FavouriteItems
 			// becomes empty and the invalid count is zero.
-			favouritesViewModel.Favourites?.SeparateOutInvalidItems(favouritesViewModel.ActiveShoppingList, out invalidItems, out validItems);
+			favouritesViewModel.Favourites?.SeparateOutInvalidItems(favouritesViewModel.ActiveShoppingList, out validItems, out invalidItems);
 			NumberOfInvalidItems = invalidItems.Count;
 
 			// Reassigns only when the valid items differ, avoiding a change notification on every
