@@ -91,6 +91,14 @@ namespace AndroidX.RecyclerView.Widget
 
         internal IReadOnlyList<ViewHolder> Holders => _holders;
 
+        // A frame's layout pass binds the rows from the adapter as it stands, as Android's does, so a list
+        // whose items changed without a notification shows them as they are now.
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            if (_adapter != null && _layout != null && !IsComputingLayout && _holders.Count != _adapter.ItemCount) LayOut();
+            base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
+        }
+
         internal void LayOut()
         {
             IsComputingLayout = true;
