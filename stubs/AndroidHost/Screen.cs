@@ -301,6 +301,8 @@ namespace AndroidHost
             if (Program.Top != null) nodes.AddRange(ActivityNodes(Program.Top));
             var hits = nodes.Where(n => n.Target != null && n.Id == name)
                 .Concat(nodes.Where(n => n.Target != null && n.Texts != null && n.Texts.Any(t => t != null && string.Equals(t.Trim(), name, StringComparison.OrdinalIgnoreCase))))
+                // A view with no id and no text (a list built in code) is named by its type.
+                .Concat(nodes.Where(n => n.Target != null && n.Line != null && n.Line.Split(' ')[0] == name))
                 .Select(n => n.Target).ToList();
             var hit = hits.FirstOrDefault(t => prefer?.Invoke(t) == true) ?? hits.FirstOrDefault();
             return hit ?? throw new HostError("nothing on the screen is named or shows \"" + name + "\"");

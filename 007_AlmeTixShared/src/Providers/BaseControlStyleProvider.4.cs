@@ -121,6 +121,37 @@ namespace AlmeTix.Shared.Providers
             return GetLabelStyle(ValvaVexFontWeight.Medium, 16, ColorResources.TextPrimaryColor);
         }
 
+        /// <summary>
+        /// A filter group's name and count in the filters screen: the chosen one in bold.
+        /// </summary>
+        protected virtual LabelControlStyle GetPLPTabbedFilterResultsSelectedItemLabelStyle()
+        {
+            return GetLabelStyle(ValvaVexFontWeight.Bold, 14, ColorResources.TextPrimaryColor);
+        }
+
+        protected virtual LabelControlStyle GetPLPTabbedFilterResultsUnselectedItemLabelStyle()
+        {
+            return GetLabelStyle(ValvaVexFontWeight.Regular, 14, ColorResources.TextPrimaryColor);
+        }
+
+        protected virtual LabelControlStyle GetPLPTabbedFilterResultsUnselectedItemCountLabelStyle()
+        {
+            return GetLabelStyle(ValvaVexFontWeight.Regular, 14, ColorResources.TextSecondaryColor);
+        }
+
+        /// <summary>
+        /// The line under a filter group, inset by its paddings (the filters screen reads both).
+        /// </summary>
+        protected virtual ViewControlStyle GetPLPTabbedFilterBottomBorderViewStyle()
+        {
+            return new ViewControlStyle { BackgroundColor = ColorResources.OtherDividerColor, LeftPadding = 16, RightPadding = 16 };
+        }
+
+        protected virtual ViewControlStyle GetPriceHistorySeparatorStyle()
+        {
+            return new ViewControlStyle { BackgroundColor = ColorResources.OtherDividerColor };
+        }
+
         protected virtual LabelControlStyle GetNMLTitleLabelControlStyle()
         {
             return GetLabelStyle(ValvaVexFontWeight.Medium, 16, ColorResources.TextPrimaryColor);
