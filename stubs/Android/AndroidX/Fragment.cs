@@ -346,7 +346,8 @@ namespace AndroidX.Fragment.App
 
         public FragmentTransaction BeginTransaction() => new BackStackRecord(this);
         public IBackStackEntry GetBackStackEntryAt(int index) => _backStack[index];
-        public Fragment FindFragmentByTag(string tag) => _added.LastOrDefault(f => f.Tag == tag);
+        // As on Android: the added fragments first, then those the back stack holds (replaced or removed by a step that can be popped).
+        public Fragment FindFragmentByTag(string tag) => _added.LastOrDefault(f => f.Tag == tag) ?? _backStack.SelectMany(r => r.Removed).LastOrDefault(f => f.Tag == tag);
         public Fragment FindFragmentById(int id) => _added.LastOrDefault(f => f.ContainerId == id);
         public bool ExecutePendingTransactions() => false;
         public void RegisterFragmentLifecycleCallbacks(FragmentLifecycleCallbacks cb, bool recursive) => _callbacks.Add((cb, recursive));
@@ -490,6 +491,7 @@ namespace AndroidX.Fragment.App
     {
         readonly FragmentManager _manager;
         readonly List<Action> _undo = new List<Action>();
+        internal readonly List<Fragment> Removed = new List<Fragment>();
         bool _committed;
 
         public BackStackRecord(FragmentManager manager) => _manager = manager;
@@ -522,6 +524,7 @@ namespace AndroidX.Fragment.App
                         foreach (var old in _manager.Fragments.Where(o => o.ContainerId == container && o != f))
                         {
                             _manager.RemoveFragment(old);
+                            Removed.Add(old);
                             var oldContainer = old.ContainerId;
                             var oldTag = old.Tag;
                             _undo.Add(() => _manager.AddFragment(old, oldContainer, oldTag));
@@ -534,6 +537,7 @@ namespace AndroidX.Fragment.App
                             var oldContainer = f.ContainerId;
                             var oldTag = f.Tag;
                             _manager.RemoveFragment(f);
+                            Removed.Add(f);
                             _undo.Add(() => _manager.AddFragment(f, oldContainer, oldTag));
                         }
                         break;
