@@ -101,7 +101,7 @@ namespace Android.App
         public ListView ListView { get; private set; }
         public void SetMessage(string message) => Message = message;
         public void SetView(View view) => View = view;
-        public void ClickItem(int which) { CheckedItem = which; itemHandler?.Invoke(this, new DialogClickEventArgs(which)); }
+        public void ClickItem(int which) { CheckedItem = which; ListView?.SetItemChecked(which, true); itemHandler?.Invoke(this, new DialogClickEventArgs(which)); }
         void AddButton(DialogButtonType type, string text, EventHandler<DialogClickEventArgs> handler)
         {
             var b = new Button(Context) { Text = text, Id = (int)type };
@@ -135,7 +135,14 @@ namespace Android.App
             public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.AddButton(DialogButtonType.Neutral, text, handler); return this; }
             public Builder SetNeutralButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNeutralButton(S(textId), handler);
             public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { dialog.Items = items; dialog.itemHandler = (s, e) => { handler?.Invoke(s, e); dialog.Dismiss(); }; return this; }
-            public Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) { dialog.Items = items; dialog.CheckedItem = checkedItem; dialog.itemHandler = handler; return this; }
+            public Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler)
+            {
+                // A choice list keeps its check in the dialog's ListView, where OK handlers read CheckedItemPosition.
+                dialog.Items = items; dialog.CheckedItem = checkedItem; dialog.itemHandler = handler;
+                dialog.ListView = new ListView(Context) { ChoiceMode = ChoiceMode.Single };
+                if (checkedItem >= 0) dialog.ListView.SetItemChecked(checkedItem, true);
+                return this;
+            }
             public Builder SetSingleChoiceItems(IListAdapter adapter, int checkedItem, EventHandler<DialogClickEventArgs> handler)
             {
                 var items = new List<string>();
