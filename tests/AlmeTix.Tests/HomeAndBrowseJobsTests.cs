@@ -55,7 +55,7 @@ namespace AlmeTix.Tests
         [Fact]
         public void TheMenuListsDepartmentsThenCategoriesThenCollectionsAndACollectionOpensItsResults()
         {
-            var run = HostRun.Run("wait\ntap Search\nwait\ntap WOMEN\nwait\ntap SHOP BY CATEGORY\nwait\ntap Dresses\nwait\nquit");
+            var run = HostRun.Run("wait\ntap Search\nwait\ntap WOMEN\nwait\ntap SHOP BY CATEGORY\nwait\ntap Dresses\nwait\nback\nquit");
 
             Assert.Equal(0, run.ExitCode);
             var departments = Screen(run, "wait", run.Output.IndexOf("> tap Search"));
@@ -70,6 +70,8 @@ namespace AlmeTix.Tests
             var results = Screen(run, "wait", run.Output.IndexOf("> tap Dresses"));
             Assert.Contains("#tool_bar_title \"DRESSES\"", results);
             Assert.Contains("\"Jersey Maxi Dress\"", results);
+            // Back steps back in the tab's own stack, to the collections.
+            Assert.Contains("#collectionNameLabel \"Dresses\"", run.Output.Substring(run.Output.IndexOf("> back")));
         }
 
         [Fact]

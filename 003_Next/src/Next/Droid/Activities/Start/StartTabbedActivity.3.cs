@@ -507,6 +507,26 @@ namespace Next.Droid.Activities.Start
             }
         }
 
+        /// <summary>
+        /// Back goes to a fragment on the activity's own back stack first, then steps back in the
+        /// active tab's stack; at the tab's root the app closes.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            if (SupportFragmentManager.BackStackEntryCount > 0)
+            {
+                HandleOnBackPressedWithActivity();
+            }
+            else if (_activeFragmentNavigationController?.ChildFragmentManager.BackStackEntryCount > 0)
+            {
+                _activeFragmentNavigationController.NavigateBack(false);
+            }
+            else
+            {
+                base.OnBackPressed();
+            }
+        }
+
         void HandleOnBackPressedWithActivity()
         {
             var fragment = SupportFragmentManager.Fragments.LastOrDefault(f => f != null);
