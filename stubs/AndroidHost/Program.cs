@@ -50,6 +50,7 @@ namespace AndroidHost
         {
             while (Looper.MainLooper.Thread == null) Thread.Sleep(5);
             if (api == null) api = ApiServer.Server.StartLocalAsync().GetAwaiter().GetResult().Url;
+            Device.KnowPlaces();
             Ui(Start);
             Settle(300, 15000);
             string line;
@@ -78,7 +79,7 @@ namespace AndroidHost
                     case "locate": Ui(() => Device.Locate(arg)); break;
                     case "push": Ui(() => Device.Push(arg)); break;
                     case "open": Ui(() => Launch(new Intent(Intent.ActionView, Android.Net.Uri.Parse(arg)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask), true)); break;
-                    default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, open, wait, screen, quit)"); continue;
+                    default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, swipe, open, locate, push, wait, screen, quit)"); continue;
                 }
                 Settle(quiet, bound);
             }
@@ -104,14 +105,16 @@ namespace AndroidHost
             done.Wait();
         }
 
-        // Idle: nothing queued or due on the looper, no request of the app's in flight, no thread-pool work, for `quiet` ms on end.
+        // Idle: nothing queued or due on the looper, no request of the app's in flight, no thread-pool work queued or running, for `quiet` ms on end.
         static void Idle(int quiet, int bound)
         {
             var all = Stopwatch.StartNew();
             var still = Stopwatch.StartNew();
             while (all.ElapsedMilliseconds < bound)
             {
-                if (Looper.MainLooper.Pending > 0 || Looper.MainLooper.Delayed > 0 || HttpWatch.InFlight > 0 || ThreadPool.PendingWorkItemCount > 0) still.Restart();
+                ThreadPool.GetAvailableThreads(out var available, out _);
+                ThreadPool.GetMaxThreads(out var max, out _);
+                if (Looper.MainLooper.Pending > 0 || Looper.MainLooper.Delayed > 0 || HttpWatch.InFlight > 0 || ThreadPool.PendingWorkItemCount > 0 || available < max) still.Restart();
                 else if (still.ElapsedMilliseconds >= quiet) return;
                 Thread.Sleep(10);
             }
@@ -140,7 +143,10 @@ namespace AndroidHost
             Application.Current = application;
             var baseApiUrl = api.TrimEnd('/');
             if (!baseApiUrl.EndsWith("/api")) baseApiUrl += "/api"; // the form the app's endpoint list and its default use
-            Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(application).Edit().PutString("pref_baseapiurl", baseApiUrl).Commit();
+            // The CMS's content and resource addresses ("content|resource", the Settings screen's CMS API) are this server's /cms.
+            var root = baseApiUrl.Substring(0, baseApiUrl.Length - "/api".Length);
+            Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(application).Edit().PutString("pref_baseapiurl", baseApiUrl)
+                .PutString("pref_cmsbaseapiurl", root + "/cms|" + root + "/cms/resource").Commit();
             Console.Error.WriteLine("[host] data " + Context.DataDirectory + ", api " + baseApiUrl);
 
             var ui = new Handler(Looper.MainLooper);
@@ -221,7 +227,7 @@ namespace AndroidHost
                 activity.PerformStart();
                 activity.PerformResume();
             }
-            if (top != null && stack.Contains(top))
+            if (top != null && stack.Contains(top) && !activity.IsFinishing)
             {
                 if (top.NoHistory) Destroy(top);
                 else if (top.Activity.State == Activity.Lifecycle.Paused) top.Activity.PerformStop();

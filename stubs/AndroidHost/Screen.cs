@@ -47,6 +47,7 @@ namespace AndroidHost
             };
             Toast.Shown += t => Console.WriteLine("[toast] " + t.Text);
             Google.Android.Material.Snackbar.Snackbar.Shown += s => Console.WriteLine("[snackbar] " + s.Text);
+            Xamarin.Essentials.Launcher.Handed += what => Console.WriteLine("[intent] " + what + " -> another app, not opened");
             // A popup window (e.g. the added-to-bag notice): its shown texts on one line.
             PopupWindow.Shown += p => Console.WriteLine("[popup] " + string.Join(" | ", PopupTexts(p.ContentView)));
         }
@@ -126,6 +127,8 @@ namespace AndroidHost
         static void Native(AView v, int depth, List<Node> list)
         {
             if (v == null || v.Visibility != ViewStates.Visible) return;
+            // A drawer (a DrawerLayout child with a layout_gravity) shows only while it is open.
+            if (v.Parent is AndroidX.DrawerLayout.Widget.DrawerLayout drawers && v.Attributes?.GetAttributeValue(null, "layout_gravity") != null && !drawers.IsDrawerOpen(v)) return;
             if (v is IVisualElementRenderer r && r.Element != null)
             {
                 Forms(r.Element, depth, list);
@@ -223,6 +226,8 @@ namespace AndroidHost
                 (iv as F.GroupableItemsView)?.IsGrouped == true, iv.EmptyView),
             F.ListView lv => Items(lv, lv.ItemsSource, lv.ItemTemplate, lv.GroupHeaderTemplate, lv.IsGroupingEnabled, null),
             F.ViewCell cell => cell.View == null ? Enumerable.Empty<F.Element>() : new F.Element[] { cell.View },
+            F.NavigationPage np => np.CurrentPage == null ? Enumerable.Empty<F.Element>() : new F.Element[] { np.CurrentPage },
+            F.TabbedPage tp => tp.CurrentPage == null ? Enumerable.Empty<F.Element>() : new F.Element[] { tp.CurrentPage },
             _ => ((F.IElementController)e).LogicalChildren,
         };
 
@@ -306,6 +311,8 @@ namespace AndroidHost
             if (Program.Top != null) nodes.AddRange(ActivityNodes(Program.Top));
             var hits = nodes.Where(n => n.Target != null && n.Id == name)
                 .Concat(nodes.Where(n => n.Target != null && n.Texts != null && n.Texts.Any(t => t != null && string.Equals(t.Trim(), name, StringComparison.OrdinalIgnoreCase))))
+                // A view with no id and no text (a list built in code) is named by its type.
+                .Concat(nodes.Where(n => n.Target != null && n.Line != null && n.Line.Split(' ')[0] == name))
                 .Select(n => n.Target).ToList();
             var hit = hits.FirstOrDefault(t => prefer?.Invoke(t) == true) ?? hits.FirstOrDefault();
             return hit ?? throw new HostError("nothing on the screen is named or shows \"" + name + "\"");
@@ -313,6 +320,13 @@ namespace AndroidHost
 
         public static void Tap(string name)
         {
+            // An address, where a page is shown: the page's link to it is followed, as a tap on that link would.
+            if (Uri.IsWellFormedUriString(name, UriKind.Absolute) && Program.Top != null
+                && ActivityNodes(Program.Top).Select(n => n.Target).OfType<Android.Webkit.WebView>().LastOrDefault() is Android.Webkit.WebView page)
+            {
+                page.NavigateTo(name);
+                return;
+            }
             switch (Find(name))
             {
                 case MenuTarget m: m.Bar.Select(m.Item); break;

@@ -172,6 +172,8 @@ namespace Android.Webkit
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
         {
             LoadedData = data;
+            // The page's title is its <title>, as the engine reads it.
+            Title = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(data ?? "", @"<title\b[^>]*>\s*(.*?)\s*</title>", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value);
             history.Add(baseUrl ?? "about:blank"); index = history.Count - 1;
             Load(Url, true);
         }
@@ -205,8 +207,8 @@ namespace Android.Webkit
         /// </summary>
         public void PostMessage(string json)
         {
-            foreach (var script in EvaluatedScripts.ToList())
-                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(script, @"addEventListener\(\s*'message'.*?(\w+)\.(\w+)\(\s*JSON\.stringify\(\s*e\.data\s*\)\s*\)"))
+            foreach (var script in EvaluatedScripts.Where(x => System.Text.RegularExpressions.Regex.IsMatch(x, @"addEventListener\(\s*'message'")).ToList())
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(script, @"(\w+)\.(\w+)\(\s*JSON\.stringify\(\s*e\.data\s*\)\s*\)"))
                     if (JavascriptInterfaces.TryGetValue(m.Groups[1].Value, out var target)
                         && target.GetType().GetMethod(m.Groups[2].Value) is System.Reflection.MethodInfo method && method.GetCustomAttributes(typeof(JavascriptInterfaceAttribute), false).Length > 0)
                         method.Invoke(target, new object[] { new Java.Lang.String(json) });

@@ -65,7 +65,8 @@ namespace Next.Droid.Activities.Start
             _analyticsService.SetFirebaseUserProperty("device_type", "Android");
             _analyticsService.SetFirebaseUserProperty("rpid", _clientSession?.AppCookies?.RPId ?? string.Empty);
             // When the session or country is missing, the country defaults to "GB" and the
-            // language to "EN". A country with a null CountryCode would still throw in ToUpper.
+            // language to "EN" (as when a language has no ISO code). A country with a null
+            // CountryCode would still throw in ToUpper.
             _analyticsService.SetFirebaseUserProperty("site_country", _clientSession?.Country?.CountryCode.ToUpper() ?? "GB");
             _analyticsService.SetFirebaseUserProperty(
                 "site_country_language",
@@ -503,6 +504,26 @@ namespace Next.Droid.Activities.Start
             if (DrawerController != null)
             {
                 DrawerController.DrawerIndicatorEnabled = drawerIndicatorEnabled;
+            }
+        }
+
+        /// <summary>
+        /// Back goes to a fragment on the activity's own back stack first, then steps back in the
+        /// active tab's stack; at the tab's root the app closes.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            if (SupportFragmentManager.BackStackEntryCount > 0)
+            {
+                HandleOnBackPressedWithActivity();
+            }
+            else if (_activeFragmentNavigationController?.ChildFragmentManager.BackStackEntryCount > 0)
+            {
+                _activeFragmentNavigationController.NavigateBack(false);
+            }
+            else
+            {
+                base.OnBackPressed();
             }
         }
 
