@@ -17,6 +17,81 @@ namespace AlmeTix.Tests
     /// </summary>
     public class ProductPageJobsTests
     {
+        const string Open = "open https://www.store-uk.example/style/";
+
+        // What the host printed once the app settled after the step'th command that starts with command.
+        static string After(HostRun run, string command, int step = 1)
+        {
+            var at = -1;
+            for (var i = 0; i < step; i++) at = run.Output.IndexOf("> " + command, at + 1);
+            var start = run.Output.IndexOf("> wait", at);
+            var end = run.Output.IndexOf("\n> ", start + 1);
+            return run.Output.Substring(start, end - start);
+        }
+
+        // A sale item's page: its title, sale and was price, colours and pictures; another colour
+        // shows its own item number, pictures and sizes.
+        [Fact]
+        public void AProductPageShowsTheItemAndAnotherColourUpdatesIt()
+        {
+            var run = HostRun.Run(Open + "101102\nwait\ntap Colour Red Floral Is not selected\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var page = After(run, "open");
+            Assert.Contains("#productSummaryTitle \"Floral Wrap Dress\"", page);
+            Assert.Contains("#productSummaryPrice \"£26.00\"", page);
+            Assert.Contains("#productSummaryWasPrice \"£38.00\"", page);
+            Assert.Contains("#colourHeaderTextView \"Colour Blue Floral\"", page);
+            Assert.Contains("desc=\"Image\"", page);
+            var red = After(run, "tap Colour");
+            Assert.Contains("#colourHeaderTextView \"Colour Red Floral\"", red);
+            Assert.Contains("#productSummaryItemNumber \"101-112\"", red);
+        }
+
+        // The reviews of an item with some, from the server; an item with none offers no reviews.
+        [Fact]
+        public void ReviewsListTheItemsReviews()
+        {
+            var run = HostRun.Run(Open + "101101\nwait\ntap Reviews\nwait\nback\nwait\n" + Open + "101103\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var reviews = After(run, "tap Reviews");
+            Assert.Contains("#ReviewsRecyclerView rows=3", reviews);
+            Assert.Contains("#ProductReviewText \"Light and comfortable, the pockets are a bonus.\"", reviews);
+            var none = After(run, "open", 2);
+            Assert.Contains("rated 0 stars with 0 reviews", none);
+            Assert.DoesNotContain("#reviewsButton", none);
+        }
+
+        // Add to bag without a size opens the sizes (with their stock); with one it reaches the
+        // bag: the notice shows, the bag tab counts it and the bag lists it.
+        [Fact]
+        public void ASizeChosenGoesInTheBag()
+        {
+            var run = HostRun.Run(Open + "101101\nwait\ntap addToBagButton\nwait\ntap 8\nwait\ntap Add To Bag\nwait\ntap Bag\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var sizes = After(run, "tap addToBagButton");
+            Assert.Contains("CollectionView items=6", sizes);
+            Assert.Contains("Label \"Only 2 left\"", sizes);
+            Assert.Contains("[popup] Added to Bag", run.Output);
+            Assert.Contains("#notificationsBadgeTextView \"1\"", After(run, "tap Add To Bag"));
+            Assert.Contains("#BagItemContainer desc=\"Linen Midi Dress, £45, Item Number 101-101, Size 8", After(run, "tap Bag"));
+        }
+
+        // The sizing guide of the item's sizes, from the server, in centimetres.
+        [Fact]
+        public void TheSizingGuideShowsTheItemsGuide()
+        {
+            var run = HostRun.Run(Open + "101101\nwait\ntap sizeSelectButton\nwait\ntap View Sizing Guide\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var guide = After(run, "tap View Sizing Guide");
+            Assert.Contains("Label \"Women's Clothing\"", guide);
+            Assert.Contains("Picker \"cm\"", guide);
+            Assert.Contains("Label \"78\"", guide);
+            Assert.Contains("Label \"How to measure\"", guide);
+        }
         [Fact]
         public void ThePriceIsTheColoursSalePriceUntilASizeIsChosenThenThatSizes()
         {
