@@ -63,20 +63,21 @@ namespace AlmeTix.Tests
             Assert.DoesNotContain("#reviewsButton", none);
         }
 
-        // Add to bag without a size opens the sizes (with their stock); with one it reaches the
-        // bag: the notice shows, the bag tab counts it and the bag lists it.
+        // Add to bag without a size asks for one and opens the sizes (with their stock); the size
+        // chosen then goes in the bag: the notice shows, the bag tab counts it and the bag lists it.
         [Fact]
         public void ASizeChosenGoesInTheBag()
         {
-            var run = HostRun.Run(Open + "101101\nwait\ntap addToBagButton\nwait\ntap 8\nwait\ntap Add To Bag\nwait\ntap Bag\nwait\nquit");
+            var run = HostRun.Run(Open + "101101\nwait\ntap addToBagButton\nwait\ntap 8\nwait\ntap X\nwait\ntap Bag\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
             var sizes = After(run, "tap addToBagButton");
+            Assert.Contains("#stockMessageLabel \"Please select a size\"", sizes);
             Assert.Contains("CollectionView items=6", sizes);
             Assert.Contains("Label \"Only 2 left\"", sizes);
             Assert.Contains("[popup] Added to Bag", run.Output);
-            Assert.Contains("#notificationsBadgeTextView \"1\"", After(run, "tap Add To Bag"));
-            Assert.Contains("#BagItemContainer desc=\"Linen Midi Dress, £45, Item Number 101-101, Size 8", After(run, "tap Bag"));
+            Assert.Contains("#notificationsBadgeTextView \"1\"", After(run, "tap 8"));
+            Assert.Contains("#BagItemContainer desc=\"Linen Midi Dress, £45, Item Number 101101, Size 8, Quantity 1", After(run, "tap Bag"));
         }
 
         // The sizing guide of the item's sizes, from the server, in centimetres.
