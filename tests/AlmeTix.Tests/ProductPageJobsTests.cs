@@ -30,11 +30,11 @@ namespace AlmeTix.Tests
         }
 
         // A sale item's page: its title, sale and was price, colours and pictures; another colour
-        // shows its own item number, pictures and sizes.
+        // shows its own item number; a picture tapped opens the zoom.
         [Fact]
         public void AProductPageShowsTheItemAndAnotherColourUpdatesIt()
         {
-            var run = HostRun.Run(Open + "101102\nwait\ntap Colour Red Floral Is not selected\nwait\nquit");
+            var run = HostRun.Run(Open + "101102\nwait\ntap Colour Red Floral Is not selected\nwait\ntap plp_img\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
             var page = After(run, "open");
@@ -46,6 +46,7 @@ namespace AlmeTix.Tests
             var red = After(run, "tap Colour");
             Assert.Contains("#colourHeaderTextView \"Colour Red Floral\"", red);
             Assert.Contains("#productSummaryItemNumber \"101-112\"", red);
+            Assert.Contains("#image_zoom_product_title_text_view \"Floral Wrap Dress\"", After(run, "tap plp_img"));
         }
 
         // The reviews of an item with some, from the server; an item with none offers no reviews.
@@ -93,6 +94,16 @@ namespace AlmeTix.Tests
             Assert.Contains("Label \"78\"", guide);
             Assert.Contains("Label \"How to measure\"", guide);
         }
+        // Rate this app, chosen from the menu, hands over to the store's review page.
+        [Fact]
+        public void RateThisAppOpensTheStoresReviewPage()
+        {
+            var run = HostRun.Run("wait\ntap cogButton\nwait\ntap Rate This App (v1.0.0)\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("[intent] VIEW market://details?id=&showAllReviews=true", run.Output + run.Errors);
+        }
+
         [Fact]
         public void ThePriceIsTheColoursSalePriceUntilASizeIsChosenThenThatSizes()
         {
