@@ -39,6 +39,23 @@ namespace AlmeTix.Tests
         }
 
         [Fact]
+        public void AHeartOnATileListsTheItemInFavouritesFromWhereItGoesToTheBagAndIsRemoved()
+        {
+            var run = HostRun.Run("wait\ntap navigation_search\ntype searchEditText dress\nenter searchEditText\nwait\n"
+                + "tap SearchResultsCollViewCellIsFavouriteButton\nwait\ntap Continue as Guest\nwait\ntap navigation_favourites\nwait\n"
+                + "tap textLabelDropDown\ntap 8\ntap OK\ntap addToBagButton\nwait\ntap Remove\nwait\ntap navigation_bag\nwait\nquit");
+            Assert.Equal(0, run.ExitCode);
+            var listed = After(run, "tap navigation_favourites");
+            Assert.Contains("\"  (1/50)\"", listed);
+            Assert.Contains("#productDescription \"Linen Midi Dress\"", listed);
+            Assert.DoesNotContain("#FavouritesFooterTitle", listed);
+            var removed = After(run, "tap Remove");
+            Assert.Contains("\"  (0/50)\"", removed);
+            Assert.Contains("RecyclerView #FavouritesTableView rows=0", removed);
+            Assert.Contains("desc=\"Linen Midi Dress, £45, Item Number 101-101, Size 8, Quantity 1", After(run, "tap navigation_bag"));
+        }
+
+        [Fact]
         public void HelpListsTheServersTopicsAndOpensOneWithItsSections()
         {
             var run = HostRun.Run("wait\ntap cogButton\ntap Contact Us\nwait\ntap Returns and refunds\nwait\nquit");
