@@ -39,6 +39,24 @@ namespace AlmeTix.Tests
         }
 
         [Fact]
+        public void AHeartOnATileListsTheItemInFavouritesFromWhereItIsRemovedOrGoesToTheBag()
+        {
+            const string favourite = "wait\ntap navigation_search\ntype searchEditText dress\nenter searchEditText\nwait\n"
+                + "tap SearchResultsCollViewCellIsFavouriteButton\nwait\ntap Continue as Guest\nwait\ntap navigation_favourites\nwait\n";
+            var removing = HostRun.Run(favourite + "tap Remove\nwait\nquit");
+            Assert.Equal(0, removing.ExitCode);
+            var listed = After(removing, "tap navigation_favourites");
+            Assert.Contains("\"  (1/50)\"", listed);
+            Assert.Contains("#productDescription \"Linen Midi Dress\"", listed);
+            Assert.DoesNotContain("#FavouritesFooterTitle", listed);
+            Assert.Contains("RecyclerView #FavouritesTableView rows=0", After(removing, "tap Remove"));
+
+            var bagging = HostRun.Run(favourite + "tap textLabelDropDown\ntap 8\ntap OK\ntap addToBagButton\nwait\ntap navigation_bag\nwait\nquit");
+            Assert.Equal(0, bagging.ExitCode);
+            Assert.Matches("desc=\"Linen Midi Dress, £45, Item Number 101-?101, Size 8, Quantity 1", After(bagging, "tap navigation_bag"));
+        }
+
+        [Fact]
         public void HelpListsTheServersTopicsAndOpensOneWithItsSections()
         {
             var run = HostRun.Run("wait\ntap cogButton\ntap Contact Us\nwait\ntap Returns and refunds\nwait\nquit");
