@@ -539,8 +539,8 @@ namespace Next.Droid.Fragments.SearchResults
                 if (ViewModel.IsModal)
                 {
                     // Modal mode is set in the constructor, so the filter screen is popped before
-                    // the new results load.
-                    Activity.SupportFragmentManager.PopBackStack();
+                    // the new results load, from the manager that holds it with the results.
+                    fragmentManager.PopBackStack();
                 }
 
                 fragment.ScrollToTop();
