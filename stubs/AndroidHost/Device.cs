@@ -1,5 +1,5 @@
 // Stands in for the device itself where a job needs it: the position its location provider
-// reports, and a push arriving from the messaging service.
+// reports, a push arriving from the messaging service, and a barcode held to the camera.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +18,17 @@ namespace AndroidHost
                 throw new HostError("locate takes a latitude and a longitude");
             Xamarin.Essentials.Geolocation.Current = new Xamarin.Essentials.Location(lat, lon);
             Console.WriteLine("[location] " + lat.ToString(CultureInfo.InvariantCulture) + ", " + lon.ToString(CultureInfo.InvariantCulture));
+        }
+
+        // "scan <code>": a barcode held in the open scanner's view: the camera reads it on each frame
+        // it analyses, for as long as the scanner keeps analysing (a few frames at most).
+        public static void Scan(string arg)
+        {
+            if (arg.Length == 0) throw new HostError("scan takes a code");
+            var view = ZXing.Mobile.ZXingSurfaceView.Scanning ?? throw new HostError("no scanner is open");
+            for (int frame = 0; frame < 5 && view.IsAnalyzing; frame++)
+                view.Decode(new ZXing.Result(arg, null, null, ZXing.BarcodeFormat.CODE_128));
+            Console.WriteLine("[camera] " + arg);
         }
 
         // "push <title> | <text> [| <link>]": the messaging service delivers a push; its SDK keeps it

@@ -77,8 +77,9 @@ namespace AndroidHost
                     case "swipe": Ui(() => Screen.Swipe(arg)); break;
                     case "locate": Ui(() => Device.Locate(arg)); break;
                     case "push": Ui(() => Device.Push(arg)); break;
+                    case "scan": Ui(() => Device.Scan(arg)); break;
                     case "open": Ui(() => Launch(new Intent(Intent.ActionView, Android.Net.Uri.Parse(arg)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask), true)); break;
-                    default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, open, wait, screen, quit)"); continue;
+                    default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, open, wait, screen, quit, locate, push, scan)"); continue;
                 }
                 Settle(quiet, bound);
             }

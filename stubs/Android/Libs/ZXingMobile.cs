@@ -1,4 +1,4 @@
-// Stand-in for ZXing.Net.Mobile (Android): scanner options and view over ZXing.Net; there is no camera here, so the view never reports a scan. BarcodeWriter renders real codes to a Bitmap.
+// Stand-in for ZXing.Net.Mobile (Android): scanner options and view over ZXing.Net; there is no camera here, so the view reports a scan only when the host plays one (Decode, on the view that is scanning). BarcodeWriter renders real codes to a Bitmap.
 using System;
 using System.Collections.Generic;
 using Android.App;
@@ -63,18 +63,29 @@ namespace ZXing.Mobile
         public bool IsAnalyzing => _scanning && !_paused;
         public bool HasTorch => false;
 
+        /// <summary>The view whose camera is scanning now, if any.</summary>
+        public static ZXingSurfaceView Scanning { get; private set; }
+
         public void StartScanning(Action<Result> scanResultHandler, MobileBarcodeScanningOptions options = null)
         {
             _handler = scanResultHandler;
             ScanningOptions = options ?? ScanningOptions;
             _scanning = true;
             _paused = false;
+            Scanning = this;
         }
 
         public void StopScanning()
         {
             _scanning = false;
             _handler = null;
+            if (Scanning == this) Scanning = null;
+        }
+
+        /// <summary>A camera frame in which the code was read, reported while analysing.</summary>
+        public void Decode(Result result)
+        {
+            if (IsAnalyzing) _handler?.Invoke(result);
         }
 
         public void PauseAnalysis() => _paused = true;
