@@ -139,10 +139,12 @@ namespace AlmeTix.Shared.Providers
                 { ControlStyleIds.BlackLoadingSpinner, GetBlackLoadingSpinnerStyle() },
                 { ControlStyleIds.WhiteLoadingSpinner, GetWhiteLoadingSpinnerStyle() },
                 { ControlStyleIds.GreyLoadingSpinner, GetGreyLoadingSpinnerStyle() },
+                { ControlStyleIds.BrariTraLoadingSpinner, GetGreyLoadingSpinnerStyle() },
                 { ControlStyleIds.SplashView, GetSplashViewStyle() },
                 { ControlStyleIds.AppHeaderView, GetAppHeaderViewStyle() },
                 { ControlStyleIds.TabBar, GetTabBarStyle() },
                 { ControlStyleIds.NMLSearchPlaceholderLabel, GetNMLSearchPlaceholderLabelStyle() },
+                { ControlStyleIds.ProductChipTextCellNormal, GetProductChipTextCellNormalStyle() },
             };
         }
 
