@@ -88,9 +88,9 @@ namespace AlmeTix.Shared.Services.Syte
     public static class SyteServiceCollectionExtensions
     {
         /// <summary>
-        /// Registers the Syte services of this library: the event tracking.
+        /// Registers the Syte services of this library: the event tracking and the PLP results.
         /// </summary>
         public static IServiceCollection AddSyteServices(this IServiceCollection services)
-            => services.AddSingleton<ISyteEventTracking, SyteEventTracking>();
+            => services.AddSingleton<ISyteEventTracking, SyteEventTracking>().AddSingleton<ISytePlpService, SytePlpService>();
     }
 }
