@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using TelmeZo.Messages;
+using TelmeZo.ViewModels;
+using TinyIoC;
+using TinyMessenger;
+using AlmeTix.Shared.Enumerations;
+using AlmeTix.Shared.Models;
+using AlmeTix.Shared.Plp;
+using AlmeTix.Shared.Plp.Item;
+using AlmeTix.Shared.PlatformServices;
+using AlmeTix.Shared.Providers;
+using AlmeTix.Shared.Providers.Interfaces;
+using AlmeTix.Shared.SaleEvent.WishList;
+using AlmeTix.Shared.Services.Interfaces;
+using AlmeTix.Shared.UspBanner;
+using Xunit;
+using EpmPlpModels = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
+
+namespace AlmeTix.Tests
+{
+    /// <summary>
+    /// Keyword search, its results with filters, sort and pages, and the barcode scanner: each job
+    /// run in the host from the app's start, then the rules they rest on (a V2 tile's tap opens the
+    /// colour it shows, the barcode's branches).
+    /// </summary>
+    public class SearchAndScanJobsTests
+    {
+        /// <summary>The screen printed once the app settled after the command (its following wait).</summary>
+        private static string ScreenAfter(HostRun run, string command)
+        {
+            var start = run.Output.IndexOf("> wait", run.Output.IndexOf("> " + command + "\n"));
+            var end = run.Output.IndexOf("\n> ", start + 1);
+            return run.Output.Substring(start, (end < 0 ? run.Output.Length : end) - start);
+        }
+
+        [Fact]
+        public void ATypedKeywordShowsSuggestionsSearchesAndIsKeptAsARecentSearchUntilRemoved()
+        {
+            var run = HostRun.Run("wait\ntap Search\nwait\ntype searchEditText dre\nwait\ntype searchEditText dress\nenter searchEditText\nwait\n"
+                + "tap Search\nwait\ntap searchEditText\nwait\ntap removeSearchButton\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var suggestions = ScreenAfter(run, "type searchEditText dre");
+            Assert.Contains("#searchSuggestionTextView \"Dresses\"", suggestions);
+            Assert.Contains("#searchSuggestionTextView \"Linen Midi Dress\"", suggestions);
+            var results = ScreenAfter(run, "enter searchEditText");
+            Assert.Contains("#tool_bar_title \"DRESS\"", results);
+            Assert.Contains("\"Floral Wrap Dress\"", results);
+            Assert.DoesNotContain("\"Oxford Shirt\"", results);
+            Assert.Contains("#recentSearchesLabel \"dress\"", ScreenAfter(run, "tap searchEditText"));
+            Assert.Contains("\"There are no recent searches stored\"", ScreenAfter(run, "tap removeSearchButton"));
+        }
+
+        [Fact]
+        public void ResultsNarrowByAFacetReorderByPriceLoadTheirNextPageAndOpenATappedProduct()
+        {
+            var run = HostRun.Run("wait\ntap Search\nwait\ntype searchEditText dress\nenter searchEditText\nwait\n"
+                + "tap sortButton\ntap Price: Low to High\ntap OK\nwait\n"
+                + "tap filtersButton\nwait\ntap Colour\nwait\ntap Navy\nwait\ntap view_results_button\nwait\n"
+                + "tap Linen Midi Dress\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var sorted = ScreenAfter(run, "tap OK");
+            Assert.True(sorted.IndexOf("\"Floral Wrap Dress\"") < sorted.IndexOf("\"Jersey Maxi Dress\"")
+                && sorted.IndexOf("\"Jersey Maxi Dress\"") < sorted.IndexOf("\"Linen Midi Dress\""), sorted);
+            var filters = ScreenAfter(run, "tap Colour");
+            Assert.Contains("#filter_title \"Navy\"", filters);
+            Assert.Contains("#view_results_button \"View 3 Results\"", filters);
+            Assert.Contains("#view_results_button \"View 1 Results\"", ScreenAfter(run, "tap Navy"));
+            var filtered = ScreenAfter(run, "tap view_results_button");
+            Assert.Contains("\"Linen Midi Dress\"", filtered);
+            Assert.DoesNotContain("\"Floral Wrap Dress\"", filtered);
+            Assert.Contains("#productSummaryTitle \"Linen Midi Dress\"", ScreenAfter(run, "tap Linen Midi Dress"));
+
+            var all = HostRun.Run("wait\ntap Search\nwait\ntype searchEditText *\nenter searchEditText\nwait\nscroll CollectionView\nwait\nquit");
+
+            Assert.Equal(0, all.ExitCode);
+            Assert.DoesNotContain("\"Cotton Bath Towel\"", ScreenAfter(all, "enter searchEditText"));
+            var paged = ScreenAfter(all, "scroll CollectionView");
+            Assert.Contains("CollectionView items=26", paged);
+            Assert.Contains("\"Cotton Bath Towel\"", paged);
+        }
+
+        [Fact]
+        public void AScannedBarcodeOpensItsProductAndIsListedAsRecentAndAnUnknownTypedItemIsNotFound()
+        {
+            var run = HostRun.Run("wait\ntap Search\nwait\ntap barcodeImageButton\nwait\nscan 1011020000030\nwait\n"
+                + "tap Search\nwait\ntap barcodeImageButton\nwait\ntap RecentlyScannedButton\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("#productSummaryItemNumber \"101-102\"", ScreenAfter(run, "scan 1011020000030"));
+            Assert.Contains("#android:text1 \"Floral Wrap Dress\"", ScreenAfter(run, "tap RecentlyScannedButton"));
+
+            var typed = HostRun.Run("wait\ntap Search\nwait\ntap barcodeImageButton\nwait\ntap ManualEntryButton\nwait\n"
+                + "type BarcodeManualEntryEditText 999999\ntap Find Item\nwait\nquit");
+
+            Assert.Equal(0, typed.ExitCode);
+            Assert.Contains("#BarcodeNotFoundMessage \"Sorry, we could not find this item\"", ScreenAfter(typed, "tap Find Item"));
+        }
+
+        [Fact]
+        public async Task ABarcodeTooShortForAnItemNumberAsksForManualEntryAndContentWithoutANameIsNotFound()
+        {
+            var hub = new TinyMessengerHub();
+            TinyIoCContainer.Current.Register<ITinyMessengerHub>(hub);
+            var manual = new TaskCompletionSource<BarcodeManualEntryMessage>();
+            var notFound = new TaskCompletionSource<BarcodeNotFoundMessage>();
+            var found = new TaskCompletionSource<BarcodeProductSelectedMessage>();
+            hub.Subscribe<BarcodeManualEntryMessage>(m => manual.TrySetResult(m));
+            hub.Subscribe<BarcodeNotFoundMessage>(m => notFound.TrySetResult(m));
+            hub.Subscribe<BarcodeProductSelectedMessage>(m => found.TrySetResult(m));
+
+            await BarcodeScannerViewModel.NavigateToNextPage("10110");
+            BarcodeScannerViewModel.NavigateToNextPage(new BarcodeProductSelectedMessage("101102", new Content()));
+            var product = new BarcodeProductSelectedMessage("101102", new Content { ProductName = "Floral Wrap Dress" });
+            BarcodeScannerViewModel.NavigateToNextPage(product);
+
+            Assert.False((await manual.Task.WaitAsync(TimeSpan.FromSeconds(5))).ManualEntryMode);
+            await notFound.Task.WaitAsync(TimeSpan.FromSeconds(5));
+            Assert.Same(product, await found.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        }
+
+        [Fact]
+        public async Task AV2TileTapOpensTheColourItShowsAndAnItemWithoutColourwaysOpensItself()
+        {
+            T Fake<T>() => DispatchProxy.Create<T, PlpViewModelTests.Recorder>();
+            var messenger = Fake<IPlpMessengerService>();
+            var vm = new PlpViewModel(SearchType.Keyword, true, messenger, Fake<IPlpMappingService>(), Fake<IPlpFavouritesService>(),
+                Fake<IPlpAccessibilityService>(), Fake<IAccessibilityService>(), Fake<IInternationalService>(), Fake<IWishListService>(),
+                Fake<IOsaPlpContext>(), Fake<IUspBannerService>(), Fake<IBannerService>(), Fake<IAppValueProvider>(), Fake<IClientSession>(),
+                new PlpMappingServiceV2());
+            var item = new EpmPlpModels.SearchItem
+            {
+                ItemNumber = "101-101",
+                Title = "Linen Midi Dress",
+                Colourways = new List<EpmPlpModels.Colourway>
+                {
+                    new EpmPlpModels.Colourway { ItemNumber = "101-111", Title = "Sage", SearchPosition = 2 },
+                    new EpmPlpModels.Colourway { ItemNumber = "101-101", Title = "Navy", SearchPosition = 1 },
+                },
+            };
+            var bare = new EpmPlpModels.SearchItem { ItemNumber = "101-103", Title = "Jersey Maxi Dress" };
+            await vm.UpdateProductsAsync(new List<EpmPlpModels.SearchItem> { item, bare }, 2);
+            var tiles = vm.Products.List.OfType<DefaultPlpItem>().ToList();
+
+            vm.GoToPdpCommand.Execute(tiles[0].Colors[1]);
+            vm.GoToPdpCommand.Execute(tiles[1]);
+
+            var calls = ((PlpViewModelTests.Recorder)(object)messenger).Calls.Where(c => c.Name == nameof(IPlpMessengerService.ProductSelected)).ToList();
+            Assert.Equal("101-111", ((EpmPlpModels.Colourway)calls[0].Args[1]).ItemNumber);
+            Assert.Same(bare, calls[1].Args[0]);
+            Assert.Null(calls[1].Args[1]);
+        }
+    }
+}
