@@ -42,7 +42,7 @@ namespace AlmeTix.Tests
             private static object Default(Type type) => type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
         }
 
-        private class Services : IServiceProvider
+        internal class Services : IServiceProvider
         {
             private readonly Dictionary<Type, object> _made = new Dictionary<Type, object>();
 

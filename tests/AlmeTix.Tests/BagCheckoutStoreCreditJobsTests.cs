@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
+using TelmeZo.Enumerations.Braritra;
+using TelmeZo.Services.Interfaces;
+using TelmeZo.Providers;
+using TelmeZo.ViewModels;
+using TelmeZo.ViewModels.Braritra;
+using TinyMessenger;
+using AlmeTix.Shared.Evouchers;
+using AlmeTix.Shared.Infrastructure;
+using AlmeTix.Shared.Models;
+using AlmeTix.Shared.Providers;
+using AlmeTix.Shared.Providers.Interfaces;
+using AlmeTix.Shared.Services.Order;
+using Xunit;
+
+namespace AlmeTix.Tests
+{
+    /// <summary>
+    /// The shopping bag, the checkout hand-over and the store credit account (issue 18): the jobs
+    /// run in the host, then the rules they rest on.
+    /// </summary>
+    public class BagCheckoutStoreCreditJobsTests
+    {
+        const string AddDressToBag = "open https://www.store-uk.example/style/st101/101101\nwait\ntap sizeSelectButton\nwait\ntap 10\nwait\ntap Add To Bag\nwait\ntap Bag\nwait\n";
+
+        // The dress added in size 10 is in the bag with the server's total (price and delivery);
+        // three of it change the line and the total; removing it empties the bag.
+        [Fact]
+        public void TheBagShowsTheAddedItemChangesItsQuantityAndEmptiesOnRemove()
+        {
+            var run = HostRun.Run(AddDressToBag + "tap Edit\ntap SelectQuantityButton\ntap 3\ntap OK\nwait\ntap Done\nwait\ntap Edit\ntap RemoveItemTextView\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var bag = After(run, "> tap Bag");
+            Assert.Contains("desc=\"Linen Midi Dress, £45, Item Number 101-101, Size 10, Quantity 1, In Stock\"", bag);
+            Assert.Contains("#shopping_bag_phone_order_total_value_text_view \"£48.99\"", bag);
+            var three = After(run, "> tap Done");
+            Assert.Contains("#SelectedQuantityTextView \"3\"", three);
+            Assert.Contains("#shopping_bag_phone_order_total_value_text_view \"£138.99\"", three);
+            Assert.Contains("#shopping_bag_phone_your_bag_empty_text_view \"Your bag is empty\"", After(run, "> tap RemoveItemTextView"));
+        }
+
+        // Checkout hands the app's session to the checkout web page.
+        [Fact]
+        public void CheckoutOpensTheCheckoutPageWithTheSession()
+        {
+            var run = HostRun.Run(AddDressToBag + "tap Checkout\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var checkout = After(run, "> tap Checkout");
+            Assert.Contains("#tv_page_title \"Checkout\"", checkout);
+            Assert.Matches("#webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/checkout/delivery\\?sessionid=[0-9a-f]{32}", checkout);
+        }
+
+        // The card button asks to enable the card; yes opens the account's web sign-in with the session.
+        [Fact]
+        public void TheStoreCreditButtonOpensTheAccountSignIn()
+        {
+            var run = HostRun.Run("wait\ntap brariTraButton\ntap Yes\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("== dialog \"Would you like to enable your card?\"", After(run, "> tap brariTraButton"));
+            Assert.Matches("#webfragment_webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/account/myaccount\\?sessionid=[0-9a-f]{32}", After(run, "> tap Yes"));
+        }
+
+        [Fact]
+        public void BagTotalsAddEachLineTimesItsQuantityAndEachLineOffersUpToItsMaximum()
+        {
+            TinyIoC.TinyIoCContainer.Current.Register<ITranslationProvider>(new TranslationProvider());
+            var vm = ActivatorUtilities.CreateInstance<ShoppingBagViewModel>(new ShoppingBagViewModelTests.Services());
+            vm.SessionBag = new SessionBag
+            {
+                Items = new List<MobileShoppingBagItem>
+                {
+                    new MobileShoppingBagItem { ItemID = 1, ItemNumber = "111", Price = "10.50", OriginalPrice = "12", Quantity = 2, MaxQuantity = 3 },
+                    new MobileShoppingBagItem { ItemID = 2, ItemNumber = "222", Price = "30", OriginalPrice = "30", Quantity = 1, MaxQuantity = 10 },
+                }
+            };
+
+            Assert.Equal(51.0, vm.TotalBagItemsPrice);
+            Assert.Equal(54.0, vm.TotalBagItemsOriginalPrice);
+            Assert.True(vm.IsMarkdownItem);
+            Assert.Equal(new[] { 1, 2, 3 }, vm.BagItems[0].AvailableQuantities);
+            Assert.Equal(10, vm.BagItems[1].AvailableQuantities.Max());
+        }
+
+        [Fact]
+        public void AnEvoucherNeedsSenderRecipientAndAWellFormedRecipientEmail()
+        {
+            var vm = new EvoucherDetailsSelectorViewModel(Fake<IAppValueProvider>(), Fake<IStringProvider>()) { SenderName = "Sam", RecipientName = "Alex" };
+            Assert.False(vm.ConfirmButtonEnabled);
+
+            vm.RecipientEmail = "alex@example";
+            Assert.False(vm.RecipientEmailValid);
+            Assert.False(vm.ConfirmCommand.CanExecute(null));
+
+            vm.RecipientEmail = "alex@example.com";
+            Assert.True(vm.ConfirmCommand.CanExecute(null));
+            vm.RecipientName = " ";
+            Assert.False(vm.ConfirmButtonEnabled);
+        }
+
+        [Fact]
+        public async Task AWrongPinShowsTheMismatchAndTheFifthLocksTheSignIn()
+        {
+            var keychain = Fake<IKeychainService>((name, args) => args.Length == 1 && (string)args[0] == "2468" ? Tuple.Create("jo.shopper@example.com", "Autumn2026") : null);
+            var vm = new BrariTraPinEntryViewModel(Fake<IClientSession>(), new TinyMessengerHub(), keychain, Fake<IHapticFeedbackService>())
+            {
+                PresentationStyle = PinEntryPresentationStyle.SignIn
+            };
+
+            await vm.SetPinEntry("1357");
+
+            Assert.True(vm.PinMatchFailed);
+            Assert.Equal(BrariTraPinEntryViewModel.PinMatchFailMessage, vm.Message);
+            Assert.Equal(string.Empty, vm.PinEntry);
+            Assert.False(vm.MaxFailedAttemptsReached);
+            for (var i = 0; i < 4; i++)
+                await vm.SetPinEntry("1357");
+            Assert.True(vm.MaxFailedAttemptsReached);
+        }
+
+        // What the host printed after the given command, up to the next one.
+        static string After(HostRun run, string command)
+        {
+            var start = run.Output.IndexOf(command + "\n", StringComparison.Ordinal);
+            Assert.True(start >= 0, command + " not run");
+            var end = run.Output.IndexOf("\n> ", start + 1, StringComparison.Ordinal);
+            return run.Output.Substring(start, (end < 0 ? run.Output.Length : end) - start);
+        }
+
+        static T Fake<T>(Func<string, object[], object> handler = null)
+        {
+            var fake = DispatchProxy.Create<T, CollectInStoreViewModelTests.FakeProxy>();
+            ((CollectInStoreViewModelTests.FakeProxy)(object)fake).Handler = handler == null ? null : (name, args) => name.StartsWith("GetUsernamePassword") ? handler(name, args) : null;
+            return fake;
+        }
+    }
+}
