@@ -187,7 +187,12 @@ namespace AndroidHost
                     if (!string.IsNullOrEmpty(e.Hint)) parts.Add("hint=" + Q(e.Hint));
                     break;
                 case TextView t when t.Text.Length > 0: parts.Add(Q(t.Text)); break;
-                case Android.Webkit.WebView w: parts.Add("url=" + (w.Url ?? "(none)")); break;
+                case Android.Webkit.WebView w:
+                    parts.Add("url=" + (w.Url ?? "(none)"));
+                    // What the app passed with the page: the headers of its last load and the cookies the page gets.
+                    if (w.LastHeaders?.Count > 0) parts.Add("headers=" + Q(string.Join("; ", w.LastHeaders.Select(h => h.Key + ": " + h.Value))));
+                    if (w.Url != null && Android.Webkit.CookieManager.Instance.GetCookie(w.Url) is string cookies && cookies.Length > 0) parts.Add("cookies=" + Q(cookies));
+                    break;
                 case RecyclerView rv: parts.Add("rows=" + (rv.GetAdapter()?.ItemCount ?? 0)); break;
                 case AbsListView lv: parts.Add("rows=" + lv.Count); break;
                 case Spinner sp: parts.Add(Q(sp.SelectedItem?.ToString() ?? "")); break;

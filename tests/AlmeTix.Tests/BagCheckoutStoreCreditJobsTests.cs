@@ -45,7 +45,7 @@ namespace AlmeTix.Tests
             Assert.Contains("#shopping_bag_phone_your_bag_empty_text_view \"Your bag is empty\"", After(run, "> tap RemoveItemTextView"));
         }
 
-        // Checkout hands the app's session to the checkout web page.
+        // Checkout hands the app's session to the checkout web page, with the hand-over's headers.
         [Fact]
         public void CheckoutOpensTheCheckoutPageWithTheSession()
         {
@@ -54,7 +54,7 @@ namespace AlmeTix.Tests
             Assert.Equal(0, run.ExitCode);
             var checkout = After(run, "> tap Checkout");
             Assert.Contains("#tv_page_title \"Checkout\"", checkout);
-            Assert.Matches("#webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/checkout/delivery\\?sessionid=[0-9a-f]{32}", checkout);
+            Assert.Matches("#webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/checkout/delivery\\?sessionid=[0-9a-f]{32} headers=\"[^\"]*Location: http://127", checkout);
         }
 
         // The card button asks to enable the card; yes opens the account's web sign-in with the session.
