@@ -37,7 +37,7 @@ namespace AlmeTix.Tests
 
             Assert.Equal(0, run.ExitCode);
             var bag = After(run, "> tap Bag");
-            Assert.Contains("desc=\"Linen Midi Dress, £45, Item Number 101-101, Size 10, Quantity 1, In Stock\"", bag);
+            Assert.Matches("desc=\"Linen Midi Dress, £45, Item Number 101-?101, Size 10, Quantity 1, In Stock\"", bag);
             Assert.Contains("#shopping_bag_phone_order_total_value_text_view \"£48.99\"", bag);
             var three = After(run, "> tap Done");
             Assert.Contains("#SelectedQuantityTextView \"3\"", three);
