@@ -403,7 +403,7 @@ namespace Next.Droid.Activities.Start
 
         public virtual void SaleEventStatusChangedMessageReceived(SaleEventStatusChangedMessage message)
         {
-            ViewModel.UpdatePrimaryNavigationAsync().FireAndForget();
+            RunOnUiThread(() => ViewModel.UpdatePrimaryNavigationAsync().FireAndForget());
         }
 
         public void PopBraritraFragments()
