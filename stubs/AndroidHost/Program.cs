@@ -20,7 +20,7 @@ namespace AndroidHost
     static class Program
     {
         const string AppAssembly = "Next.Droid";
-        static string api;
+        internal static string api;
         static Assembly app;
 
         static int Main(string[] args)
@@ -143,10 +143,15 @@ namespace AndroidHost
             Application.Current = application;
             var baseApiUrl = api.TrimEnd('/');
             if (!baseApiUrl.EndsWith("/api")) baseApiUrl += "/api"; // the form the app's endpoint list and its default use
-            // The CMS's content and resource addresses ("content|resource", the Settings screen's CMS API) are this server's /cms.
+            // The CMS's content and resource addresses ("content|resource", the Settings screen's CMS API) are this server's /cms;
+            // the other services' settings (each defaults to its endpoint list's first entry) are this server too, at their lists' paths.
             var root = baseApiUrl.Substring(0, baseApiUrl.Length - "/api".Length);
-            Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(application).Edit().PutString("pref_baseapiurl", baseApiUrl)
-                .PutString("pref_cmsbaseapiurl", root + "/cms|" + root + "/cms/resource").Commit();
+            var settings = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(application).Edit().PutString("pref_baseapiurl", baseApiUrl)
+                .PutString("pref_cmsbaseapiurl", root + "/cms|" + root + "/cms/resource");
+            foreach (var (key, path) in new[] { ("pref_epmbaseapiurl", "/epm"), ("pref_sizingguidebaseapiurl", "/sizingguide"), ("pref_stockservicebaseapiurl", "/stock"),
+                ("pref_zendeskbaseapiurl", "/zendesk"), ("pref_realtimeingressbaseapiurl", "/realtime/ingress"), ("pref_realtimepersonalisationbaseapiurl", "/realtime/personalisation") })
+                settings.PutString(key, root + path);
+            settings.Commit();
             Console.Error.WriteLine("[host] data " + Context.DataDirectory + ", api " + baseApiUrl);
 
             var ui = new Handler(Looper.MainLooper);
@@ -311,8 +316,8 @@ namespace AndroidHost
         {
             if (e.Key == "System.Net.Http.Response") { Interlocked.Decrement(ref inFlight); return; }
             Interlocked.Increment(ref inFlight);
-            if (e.Value?.GetType().GetProperty("Request")?.GetValue(e.Value) is HttpRequestMessage request && request.RequestUri is Uri uri && !uri.IsLoopback)
-                Console.Error.WriteLine("[net] " + request.Method + " " + uri + " (not this machine)");
+            if (e.Value?.GetType().GetProperty("Request")?.GetValue(e.Value) is HttpRequestMessage request && request.RequestUri is Uri uri && (!uri.IsLoopback || Program.api != null && uri.Authority != new Uri(Program.api).Authority))
+                Console.Error.WriteLine("[net] " + request.Method + " " + uri + (uri.IsLoopback ? " (not the app's server)" : " (not this machine)"));
         }
 
         public void OnCompleted() { }
