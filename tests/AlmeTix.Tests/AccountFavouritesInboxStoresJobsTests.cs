@@ -1,7 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using System;
 using AlmeTix.Android.Services;
+using AlmeTix.Shared.Exponea.AppInbox;
+using AlmeTix.Shared.Providers;
+using TelmeZo.Providers;
+using TelmeZo.Services;
 using AlmeTix.Shared.Infrastructure.Location;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.ShoppingList;
@@ -31,6 +36,24 @@ namespace AlmeTix.Tests
             Assert.Equal(0, run.ExitCode);
             Assert.Matches(@"WebView #webview url=http://127\.0\.0\.1:\d+/api/secure/account/myaccount\?sessionid=\w+", After(run, "tap navigation_account"));
             Assert.Contains("/secure/account/myaccount?sessionid=", After(run, "tap https://www.store-uk.example/shoppingbag"));
+        }
+
+        [Fact]
+        public void AHeartOnATileListsTheItemInFavouritesFromWhereItIsRemovedOrGoesToTheBag()
+        {
+            const string favourite = "wait\ntap navigation_search\ntype searchEditText dress\nenter searchEditText\nwait\n"
+                + "tap SearchResultsCollViewCellIsFavouriteButton\nwait\ntap Continue as Guest\nwait\ntap navigation_favourites\nwait\n";
+            var removing = HostRun.Run(favourite + "tap Remove\nwait\nquit");
+            Assert.Equal(0, removing.ExitCode);
+            var listed = After(removing, "tap navigation_favourites");
+            Assert.Contains("\"  (1/50)\"", listed);
+            Assert.Contains("#productDescription \"Linen Midi Dress\"", listed);
+            Assert.DoesNotContain("#FavouritesFooterTitle", listed);
+            Assert.Contains("RecyclerView #FavouritesTableView rows=0", After(removing, "tap Remove"));
+
+            var bagging = HostRun.Run(favourite + "tap textLabelDropDown\ntap 8\ntap OK\ntap addToBagButton\nwait\ntap navigation_bag\nwait\nquit");
+            Assert.Equal(0, bagging.ExitCode);
+            Assert.Matches("desc=\"Linen Midi Dress, £45, Item Number 101-?101, Size 8, Quantity 1", After(bagging, "tap navigation_bag"));
         }
 
         [Fact]
@@ -82,6 +105,32 @@ namespace AlmeTix.Tests
             Assert.InRange(viewModel.SearchStores[1].Distance, 35m, 37m);
             Assert.Equal(new[] { "leeds", "london", "reading" }, viewModel.Stores.Select(s => s.BranchId));
             Assert.False(viewModel.SearchModeActive);
+        }
+
+        [Fact]
+        public async Task AnOpenedMessageLeavesTheUnreadCountAndADeletedOneStaysOutOfTheInbox()
+        {
+            TinyIoC.TinyIoCContainer.Current.Register<ITranslationProvider>(new TranslationProvider());
+            ExponeaSDK.Models.MessageItem Push(string title) => new ExponeaSDK.Models.MessageItem
+            {
+                Id = Guid.NewGuid().ToString("N"),
+                ReceivedTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                Content = new Dictionary<string, object> { ["title"] = title, ["priority"] = "1" },
+            };
+            var (first, second) = (Push("Sale starts"), Push("Back in stock"));
+            Exponea.ExponeaSdk.Receive(first);
+            Exponea.ExponeaSdk.Receive(second);
+            var inbox = new ExponeaAppInboxService(new Exponea.ExponeaSdk(), new AkavacheKeyValueStorageService());
+            var messages = await inbox.GetMessagesAsync(true);
+            var unread = inbox.GetUnreadPriorityMessagesCount();
+
+            await inbox.MarkAppInboxMessageAsReadAsync(messages.Single(m => m.Id == first.Id));
+            Assert.Equal(unread - 1, inbox.GetUnreadPriorityMessagesCount());
+
+            await inbox.DeleteMessageAsync(messages.Single(m => m.Id == second.Id));
+            var again = await inbox.GetMessagesAsync(true);
+            Assert.DoesNotContain(again, m => m.Id == second.Id);
+            Assert.True(again.Single(m => m.Id == first.Id).IsRead);
         }
 
         [Fact]
