@@ -15,7 +15,7 @@ namespace AlmeTix.Tests
         [Fact]
         public void SiteLinksOpenTheirScreens()
         {
-            var run = HostRun.Run($"open {Product}\nwait\nopen {Search}\nwait\nopen {Category}\nwait\nopen {Unknown}\nwait\nquit");
+            var run = HostRun.Run($"wait\nopen {Product}\nwait\nopen {Search}\nwait\nopen {Category}\nwait\nopen {Unknown}\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
             Assert.Contains("[am] start SplashActivity " + Product, run.Errors);

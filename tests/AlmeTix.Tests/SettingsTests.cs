@@ -9,7 +9,7 @@ namespace AlmeTix.Tests
         [Fact]
         public void AChangedSettingIsKeptAcrossARestart()
         {
-            var first = HostRun.Run("tap cogButton\ntap App Settings\ntap Keep me logged in\ntap Done\nwait\nquit");
+            var first = HostRun.Run("wait\ntap cogButton\ntap App Settings\ntap Keep me logged in\ntap Done\nwait\nquit");
 
             Assert.Equal(0, first.ExitCode);
             var settings = first.Output.Substring(first.Output.IndexOf("> tap App Settings"));
@@ -20,7 +20,7 @@ namespace AlmeTix.Tests
             Assert.Contains("[am] finish SettingsActivity", first.Errors);
             Assert.Contains("[am] start SplashActivity", first.Errors.Substring(first.Errors.IndexOf("[am] finish SettingsActivity")));
 
-            var second = HostRun.Run("tap cogButton\ntap App Settings\nquit", first.Data);
+            var second = HostRun.Run("wait\ntap cogButton\ntap App Settings\nquit", first.Data);
 
             Assert.Equal(0, second.ExitCode);
             Assert.Contains("Switch #android:title \"Keep me logged in\" checked", second.Output);

@@ -53,7 +53,7 @@ namespace AlmeTix.Shared.Services.CmsUrl
         }
 
         /// <summary>
-        /// The link's path is the page id ("/brand-chanel" gives "brand-chanel"); empty when it is
+        /// The link's path is the page id ("/brand-page" gives "brand-page"); empty when it is
         /// not one of the configuration's storefronts.
         /// </summary>
         public string GetCMSStorefront(string url)
