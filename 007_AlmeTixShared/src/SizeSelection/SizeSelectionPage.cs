@@ -62,7 +62,9 @@ namespace AlmeTix.Shared.SizeSelection
             View view = item?.ViewModel switch
             {
                 SizeSelectorViewModel _ => new SizeSelectorPage().Content,
-                SizingGuideViewModel _ => new SizingGuidePage().Content,
+                SizeSelectorReducedViewModel _ => new SizeSelectorReducedPage(),
+                // The guide's rows read the fit from their page, so the page gets the view model too.
+                SizingGuideViewModel _ => new SizingGuidePage { BindingContext = item.ViewModel }.Content,
                 CollectInStoreViewModel _ => new CollectInStoreView(),
                 _ => null
             };
