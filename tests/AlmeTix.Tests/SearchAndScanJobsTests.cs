@@ -103,6 +103,17 @@ namespace AlmeTix.Tests
         }
 
         [Fact]
+        public void ASaleItemsPriceHistoryListsItsFullPriceThenItsSalePrice()
+        {
+            var run = HostRun.Run("wait\ntap Search\nwait\ntype searchEditText dress\nenter searchEditText\nwait\ntap Floral Wrap Dress\nwait\ntap Price History\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("#productSummaryWasPrice \"£38.00\"", ScreenAfter(run, "tap Floral Wrap Dress"));
+            var history = ScreenAfter(run, "tap Price History");
+            Assert.Matches(new System.Text.RegularExpressions.Regex("row 0\\s+TextView #PriceHistoryDate \"[^\"]+\"\\s+TextView #PriceHistoryPrice \"£38\"\\s+LinearLayout row 1\\s+TextView #PriceHistoryDate \"[^\"]+\"\\s+TextView #PriceHistoryPrice \"£26\""), history);
+        }
+
+        [Fact]
         public async Task ABarcodeTooShortForAnItemNumberAsksForManualEntryAndContentWithoutANameIsNotFound()
         {
             var hub = new TinyMessengerHub();
