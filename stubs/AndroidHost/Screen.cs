@@ -196,7 +196,12 @@ namespace AndroidHost
                     if (!string.IsNullOrEmpty(e.Hint)) parts.Add("hint=" + Q(e.Hint));
                     break;
                 case TextView t when t.Text.Length > 0: parts.Add(Q(t.Text)); break;
-                case Android.Webkit.WebView w: parts.Add("url=" + (w.Url ?? "(none)")); break;
+                case Android.Webkit.WebView w:
+                    parts.Add("url=" + (w.Url ?? "(none)"));
+                    // What the app passed with the page: the headers of its last load and the cookies the page gets.
+                    if (w.LastHeaders?.Count > 0) parts.Add("headers=" + Q(string.Join("; ", w.LastHeaders.Select(h => h.Key + ": " + h.Value))));
+                    if (w.Url != null && Android.Webkit.CookieManager.Instance.GetCookie(w.Url) is string cookies && cookies.Length > 0) parts.Add("cookies=" + Q(cookies));
+                    break;
                 case RecyclerView rv: parts.Add("rows=" + (rv.GetAdapter()?.ItemCount ?? 0)); break;
                 case AbsListView lv: parts.Add("rows=" + lv.Count); break;
                 case Spinner sp: parts.Add(Q(sp.SelectedItem?.ToString() ?? "")); break;
@@ -290,7 +295,8 @@ namespace AndroidHost
                 case F.CheckBox cb when cb.IsChecked: parts.Add("checked"); break;
                 case F.Switch sw when sw.IsToggled: parts.Add("checked"); break;
                 case F.RadioButton rb: parts.Add(Q(rb.Content?.ToString() ?? "")); if (rb.IsChecked) parts.Add("checked"); break;
-                case F.Picker pk: parts.Add(Q(pk.SelectedItem?.ToString() ?? pk.Title ?? "")); break;
+                // The chosen item as the picker shows it (its ItemDisplayBinding's property).
+                case F.Picker pk: parts.Add(Q((pk.ItemDisplayBinding is F.Binding db && pk.SelectedItem != null ? pk.SelectedItem.GetType().GetProperty(db.Path)?.GetValue(pk.SelectedItem) : pk.SelectedItem)?.ToString() ?? pk.Title ?? "")); break;
                 case F.WebView w: parts.Add("url=" + ((w.Source as F.UrlWebViewSource)?.Url ?? (w.Source is F.HtmlWebViewSource ? "(html)" : "(none)"))); break;
                 case F.TextCell tc: parts.Add(Q(tc.Text ?? "")); if (!string.IsNullOrEmpty(tc.Detail)) parts.Add(Q(tc.Detail)); break;
                 case F.ItemsView iv: parts.Add("items=" + Count(iv.ItemsSource)); break;
