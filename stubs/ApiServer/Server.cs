@@ -51,6 +51,7 @@ namespace ApiServer
             app.MapStoreCredit();
             app.MapSaleEvent();
             app.MapConfigurator();
+            app.MapCheckout();
             return app;
         }
 

@@ -45,16 +45,21 @@ namespace AlmeTix.Tests
             Assert.Contains("#shopping_bag_phone_your_bag_empty_text_view \"Your bag is empty\"", After(run, "> tap RemoveItemTextView"));
         }
 
-        // Checkout hands the app's session to the checkout web page, with the hand-over's headers.
+        // Checkout hands the app's session to the checkout web page, with the hand-over's headers;
+        // the page's "Place order" completes the order and the bag behind it is refreshed empty.
         [Fact]
-        public void CheckoutOpensTheCheckoutPageWithTheSession()
+        public void CheckoutOpensTheCheckoutPageWithTheSessionAndPlacesTheOrder()
         {
-            var run = HostRun.Run(AddDressToBag + "tap Checkout\nwait\nquit");
+            var run = HostRun.Run(AddDressToBag + "tap Checkout\nwait\ntap Place order\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
             var checkout = After(run, "> tap Checkout");
             Assert.Contains("#tv_page_title \"Checkout\"", checkout);
             Assert.Matches("#webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/checkout/delivery\\?sessionid=[0-9a-f]{32} headers=\"[^\"]*Location: http://127", checkout);
+            Assert.Contains("link \"Place order\"", checkout);
+            var placed = After(run, "> wait", run.Output.IndexOf("> tap Place order"));
+            Assert.Contains("/api/secure/checkout/complete?sessionid=", placed);
+            Assert.Contains("#shopping_bag_phone_your_bag_empty_text_view \"Your bag is empty\"", placed);
         }
 
         // The card button asks to enable the card; yes opens the account's web sign-in with the session.
@@ -126,9 +131,9 @@ namespace AlmeTix.Tests
         }
 
         // What the host printed after the given command, up to the next one.
-        static string After(HostRun run, string command)
+        static string After(HostRun run, string command, int from = 0)
         {
-            var start = run.Output.IndexOf(command + "\n", StringComparison.Ordinal);
+            var start = run.Output.IndexOf(command + "\n", from, StringComparison.Ordinal);
             Assert.True(start >= 0, command + " not run");
             var end = run.Output.IndexOf("\n> ", start + 1, StringComparison.Ordinal);
             return run.Output.Substring(start, (end < 0 ? run.Output.Length : end) - start);

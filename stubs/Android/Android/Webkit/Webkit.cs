@@ -166,7 +166,20 @@ namespace Android.Webkit
             if (url != null && url.StartsWith("javascript:")) { EvaluatedScripts.Add(url.Substring(11)); return; }
             if (index < history.Count - 1) history.RemoveRange(index + 1, history.Count - index - 1);
             history.Add(url); index = history.Count - 1;
+            // A page of this machine (the shop's stand-in server) is fetched as the engine would,
+            // with the headers and cookies the app gave it, so its links can be followed.
+            if (System.Uri.TryCreate(url, UriKind.Absolute, out var page) && page.IsLoopback && page.Scheme.StartsWith("http"))
+                LoadedData = Fetch(page, additionalHttpHeaders);
             Load(url, true);
+        }
+        static readonly System.Net.Http.HttpClient pages = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { UseCookies = false });
+        static string Fetch(System.Uri page, IDictionary<string, string> headers)
+        {
+            using var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, page);
+            foreach (var h in headers ?? new Dictionary<string, string>()) request.Headers.TryAddWithoutValidation(h.Key, h.Value);
+            if (CookieManager.Instance.GetCookie(page.ToString()) is string cookies) request.Headers.TryAddWithoutValidation("Cookie", cookies);
+            using var response = pages.Send(request);
+            return response.IsSuccessStatusCode ? response.Content.ReadAsStringAsync().Result : null;
         }
         public void LoadData(string data, string mimeType, string encoding) => LoadDataWithBaseURL(null, data, mimeType, encoding, null);
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)

@@ -631,7 +631,7 @@ namespace Next.Droid.Activities.Start
                     _shouldReloadWebview = true;
                 };
                 checkoutPhoneWebFragment.TitleText = _translationProvider.Translate("Checkout");
-                Navigate(checkoutPhoneWebFragment, addToBackStack: true, tag: "CheckOut", targetTab: ValvaVexTab.None);
+                Navigate(checkoutPhoneWebFragment, addToBackStack: true, tag: "CheckOut", fullScreen: true, targetTab: ValvaVexTab.None);
             });
         }
 
