@@ -88,7 +88,15 @@ namespace Next.Droid.Fragments.ProductPage
             details.ActiveSubStyle = details.LeadStyle?.SubStyle?.FirstOrDefault();
             details.ActiveCustomColor = details.ActiveSubStyle?.Colours?.FirstOrDefault(cc => string.Equals(cc.ItemNumber, details.LeadProductWithDash, StringComparison.OrdinalIgnoreCase))
                 ?? details.ActiveSubStyle?.Colours?.FirstOrDefault();
+            // A colour or fit chosen on the details changes the page's pictures.
+            fragment.ColourSelectedCallback = UpdateActiveColour;
+            fragment.SubStyleSelectedCallback = (subStyle, colour) =>
+            {
+                ViewModel.UpdateActiveSubStyle(subStyle);
+                UpdateActiveColour(colour);
+            };
             ProductPageDetailsFragments.Add(fragment);
+            UpdateActiveColour(details.ActiveCustomColor);
 
             ChildFragmentManager.BeginTransaction().Add(ProductPageDetails.Id, fragment).Commit();
         }
@@ -101,6 +109,8 @@ namespace Next.Droid.Fragments.ProductPage
         public virtual void UpdateActiveColour(CustomColor colour)
         {
             ViewModel.UpdateActiveColour(colour);
+            // The pictures are the colour's own.
+            ViewModel.UpdateTitleAndImages();
         }
 
         public virtual void ScrollToTop()
