@@ -2,6 +2,10 @@ using System;
 using System.Diagnostics;
 using System.IO;
 
+// The app keeps static state (the service container, the session), and a host run wants the
+// machine's cores for its own start: test classes run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlmeTix.Tests
 {
     /// <summary>
