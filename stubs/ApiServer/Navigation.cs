@@ -63,7 +63,7 @@ namespace ApiServer
         {
             catalogue.MapGet("/navigation", (HttpContext context) => Results.Json(new JsonObject
             {
-                ["Navigation"] = new JsonObject { ["Departments"] = new JsonArray(Data.Load("navigation").AsArray().Select(d => (JsonNode)Department(context, d)).ToArray()) },
+                ["Navigation"] = new JsonObject { ["Departments"] = new JsonArray(Data.Load("navigation").AsArray().Select(d => (JsonNode)Department(context, d)).Concat(SaleClearance.Departments(context)).ToArray()) },
             }));
 
             // A department's own navigation (its ApiUrl); an unknown department answers 404.

@@ -39,6 +39,7 @@ namespace ApiServer
             Reviews.Map(catalogue);
             Catalogue.Map(catalogue);
             Search.Map(app, catalogue);
+            SaleClearance.Map(catalogue);
             Images.Map(app);
             Syte.Map(app);
             // Commerce: bag, favourites, stores, help, store credit, gift cards, sale event, configurator.
