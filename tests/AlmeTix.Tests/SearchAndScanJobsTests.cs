@@ -103,6 +103,21 @@ namespace AlmeTix.Tests
         }
 
         [Fact]
+        public void TheSaleStorefrontListsADepartmentsSaleItemsWithTheirSalePrices()
+        {
+            var run = HostRun.Run("wait\ntap Search\nwait\ntap SALE\nwait\ntap SHOP ALL SALE\nwait\ntap collectionLayout\nwait\n"
+                + "tap saleClearanceFilterFragmentDepartmentFilterView\ntap Women\ntap OK\nwait\ntap saleClearanceFilterFragmentSearchBtn\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("#saleClearanceFilterFragmentDepartmentFilterText \"Department\"", ScreenAfter(run, "tap collectionLayout"));
+            var results = ScreenAfter(run, "tap saleClearanceFilterFragmentSearchBtn");
+            Assert.Contains("CollectionView items=4", results);
+            Assert.Matches(new System.Text.RegularExpressions.Regex("\"Now £26\"\\s+Label #SearchResultsCollViewCellSaleClearanceWasPriceLabel \"Was 38.00\"\\s+Label #SearchResultsCollViewCellSaleClearanceNameLabel \"Floral Wrap Dress\""), results);
+            Assert.DoesNotContain("\"Linen Midi Dress\"", results);
+            Assert.DoesNotContain("\"Linen Shirt\"", results);
+        }
+
+        [Fact]
         public void ASaleItemsPriceHistoryListsItsFullPriceThenItsSalePrice()
         {
             var run = HostRun.Run("wait\ntap Search\nwait\ntype searchEditText dress\nenter searchEditText\nwait\ntap Floral Wrap Dress\nwait\ntap Price History\nwait\nquit");
