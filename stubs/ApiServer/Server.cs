@@ -52,6 +52,7 @@ namespace ApiServer
             app.MapStoreCredit();
             app.MapSaleEvent();
             app.MapConfigurator();
+            app.MapCheckout();
             return app;
         }
 
