@@ -20,22 +20,13 @@ namespace AlmeTix.Tests
     // loop, help, store locator, sale-event wish list.
     public class AccountFavouritesInboxStoresJobsTests
     {
-        // The text between a command's echo and the next command's: the screen that command left.
-        static string After(HostRun run, string command)
-        {
-            var from = run.Output.LastIndexOf("> " + command + "\n");
-            Assert.True(from >= 0, run.Output + run.Errors);
-            var to = run.Output.IndexOf("\n> ", from + 1);
-            return to < 0 ? run.Output.Substring(from) : run.Output.Substring(from, to - from);
-        }
-
         [Fact]
         public void TheAccountTabOpensTheAccountPageWithTheSessionAndTheBagLinkStaysOutOfThePage()
         {
             var run = HostRun.Run("wait\ntap navigation_account\nwait\ntap https://www.store-uk.example/shoppingbag\nwait\nquit");
             Assert.Equal(0, run.ExitCode);
-            Assert.Matches(@"WebView #webview url=http://127\.0\.0\.1:\d+/api/secure/account/myaccount\?sessionid=\w+", After(run, "tap navigation_account"));
-            Assert.Contains("/secure/account/myaccount?sessionid=", After(run, "tap https://www.store-uk.example/shoppingbag"));
+            Assert.Matches(@"WebView #webview url=http://127\.0\.0\.1:\d+/api/secure/account/myaccount\?sessionid=\w+", run.After("tap navigation_account"));
+            Assert.Contains("/secure/account/myaccount?sessionid=", run.After("tap https://www.store-uk.example/shoppingbag"));
         }
 
         [Fact]
@@ -45,15 +36,15 @@ namespace AlmeTix.Tests
                 + "tap SearchResultsCollViewCellIsFavouriteButton\nwait\ntap Continue as Guest\nwait\ntap navigation_favourites\nwait\n";
             var removing = HostRun.Run(favourite + "tap Remove\nwait\nquit");
             Assert.Equal(0, removing.ExitCode);
-            var listed = After(removing, "tap navigation_favourites");
+            var listed = removing.After("tap navigation_favourites");
             Assert.Contains("\"  (1/50)\"", listed);
             Assert.Contains("#productDescription \"Linen Midi Dress\"", listed);
             Assert.DoesNotContain("#FavouritesFooterTitle", listed);
-            Assert.Contains("RecyclerView #FavouritesTableView rows=0", After(removing, "tap Remove"));
+            Assert.Contains("RecyclerView #FavouritesTableView rows=0", removing.After("tap Remove"));
 
             var bagging = HostRun.Run(favourite + "tap textLabelDropDown\ntap 8\ntap OK\ntap addToBagButton\nwait\ntap navigation_bag\nwait\nquit");
             Assert.Equal(0, bagging.ExitCode);
-            Assert.Matches("desc=\"Linen Midi Dress, £45, Item Number 101-?101, Size 8, Quantity 1", After(bagging, "tap navigation_bag"));
+            Assert.Matches("desc=\"Linen Midi Dress, £45, Item Number 101-?101, Size 8, Quantity 1", bagging.After("tap navigation_bag"));
         }
 
         [Fact]
@@ -61,9 +52,9 @@ namespace AlmeTix.Tests
         {
             var run = HostRun.Run("wait\ntap cogButton\ntap Contact Us\nwait\ntap Returns and refunds\nwait\nquit");
             Assert.Equal(0, run.ExitCode);
-            Assert.Contains("#labelName \"Delivery\"", After(run, "tap Contact Us"));
-            Assert.Contains("#labelName \"Gift cards and e-vouchers\"", After(run, "tap Contact Us"));
-            var open = After(run, "tap Returns and refunds");
+            Assert.Contains("#labelName \"Delivery\"", run.After("tap Contact Us"));
+            Assert.Contains("#labelName \"Gift cards and e-vouchers\"", run.After("tap Contact Us"));
+            var open = run.After("tap Returns and refunds");
             Assert.Contains("ListView #listDetail rows=", open);
             Assert.Contains("#textview_help_topic_section_header", open);
         }
@@ -76,13 +67,13 @@ namespace AlmeTix.Tests
             Assert.Equal(0, run.ExitCode);
             var titles = new System.Text.RegularExpressions.Regex("#item_storelocator_title \"([^\"]+)\"");
             string[] Order(string screen) => titles.Matches(screen).Select(m => m.Groups[1].Value).ToArray();
-            var fromDevice = Order(After(run, "tap button_list_mode"));
+            var fromDevice = Order(run.After("tap button_list_mode"));
             Assert.Equal("London Oxford Street", fromDevice[0]);
             Assert.Equal("Glasgow Buchanan", fromDevice[^1]);
             // A place the geocoder does not know leaves the list as it was (the code shows no message).
-            Assert.Equal(fromDevice, Order(After(run, "type searchEntry LS1 4AP")));
-            Assert.Equal(new[] { "Leeds Trinity", "Manchester Arndale" }, Order(After(run, "enter searchEntry")).Take(2));
-            var store = After(run, "tap Leeds Trinity");
+            Assert.Equal(fromDevice, Order(run.After("type searchEntry LS1 4AP")));
+            Assert.Equal(new[] { "Leeds Trinity", "Manchester Arndale" }, Order(run.After("enter searchEntry", run.Output.IndexOf("> type searchEntry LS1 4AP"))).Take(2));
+            var store = run.After("tap Leeds Trinity");
             Assert.Contains("#storeNameText \"Leeds Trinity\"", store);
             Assert.Contains("LS1 5ER", store);
             Assert.Contains("#tvDayName \"Monday\"", store);

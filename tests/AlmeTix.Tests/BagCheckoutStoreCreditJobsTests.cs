@@ -36,13 +36,13 @@ namespace AlmeTix.Tests
             var run = HostRun.Run(AddDressToBag + "tap Edit\ntap SelectQuantityButton\ntap 3\ntap OK\nwait\ntap Done\nwait\ntap Edit\ntap RemoveItemTextView\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
-            var bag = After(run, "> tap Bag");
+            var bag = run.After("tap Bag");
             Assert.Matches("desc=\"Linen Midi Dress, £45, Item Number 101-?101, Size 10, Quantity 1, In Stock\"", bag);
             Assert.Contains("#shopping_bag_phone_order_total_value_text_view \"£48.99\"", bag);
-            var three = After(run, "> tap Done");
+            var three = run.After("tap Done");
             Assert.Contains("#SelectedQuantityTextView \"3\"", three);
             Assert.Contains("#shopping_bag_phone_order_total_value_text_view \"£138.99\"", three);
-            Assert.Contains("#shopping_bag_phone_your_bag_empty_text_view \"Your bag is empty\"", After(run, "> tap RemoveItemTextView"));
+            Assert.Contains("#shopping_bag_phone_your_bag_empty_text_view \"Your bag is empty\"", run.After("tap RemoveItemTextView"));
         }
 
         // Checkout hands the app's session to the checkout web page, with the hand-over's headers;
@@ -53,11 +53,11 @@ namespace AlmeTix.Tests
             var run = HostRun.Run(AddDressToBag + "tap Checkout\nwait\ntap Place order\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
-            var checkout = After(run, "> tap Checkout");
+            var checkout = run.After("tap Checkout");
             Assert.Contains("#tv_page_title \"Checkout\"", checkout);
             Assert.Matches("#webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/checkout/delivery\\?sessionid=[0-9a-f]{32} headers=\"[^\"]*Location: http://127", checkout);
             Assert.Contains("link \"Place order\"", checkout);
-            var placed = After(run, "> wait", run.Output.IndexOf("> tap Place order"));
+            var placed = run.After("wait", run.Output.IndexOf("> tap Place order"));
             Assert.Contains("/api/secure/checkout/complete?sessionid=", placed);
             Assert.Contains("#shopping_bag_phone_your_bag_empty_text_view \"Your bag is empty\"", placed);
         }
@@ -69,8 +69,8 @@ namespace AlmeTix.Tests
             var run = HostRun.Run("wait\ntap brariTraButton\ntap Yes\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
-            Assert.Contains("== dialog \"Would you like to enable your card?\"", After(run, "> tap brariTraButton"));
-            Assert.Matches("#webfragment_webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/account/myaccount\\?sessionid=[0-9a-f]{32}", After(run, "> tap Yes"));
+            Assert.Contains("== dialog \"Would you like to enable your card?\"", run.After("tap brariTraButton"));
+            Assert.Matches("#webfragment_webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/account/myaccount\\?sessionid=[0-9a-f]{32}", run.After("tap Yes"));
         }
 
         [Fact]
@@ -128,15 +128,6 @@ namespace AlmeTix.Tests
             for (var i = 0; i < 4; i++)
                 await vm.SetPinEntry("1357");
             Assert.True(vm.MaxFailedAttemptsReached);
-        }
-
-        // What the host printed after the given command, up to the next one.
-        static string After(HostRun run, string command, int from = 0)
-        {
-            var start = run.Output.IndexOf(command + "\n", from, StringComparison.Ordinal);
-            Assert.True(start >= 0, command + " not run");
-            var end = run.Output.IndexOf("\n> ", start + 1, StringComparison.Ordinal);
-            return run.Output.Substring(start, (end < 0 ? run.Output.Length : end) - start);
         }
 
         static T Fake<T>(Func<string, object[], object> handler = null)

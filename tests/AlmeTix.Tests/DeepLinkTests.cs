@@ -28,11 +28,7 @@ namespace AlmeTix.Tests
         }
 
         // What the host printed once the app settled after opening the link.
-        static string Screen(HostRun run, string link)
-        {
-            var start = run.Output.IndexOf("> wait", run.Output.IndexOf("> open " + link));
-            var end = run.Output.IndexOf("\n> ", start + 1);
-            return run.Output.Substring(start, end - start);
-        }
+        static string Screen(HostRun run, string link) =>
+            run.After("wait", run.Output.IndexOf("> open " + link));
     }
 }

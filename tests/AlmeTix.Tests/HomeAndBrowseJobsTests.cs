@@ -28,25 +28,16 @@ namespace AlmeTix.Tests
     {
         private static T Fake<T>() => (T)DispatchProxy.Create(typeof(T), typeof(ShoppingBagViewModelTests.Fake));
 
-        // What the host printed once the app settled after the given command.
-        private static string Screen(HostRun run, string command, int after = 0)
-        {
-            var start = run.Output.IndexOf("> " + command + "\n", Math.Max(0, after));
-            Assert.True(start >= 0, run.Output + run.Errors);
-            var end = run.Output.IndexOf("\n> ", start + 1);
-            return run.Output.Substring(start, (end < 0 ? run.Output.Length : end) - start);
-        }
-
         [Fact]
         public void TheHomeTabShowsTheCmsTeasersAndATeaserOpensItsCategory()
         {
             var run = HostRun.Run("wait\nscreen\ntap New Season Dresses\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
-            var home = Screen(run, "screen");
+            var home = run.After("screen");
             foreach (var teaser in new[] { "New Season Dresses", "Men's Shirts", "Leather Trainers", "The Women's Edit", "Home Refresh" })
                 Assert.Contains($"Label \"{teaser}\"", home);
-            var results = Screen(run, "wait", run.Output.IndexOf("> tap New Season Dresses"));
+            var results = run.After("wait", run.Output.IndexOf("> tap New Season Dresses"));
             Assert.Contains("#tool_bar_title \"DRESSES\"", results);
             Assert.Contains("\"Floral Wrap Dress\"", results);
             Assert.DoesNotContain("\"Men's Shirts\"", results);
@@ -58,16 +49,16 @@ namespace AlmeTix.Tests
             var run = HostRun.Run("wait\ntap Search\nwait\ntap WOMEN\nwait\ntap SHOP BY CATEGORY\nwait\ntap Dresses\nwait\nback\nquit");
 
             Assert.Equal(0, run.ExitCode);
-            var departments = Screen(run, "wait", run.Output.IndexOf("> tap Search"));
+            var departments = run.After("wait", run.Output.IndexOf("> tap Search"));
             foreach (var department in new[] { "WOMEN", "MEN", "KIDS", "HOME" })
                 Assert.Contains($"#department_name_text \"{department}\"", departments);
-            var categories = Screen(run, "wait", run.Output.IndexOf("> tap WOMEN"));
+            var categories = run.After("wait", run.Output.IndexOf("> tap WOMEN"));
             Assert.Contains("#categoryName \"SHOP BY CATEGORY\"", categories);
             Assert.Contains("#categoryName \"SHOP BY BRAND\"", categories);
-            var collections = Screen(run, "wait", run.Output.IndexOf("> tap SHOP BY CATEGORY"));
+            var collections = run.After("wait", run.Output.IndexOf("> tap SHOP BY CATEGORY"));
             foreach (var collection in new[] { "Dresses", "Tops", "Jeans", "Shoes", "Coats" })
                 Assert.Contains($"#collectionNameLabel \"{collection}\"", collections);
-            var results = Screen(run, "wait", run.Output.IndexOf("> tap Dresses"));
+            var results = run.After("wait", run.Output.IndexOf("> tap Dresses"));
             Assert.Contains("#tool_bar_title \"DRESSES\"", results);
             Assert.Contains("\"Jersey Maxi Dress\"", results);
             // Back steps back in the tab's own stack, to the collections.
@@ -80,11 +71,11 @@ namespace AlmeTix.Tests
             var run = HostRun.Run("wait\ntap The Women's Edit\nwait\ntap Add Floral Wrap Dress size 8 to bag\nwait\ntap Bag\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
-            var page = Screen(run, "wait", run.Output.IndexOf("> tap The Women's Edit"));
+            var page = run.After("wait", run.Output.IndexOf("> tap The Women's Edit"));
             Assert.Contains("#tool_bar_title \"WOMEN\"", page);
             Assert.Contains("link \"Dresses\"", page);
             Assert.Contains("link \"Brands A-Z\"", page);
-            var bag = Screen(run, "wait", run.Output.IndexOf("> tap Bag"));
+            var bag = run.After("wait", run.Output.IndexOf("> tap Bag"));
             Assert.Contains("#ItemDescriptionTextView \"Floral Wrap Dress\"", bag);
             Assert.Contains("#SelectedSizeTextView \"8\"", bag);
         }
@@ -95,10 +86,10 @@ namespace AlmeTix.Tests
             var run = HostRun.Run("wait\ntap The Women's Edit\nwait\ntap Brands A-Z\nwait\ntap Fernwell\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
-            var brands = Screen(run, "wait", run.Output.IndexOf("> tap Brands A-Z"));
+            var brands = run.After("wait", run.Output.IndexOf("> tap Brands A-Z"));
             Assert.Contains("Label \"F\"\n", brands);
             Assert.True(brands.IndexOf("Label \"F\"") < brands.IndexOf("Label \"Fernwell\"") && brands.IndexOf("Label \"Fernwell\"") < brands.IndexOf("Label \"H\""));
-            var results = Screen(run, "wait", run.Output.IndexOf("> tap Fernwell"));
+            var results = run.After("wait", run.Output.IndexOf("> tap Fernwell"));
             Assert.Contains("#tool_bar_title \"FERNWELL\"", results);
             Assert.Contains("\"Floral Wrap Dress\"", results);
         }

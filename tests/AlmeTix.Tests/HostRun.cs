@@ -51,5 +51,17 @@ namespace AlmeTix.Tests
             }
             return new HostRun { Output = output.Result, Errors = errors.Result, ExitCode = process.ExitCode, Data = data };
         }
+
+        /// <summary>
+        /// What the host printed from the first echo of the command at or after <paramref name="from"/>
+        /// (the command and the screen it left) up to the next command's echo.
+        /// </summary>
+        public string After(string command, int from = 0)
+        {
+            var start = Output.IndexOf("> " + command + "\n", Math.Max(0, from), StringComparison.Ordinal);
+            Xunit.Assert.True(start >= 0, command + " not run\n" + Output + Errors);
+            var end = Output.IndexOf("\n> ", start + 1, StringComparison.Ordinal);
+            return Output.Substring(start, (end < 0 ? Output.Length : end) - start);
+        }
     }
 }

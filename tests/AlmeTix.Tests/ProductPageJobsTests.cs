@@ -24,9 +24,7 @@ namespace AlmeTix.Tests
         {
             var at = -1;
             for (var i = 0; i < step; i++) at = run.Output.IndexOf("> " + command, at + 1);
-            var start = run.Output.IndexOf("> wait", at);
-            var end = run.Output.IndexOf("\n> ", start + 1);
-            return run.Output.Substring(start, end - start);
+            return run.After("wait", at);
         }
 
         // A sale item's page: its title, sale and was price, colours and pictures; another colour

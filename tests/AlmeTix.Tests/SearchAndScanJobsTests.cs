@@ -30,12 +30,8 @@ namespace AlmeTix.Tests
     public class SearchAndScanJobsTests
     {
         /// <summary>The screen printed once the app settled after the command (its following wait).</summary>
-        private static string ScreenAfter(HostRun run, string command)
-        {
-            var start = run.Output.IndexOf("> wait", run.Output.IndexOf("> " + command + "\n"));
-            var end = run.Output.IndexOf("\n> ", start + 1);
-            return run.Output.Substring(start, (end < 0 ? run.Output.Length : end) - start);
-        }
+        private static string ScreenAfter(HostRun run, string command) =>
+            run.After("wait", run.Output.IndexOf("> " + command + "\n"));
 
         [Fact]
         public void ATypedKeywordShowsSuggestionsSearchesAndIsKeptAsARecentSearchUntilRemoved()
