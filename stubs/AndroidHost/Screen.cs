@@ -325,11 +325,12 @@ namespace AndroidHost
 
         public static void Tap(string name)
         {
-            // An address, where a page is shown: the page's link to it is followed, as a tap on that link would.
-            if (Uri.IsWellFormedUriString(name, UriKind.Absolute) && Program.Top != null
+            // An address (absolute, or from / on the page's server), where a page is shown: the page's
+            // link to it is followed, as a tap on that link would.
+            if ((Uri.IsWellFormedUriString(name, UriKind.Absolute) || name.StartsWith("/")) && Program.Top != null
                 && ActivityNodes(Program.Top).Select(n => n.Target).OfType<Android.Webkit.WebView>().LastOrDefault() is Android.Webkit.WebView page)
             {
-                page.NavigateTo(name);
+                page.NavigateTo(Uri.TryCreate(page.Url, UriKind.Absolute, out var shown) ? new Uri(shown, name).ToString() : name);
                 return;
             }
             switch (Find(name))

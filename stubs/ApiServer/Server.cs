@@ -50,6 +50,7 @@ namespace ApiServer
             app.MapHelp();
             app.MapCollectInStore();
             app.MapStoreCredit();
+            app.MapSignIn();
             app.MapSaleEvent();
             app.MapConfigurator();
             app.MapCheckout();

@@ -35,11 +35,13 @@ namespace ApiServer
                 return Results.Json(new JsonObject { ["VisitorId"] = visitorId, ["SessionId"] = nextSessionId, ["Bag"] = BagOf(nextSessionId) });
             });
 
-            // Nobody signs in here, so the cookies name no customer (no RPId) and no audience segment.
+            // The cookies name the customer signed in on the session's web pages (SignIn.cs), if any, and no audience segment.
             app.MapGet("/tracking/v2/{country}/{language}/{visitorId}/{sessionId}/getapplicationcookies", (string visitorId, string sessionId) =>
-                Exists(visitorId, sessionId)
-                    ? Results.Json(new { FirstName = (string)null, ManualAudienceSegment = "", NPUI = true, PreviousShoppingBagId = "", RebuildShoppingBag = false, RPId = "" })
-                    : Results.NotFound());
+            {
+                if (!Exists(visitorId, sessionId)) return Results.NotFound();
+                var account = Accounts.Find(Shoppers.Get(visitorId, sessionId).AccountNumber);
+                return Results.Json(new { FirstName = account == null ? null : SignIn.FirstName(account), ManualAudienceSegment = "", NPUI = true, PreviousShoppingBagId = "", RebuildShoppingBag = false, RPId = (string)account?["AccountNumber"] ?? "" });
+            });
         }
     }
 }

@@ -20,7 +20,7 @@ namespace ApiServer
         public List<JsonObject> Lines = new List<JsonObject>();
         public int NextLineId = 1;
         public string PromoCode;
-        /// <summary>The store credit account signed in on this session's web pages, if any.</summary>
+        /// <summary>The account signed in on this session's web pages, if any.</summary>
         public string AccountNumber;
     }
 

@@ -25,7 +25,7 @@ namespace AlmeTix.Tests
         {
             var run = HostRun.Run("wait\ntap navigation_account\nwait\ntap https://www.store-uk.example/shoppingbag\nwait\nquit");
             Assert.Equal(0, run.ExitCode);
-            Assert.Matches(@"WebView #webview url=http://127\.0\.0\.1:\d+/api/secure/account/myaccount\?sessionid=\w+", run.After("tap navigation_account"));
+            Assert.Matches(@"WebView #webview url=http://127\.0\.0\.1:\d+/api/secure/account/login headers=""[^""]*myaccount\?sessionid=\w+", run.After("tap navigation_account"));
             Assert.Contains("/secure/account/myaccount?sessionid=", run.After("tap https://www.store-uk.example/shoppingbag"));
         }
 

@@ -62,6 +62,25 @@ namespace AlmeTix.Tests
             Assert.Contains("#shopping_bag_phone_your_bag_empty_text_view \"Your bag is empty\"", placed);
         }
 
+        const string SignIn = "tap /api/secure/account/login?EmailOrAccountNumber=jo.shopper@example.com&Password=Autumn2026";
+
+        // The account tab hands the session to the account pages, which send a signed-out session
+        // to sign in; the sign-in (the form's GET) leads to my account, and the tab keeps it.
+        [Fact]
+        public void SigningInOnTheAccountPagesShowsMyAccount()
+        {
+            var run = HostRun.Run("wait\ntap Account\nwait\n" + SignIn + "\nwait\ntap Home\nwait\ntap Account\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var signIn = run.After("tap Account");
+            Assert.Contains("#tool_bar_title \"SIGN IN\"", signIn);
+            Assert.Matches("#webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/account/login headers=\"[^\"]*sessionid=[0-9a-f]{32}\" cookies=\"NextSessionId=", signIn);
+            var account = run.After(SignIn);
+            Assert.Contains("#tool_bar_title \"MY ACCOUNT\"", account);
+            Assert.Matches("#webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/account/myaccount cookies", account);
+            Assert.Contains("/api/secure/account/myaccount cookies", run.After("tap Account", run.Output.IndexOf("> tap Home")));
+        }
+
         // The card button asks to enable the card; yes opens the account's web sign-in with the session.
         [Fact]
         public void TheStoreCreditButtonOpensTheAccountSignIn()
@@ -70,7 +89,7 @@ namespace AlmeTix.Tests
 
             Assert.Equal(0, run.ExitCode);
             Assert.Contains("== dialog \"Would you like to enable your card?\"", run.After("tap brariTraButton"));
-            Assert.Matches("#webfragment_webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/account/myaccount\\?sessionid=[0-9a-f]{32}", run.After("tap Yes"));
+            Assert.Matches("#webfragment_webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/account/login headers=\"[^\"]*myaccount\\?sessionid=[0-9a-f]{32}", run.After("tap Yes"));
         }
 
         [Fact]

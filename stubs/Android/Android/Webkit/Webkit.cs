@@ -169,17 +169,32 @@ namespace Android.Webkit
             // A page of this machine (the shop's stand-in server) is fetched as the engine would,
             // with the headers and cookies the app gave it, so its links can be followed.
             if (System.Uri.TryCreate(url, UriKind.Absolute, out var page) && page.IsLoopback && page.Scheme.StartsWith("http"))
-                LoadedData = Fetch(page, additionalHttpHeaders);
+            {
+                var at = index;
+                (LoadedData, url) = Fetch(page, additionalHttpHeaders);
+                if (url == null) return;
+                history[at] = url;
+            }
             Load(url, true);
         }
-        static readonly System.Net.Http.HttpClient pages = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { UseCookies = false });
-        static string Fetch(System.Uri page, IDictionary<string, string> headers)
+        static readonly System.Net.Http.HttpClient pages = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { UseCookies = false, AllowAutoRedirect = false });
+        // As the engine does: the cookies each answer sets are kept, a redirect is offered to the
+        // client (which may take it over) and followed, and the page's address is where it ends.
+        (string, string) Fetch(System.Uri page, IDictionary<string, string> headers)
         {
-            using var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, page);
-            foreach (var h in headers ?? new Dictionary<string, string>()) request.Headers.TryAddWithoutValidation(h.Key, h.Value);
-            if (CookieManager.Instance.GetCookie(page.ToString()) is string cookies) request.Headers.TryAddWithoutValidation("Cookie", cookies);
-            using var response = pages.Send(request);
-            return response.IsSuccessStatusCode ? response.Content.ReadAsStringAsync().Result : null;
+            for (var hops = 0; ; hops++)
+            {
+                using var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, page);
+                foreach (var h in headers ?? new Dictionary<string, string>()) request.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                if (CookieManager.Instance.GetCookie(page.ToString()) is string cookies) request.Headers.TryAddWithoutValidation("Cookie", cookies);
+                using var response = pages.Send(request);
+                foreach (var cookie in response.Headers.TryGetValues("Set-Cookie", out var set) ? set : Array.Empty<string>()) CookieManager.Instance.SetCookie(page.ToString(), cookie);
+                var next = response.Headers.Location == null ? null : new System.Uri(page, response.Headers.Location);
+                if ((int)response.StatusCode / 100 != 3 || next?.IsLoopback != true || hops == 10)
+                    return (response.IsSuccessStatusCode ? response.Content.ReadAsStringAsync().Result : null, (next ?? page).ToString());
+                page = next;
+                if (WebViewClient.ShouldOverrideUrlLoading(this, new WebResourceRequest(page.ToString()) { IsRedirect = true })) return (LoadedData, null);
+            }
         }
         public void LoadData(string data, string mimeType, string encoding) => LoadDataWithBaseURL(null, data, mimeType, encoding, null);
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)

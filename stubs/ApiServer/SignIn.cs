@@ -1,0 +1,63 @@
+// Stands in for the shop's account web pages that the app's account hand-over opens. The session
+// the hand-over names (sessionid) becomes the pages' cookie; a signed-out session is sent to the
+// sign-in page, whose form (a GET, so a plain link plays it) signs the session in with an account
+// of data/accounts.json and goes on to my account; wrong details show the page's alert.
+using System;
+using System.Linq;
+using System.Net;
+using System.Text.Json.Nodes;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+
+namespace ApiServer
+{
+    public static class SignIn
+    {
+        public static void MapSignIn(this WebApplication app)
+        {
+            app.MapGet("/secure/account/myaccount", (HttpContext http) =>
+            {
+                if (HandedOver(http) is IResult again) return again;
+                var account = Accounts.Find(SessionOf(http)?.AccountNumber);
+                if (account == null) return Results.Redirect(Server.Root(http) + "/secure/account/login");
+                return Page("My Account", $"<p>Hello {WebUtility.HtmlEncode(FirstName(account))}</p><p>{WebUtility.HtmlEncode((string)account["Username"])}</p><a href=\"logout\">Sign out</a>");
+            });
+
+            app.MapGet("/secure/account/login", (HttpContext http, string emailOrAccountNumber, string password) =>
+            {
+                if (HandedOver(http) is IResult again) return again;
+                var s = SessionOf(http);
+                if (emailOrAccountNumber == null) return Page("Sign In", Form);
+                var account = Data.Load("accounts").AsArray().FirstOrDefault(a => (string)a["Password"] == password
+                    && (string.Equals((string)a["Username"], emailOrAccountNumber, StringComparison.OrdinalIgnoreCase) || string.Equals((string)a["AccountNumber"], emailOrAccountNumber, StringComparison.OrdinalIgnoreCase)));
+                if (account == null || s == null) return Page("Sign In", "<div class=\"nx-alertbody\">Incorrect details, please try again.</div>" + Form);
+                s.AccountNumber = (string)account["AccountNumber"];
+                return Results.Redirect(Server.Root(http) + "/secure/account/myaccount");
+            });
+
+            // The session's signed-in customer, as the tracking API's cookies and notification details name it.
+            app.MapGet("/tracking/v2/{country}/{language}/{visitorId}/{sessionId}/notificationdetails", (string visitorId, string sessionId) =>
+                Accounts.Find(Shoppers.Get(visitorId, sessionId).AccountNumber) is JsonNode account ? Results.Json((string)account["Username"]) : Results.NotFound());
+        }
+
+        public static string FirstName(JsonNode account) => ((string)account["FullName"]).Split(' ')[0];
+
+        const string Form = "<form name=\"userlogin\" method=\"get\" action=\"login\"><input id=\"EmailOrAccountNumber\" name=\"EmailOrAccountNumber\"/>"
+            + "<input id=\"Password\" name=\"Password\" type=\"password\"/><button id=\"SignInBtn\" type=\"submit\">Sign in</button></form>";
+
+        /// <summary>A page opened by the hand-over (sessionid) keeps the session in its cookie and is asked again without it.</summary>
+        static IResult HandedOver(HttpContext http)
+        {
+            string sessionId = http.Request.Query["sessionid"];
+            if (sessionId == null) return null;
+            http.Response.Headers.Append("Set-Cookie", $"NextSessionId={sessionId}; Path=/");
+            return Results.Redirect(Server.Root(http) + http.Request.Path);
+        }
+
+        static ShopSession SessionOf(HttpContext http) =>
+            http.Request.Cookies["NextSessionId"] is string sessionId ? Shoppers.Get(null, sessionId) : null;
+
+        static IResult Page(string title, string body) =>
+            Results.Content($"<html><head><title>{title}</title></head><body>{body}</body></html>", "text/html");
+    }
+}
