@@ -81,15 +81,29 @@ namespace AlmeTix.Tests
             Assert.Contains("/api/secure/account/myaccount cookies", run.After("tap Account", run.Output.IndexOf("> tap Home")));
         }
 
-        // The card button asks to enable the card; yes opens the account's web sign-in with the session.
+        // The card button asks to enable the card; yes opens the credit account's web sign-in, whose
+        // details (the form's GET) lead to the check's result and a new PIN, given twice, then the
+        // card with the server's available credit. The next start asks for the PIN: a wrong one shows
+        // the mismatch, the right one signs in again and shows the card.
         [Fact]
-        public void TheStoreCreditButtonOpensTheAccountSignIn()
+        public void TheStoreCreditCardIsEnabledWithAPinAndShowsTheAvailableCredit()
         {
-            var run = HostRun.Run("wait\ntap brariTraButton\ntap Yes\nwait\nquit");
+            const string pin = "tap 2\ntap 4\ntap 6\ntap 8\nwait\n";
+            var enabling = HostRun.Run("wait\ntap brariTraButton\ntap Yes\nwait\n"
+                + "tap /api/secure/account/myaccount/braritra/signin?EmailOrAccountNumber=jo.shopper@example.com&Password=Autumn2026\nwait\n" + pin + pin + "quit");
 
-            Assert.Equal(0, run.ExitCode);
-            Assert.Contains("== dialog \"Would you like to enable your card?\"", run.After("tap brariTraButton"));
-            Assert.Matches("#webfragment_webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/account/login headers=\"[^\"]*myaccount\\?sessionid=[0-9a-f]{32}", run.After("tap Yes"));
+            Assert.Equal(0, enabling.ExitCode);
+            Assert.Contains("== dialog \"Would you like to enable your card?\"", enabling.After("tap brariTraButton"));
+            Assert.Matches("#webfragment_webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/account/myaccount/braritra/signin ", enabling.After("tap Yes"));
+            Assert.Contains("#title_label \"Create a PIN for fast & secure\\naccess to your braritra card\"", enabling.After("wait", enabling.Output.IndexOf("> tap /api")));
+            var card = enabling.Output.Substring(enabling.Output.LastIndexOf("> wait"));
+            Assert.Contains("#availableCreditValueTextView \"£1,234.50\"", card);
+            Assert.Contains("#cardNumberValueTextView \"6334 5800 1234 5678\"", card);
+
+            var signingIn = HostRun.Run("wait\ntap brariTraButton\nwait\ntap 1\ntap 3\ntap 5\ntap 7\nwait\n" + pin + "quit", enabling.Data);
+            Assert.Equal(0, signingIn.ExitCode);
+            Assert.Contains("#title_label \"PIN does not match,\\nplease try again\"", signingIn.After("wait", signingIn.Output.IndexOf("> tap 7")));
+            Assert.Contains("#availableCreditValueTextView \"£1,234.50\"", signingIn.Output.Substring(signingIn.Output.LastIndexOf("> wait")));
         }
 
         [Fact]

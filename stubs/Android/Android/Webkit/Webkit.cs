@@ -173,6 +173,7 @@ namespace Android.Webkit
                 var at = index;
                 (LoadedData, url) = Fetch(page, additionalHttpHeaders);
                 if (url == null) return;
+                Fields.Clear();
                 history[at] = url;
             }
             Load(url, true);
@@ -205,8 +206,14 @@ namespace Android.Webkit
             history.Add(baseUrl ?? "about:blank"); index = history.Count - 1;
             Load(Url, true);
         }
+        /// <summary>The shown page's form fields by id, as the user filled them.</summary>
+        public Dictionary<string, string> Fields { get; } = new Dictionary<string, string>();
         public void NavigateTo(string url, bool userGesture = true)
         {
+            // A form sent by GET: the page's fields that its query names held those values.
+            if (System.Uri.TryCreate(url, UriKind.Absolute, out var address))
+                foreach (var pair in address.Query.TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split('=', 2)))
+                    if (LoadedData?.Contains("id=\"" + pair[0] + "\"") == true) Fields[pair[0]] = System.Net.WebUtility.UrlDecode(pair.Length > 1 ? pair[1] : "");
             var request = new WebResourceRequest(url, true, userGesture);
             if (!WebViewClient.ShouldOverrideUrlLoading(this, request)) LoadUrl(url);
         }
@@ -226,7 +233,21 @@ namespace Android.Webkit
         public void StopLoading() { }
         public void ClearHistory() { if (index >= 0) { var cur = history[index]; history.Clear(); history.Add(cur); index = 0; } }
         public void ClearCache(bool includeDiskFiles) { }
-        public void EvaluateJavascript(string script, IValueCallback resultCallback) { EvaluatedScripts.Add(script); if (resultCallback != null) Post(() => resultCallback.OnReceiveValue(new Java.Lang.String("null"))); }
+        public void EvaluateJavascript(string script, IValueCallback resultCallback)
+        {
+            EvaluatedScripts.Add(script);
+            // A field of the page is read (document.getElementById("id").value) or set (... = "text"),
+            // its value given back JSON-encoded; any other script answers null.
+            var field = System.Text.RegularExpressions.Regex.Match(script, @"^document\.getElementById\(""(\w+)""\)\.value(?:\s*=\s*(.*))?$");
+            if (LoadedData?.Contains("id=\"" + field.Groups[1].Value + "\"") != true) field = System.Text.RegularExpressions.Match.Empty;
+            if (field.Success && field.Groups[2].Success) Fields[field.Groups[1].Value] = System.Text.Json.JsonSerializer.Deserialize<string>(field.Groups[2].Value);
+            var result = field.Success && Fields.TryGetValue(field.Groups[1].Value, out var value) ? System.Text.Json.JsonSerializer.Serialize(value) : "null";
+            // The page's form named in document.NAME.submit(), sent by GET with its fields, as the engine sends it.
+            var submit = System.Text.RegularExpressions.Regex.Match(script, @"^document\.(\w+)\.submit\(\);?$");
+            if (submit.Success && LoadedData?.Contains("name=\"" + submit.Groups[1].Value + "\" method=\"get\"") == true)
+                Post(() => NavigateTo(Url.Split('?')[0] + "?" + string.Join("&", Fields.Select(f => f.Key + "=" + System.Uri.EscapeDataString(f.Value)))));
+            if (resultCallback != null) Post(() => resultCallback.OnReceiveValue(new Java.Lang.String(result)));
+        }
         public void AddJavascriptInterface(Java.Lang.Object obj, string interfaceName) => JavascriptInterfaces[interfaceName] = obj;
         /// <summary>
         /// The page posts a message (window.postMessage): each 'message' listener the evaluated scripts

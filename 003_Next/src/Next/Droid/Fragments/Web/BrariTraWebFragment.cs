@@ -128,7 +128,7 @@ namespace Next.Droid.Fragments.Web
                             }
                             else
                             {
-                                brariTraWebViewClient.TargetUrl = scheme + "://" + baseUrl + "/" + TargetUrl;
+                                brariTraWebViewClient.TargetUrl = scheme + "://" + WebViewViewModel.redirectData.RedirectUri.Authority + "/" + TargetUrl;
                             }
                         }
 
@@ -150,7 +150,7 @@ namespace Next.Droid.Fragments.Web
                     // resume, so navigating here would load it twice.
                     if (!fromPause)
                     {
-                        WebView!.LoadUrl(scheme + "://" + baseUrl + "/" + TargetUrl);
+                        WebView!.LoadUrl(scheme + "://" + WebViewViewModel.redirectData?.RedirectUri?.Authority + "/" + TargetUrl);
                     }
                 }
             }
