@@ -10,31 +10,33 @@ namespace AlmeTix.Shared.Epm
     /// Shared set-up of the EPM services: each one calls the EPM API through its own request
     /// handler, based at the app setting's EPM URL (or the brand's when unset) for the session's
     /// country and language, as CatalogueService picks it. ResetService re-points the handler and
-    /// clears what the service holds.
+    /// clears what the service holds. The realtime services use it with their own URL, as it is.
     /// </summary>
     public abstract class EpmServiceBase
     {
         protected readonly IApiRequestHandler ApiRequestHandler;
-        private readonly IAppSettingsProvider _appSettingsProvider;
-        private readonly IAppValueProvider _valueProvider;
+        protected readonly IAppSettingsProvider AppSettingsProvider;
+        protected readonly IAppValueProvider ValueProvider;
         protected readonly IClientSession ClientSession;
 
         protected EpmServiceBase(IApiRequestHandler apiRequestHandler, IAppSettingsProvider appSettingsProvider, IAppValueProvider valueProvider, IClientSession clientSession)
         {
             ApiRequestHandler = apiRequestHandler;
-            _appSettingsProvider = appSettingsProvider;
-            _valueProvider = valueProvider;
+            AppSettingsProvider = appSettingsProvider;
+            ValueProvider = valueProvider;
             ClientSession = clientSession;
             ResetService();
         }
 
-        protected string EpmBaseUrl => _appSettingsProvider?.EpmBaseApiUrl ?? _valueProvider?.EpmServicesBaseUrl;
+        protected virtual string EpmBaseUrl => AppSettingsProvider?.EpmBaseApiUrl ?? ValueProvider?.EpmServicesBaseUrl;
+
+        protected virtual string RequestBaseUrl => $"{EpmBaseUrl.TrimEnd('/')}/{ClientSession?.Country?.CountryCode}/{ClientSession?.SelectedLanguageCode}/";
 
         public virtual void ResetService()
         {
             if (!string.IsNullOrEmpty(EpmBaseUrl))
             {
-                ApiRequestHandler.Initialize($"{EpmBaseUrl.TrimEnd('/')}/{ClientSession?.Country?.CountryCode}/{ClientSession?.SelectedLanguageCode}/", null, null);
+                ApiRequestHandler.Initialize(RequestBaseUrl, null, null);
             }
         }
 

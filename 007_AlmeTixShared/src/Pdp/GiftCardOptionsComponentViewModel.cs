@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
-using AlmeTix.Shared.Extensions;
 using AlmeTix.Shared.Messages;
-using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using TinyMessenger;
@@ -17,7 +13,7 @@ namespace AlmeTix.Shared.Pdp
     /// recipient's address, then the delivery, which can be chosen once the address is in, and
     /// the quantity. The selectors' answers are kept on the page for the add to bag.
     /// </summary>
-    public class GiftCardOptionsComponentViewModel : BasePdpComponentViewModel
+    public class GiftCardOptionsComponentViewModel : ValueOptionsComponentViewModel
     {
         private readonly ITranslationProvider _translationProvider;
 
@@ -56,14 +52,6 @@ namespace AlmeTix.Shared.Pdp
 
         public override bool IsVisible => Context?.IsGiftCard ?? false;
 
-        public IReadOnlyList<ItemInfoOption> ValueOptions => Context?.Options;
-
-        public ItemInfoOption SelectedOption
-        {
-            get => Context?.ActiveOption;
-            set => Context.SelectOptionAsync(value).FireAndForget();
-        }
-
         public string AddressLine1 => Context?.GiftCardRecipientDetails?.AddressLine1;
 
         public bool IsSelectDeliveryDetailsEnabled => Context?.GiftCardRecipientDetails != null;
@@ -91,20 +79,5 @@ namespace AlmeTix.Shared.Pdp
         public ICommand DetailsSelectionCommand { get; }
 
         public ICommand DateSelectionCommand { get; }
-
-        private void AddToBag(bool isSideAddToBagClicked) => Context.Bag.AddToBagCommand.Execute(isSideAddToBagClicked ? "true" : null);
-
-        protected override void OnContextPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            switch (e.PropertyName)
-            {
-                case nameof(IPdpContext.Options):
-                    OnPropertyChanged(nameof(ValueOptions));
-                    break;
-                case nameof(IPdpContext.ActiveOption):
-                    OnPropertyChanged(nameof(SelectedOption));
-                    break;
-            }
-        }
     }
 }

@@ -11,47 +11,32 @@ namespace AlmeTix.Shared.Epm.RealtimeServices.RealtimeIngressService
     /// the realtime ingress API, which feeds the realtime personalisation. Nothing is sent
     /// without an ingress URL, an RPID or SKUs.
     /// </summary>
-    public class RealtimeIngressService : IRealtimeIngressService
+    public class RealtimeIngressService : EpmServiceBase, IRealtimeIngressService
     {
-        private readonly IApiRequestHandler _apiRequestHandler;
-        private readonly IAppSettingsProvider _appSettingsProvider;
-        private readonly IAppValueProvider _valueProvider;
-        private readonly IClientSession _clientSession;
-
         public RealtimeIngressService(IApiRequestHandler apiRequestHandler, IAppSettingsProvider appSettingsProvider, IAppValueProvider valueProvider, IClientSession clientSession)
+            : base(apiRequestHandler, appSettingsProvider, valueProvider, clientSession)
         {
-            _apiRequestHandler = apiRequestHandler;
-            _appSettingsProvider = appSettingsProvider;
-            _valueProvider = valueProvider;
-            _clientSession = clientSession;
-            ResetService();
         }
 
-        private string BaseUrl => _appSettingsProvider?.RealtimeIngressBaseApiUrl ?? _valueProvider?.RealtimeIngressBaseApiUrl;
+        protected override string EpmBaseUrl => AppSettingsProvider?.RealtimeIngressBaseApiUrl ?? ValueProvider?.RealtimeIngressBaseApiUrl;
+
+        protected override string RequestBaseUrl => EpmBaseUrl;
 
         public Task TrackEventAsync(string eventType, IReadOnlyList<string> productSku)
         {
-            var rpid = _clientSession.AppCookies?.RPId;
-            if (string.IsNullOrEmpty(BaseUrl) || string.IsNullOrEmpty(rpid) || productSku == null || productSku.Count == 0)
+            var rpid = ClientSession.AppCookies?.RPId;
+            if (string.IsNullOrEmpty(EpmBaseUrl) || string.IsNullOrEmpty(rpid) || productSku == null || productSku.Count == 0)
             {
                 return Task.CompletedTask;
             }
 
-            return _apiRequestHandler.PostAsync<object, IngressEvent>("events", new IngressEvent
+            return ApiRequestHandler.PostAsync<object, IngressEvent>("events", new IngressEvent
             {
                 EventType = eventType,
                 Rpid = rpid,
-                Territory = _clientSession.Country?.CountryCode,
+                Territory = ClientSession.Country?.CountryCode,
                 ProductSku = productSku
             });
-        }
-
-        public void ResetService()
-        {
-            if (!string.IsNullOrEmpty(BaseUrl))
-            {
-                _apiRequestHandler.Initialize(BaseUrl, null, null);
-            }
         }
 
         private class IngressEvent

@@ -10,44 +10,29 @@ namespace AlmeTix.Shared.Epm.RealtimeServices.RealtimePersonalisationService
     /// "ID=PH1_Z|PH2_Z|...") by their RPID and puts it into the session's cookies, where the
     /// content personalisation reads it.
     /// </summary>
-    public class RealtimePersonalisationService : IRealtimePersonalisationService
+    public class RealtimePersonalisationService : EpmServiceBase, IRealtimePersonalisationService
     {
-        private readonly IApiRequestHandler _apiRequestHandler;
-        private readonly IAppSettingsProvider _appSettingsProvider;
-        private readonly IAppValueProvider _valueProvider;
-        private readonly IClientSession _clientSession;
-
         public RealtimePersonalisationService(IApiRequestHandler apiRequestHandler, IAppSettingsProvider appSettingsProvider, IAppValueProvider valueProvider, IClientSession clientSession)
+            : base(apiRequestHandler, appSettingsProvider, valueProvider, clientSession)
         {
-            _apiRequestHandler = apiRequestHandler;
-            _appSettingsProvider = appSettingsProvider;
-            _valueProvider = valueProvider;
-            _clientSession = clientSession;
-            ResetService();
         }
 
-        private string BaseUrl => _appSettingsProvider?.RealtimePersonalisationBaseApiUrl ?? _valueProvider?.RealtimePersonalisationBaseApiUrl;
+        protected override string EpmBaseUrl => AppSettingsProvider?.RealtimePersonalisationBaseApiUrl ?? ValueProvider?.RealtimePersonalisationBaseApiUrl;
+
+        protected override string RequestBaseUrl => EpmBaseUrl;
 
         public async Task RetrieveMasIdAsync()
         {
-            var cookies = _clientSession.AppCookies;
-            if (string.IsNullOrEmpty(BaseUrl) || string.IsNullOrEmpty(cookies?.RPId))
+            var cookies = ClientSession.AppCookies;
+            if (string.IsNullOrEmpty(EpmBaseUrl) || string.IsNullOrEmpty(cookies?.RPId))
             {
                 return;
             }
 
-            var response = await _apiRequestHandler.GetAsync<MasIdResponse>($"masid/{cookies.RPId}", skipCaching: true);
+            var response = await ApiRequestHandler.GetAsync<MasIdResponse>($"masid/{cookies.RPId}", skipCaching: true);
             if (!string.IsNullOrEmpty(response?.MasId))
             {
                 cookies.ManualAudienceSegment = response.MasId;
-            }
-        }
-
-        public void ResetService()
-        {
-            if (!string.IsNullOrEmpty(BaseUrl))
-            {
-                _apiRequestHandler.Initialize(BaseUrl, null, null);
             }
         }
 
