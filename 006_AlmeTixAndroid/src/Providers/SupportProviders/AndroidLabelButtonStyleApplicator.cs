@@ -6,7 +6,6 @@ using Android.Widget;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Models.Styles;
 using AlmeTix.Shared.Providers;
-using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
 namespace AlmeTix.Android.Providers.SupportProviders
@@ -15,21 +14,15 @@ namespace AlmeTix.Android.Providers.SupportProviders
     /// Applies a ButtonControlStyle to a text view that acts as a button: its font, text and a
     /// filled or bordered rectangle behind it. A null style property leaves that aspect as it is.
     /// </summary>
-    public class AndroidLabelButtonStyleApplicator : ControlStyleApplicator<TextView, ButtonControlStyle>, IAndroidLabelButtonStyleApplicator
+    public class AndroidLabelButtonStyleApplicator : AndroidTextViewStyleApplicator<ButtonControlStyle>, IAndroidLabelButtonStyleApplicator
     {
-        private readonly ITypefaceLoadingProvider _typefaceLoadingProvider;
-        private readonly IPixelDipConverterProvider _pixelDipConverterProvider;
-        private readonly IStringFormatProvider _stringFormatProvider;
-
         public AndroidLabelButtonStyleApplicator(
             IControlStyleProvider controlStyleProvider,
             ITypefaceLoadingProvider typefaceLoadingProvider,
             IPixelDipConverterProvider pixelDipConverterProvider,
-            IStringFormatProvider stringFormatProvider) : base(controlStyleProvider)
+            IStringFormatProvider stringFormatProvider)
+            : base(controlStyleProvider, typefaceLoadingProvider, pixelDipConverterProvider, stringFormatProvider)
         {
-            _typefaceLoadingProvider = typefaceLoadingProvider;
-            _pixelDipConverterProvider = pixelDipConverterProvider;
-            _stringFormatProvider = stringFormatProvider;
         }
 
         public override void ApplyStyle(TextView textView, ButtonControlStyle style)
@@ -67,12 +60,7 @@ namespace AlmeTix.Android.Providers.SupportProviders
             }
             if (style.Padding != null)
             {
-                Thickness padding = style.Padding.Value;
-                textView.SetPadding(
-                    _pixelDipConverterProvider.GetPixelFromDips((float)padding.Left),
-                    _pixelDipConverterProvider.GetPixelFromDips((float)padding.Top),
-                    _pixelDipConverterProvider.GetPixelFromDips((float)padding.Right),
-                    _pixelDipConverterProvider.GetPixelFromDips((float)padding.Bottom));
+                SetPadding(textView, style.Padding.Value);
             }
             if (style.TextAlignment != null)
             {

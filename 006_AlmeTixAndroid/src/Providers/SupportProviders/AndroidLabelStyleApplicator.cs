@@ -15,21 +15,15 @@ namespace AlmeTix.Android.Providers.SupportProviders
     /// Applies a LabelControlStyle to a native text view. Every style property is optional, and a
     /// null property leaves that aspect of the view as it is.
     /// </summary>
-    public class AndroidLabelStyleApplicator : ControlStyleApplicator<TextView, LabelControlStyle>, IAndroidLabelStyleApplicator
+    public class AndroidLabelStyleApplicator : AndroidTextViewStyleApplicator<LabelControlStyle>, IAndroidLabelStyleApplicator
     {
-        private readonly ITypefaceLoadingProvider _typefaceLoadingProvider;
-        private readonly IPixelDipConverterProvider _pixelDipConverterProvider;
-        private readonly IStringFormatProvider _stringFormatProvider;
-
         public AndroidLabelStyleApplicator(
             IControlStyleProvider controlStyleProvider,
             ITypefaceLoadingProvider typefaceLoadingProvider,
             IPixelDipConverterProvider pixelDipConverterProvider,
-            IStringFormatProvider stringFormatProvider) : base(controlStyleProvider)
+            IStringFormatProvider stringFormatProvider)
+            : base(controlStyleProvider, typefaceLoadingProvider, pixelDipConverterProvider, stringFormatProvider)
         {
-            _typefaceLoadingProvider = typefaceLoadingProvider;
-            _pixelDipConverterProvider = pixelDipConverterProvider;
-            _stringFormatProvider = stringFormatProvider;
         }
 
         /// <summary>
@@ -69,12 +63,7 @@ namespace AlmeTix.Android.Providers.SupportProviders
             }
             if (style.Padding != null)
             {
-                Thickness padding = style.Padding.Value;
-                textView.SetPadding(
-                    _pixelDipConverterProvider.GetPixelFromDips((float)padding.Left),
-                    _pixelDipConverterProvider.GetPixelFromDips((float)padding.Top),
-                    _pixelDipConverterProvider.GetPixelFromDips((float)padding.Right),
-                    _pixelDipConverterProvider.GetPixelFromDips((float)padding.Bottom));
+                SetPadding(textView, style.Padding.Value);
             }
             if (style.LetterSpacing != null)
             {
