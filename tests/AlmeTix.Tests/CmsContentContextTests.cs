@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using System.Threading.Tasks;
 using AlmeTix.Shared.CmsContent.Context;
 using AlmeTix.Shared.CmsContent.Filter;
@@ -11,6 +10,7 @@ using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.Services.Interfaces;
 using Xunit;
+using static AlmeTix.Tests.CollectInStoreViewModelTests;
 
 namespace AlmeTix.Tests
 {
@@ -54,13 +54,6 @@ namespace AlmeTix.Tests
         private class FixedTime : TimeProvider
         {
             public override DateTimeOffset GetUtcNow() => new DateTimeOffset(2026, 6, 1, 0, 0, 0, TimeSpan.Zero);
-        }
-
-        private static T Fake<T>(Func<string, object[], object> handler = null)
-        {
-            var fake = DispatchProxy.Create<T, CollectInStoreViewModelTests.FakeProxy>();
-            ((CollectInStoreViewModelTests.FakeProxy)(object)fake).Handler = handler;
-            return fake;
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using AlmeTix.Shared.CmsContent.Context;
 using AlmeTix.Shared.CmsContent.Module;
 using AlmeTix.Shared.CmsContent.Service;
@@ -9,6 +8,7 @@ using AlmeTix.Shared.CmsStorefront.Analytics;
 using AlmeTix.Shared.CmsStorefront.MultiTeaser;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
+using static AlmeTix.Tests.CollectInStoreViewModelTests;
 
 namespace AlmeTix.Tests
 {
@@ -33,13 +33,6 @@ namespace AlmeTix.Tests
             Assert.Equal(8, viewModel.HorizontalSpacing);
             Assert.Equal(new[] { "https://www.example.com/shop/women Component" }, handled);
             Assert.Null(factory.CreateViewModel(new CmsModule(context, "{}", "t1", CmsModuleType.Text, null, null, null, null, null)));
-        }
-
-        private static T Fake<T>(Func<string, object[], object> handler = null)
-        {
-            var fake = DispatchProxy.Create<T, CollectInStoreViewModelTests.FakeProxy>();
-            ((CollectInStoreViewModelTests.FakeProxy)(object)fake).Handler = handler;
-            return fake;
         }
     }
 }

@@ -70,7 +70,7 @@ namespace AlmeTix.Tests
         /// An implementation of T whose members answer through the given handler, or with their
         /// type's default (a completed task for the asynchronous ones).
         /// </summary>
-        private static T Fake<T>(Func<string, object[], object> handler = null)
+        internal static T Fake<T>(Func<string, object[], object> handler = null)
         {
             var fake = DispatchProxy.Create<T, FakeProxy>();
             ((FakeProxy)(object)fake).Handler = handler;

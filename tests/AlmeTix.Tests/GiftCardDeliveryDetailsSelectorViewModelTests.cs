@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using AlmeTix.Shared.GiftCards;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers.Interfaces;
 using Xunit;
+using static AlmeTix.Tests.CollectInStoreViewModelTests;
 
 namespace AlmeTix.Tests
 {
@@ -45,13 +45,6 @@ namespace AlmeTix.Tests
             Assert.Equal(new[] { "ConfirmDetails", "ClosePopup" }, calls);
             Assert.False(confirmed.IsStandardDelivery);
             Assert.Equal(today.AddDays(5), confirmed.DeliveryDate);
-        }
-
-        private static T Fake<T>(Func<string, object[], object> handler = null)
-        {
-            var fake = DispatchProxy.Create<T, CollectInStoreViewModelTests.FakeProxy>();
-            ((CollectInStoreViewModelTests.FakeProxy)(object)fake).Handler = handler;
-            return fake;
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Threading.Tasks;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Pdp;
@@ -11,6 +10,7 @@ using AlmeTix.Shared.Services.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
 using TinyMessenger;
 using Xunit;
+using static AlmeTix.Tests.CollectInStoreViewModelTests;
 
 namespace AlmeTix.Tests
 {
@@ -45,29 +45,6 @@ namespace AlmeTix.Tests
             Assert.Equal("123-457", host.ItemNumber);
             Assert.Same(oneSize, host.ActiveOption);
             Assert.True(host.Bag.IsAddToBagEnabled);
-        }
-
-        private static T Fake<T>(Func<string, object[], object> handler = null)
-        {
-            var fake = DispatchProxy.Create<T, FakeProxy>();
-            ((FakeProxy)(object)fake).Handler = handler;
-            return fake;
-        }
-
-        public class FakeProxy : DispatchProxy
-        {
-            public Func<string, object[], object> Handler { get; set; }
-
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                if (Handler != null)
-                {
-                    return Handler(targetMethod.Name, args);
-                }
-
-                var type = targetMethod.ReturnType;
-                return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-            }
         }
     }
 }
