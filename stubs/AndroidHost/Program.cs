@@ -69,8 +69,10 @@ namespace AndroidHost
                     case "wait": quiet = 2500; bound = 60000; break;
                     case "tap": Ui(() => Screen.Tap(arg)); break;
                     case "type":
-                        var s = arg.IndexOf(' ');
-                        Ui(() => Screen.Type(s < 0 ? arg : arg.Substring(0, s), s < 0 ? "" : arg.Substring(s + 1)));
+                        // A name of several words (a field's placeholder) is given in quotes.
+                        var q = arg.StartsWith("\"") ? arg.IndexOf('"', 1) : -1;
+                        var s = q > 0 ? q + 1 : arg.IndexOf(' ');
+                        Ui(() => Screen.Type(s < 0 ? arg : arg.Substring(0, s).Trim('"'), s < 0 || s >= arg.Length ? "" : arg.Substring(s + 1)));
                         break;
                     case "enter": Ui(() => Screen.Enter(arg)); break;
                     case "scroll": Ui(() => Screen.Scroll(arg)); break;

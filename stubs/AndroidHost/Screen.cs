@@ -360,6 +360,10 @@ namespace AndroidHost
 
         static void TapForms(F.Element e, string name)
         {
+            // An input-transparent view lets the tap through to the view beneath it in its grid cell.
+            if (e is F.View v && v.InputTransparent && v.Parent is F.Grid grid
+                && grid.Children.TakeWhile(c => c != v).LastOrDefault(c => F.Grid.GetColumn(c) == F.Grid.GetColumn(v) && F.Grid.GetRow(c) == F.Grid.GetRow(v)) is F.View beneath)
+                e = beneath;
             for (var x = e; x != null; x = x.Parent)
             {
                 if (x is F.VisualElement ve && !ve.IsEnabled) throw new HostError(name + " is disabled");
@@ -405,6 +409,8 @@ namespace AndroidHost
                 case F.Entry en: en.Text = text; break;
                 case F.Editor ed: ed.Text = text; break;
                 case F.SearchBar sb: sb.Text = text; break;
+                // A picker takes the item it shows as the text, as a choice in its list would.
+                case F.Picker pk: pk.SelectedIndex = Enumerable.Range(0, pk.Items.Count).FirstOrDefault(i => pk.Items[i] == text, -1); break;
                 default: throw new HostError(name + " takes no text");
             }
         }

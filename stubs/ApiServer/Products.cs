@@ -16,11 +16,11 @@ namespace ApiServer
 
         public static List<JsonNode> All() => Data.Load("products").AsArray().ToList();
 
-        /// <summary>The product and colourway of an item number, with or without its dash; (null, null) when unknown.</summary>
+        /// <summary>The product (or gift card) and colourway of an item number, with or without its dash; (null, null) when unknown.</summary>
         public static (JsonNode Product, JsonNode Colourway) Find(string itemNumber)
         {
             var code = Code(itemNumber);
-            foreach (var product in All())
+            foreach (var product in All().Concat(Data.Load("giftcards").AsArray()))
                 foreach (var colourway in product["colourways"].AsArray())
                     if (Code((string)colourway["itemNumber"]) == code && code.Length > 0)
                         return (product, colourway);
@@ -69,13 +69,13 @@ namespace ApiServer
                 ? new JsonObject { ["Status"] = "LowStock", ["Text"] = $"Only {stock} left" }
                 : new JsonObject { ["Status"] = "InStock", ["Text"] = "In Stock" };
 
-        /// <summary>A colourway's sizes as ItemInfoOption: option number, name, price and stock.</summary>
+        /// <summary>A colourway's sizes as ItemInfoOption: option number, name, price (an e-voucher value's own) and stock.</summary>
         public static JsonArray Options(JsonNode product, JsonNode colourway, HttpContext context = null) => new JsonArray(Sizes(colourway).Select(size => (JsonNode)new JsonObject
         {
             ["Name"] = (string)size["name"],
             ["OptionNumber"] = (string)size["optionNumber"],
-            ["Price"] = Text(Current(product)),
-            ["FormattedPrice"] = context == null ? null : Shown(context, Current(product)),
+            ["Price"] = Text((decimal?)size["price"] ?? Current(product)),
+            ["FormattedPrice"] = context == null ? null : Shown(context, (decimal?)size["price"] ?? Current(product)),
             ["OriginalPrice"] = Text(Price(product)),
             ["Stock"] = StockOf(Stock(size)),
             ["MarkdownType"] = OnSale(product) ? "Sale" : "None",

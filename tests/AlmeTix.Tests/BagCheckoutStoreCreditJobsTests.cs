@@ -106,6 +106,27 @@ namespace AlmeTix.Tests
             Assert.Contains("#availableCreditValueTextView \"£1,234.50\"", signingIn.Output.Substring(signingIn.Output.LastIndexOf("> wait")));
         }
 
+        // The storefront's e-voucher opens its product page: the design selector lists the designs,
+        // the value is chosen, the recipient details take an address only once it is well formed,
+        // and their Add To Bag puts the voucher in the bag at the value's price.
+        [Fact]
+        public void AnEvoucherIsDesignedValuedAddressedAndAddedToTheBag()
+        {
+            var run = HostRun.Run("wait\ntap The Women's Edit\nwait\ntap E-Gift Vouchers\nwait\ntap Celebrate\nwait\nback\ntype Picker 25\ntap Recipient Details\nwait\n"
+                + "type \"Your Name\" Sam\ntype \"Recipient Name\" Alex\ntype \"e.g. sample@fabrikam.example\" alex@example\n"
+                + "type \"e.g. sample@fabrikam.example\" alex@example.com\ntap ConfirmButton\nwait\ntap Bag\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var design = run.After("wait", run.Output.IndexOf("> tap Celebrate"));
+            Assert.Contains("EvoucherDesignSelectorPage #Page\n        Label \"Choose Design\"\n        CollectionView items=2", design);
+            Assert.Contains("Label #Price \"£25.00\"", run.After("type Picker 25"));
+            Assert.Contains("Button #ConfirmButton \"Add To Bag\" disabled", run.After("type \"e.g. sample@fabrikam.example\" alex@example"));
+            Assert.DoesNotContain("disabled", run.After("type \"e.g. sample@fabrikam.example\" alex@example.com").Split("#ConfirmButton")[1].Split('\n')[0]);
+            var bag = run.After("wait", run.Output.IndexOf("> tap Bag"));
+            Assert.Contains("#GiftCardItemTitle \"E-Gift Voucher - Celebrate\"", bag);
+            Assert.Contains("#GiftCardItemPrice \"£25\"", bag);
+        }
+
         [Fact]
         public void BagTotalsAddEachLineTimesItsQuantityAndEachLineOffersUpToItsMaximum()
         {

@@ -29,7 +29,8 @@ namespace AlmeTix.Shared.Pdp
     {
         /// <summary>
         /// The product's images, the title bar over the page, then top to bottom: brand header, price
-        /// and title, fit, colour and size form, code, links, descriptions, logos, recommendations.
+        /// and title, fit, colour and size form (an e-voucher's design, value and recipient, a gift
+        /// card's choices), code, links, descriptions, logos, recommendations.
         /// </summary>
         private static readonly Type[] ComponentTypes =
         {
@@ -39,11 +40,15 @@ namespace AlmeTix.Shared.Pdp
             typeof(ProductInfoComponentViewModel),
             typeof(FitComponentViewModel),
             typeof(ProductFormComponentViewModel),
+            typeof(EvoucherOptionsComponentViewModel),
+            typeof(EvoucherDeliveryComponentViewModel),
+            typeof(GiftCardOptionsComponentViewModel),
             typeof(ProductCodeComponentViewModel),
             typeof(DescriptionLinkComponentViewModel),
             typeof(ReviewsLinkComponentViewModel),
             typeof(ShareLinkComponentViewModel),
             typeof(EnhancedDescriptionComponentViewModel),
+            typeof(EvoucherDescriptionComponentViewModel),
             typeof(AdditionalInfoComponentViewModel),
             typeof(LogosComponentViewModel),
             typeof(IntelRecsComponentViewModel),

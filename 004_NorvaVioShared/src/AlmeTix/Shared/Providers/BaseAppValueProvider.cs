@@ -65,7 +65,7 @@ namespace AlmeTix.Shared.Providers
         public virtual int EpmSearchProductLoadBatchSize => 24;
         public virtual string EpmServicesBaseUrl => string.Empty;
         public virtual int EsacSearchButtonBottomConstraint => 16;
-        public virtual bool EvoucherAddToBagOnOptionSelections => false;
+        public virtual bool EvoucherAddToBagOnOptionSelections => true;
         public virtual string EvoucherCheckUrlContainsString => string.Empty;
         public virtual string EvoucherCmsPageId => string.Empty;
         public virtual int EvoucherDeliveryDateLimitFromTodayInDays => 0;

@@ -1,5 +1,11 @@
+using System.Text.RegularExpressions;
+using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Fragments.Web;
+using AlmeTix.Android.Providers.SupportProviders.Interfaces;
+using AlmeTix.Shared;
+using AlmeTix.Shared.DependencyInjection;
 using AlmeTix.Shared.Messages;
+using AlmeTix.Shared.Pdp;
 
 namespace Next.Droid.Fragments.ProductPage
 {
@@ -17,6 +23,14 @@ namespace Next.Droid.Fragments.ProductPage
                 // The web fragment fills the screen; the caller reads the flag before OnCreate sets it.
                 ((BaseFragment)webFragment).IsFullScreen = true;
                 return webFragment;
+            }
+
+            // A gift card or e-voucher (G00, E00) has its choices on the component product page only.
+            if (Regex.IsMatch(message.ItemNumber ?? string.Empty, "^[EeGg]00"))
+            {
+                var services = Ioc.Default;
+                return services.Construct<FormsContainerFragment<PdpComponentHostViewModel>>(
+                    services.Construct<PdpComponentHostViewModel>(message.ItemNumber), false, services.GetRequiredService<IFragmentProvider>());
             }
 
             var fragment = new ProductPageFragment();
