@@ -164,6 +164,7 @@ namespace ApiServer
                 ["Target"] = (string)colourway["itemNumber"],
                 ["Colour"] = (string)colourway["colour"],
                 ["Personalisation"] = product["personalisation"] != null ? "Y" : "N",
+                ["DeliveryOptions"] = product["deliveryOptions"]?.DeepClone(),
                 ["PriceHistory"] = PriceHistory(product),
                 ["Media"] = media.DeepClone(),
                 ["SubStyle"] = new JsonArray(new JsonObject

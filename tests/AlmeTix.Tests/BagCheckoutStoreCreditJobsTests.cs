@@ -127,6 +127,24 @@ namespace AlmeTix.Tests
             Assert.Contains("#GiftCardItemPrice \"£25\"", bag);
         }
 
+        // The storefront's gift card: its value, the recipient's address (Continue waits for a full
+        // one), then the delivery, whose Add To Bag puts the card in the bag.
+        [Fact]
+        public void AGiftCardIsAddressedGivenItsDeliveryAndAddedToTheBag()
+        {
+            var run = HostRun.Run("wait\ntap The Women's Edit\nwait\ntap Gift Cards\nwait\ntype ValueOptionPicker Any amount\ntap Enter Recipient Details\nwait\n"
+                + "type \"First Name\" Jo\ntype \"Last Name\" Shopper\ntype Postcode AB1 2CD\ntap Enter address manually\ntype \"Address Line 1\" 12 High Street\ntype Town/City Leeds\n"
+                + "type County West Yorkshire\ntap Continue\nwait\ntap Select Delivery Date\nwait\ntap ConfirmButton\nwait\ntap Bag\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("Button \"Continue\" disabled", run.After("type Town/City Leeds"));
+            Assert.Contains("Label \"12 High Street\"", run.After("wait", run.Output.IndexOf("> tap Continue")));
+            Assert.Contains("Label \"Standard delivery, 3 to 5 working days\"", run.After("wait", run.Output.IndexOf("> tap Select Delivery Date")));
+            var bag = run.After("wait", run.Output.IndexOf("> tap Bag"));
+            Assert.Contains("#ProductImageView desc=\"Gift Card\"", bag);
+            Assert.Contains("#SelectedSizeTextView \"Any amount\"", bag);
+        }
+
         [Fact]
         public void BagTotalsAddEachLineTimesItsQuantityAndEachLineOffersUpToItsMaximum()
         {
