@@ -145,6 +145,23 @@ namespace AlmeTix.Tests
             Assert.Contains("#SelectedSizeTextView \"Any amount\"", bag);
         }
 
+        // The size selector's Stock Check & Reserve takes a postcode: the stores near it with the
+        // chosen size in stock are listed; a postcode the shop does not know lists none, with the
+        // page's message.
+        [Fact]
+        public void CollectInStoreListsNearbyStoresWithTheSizeInStockAndSaysWhenThereAreNone()
+        {
+            var run = HostRun.Run("wait\nopen https://www.store-uk.example/style/st101/101101\nwait\ntap sizeSelectButton\nwait\ntap 10\nwait\ntap Stock Check & Reserve\nwait\n"
+                + "type EnterPostcodeOrLocationEntry LS1 4AP\nenter EnterPostcodeOrLocationEntry\nwait\ntype EnterPostcodeOrLocationEntry ZZ9 9ZZ\nenter EnterPostcodeOrLocationEntry\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var leeds = run.After("wait", run.Output.IndexOf("> enter"));
+            Assert.Contains("Label \"Stores near LS1 4AP with stock availability of Linen Midi Dress, Size 10\"", leeds);
+            Assert.Matches("Label \"Leeds Trinity\"\n\\s+Label #InStockLabel \"In Stock\"", leeds);
+            Assert.Contains("Label \"0.40 Miles\"", leeds);
+            Assert.Contains("Label \"This item is not available in any stores local to you\"", run.After("wait", run.Output.LastIndexOf("> enter")));
+        }
+
         [Fact]
         public void BagTotalsAddEachLineTimesItsQuantityAndEachLineOffersUpToItsMaximum()
         {
