@@ -1,5 +1,6 @@
 // Stands in for the device itself where a job needs it: the position its location provider
-// reports, a push arriving from the messaging service, and a barcode held to the camera.
+// reports, a push arriving from the messaging service, a barcode held to the camera, and a picture
+// taken or chosen in the open camera or gallery.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -41,6 +42,15 @@ namespace AndroidHost
             for (int frame = 0; frame < 5 && view.IsAnalyzing; frame++)
                 view.Decode(new ZXing.Result(arg, null, null, ZXing.BarcodeFormat.CODE_128));
             Console.WriteLine("[camera] " + arg);
+        }
+
+        // "photo <path>": the picture the user takes or chooses in the open camera or gallery.
+        public static void Photo(string arg)
+        {
+            var path = System.IO.Path.GetFullPath(arg);
+            if (!System.IO.File.Exists(path)) throw new HostError("no picture at " + path);
+            if (!Xamarin.Essentials.MediaPicker.Photo(path)) throw new HostError("no camera or gallery is open");
+            Console.WriteLine("[photo] " + path);
         }
 
         // "push <title> | <text> [| <link>]": the messaging service delivers a push; its SDK keeps it

@@ -79,8 +79,9 @@ namespace AndroidHost
                     case "locate": Ui(() => Device.Locate(arg)); break;
                     case "push": Ui(() => Device.Push(arg)); break;
                     case "scan": Ui(() => Device.Scan(arg)); break;
+                    case "photo": Ui(() => Device.Photo(arg)); break;
                     case "open": Ui(() => Launch(new Intent(Intent.ActionView, Android.Net.Uri.Parse(arg)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask), true)); break;
-                    default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, swipe, open, locate, push, scan, wait, screen, quit)"); continue;
+                    default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, swipe, open, locate, push, scan, photo, wait, screen, quit)"); continue;
                 }
                 Settle(quiet, bound);
             }

@@ -1,6 +1,5 @@
 // Stands in for the shop's HTTP API: the image host ({CdnUrl}/...). Each image is a 1x1 PNG whose
-// text chunk names its path, so every path has bytes of its own and the same bytes each time (the
-// visual search recognises a catalogue image by them).
+// text chunk names its path, so every path has bytes of its own and the same bytes each time.
 using System;
 using System.IO;
 using System.Text;

@@ -272,14 +272,18 @@ namespace Xamarin.Essentials
 
     public static class MediaPicker
     {
-        // This machine has neither a camera nor a photo gallery.
-        public static bool IsCaptureSupported => false;
+        // The gallery or camera stays open until the device's user hands it a picture (Photo); a
+        // second open replaces the first, as only one picker shows at a time.
+        private static TaskCompletionSource<FileResult> _open;
 
         public static Task<FileResult> PickPhotoAsync()
-            => Task.FromException<FileResult>(new FeatureNotSupportedException("No photo gallery is available on this device."));
+            => (_open = new TaskCompletionSource<FileResult>(TaskCreationOptions.RunContinuationsAsynchronously)).Task;
 
-        public static Task<FileResult> CapturePhotoAsync()
-            => Task.FromException<FileResult>(new FeatureNotSupportedException("No camera is available on this device."));
+        public static Task<FileResult> CapturePhotoAsync() => PickPhotoAsync();
+
+        /// <summary>The picture taken or chosen in the open picker; false when no picker is open.</summary>
+        public static bool Photo(string fullPath)
+            => Interlocked.Exchange(ref _open, null)?.TrySetResult(new FileResult(fullPath)) ?? false;
     }
 
     public enum PermissionStatus { Unknown, Denied, Disabled, Granted, Restricted }

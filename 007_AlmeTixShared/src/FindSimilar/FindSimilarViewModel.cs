@@ -1,7 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Input;
+using CommunityToolkit.Mvvm.Input;
+using TinyMessenger;
+using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Extensions;
+using AlmeTix.Shared.Messages;
+using AlmeTix.Shared.Plp;
 using AlmeTix.Shared.Plp.Item;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Services.Syte;
@@ -11,21 +18,26 @@ namespace AlmeTix.Shared.FindSimilar
 {
     /// <summary>
     /// The find similar results page: items like a product (or like a chosen area of a photo) from
-    /// the find similar service, with their count.
+    /// the find similar service, with their count; a tapped tile opens its product.
     /// </summary>
-    public class FindSimilarViewModel : BaseViewModel
+    public class FindSimilarViewModel : BaseViewModel, IPlpCanGoToPdp
     {
         private readonly IFindSimilarService _findSimilarService;
         private readonly ITranslationProvider _translationProvider;
+        private readonly ITinyMessengerHub _messengerHub;
         private IReadOnlyList<BasePlpItem> _products = Array.Empty<BasePlpItem>();
         private string _itemCountText;
         private bool _isLoading;
 
-        public FindSimilarViewModel(IFindSimilarService findSimilarService, ITranslationProvider translationProvider)
+        public FindSimilarViewModel(IFindSimilarService findSimilarService, ITranslationProvider translationProvider, ITinyMessengerHub messengerHub)
         {
             _findSimilarService = findSimilarService;
             _translationProvider = translationProvider;
+            _messengerHub = messengerHub;
+            GoToPdpCommand = new RelayCommand<object>(GoToPdp);
         }
+
+        public ICommand GoToPdpCommand { get; }
 
         public IReadOnlyList<BasePlpItem> Products
         {
@@ -58,6 +70,18 @@ namespace AlmeTix.Shared.FindSimilar
         public void LoadProducts(SyteVisualSearchObject visualSearchObject)
         {
             LoadAsync(() => _findSimilarService.GetVisualSearchResultsAsync(visualSearchObject)).FireAndForget();
+        }
+
+        /// <summary>
+        /// A tile passes the colour it shows, or itself.
+        /// </summary>
+        private void GoToPdp(object parameter)
+        {
+            var tile = Products.OfType<DefaultPlpItem>().FirstOrDefault(p => ReferenceEquals(p, parameter) || (parameter is PlpItemColor color && p.Colors.Contains(color)));
+            if (tile != null)
+            {
+                _messengerHub.PublishAsync(new ProductSelectedMessage(SourceContextType.ImageSearch, tile.ItemNumber));
+            }
         }
 
         private async Task LoadAsync(Func<Task<IReadOnlyList<BasePlpItem>>> load)

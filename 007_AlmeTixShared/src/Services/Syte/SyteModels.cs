@@ -16,6 +16,8 @@ namespace AlmeTix.Shared.Services.Syte
     public class SyteProductItem
     {
         public string Sku { get; set; }
+        public string Title { get; set; }
+        public string Price { get; set; }
         public string ImageUrl { get; set; }
     }
 

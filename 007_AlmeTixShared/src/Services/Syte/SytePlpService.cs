@@ -13,7 +13,7 @@ namespace AlmeTix.Shared.Services.Syte
     /// <summary>
     /// Find similar, complete the look and visual search from the shop's Syte service, under
     /// {BaseApiUrl}/syte/v1/{country}/{language}/, each product it answers as a PLP tile of its
-    /// item number and image.
+    /// item number, title, price and image.
     /// </summary>
     public class SytePlpService : ISytePlpService
     {
@@ -58,7 +58,7 @@ namespace AlmeTix.Shared.Services.Syte
                 .Select(item => (BasePlpItem)new DefaultPlpItem
                 {
                     ItemNumber = item.Sku,
-                    Colors = new List<PlpItemColor> { new PlpItemColor { ImageUrl = item.ImageUrl } }
+                    Colors = new List<PlpItemColor> { new PlpItemColor { ImageUrl = item.ImageUrl, Title = item.Title, CurrentPrice = item.Price } }
                 })
                 .ToList();
     }

@@ -128,7 +128,7 @@ namespace Next.Droid.Activities.Start
                 _essentials.BeginInvokeOnMainThread(() =>
                 {
                     var fragment = _serviceProvider.Construct<VisualSearchContainerFragment>(viewModel, _fragmentProvider.Value);
-                    Navigate(fragment, true, false, "VisualSearchSelectionFragment", false, ValvaVexTab.VisualSearch);
+                    Navigate(fragment, true, false, "VisualSearchSelectionFragment", false, ValvaVexTab.Search);
                 });
             }
             catch (Exception)

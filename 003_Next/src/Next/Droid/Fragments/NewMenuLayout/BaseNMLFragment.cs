@@ -467,7 +467,7 @@ namespace Next.Droid.Fragments.NewMenuLayout
         }
         public void CameraButton_Click(object sender, EventArgs e)
         {
-            MessengerHub.PublishAsync(new VisualSearchMessage());
+            MessengerHub.PublishAsync(new VisualSearchMessage(VisualSearchSourceType.Camera));
             VisualSearchAnalytics.TrackVisualSearchStart(this._analytics, VisualSearchIcon.Camera);
         }
         public void PhotosButton_Click(object sender, EventArgs e)
