@@ -16,16 +16,18 @@ using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
 using AlmeTix.Shared.SaleEvent.WishList;
 using AlmeTix.Shared.Services.Interfaces;
+using AlmeTix.Shared.Services.Syte;
 using AlmeTix.Shared.UspBanner;
+using AlmeTix.Shared.VisualSearch;
 using Xunit;
 using EpmPlpModels = AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels;
 
 namespace AlmeTix.Tests
 {
     /// <summary>
-    /// Keyword search, its results with filters, sort and pages, and the barcode scanner: each job
-    /// run in the host from the app's start, then the rules they rest on (a V2 tile's tap opens the
-    /// colour it shows, the barcode's branches).
+    /// Keyword search, its results with filters, sort and pages, sale, visual search and the barcode
+    /// scanner: each job run in the host from the app's start, then the rules they rest on (a V2
+    /// tile's tap opens the colour it shows, the barcode's branches, which photo objects show).
     /// </summary>
     public class SearchAndScanJobsTests
     {
@@ -122,6 +124,40 @@ namespace AlmeTix.Tests
             Assert.Contains("#productSummaryWasPrice \"£38.00\"", ScreenAfter(run, "tap Floral Wrap Dress"));
             var history = ScreenAfter(run, "tap Price History");
             Assert.Matches(new System.Text.RegularExpressions.Regex("row 0\\s+TextView #PriceHistoryDate \"[^\"]+\"\\s+TextView #PriceHistoryPrice \"£38\"\\s+LinearLayout row 1\\s+TextView #PriceHistoryDate \"[^\"]+\"\\s+TextView #PriceHistoryPrice \"£26\""), history);
+        }
+
+        [Fact]
+        public void APhotoFromTheCameraShowsTheObjectFoundItsMatchingProductsAndATappedOneOpens()
+        {
+            var photo = System.IO.Path.Combine(System.IO.Directory.CreateTempSubdirectory("almetix-photo-").FullName, "navy.png");
+            using (var bitmap = new SkiaSharp.SKBitmap(400, 300))
+            {
+                bitmap.Erase(new SkiaSharp.SKColor(28, 38, 85));
+                System.IO.File.WriteAllBytes(photo, bitmap.Encode(SkiaSharp.SKEncodedImageFormat.Png, 100).ToArray());
+            }
+
+            var run = HostRun.Run("wait\ntap Search\nwait\ntap visual_search_camera_button\nwait\nphoto " + photo + "\n"
+                + "tap HotspotPinBody\nwait\ntap Quilted Jacket\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var found = run.After("photo " + photo);
+            Assert.Contains("#tool_bar_title \"VISUAL SEARCH\"", found);
+            Assert.Contains("Ellipse #HotspotPinBody", found);
+            var results = ScreenAfter(run, "tap HotspotPinBody");
+            Assert.Contains("#tool_bar_title \"COATS\"", results);
+            Assert.Contains("#FindSimilarResultsView items=3", results);
+            Assert.Contains("#SearchResultsCollViewCellNameLabel \"Quilted Jacket\"", results);
+            Assert.Contains("#productSummaryItemNumber \"105-101\"", ScreenAfter(run, "tap Quilted Jacket"));
+        }
+
+        [Fact]
+        public void APhotosObjectsShowUnderTheShopsCategoryNamesAndUnmappedOrExcludedOnesAreDropped()
+        {
+            var objects = new[] { "Coats", "Hammer", "Unknown", "ArmoiresWardrobes" }.Select(l => new SyteVisualSearchObject { Label = l }).ToList();
+
+            var shown = new VisualSearchCategoryService().ProcessCategoryMappings(objects);
+
+            Assert.Equal(new[] { "Coats", "Wardrobe" }, shown.Select(o => o.MappedLabel));
         }
 
         [Fact]
