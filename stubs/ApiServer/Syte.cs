@@ -49,7 +49,8 @@ namespace ApiServer
         /// <summary>The palette colour most of the image's pixels are nearest to; null when it does not decode.</summary>
         static string Dominant(byte[] image)
         {
-            using var bitmap = SKBitmap.Decode(image);
+            using var codec = SKCodec.Create(new SKMemoryStream(image));
+            using var bitmap = codec == null ? null : SKBitmap.Decode(codec);
             if (bitmap == null) return null;
             var step = Math.Max(1, Math.Max(bitmap.Width, bitmap.Height) / 100);
             var votes = new int[Palette.Length];
