@@ -316,6 +316,7 @@ namespace AndroidX.Fragment.App
         internal readonly Fragment ParentFragment;
         readonly List<Fragment> _added = new List<Fragment>();
         readonly List<BackStackRecord> _backStack = new List<BackStackRecord>();
+        readonly List<BackStackRecord> _pending = new List<BackStackRecord>();
         readonly List<(FragmentLifecycleCallbacks Callbacks, bool Recursive)> _callbacks = new();
         int _nextId;
 
@@ -349,7 +350,17 @@ namespace AndroidX.Fragment.App
         // As on Android: the added fragments first, then those the back stack holds (replaced or removed by a step that can be popped).
         public Fragment FindFragmentByTag(string tag) => _added.LastOrDefault(f => f.Tag == tag) ?? _backStack.SelectMany(r => r.Removed).LastOrDefault(f => f.Tag == tag);
         public Fragment FindFragmentById(int id) => _added.LastOrDefault(f => f.ContainerId == id);
-        public bool ExecutePendingTransactions() => false;
+        public bool ExecutePendingTransactions()
+        {
+            var ran = false;
+            for (; _pending.Count > 0; ran = true)
+            {
+                var record = _pending[0];
+                _pending.RemoveAt(0);
+                Execute(record);
+            }
+            return ran;
+        }
         public void RegisterFragmentLifecycleCallbacks(FragmentLifecycleCallbacks cb, bool recursive) => _callbacks.Add((cb, recursive));
         public void UnregisterFragmentLifecycleCallbacks(FragmentLifecycleCallbacks cb) => _callbacks.RemoveAll(c => c.Callbacks == cb);
 
@@ -376,12 +387,21 @@ namespace AndroidX.Fragment.App
             return true;
         }
 
+        // As on Android, Commit queues the transaction for the main looper; CommitNow runs it at once.
+        internal int Enqueue(BackStackRecord record)
+        {
+            if (record.OnBackStack) record.Id = _nextId++;
+            _pending.Add(record);
+            new Handler(Looper.MainLooper).Post(() => ExecutePendingTransactions());
+            return record.Id;
+        }
+
         internal int Execute(BackStackRecord record)
         {
             record.Run();
             if (record.Name != null || record.OnBackStack)
             {
-                record.Id = _nextId++;
+                if (record.Id < 0) record.Id = _nextId++;
                 _backStack.Add(record);
                 BackStackChanged?.Invoke(this, EventArgs.Empty);
             }
@@ -503,12 +523,17 @@ namespace AndroidX.Fragment.App
         {
             if (_committed) throw new Java.Lang.IllegalStateException("commit already called");
             _committed = true;
-            return _manager.Execute(this);
+            return _manager.Enqueue(this);
         }
 
         public override int CommitAllowingStateLoss() => Commit();
-        public override void CommitNow() => Commit();
-        public override void CommitNowAllowingStateLoss() => Commit();
+        public override void CommitNow()
+        {
+            if (_committed) throw new Java.Lang.IllegalStateException("commit already called");
+            _committed = true;
+            _manager.Execute(this);
+        }
+        public override void CommitNowAllowingStateLoss() => CommitNow();
 
         internal void Run()
         {

@@ -178,8 +178,9 @@ namespace Android.Webkit
             using var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, page);
             foreach (var h in headers ?? new Dictionary<string, string>()) request.Headers.TryAddWithoutValidation(h.Key, h.Value);
             if (CookieManager.Instance.GetCookie(page.ToString()) is string cookies) request.Headers.TryAddWithoutValidation("Cookie", cookies);
-            using var response = pages.Send(request);
-            return response.IsSuccessStatusCode ? response.Content.ReadAsStringAsync().Result : null;
+            // A page nothing answers is an error page, as the engine shows it.
+            try { using var response = pages.Send(request); return response.IsSuccessStatusCode ? response.Content.ReadAsStringAsync().Result : null; }
+            catch (System.Net.Http.HttpRequestException) { return null; }
         }
         public void LoadData(string data, string mimeType, string encoding) => LoadDataWithBaseURL(null, data, mimeType, encoding, null);
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
