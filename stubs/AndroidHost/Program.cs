@@ -25,11 +25,15 @@ namespace AndroidHost
 
         static int Main(string[] args)
         {
+            var notificationsOff = false;
             for (int i = 0; i + 1 < args.Length; i++)
                 if (args[i] == "--api") api = args[++i];
                 else if (args[i] == "--data") Context.DataDirectory = Path.GetFullPath(args[++i]);
+                else if (args[i] == "--notifications") notificationsOff = args[++i] == "off";
                 else if (args[i] == "--locale") { var l = args[++i].Split('-', '_'); Java.Util.Locale.Default = new Java.Util.Locale(l[0], l.Length > 1 ? l[1] : ""); }
             Directory.CreateDirectory(Context.DataDirectory);
+            // The user has the app's notifications on, unless `--notifications off` (not allowed yet: asking grants them).
+            if (!notificationsOff) PackageManager.GrantedPermissions.Add(Android.Manifest.Permission.PostNotifications);
             Android.Content.Res.Resources.SearchPaths.Add(Path.Combine(AppContext.BaseDirectory, "Libraries", "AlmeTix.Android", "Resources"));
             SynchronizationContext.SetSynchronizationContext(new LooperContext());
             _ = Xamarin.Essentials.MainThread.IsMainThread; // this thread is the app's main thread

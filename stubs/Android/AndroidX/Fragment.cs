@@ -431,9 +431,11 @@ namespace AndroidX.Fragment.App
             fragment.IsRemoving = false;
         }
 
+        // As on Android, a manager's lifecycle step also runs its pending transactions.
         internal void MoveAll(int state)
         {
             foreach (var fragment in _added.ToList()) fragment.MoveTo(state);
+            if (state > 0) ExecutePendingTransactions();
         }
 
         internal void Refresh(Fragment fragment) => fragment.MoveTo(HostState);
@@ -537,6 +539,9 @@ namespace AndroidX.Fragment.App
 
         internal void Run()
         {
+            // As on Android, a fragment this transaction adds moves no further than the max lifecycle it sets.
+            foreach (var (op, f, _, _, arg) in Ops)
+                if (op == 'm' && !f.Added) f.MaxState = ((Lifecycle.Lifecycle.State)arg).FragmentState;
             foreach (var (op, f, container, tag, arg) in Ops)
             {
                 switch (op)

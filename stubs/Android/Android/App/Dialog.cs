@@ -241,7 +241,8 @@ namespace Android.App
     {
         static readonly List<NotificationChannel> channels = new List<NotificationChannel>();
         public IList<NotificationChannel> NotificationChannels { get { lock (channels) return channels.ToArray(); } }
-        public bool AreNotificationsEnabled() => true;
+        // On Android 13 the app's notifications are on once POST_NOTIFICATIONS is granted.
+        public bool AreNotificationsEnabled() { lock (Content.PM.PackageManager.GrantedPermissions) return Content.PM.PackageManager.GrantedPermissions.Contains(Manifest.Permission.PostNotifications); }
         public void Cancel(int id) { }
     }
 }
