@@ -125,9 +125,10 @@ namespace ApiServer
                 }
                 return Results.Json("OK");
             });
-            // The email address the visitor last asked to be notified at.
-            app.MapGet(root + "/{visitorId}/{sessionId}/notificationdetails", (string visitorId) =>
+            // The email of the customer signed in on the session's web pages (SignIn.cs), else the one the visitor last asked to be notified at.
+            app.MapGet(root + "/{visitorId}/{sessionId}/notificationdetails", (string visitorId, string sessionId) =>
             {
+                if (Accounts.Find(Shoppers.Get(visitorId, sessionId).AccountNumber) is JsonNode account) return Results.Json((string)account["Username"]);
                 var v = Shoppers.VisitorOf(visitorId);
                 lock (v) return Results.Json((string)v.Notifications.LastOrDefault()?["EmailAddress"] ?? "");
             });

@@ -35,10 +35,6 @@ namespace ApiServer
                     if (emailOrAccountNumber == null && Accounts.Find(SessionOf(http)?.AccountNumber) != null) return Results.Redirect(Server.Root(http) + "/secure/account/myaccount");
                     return Page("Sign In", (emailOrAccountNumber == null ? "" : "<div class=\"nx-alertbody\">Incorrect details, please try again.</div>") + Form);
                 });
-
-            // The session's signed-in customer, as the tracking API's cookies and notification details name it.
-            app.MapGet("/tracking/v2/{country}/{language}/{visitorId}/{sessionId}/notificationdetails", (string visitorId, string sessionId) =>
-                Accounts.Find(Shoppers.Get(visitorId, sessionId).AccountNumber) is JsonNode account ? Results.Json((string)account["Username"]) : Results.NotFound());
         }
 
         /// <summary>Signs the pages' session in with the account the email (or account number) and password name; false if none does.</summary>

@@ -29,10 +29,13 @@ namespace AlmeTix.Tests
             Assert.Contains("/secure/account/myaccount?sessionid=", run.After("tap https://www.store-uk.example/shoppingbag"));
         }
 
+        const string SignIn = "tap /api/secure/account/login?EmailOrAccountNumber=jo.shopper@example.com&Password=Autumn2026";
+
         [Fact]
         public void AHeartOnATileListsTheItemInFavouritesFromWhereItIsRemovedOrGoesToTheBag()
         {
-            const string favourite = "wait\ntap navigation_search\ntype searchEditText dress\nenter searchEditText\nwait\n"
+            // Signed in, so the list has no signed-out notice row (a blank product cell with its own Remove) above the item.
+            const string favourite = "wait\ntap Account\nwait\n" + SignIn + "\nwait\ntap navigation_search\ntype searchEditText dress\nenter searchEditText\nwait\n"
                 + "tap SearchResultsCollViewCellIsFavouriteButton\nwait\ntap Continue as Guest\nwait\ntap navigation_favourites\nwait\n";
             var removing = HostRun.Run(favourite + "tap Remove\nwait\nquit");
             Assert.Equal(0, removing.ExitCode);
@@ -45,6 +48,54 @@ namespace AlmeTix.Tests
             var bagging = HostRun.Run(favourite + "tap textLabelDropDown\ntap 8\ntap OK\ntap addToBagButton\nwait\ntap navigation_bag\nwait\nquit");
             Assert.Equal(0, bagging.ExitCode);
             Assert.Matches("desc=\"Linen Midi Dress, £45, Item Number 101-?101, Size 8, Quantity 1", bagging.After("tap navigation_bag"));
+        }
+
+        [Fact]
+        public void APushArrivesInTheSignedInInboxWhereAMessageOpensAndASwipeDeletesIt()
+        {
+            var run = HostRun.Run("wait\ntap Account\nwait\n" + SignIn + "\nwait\ntap Home\nwait\npush Winter sale | Up to half price\n"
+                + "push Back in stock | The Linen Midi Dress is back\ntap bellButton\nwait\ntap Back in stock\nwait\nback\nswipe Winter sale\nwait\nback\ntap bellButton\nwait\nquit");
+            Assert.Equal(0, run.ExitCode);
+            var inbox = run.After("wait", run.Output.IndexOf("> tap bellButton"));
+            Assert.Contains("#tool_bar_title \"INBOX\"", inbox);
+            Assert.Contains("#appInboxRecyclerView rows=2", inbox);
+            Assert.Contains("#appInboxItemTitle \"Winter sale\"", inbox);
+            var open = run.After("wait", run.Output.IndexOf("> tap Back in stock"));
+            Assert.Contains("#tool_bar_title \"BACK IN STOCK\"", open);
+            Assert.Contains("WebView #fragment_app_inbox_web_web_view", open);
+            Assert.Contains("#appInboxRecyclerView rows=1", run.After("swipe Winter sale"));
+            var again = run.After("wait", run.Output.LastIndexOf("> tap bellButton"));
+            Assert.Contains("#appInboxRecyclerView rows=1", again);
+            Assert.DoesNotContain("\"Winter sale\"", again);
+        }
+
+        [Fact]
+        public void WithNotificationsOffTheFirstStartOffersThemAndEnablingAsksForThePermission()
+        {
+            var run = HostRun.Run("wait\ntap EnableNotificationButton\nwait\nquit", args: new[] { "--notifications", "off" });
+            Assert.Equal(0, run.ExitCode);
+            var onboarding = run.After("wait");
+            Assert.Contains("== OnboardingActivity", onboarding);
+            Assert.Contains("#NotNowButton \"Not Now\"", onboarding);
+            var enabled = run.After("tap EnableNotificationButton");
+            Assert.Contains("[permission] granted android.permission.POST_NOTIFICATIONS", enabled);
+            Assert.Contains("== StartTabbedActivity", enabled);
+        }
+
+        [Fact]
+        public void WithNotificationsOffTheInboxLeadsToKeepMeInTheLoopAndOnToTurningThemOnInSettings()
+        {
+            var run = HostRun.Run("wait\ntap NotNowButton\nwait\ntap Account\nwait\n" + SignIn + "\nwait\ntap Home\nwait\ntap bellButton\nwait\n"
+                + "tap enableNotificationsButton\nwait\ntap EnableNotificationButton\nwait\nquit", args: new[] { "--notifications", "off" });
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("== StartTabbedActivity", run.After("tap NotNowButton"));
+            var summary = run.After("wait", run.Output.IndexOf("> tap enableNotificationsButton"));
+            Assert.Contains("KeepMeInTheLoopSummaryPage", summary);
+            Assert.Contains("#EnableNotificationButton \"Enable Notifications\"", summary);
+            // Switched off on the device, they are turned on in the settings, as the next page says.
+            var settings = run.After("wait", run.Output.IndexOf("> tap EnableNotificationButton"));
+            Assert.Contains("KeepMeInTheLoopNotificationPage", settings);
+            Assert.Contains("#SettingsButton \"Open Settings\"", settings);
         }
 
         [Fact]

@@ -158,7 +158,8 @@ namespace Next.Droid.Activities.Start
             var appInboxFragment = new AppInboxFragment(appInboxViewModel);
 
             appInboxViewModel.TrackBellIconClick();
-            Navigate(appInboxFragment, true, false, "app_inbox", false, ValvaVexTab.NoNavBar, true);
+            // Into the Home tab, where the notification pages look for "app_inbox" (no tab is NoNavBar, so that navigated nowhere).
+            Navigate(appInboxFragment, true, false, "app_inbox", false, ValvaVexTab.Home, true);
             appInboxFragment.SynchroniseToolbarAndMegaNav();
             appInboxFragment.UpdateToolbar(appInboxViewModel.Title);
         }
