@@ -50,7 +50,7 @@ namespace ApiServer
                 var swatch = group["Swatches"].AsArray().First(s => (int)s["SwatchId"] == swatchId);
                 var symbol = Bag.Currency(country).Symbol;
                 var price = (decimal)size["Price"] + (decimal)group["Price"];
-                string delivery(JsonNode s) => $"Delivery in {s["DeliveryWeeks"]} weeks";
+                string delivery(JsonNode s) => $"{s["DeliveryWeeks"]} weeks";
 
                 // Fabrics in quick delivery only (delivery=quick) and by price or name (sort=...).
                 var quick = url.Contains("delivery=quick", StringComparison.OrdinalIgnoreCase);
@@ -95,13 +95,14 @@ namespace ApiServer
                             ["Title"] = $"{s["Title"]} - {symbol}{(decimal)s["Price"] + (decimal)group["Price"]:0.00}", ["Selected"] = (int)s["SizeId"] == sizeId,
                             ["Url"] = UrlOf(sofa, (int)s["SizeId"], swatchId, feetId), ["DeliveryDesc"] = $"W {s["Width"]} x H {s["Height"]} x D {s["Depth"]} cm",
                         }).ToArray()),
-                        option("Fabric", 1, $"{group["Title"]} {swatch["Title"]}", "Choose a fabric", new JsonNode[] { new JsonObject { ["Title"] = "Fabrics", ["SwatchGroups"] = new JsonArray(swatchGroups) } }),
+                        option("Fabric", 1, $"{group["Title"]} {swatch["Title"]}", "Choose a fabric", swatchGroups.Select(g => (JsonNode)new JsonObject { ["Title"] = (string)g["Title"], ["SwatchGroups"] = new JsonArray(g) }).ToArray()),
                         option("Feet", 5, (string)feet["Title"], "Choose feet", sofa["Feet"].AsArray().Select(f => (JsonNode)new JsonObject
                         {
                             ["Title"] = (string)f["Title"], ["Selected"] = (int)f["FeetId"] == feetId, ["Url"] = UrlOf(sofa, sizeId, swatchId, (int)f["FeetId"]),
                         }).ToArray())),
                     ["PrimaryImagery"] = new JsonArray(new JsonObject { ["Key"] = "main", ["Image"] = Products.Code((string)size["ItemNumber"]) + ".jpg", ["ImageThumb"] = Products.Code((string)size["ItemNumber"]) + "t.jpg" }),
                     ["ItemImagery"] = new JsonArray(),
+                    ["ProductTerms"] = sofa["Terms"].DeepClone(),
                     ["Properties"] = new JsonObject { ["fileSofaDimensions"] = Products.Code((string)size["ItemNumber"]) + "d.jpg" },
                 };
                 return Results.Json(new JsonObject

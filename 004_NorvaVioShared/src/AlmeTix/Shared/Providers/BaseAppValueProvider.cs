@@ -48,7 +48,7 @@ namespace AlmeTix.Shared.Providers
         public virtual string CoremediaDomainUrl => string.Empty;
         public virtual string CoremediaTokenName => string.Empty;
         public virtual string CoremediaTokenValue => string.Empty;
-        public virtual IReadOnlyList<string> ConfiguarablePdpDeptCat => Array.Empty<string>();
+        public virtual IReadOnlyList<string> ConfiguarablePdpDeptCat => new[] { "sofas", "chairs" };
         public virtual string RealmName => string.Empty;
         public virtual bool CountrySelectorShouldShowDivider => true;
         public virtual string CountrySelectorCheckIconName => "check";
@@ -180,7 +180,7 @@ namespace AlmeTix.Shared.Providers
         public virtual string SearchHiResBaseImageUrl => ItemImageUrl("Search/448x672/");
         public virtual string SearchSwatchBaseImageUrl => ItemImageUrl("SearchSwatch/");
         public virtual string SearchSofaSwatchBaseImageUrl => ItemImageUrl("Sofas/SearchSwatch/");
-        public virtual IReadOnlyList<SBCInfoPages> SbcContentPages => Array.Empty<SBCInfoPages>();
+        public virtual IReadOnlyList<SBCInfoPages> SbcContentPages => new[] { new SBCInfoPages { PageTitle = "Terms & Conditions", IsTermsAndConditions = true } };
         public virtual int SearchBarButtonSpacer => 8;
         public virtual int SettingsFeatureMessageTopMargin => 16;
         public virtual float ShoppingBagTextOffset => 0f;

@@ -1,3 +1,4 @@
+using Next.Droid.Fragments.SofaBedChairs;
 using Next.Droid.Fragments.Web;
 using AlmeTix.Shared.Messages;
 
@@ -5,7 +6,8 @@ namespace Next.Droid.Fragments.ProductPage
 {
     /// <summary>
     /// Makes the fragment a selected product opens in: the native product page, or a web page
-    /// of the product's spread URL when the product page is to be shown as a web view.
+    /// of the product's spread URL when the product page is to be shown as a web view, or the
+    /// sofa, bed and chair page of a configurable product's link (StoreFrontLinkUrl).
     /// </summary>
     public static class ProductPageFragmentFactory
     {
@@ -17,6 +19,13 @@ namespace Next.Droid.Fragments.ProductPage
                 // The web fragment fills the screen; the caller reads the flag before OnCreate sets it.
                 ((BaseFragment)webFragment).IsFullScreen = true;
                 return webFragment;
+            }
+
+            if (!string.IsNullOrEmpty(message.StoreFrontLinkUrl))
+            {
+                var sbcFragment = new SBCProductPageFragment();
+                sbcFragment.ViewModel.TargetAPIUrl = message.StoreFrontLinkUrl;
+                return sbcFragment;
             }
 
             var fragment = new ProductPageFragment();
