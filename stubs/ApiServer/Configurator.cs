@@ -100,7 +100,8 @@ namespace ApiServer
                         {
                             ["Title"] = (string)f["Title"], ["Selected"] = (int)f["FeetId"] == feetId, ["Url"] = UrlOf(sofa, sizeId, swatchId, (int)f["FeetId"]),
                         }).ToArray())),
-                    ["PrimaryImagery"] = new JsonArray(new JsonObject { ["Key"] = "main", ["Image"] = Products.Code((string)size["ItemNumber"]) + ".jpg", ["ImageThumb"] = Products.Code((string)size["ItemNumber"]) + "t.jpg" }),
+                    ["PrimaryImagery"] = new JsonArray(new JsonObject { ["Key"] = "main", ["Image"] = Products.Code((string)size["ItemNumber"]) + ".jpg", ["ImageThumb"] = Products.Code((string)size["ItemNumber"]) + "t.jpg" },
+                        new JsonObject { ["Key"] = "video", ["Image"] = Products.Code((string)size["ItemNumber"]) + "v.jpg", ["IsVideo"] = true, ["VideoUrl"] = $"{Server.Root(http)}/cdn/video/{sofa["StyleId"]}.mp4" }),
                     ["ItemImagery"] = new JsonArray(),
                     ["ProductTerms"] = sofa["Terms"].DeepClone(),
                     ["Properties"] = new JsonObject { ["fileSofaDimensions"] = Products.Code((string)size["ItemNumber"]) + "d.jpg" },
