@@ -68,6 +68,7 @@ namespace AndroidHost
                     case "screen": break;
                     case "wait": quiet = 2500; bound = 60000; break;
                     case "tap": Ui(() => Screen.Tap(arg)); break;
+                    case "press": Ui(() => Screen.Press(arg)); break;
                     case "type":
                         var s = arg.IndexOf(' ');
                         Ui(() => Screen.Type(s < 0 ? arg : arg.Substring(0, s), s < 0 ? "" : arg.Substring(s + 1)));
@@ -80,7 +81,7 @@ namespace AndroidHost
                     case "push": Ui(() => Device.Push(arg)); break;
                     case "scan": Ui(() => Device.Scan(arg)); break;
                     case "open": Ui(() => Launch(new Intent(Intent.ActionView, Android.Net.Uri.Parse(arg)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask), true)); break;
-                    default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, swipe, open, locate, push, scan, wait, screen, quit)"); continue;
+                    default: Console.WriteLine("! unknown command: " + cmd + " (tap, press, type, enter, back, scroll, swipe, open, locate, push, scan, wait, screen, quit)"); continue;
                 }
                 Settle(quiet, bound);
             }

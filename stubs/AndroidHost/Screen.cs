@@ -343,6 +343,18 @@ namespace AndroidHost
             }
         }
 
+        // A long press on a view (for a Forms element, on what its renderer shows): the first view in it,
+        // or else the nearest around it, that answers one takes it.
+        public static void Press(string name)
+        {
+            var target = Find(name);
+            var v = target as AView ?? (target is F.VisualElement e ? (Platform.GetRenderer(e) ?? Platform.CreateRendererWithContext(e, Program.Top)).View : null);
+            IEnumerable<AView> inside(AView x) => new[] { x }.Concat(x is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => inside(g.GetChildAt(i))) : new AView[0]);
+            for (var x = v; x != null; x = x.Parent as AView)
+                if (inside(x).Any(y => y.LongClickable && y.PerformLongClick())) return;
+            throw new HostError("nothing answers a long press on " + name);
+        }
+
         static void TapView(AView v, string name)
         {
             if (!v.Enabled) throw new HostError(name + " is disabled");

@@ -146,6 +146,8 @@ namespace AndroidX.Fragment.App
             var container = ContainerId != 0 ? Host.FindContainer(ContainerId) : null;
             if (ContainerId != 0 && container == null)
                 throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + ContainerId.ToString("x") + " (" + (Resources.TryGetName(ContainerId, out _, out var id) ? id : "?") + ") for fragment " + GetType().Name);
+            // A dialog fragment's dialog is made before its view, as Android makes it for the view's inflater.
+            (this as DialogFragment)?.CreateDialog();
             View = OnCreateView(LayoutInflater, container, null);
             if (View != null)
             {
@@ -210,11 +212,14 @@ namespace AndroidX.Fragment.App
             if (Host != null && Added) Host.BeginTransaction().Remove(this).CommitAllowingStateLoss();
         }
 
+        internal void CreateDialog()
+        {
+            if (ShowsDialog) Dialog = OnCreateDialog(null);
+        }
+
         internal void SetUpDialog()
         {
-            if (!ShowsDialog) return;
-            Dialog = OnCreateDialog(null);
-            if (Dialog == null) return;
+            if (!ShowsDialog || Dialog == null) return;
             if (View != null)
             {
                 (View.Parent as ViewGroup)?.RemoveView(View);
