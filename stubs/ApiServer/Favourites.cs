@@ -112,11 +112,14 @@ namespace ApiServer
                 return Results.Json("OK");
             });
 
-            // Notify me: only for a size of a known item that is out of stock, with a valid email.
+            // Notify me: only for a size of a known item that is out of stock (the product page names
+            // the item alone: one of its sizes), with a valid email. What is recorded is printed.
             app.MapPost(root + "/{visitorId}/{sessionId}/addNotification", (string visitorId, JsonObject request) =>
             {
-                var size = Bag.SizeOf(Products.Find((string)request["ItemNumber"]).Colourway, (string)request["OptionNumber"]);
+                var colourway = Products.Find((string)request["ItemNumber"]).Colourway;
+                var size = request["OptionNumber"] == null ? colourway?["sizes"].AsArray().FirstOrDefault(z => (int)z["stock"] <= 0) : Bag.SizeOf(colourway, (string)request["OptionNumber"]);
                 if (size == null || (int)size["stock"] > 0 || !EmailPattern.IsMatch((string)request["EmailAddress"] ?? "")) return Results.BadRequest();
+                Console.Error.WriteLine($"[api] notify {request["EmailAddress"]} when {request["ItemNumber"]} is in stock");
                 var v = Shoppers.VisitorOf(visitorId);
                 lock (v)
                 {

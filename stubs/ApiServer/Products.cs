@@ -77,14 +77,14 @@ namespace ApiServer
             ["Price"] = Text(Current(product)),
             ["FormattedPrice"] = context == null ? null : Shown(context, Current(product)),
             ["OriginalPrice"] = Text(Price(product)),
-            ["Stock"] = StockOf(Stock(size)),
+            ["Stock"] = (bool?)colourway["comingSoon"] == true ? new JsonObject { ["Status"] = "ComingSoon", ["Text"] = "Coming Soon" } : StockOf(Stock(size)),
             ["MarkdownType"] = OnSale(product) ? "Sale" : "None",
         }).ToArray());
 
         public static JsonObject OptionInfo(JsonNode product, JsonNode colourway, HttpContext context = null) => new JsonObject
         {
             ["ItemNumber"] = (string)colourway["itemNumber"],
-            ["IsComingSoon"] = false,
+            ["IsComingSoon"] = (bool?)colourway["comingSoon"] ?? false,
             ["Options"] = Options(product, colourway, context),
         };
 
