@@ -7,6 +7,8 @@ using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Providers.Interfaces;
 using NorvaVio.Shared.Providers;
 using AlmeTix.Shared.ViewModels;
+using Microsoft.Extensions.DependencyInjection;
+using AlmeTix.Shared.DependencyInjection;
 using Xunit;
 
 namespace AlmeTix.Tests
@@ -102,6 +104,61 @@ namespace AlmeTix.Tests
             Assert.Contains("[intent] VIEW market://details?id=&showAllReviews=true", run.Output + run.Errors);
         }
 
+        // The sofa from the furniture storefront: a bigger size and a dearer fabric each move the
+        // price; the fabric's details and the terms open; the sofa as configured goes in the bag.
+        [Fact]
+        public void TheConfiguratorsChoicesSetThePriceAndTheSofaGoesInTheBag()
+        {
+            var run = HostRun.Run("wait\ntap Made to Order Sofas\nwait\ntap Harlow Sofa\nwait\ntap Change Size & Shape\nwait\ntap 3 Seater - £799.00\nwait\n"
+                + "tap Select Size\nwait\ntap Change Colour & Fabric\nwait\ntap Ocean\nwait\ntap SelectedIndicatorImageView\nwait\nback\nwait\ntap Select Fabric\nwait\n"
+                + "tap Terms & Conditions\nwait\nback\nwait\ntap cta_add_to_bag\nwait\ntap Bag\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("#cta_add_to_bag \"Add To Bag (£649)\"", After(run, "tap Harlow Sofa"));
+            Assert.Contains("#sbc_options_header_price_txt \"£799\"", After(run, "tap 3 Seater"));
+            Assert.Contains("#sbc_fabric_info_total_price \"£899\"", After(run, "tap SelectedIndicatorImageView"));
+            var page = After(run, "tap Select Fabric");
+            Assert.Contains("#sbc_option_price \"£899\"", page);
+            Assert.Contains("#selection_text \"Soft Velvet Ocean\"", page);
+            Assert.Contains("TextView \"Made to order\"", After(run, "tap Terms"));
+            Assert.Contains("#ItemDescriptionTextView \"Harlow Sofa 3 Seater in Soft Velvet Ocean\"", After(run, "tap Bag"));
+        }
+
+        // The sofa page's video: its play button hands the video's address to the player.
+        [Fact]
+        public void TheSofasVideoPlays()
+        {
+            var run = HostRun.Run("wait\ntap Made to Order Sofas\nwait\ntap Harlow Sofa\nwait\ntap playButtonOnImage\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Matches("VideoPage\n\\s+WebView url=http://127.0.0.1:\\d+/api/cdn/video/501.mp4", After(run, "tap playButtonOnImage"));
+        }
+
+        // A long press on a result tile peeks at that item; Close shuts the peek.
+        [Fact]
+        public void ALongPressOnAResultPeeksAtTheItem()
+        {
+            var run = HostRun.Run("wait\ntap Search\nwait\ntype searchEditText dress\nenter searchEditText\nwait\npress SearchResultsCollViewCellImageCarouselView\nwait\ntap Close\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Matches("ProductPeekPage\n\\s+Label \"101-101\"", After(run, "press"));
+            Assert.DoesNotContain("ProductPeekPage", After(run, "tap Close"));
+        }
+
+        // A colour coming soon offers NOTIFY ME; the email given goes to the server.
+        [Fact]
+        public void NotifyMeOfAColourComingSoon()
+        {
+            var run = HostRun.Run(Open + "105111\nwait\ntap sizeSelectButton\nwait\ntap 8\nwait\ntap addToBagButton\nwait\n"
+                + "type NotifyMeEmailTextEntry ann@example.com\ntap addToBagButton\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("#addToBagButton \"NOTIFY ME\"", After(run, "open"));
+            Assert.Contains("#addToBagButton \"SUBMIT EMAIL ADDRESS\"", After(run, "tap addToBagButton"));
+            Assert.Contains("#thanksGroup", After(run, "tap addToBagButton", 2));
+            Assert.Contains("[api] notify ann@example.com when 105-111 is in stock", run.Errors);
+        }
+
         [Fact]
         public void ThePriceIsTheColoursSalePriceUntilASizeIsChosenThenThatSizes()
         {
@@ -151,6 +208,14 @@ namespace AlmeTix.Tests
             Assert.True(vm.AddItemToBag("{\"ItemType\":\"P\",\"ItemId\":\"402102\",\"PrintJobRef\":\"J1\",\"Summary\":[{\"Field\":\"Line 1\",\"Value\":\"ANNA\"}]}"));
             Assert.Equal("J1", vm.CustomItemReference);
             Assert.Equal("402102", Assert.Single(added).CustomItemModel.ItemId);
+        }
+
+        // The peek is built with no bag action: a null argument fills its place.
+        [Fact]
+        public void ConstructPutsANullArgumentInItsPlace()
+        {
+            var built = new ServiceCollection().BuildServiceProvider().Construct<System.Tuple<string, System.Action<int>, int>>("101-101", null, 3);
+            Assert.Equal(("101-101", (System.Action<int>)null, 3), (built.Item1, built.Item2, built.Item3));
         }
 
         [Fact]
