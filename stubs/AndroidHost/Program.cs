@@ -25,11 +25,15 @@ namespace AndroidHost
 
         static int Main(string[] args)
         {
+            var notificationsOff = false;
             for (int i = 0; i + 1 < args.Length; i++)
                 if (args[i] == "--api") api = args[++i];
                 else if (args[i] == "--data") Context.DataDirectory = Path.GetFullPath(args[++i]);
+                else if (args[i] == "--notifications") notificationsOff = args[++i] == "off";
                 else if (args[i] == "--locale") { var l = args[++i].Split('-', '_'); Java.Util.Locale.Default = new Java.Util.Locale(l[0], l.Length > 1 ? l[1] : ""); }
             Directory.CreateDirectory(Context.DataDirectory);
+            // The user has the app's notifications on, unless `--notifications off` (not allowed yet: asking grants them).
+            if (!notificationsOff) PackageManager.GrantedPermissions.Add(Android.Manifest.Permission.PostNotifications);
             Android.Content.Res.Resources.SearchPaths.Add(Path.Combine(AppContext.BaseDirectory, "Libraries", "AlmeTix.Android", "Resources"));
             SynchronizationContext.SetSynchronizationContext(new LooperContext());
             _ = Xamarin.Essentials.MainThread.IsMainThread; // this thread is the app's main thread
@@ -68,6 +72,7 @@ namespace AndroidHost
                     case "screen": break;
                     case "wait": quiet = 2500; bound = 60000; break;
                     case "tap": Ui(() => Screen.Tap(arg)); break;
+                    case "press": Ui(() => Screen.Press(arg)); break;
                     case "type":
                         // A name of several words (a field's placeholder) is given in quotes.
                         var q = arg.StartsWith("\"") ? arg.IndexOf('"', 1) : -1;
@@ -83,7 +88,7 @@ namespace AndroidHost
                     case "scan": Ui(() => Device.Scan(arg)); break;
                     case "photo": Ui(() => Device.Photo(arg)); break;
                     case "open": Ui(() => Launch(new Intent(Intent.ActionView, Android.Net.Uri.Parse(arg)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask), true)); break;
-                    default: Console.WriteLine("! unknown command: " + cmd + " (tap, type, enter, back, scroll, swipe, open, locate, push, scan, photo, wait, screen, quit)"); continue;
+                    default: Console.WriteLine("! unknown command: " + cmd + " (tap, press, type, enter, back, scroll, swipe, open, locate, push, scan, photo, wait, screen, quit)"); continue;
                 }
                 Settle(quiet, bound);
             }

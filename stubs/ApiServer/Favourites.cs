@@ -112,11 +112,14 @@ namespace ApiServer
                 return Results.Json("OK");
             });
 
-            // Notify me: only for a size of a known item that is out of stock, with a valid email.
+            // Notify me: only for a size of a known item that is out of stock (the product page names
+            // the item alone: one of its sizes), with a valid email. What is recorded is printed.
             app.MapPost(root + "/{visitorId}/{sessionId}/addNotification", (string visitorId, JsonObject request) =>
             {
-                var size = Bag.SizeOf(Products.Find((string)request["ItemNumber"]).Colourway, (string)request["OptionNumber"]);
+                var colourway = Products.Find((string)request["ItemNumber"]).Colourway;
+                var size = request["OptionNumber"] == null ? colourway?["sizes"].AsArray().FirstOrDefault(z => (int)z["stock"] <= 0) : Bag.SizeOf(colourway, (string)request["OptionNumber"]);
                 if (size == null || (int)size["stock"] > 0 || !EmailPattern.IsMatch((string)request["EmailAddress"] ?? "")) return Results.BadRequest();
+                Console.Error.WriteLine($"[api] notify {request["EmailAddress"]} when {request["ItemNumber"]} is in stock");
                 var v = Shoppers.VisitorOf(visitorId);
                 lock (v)
                 {
@@ -125,9 +128,10 @@ namespace ApiServer
                 }
                 return Results.Json("OK");
             });
-            // The email address the visitor last asked to be notified at.
-            app.MapGet(root + "/{visitorId}/{sessionId}/notificationdetails", (string visitorId) =>
+            // The email of the customer signed in on the session's web pages (SignIn.cs), else the one the visitor last asked to be notified at.
+            app.MapGet(root + "/{visitorId}/{sessionId}/notificationdetails", (string visitorId, string sessionId) =>
             {
+                if (Accounts.Find(Shoppers.Get(visitorId, sessionId).AccountNumber) is JsonNode account) return Results.Json((string)account["Username"]);
                 var v = Shoppers.VisitorOf(visitorId);
                 lock (v) return Results.Json((string)v.Notifications.LastOrDefault()?["EmailAddress"] ?? "");
             });

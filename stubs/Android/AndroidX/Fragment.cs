@@ -146,6 +146,8 @@ namespace AndroidX.Fragment.App
             var container = ContainerId != 0 ? Host.FindContainer(ContainerId) : null;
             if (ContainerId != 0 && container == null)
                 throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + ContainerId.ToString("x") + " (" + (Resources.TryGetName(ContainerId, out _, out var id) ? id : "?") + ") for fragment " + GetType().Name);
+            // A dialog fragment's dialog is made before its view, as Android makes it for the view's inflater.
+            (this as DialogFragment)?.CreateDialog();
             View = OnCreateView(LayoutInflater, container, null);
             if (View != null)
             {
@@ -210,11 +212,14 @@ namespace AndroidX.Fragment.App
             if (Host != null && Added) Host.BeginTransaction().Remove(this).CommitAllowingStateLoss();
         }
 
+        internal void CreateDialog()
+        {
+            if (ShowsDialog) Dialog = OnCreateDialog(null);
+        }
+
         internal void SetUpDialog()
         {
-            if (!ShowsDialog) return;
-            Dialog = OnCreateDialog(null);
-            if (Dialog == null) return;
+            if (!ShowsDialog || Dialog == null) return;
             if (View != null)
             {
                 (View.Parent as ViewGroup)?.RemoveView(View);
@@ -316,6 +321,7 @@ namespace AndroidX.Fragment.App
         internal readonly Fragment ParentFragment;
         readonly List<Fragment> _added = new List<Fragment>();
         readonly List<BackStackRecord> _backStack = new List<BackStackRecord>();
+        readonly List<BackStackRecord> _pending = new List<BackStackRecord>();
         readonly List<(FragmentLifecycleCallbacks Callbacks, bool Recursive)> _callbacks = new();
         int _nextId;
 
@@ -349,7 +355,17 @@ namespace AndroidX.Fragment.App
         // As on Android: the added fragments first, then those the back stack holds (replaced or removed by a step that can be popped).
         public Fragment FindFragmentByTag(string tag) => _added.LastOrDefault(f => f.Tag == tag) ?? _backStack.SelectMany(r => r.Removed).LastOrDefault(f => f.Tag == tag);
         public Fragment FindFragmentById(int id) => _added.LastOrDefault(f => f.ContainerId == id);
-        public bool ExecutePendingTransactions() => false;
+        public bool ExecutePendingTransactions()
+        {
+            var ran = false;
+            for (; _pending.Count > 0; ran = true)
+            {
+                var record = _pending[0];
+                _pending.RemoveAt(0);
+                Execute(record);
+            }
+            return ran;
+        }
         public void RegisterFragmentLifecycleCallbacks(FragmentLifecycleCallbacks cb, bool recursive) => _callbacks.Add((cb, recursive));
         public void UnregisterFragmentLifecycleCallbacks(FragmentLifecycleCallbacks cb) => _callbacks.RemoveAll(c => c.Callbacks == cb);
 
@@ -376,12 +392,21 @@ namespace AndroidX.Fragment.App
             return true;
         }
 
+        // As on Android, Commit queues the transaction for the main looper; CommitNow runs it at once.
+        internal int Enqueue(BackStackRecord record)
+        {
+            if (record.OnBackStack) record.Id = _nextId++;
+            _pending.Add(record);
+            new Handler(Looper.MainLooper).Post(() => ExecutePendingTransactions());
+            return record.Id;
+        }
+
         internal int Execute(BackStackRecord record)
         {
             record.Run();
             if (record.Name != null || record.OnBackStack)
             {
-                record.Id = _nextId++;
+                if (record.Id < 0) record.Id = _nextId++;
                 _backStack.Add(record);
                 BackStackChanged?.Invoke(this, EventArgs.Empty);
             }
@@ -411,9 +436,11 @@ namespace AndroidX.Fragment.App
             fragment.IsRemoving = false;
         }
 
+        // As on Android, a manager's lifecycle step also runs its pending transactions.
         internal void MoveAll(int state)
         {
             foreach (var fragment in _added.ToList()) fragment.MoveTo(state);
+            if (state > 0) ExecutePendingTransactions();
         }
 
         internal void Refresh(Fragment fragment) => fragment.MoveTo(HostState);
@@ -503,15 +530,23 @@ namespace AndroidX.Fragment.App
         {
             if (_committed) throw new Java.Lang.IllegalStateException("commit already called");
             _committed = true;
-            return _manager.Execute(this);
+            return _manager.Enqueue(this);
         }
 
         public override int CommitAllowingStateLoss() => Commit();
-        public override void CommitNow() => Commit();
-        public override void CommitNowAllowingStateLoss() => Commit();
+        public override void CommitNow()
+        {
+            if (_committed) throw new Java.Lang.IllegalStateException("commit already called");
+            _committed = true;
+            _manager.Execute(this);
+        }
+        public override void CommitNowAllowingStateLoss() => CommitNow();
 
         internal void Run()
         {
+            // As on Android, a fragment this transaction adds moves no further than the max lifecycle it sets.
+            foreach (var (op, f, _, _, arg) in Ops)
+                if (op == 'm' && !f.Added) f.MaxState = ((Lifecycle.Lifecycle.State)arg).FragmentState;
             foreach (var (op, f, container, tag, arg) in Ops)
             {
                 switch (op)

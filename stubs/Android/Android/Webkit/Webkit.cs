@@ -188,7 +188,10 @@ namespace Android.Webkit
                 using var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, page);
                 foreach (var h in headers ?? new Dictionary<string, string>()) request.Headers.TryAddWithoutValidation(h.Key, h.Value);
                 if (CookieManager.Instance.GetCookie(page.ToString()) is string cookies) request.Headers.TryAddWithoutValidation("Cookie", cookies);
-                using var response = pages.Send(request);
+                // A page nothing answers is an error page, as the engine shows it.
+                System.Net.Http.HttpResponseMessage answer;
+                try { answer = pages.Send(request); } catch (System.Net.Http.HttpRequestException) { return (null, page.ToString()); }
+                using var response = answer;
                 foreach (var cookie in response.Headers.TryGetValues("Set-Cookie", out var set) ? set : Array.Empty<string>()) CookieManager.Instance.SetCookie(page.ToString(), cookie);
                 var next = response.Headers.Location == null ? null : new System.Uri(page, response.Headers.Location);
                 if ((int)response.StatusCode / 100 != 3 || next?.IsLoopback != true || hops == 10)

@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using Microsoft.Extensions.DependencyInjection;
+using Next.Droid.Fragments.SofaBedChairs;
 using Next.Droid.Fragments.Web;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared;
@@ -11,7 +12,8 @@ namespace Next.Droid.Fragments.ProductPage
 {
     /// <summary>
     /// Makes the fragment a selected product opens in: the native product page, or a web page
-    /// of the product's spread URL when the product page is to be shown as a web view.
+    /// of the product's spread URL when the product page is to be shown as a web view, or the
+    /// sofa, bed and chair page of a configurable product's link (StoreFrontLinkUrl).
     /// </summary>
     public static class ProductPageFragmentFactory
     {
@@ -23,6 +25,13 @@ namespace Next.Droid.Fragments.ProductPage
                 // The web fragment fills the screen; the caller reads the flag before OnCreate sets it.
                 ((BaseFragment)webFragment).IsFullScreen = true;
                 return webFragment;
+            }
+
+            if (!string.IsNullOrEmpty(message.StoreFrontLinkUrl))
+            {
+                var sbcFragment = new SBCProductPageFragment();
+                sbcFragment.ViewModel.TargetAPIUrl = message.StoreFrontLinkUrl;
+                return sbcFragment;
             }
 
             // A gift card or e-voucher (G00, E00) has its choices on the component product page only.
