@@ -109,9 +109,9 @@ namespace AlmeTix.Tests
         [Fact]
         public void TheConfiguratorsChoicesSetThePriceAndTheSofaGoesInTheBag()
         {
-            var run = HostRun.Run("wait\ntap Made to Order Sofas\nwait\ntap Harlow Sofa\nwait\ntap Change Size & Shape\nwait\ntap 3 Seater - £799.00\nwait\n"
-                + "tap Select Size\nwait\ntap Change Colour & Fabric\nwait\ntap Ocean\nwait\ntap SelectedIndicatorImageView\nwait\nback\nwait\ntap Select Fabric\nwait\n"
-                + "tap Terms & Conditions\nwait\nback\nwait\ntap cta_add_to_bag\nwait\ntap Bag\nwait\nquit");
+            var run = HostRun.Run("wait\ntap Made to Order Sofas\nwait\ntap Harlow Sofa\nwait\ntap Terms & Conditions\nwait\nback\nwait\ntap Change Size & Shape\nwait\n"
+                + "tap 3 Seater - £799.00\nwait\ntap Select Size\nwait\ntap Change Colour & Fabric\nwait\ntap Ocean\nwait\ntap SelectedIndicatorImageView\nwait\nback\nwait\n"
+                + "tap Select Fabric\nwait\ntap cta_add_to_bag\nwait\ntap Bag\nwait\nquit");
 
             Assert.Equal(0, run.ExitCode);
             Assert.Contains("#cta_add_to_bag \"Add To Bag (£649)\"", After(run, "tap Harlow Sofa"));
