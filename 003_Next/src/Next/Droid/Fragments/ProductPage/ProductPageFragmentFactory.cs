@@ -1,9 +1,10 @@
-using System.Text.RegularExpressions;
+using System;
 using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Fragments.SofaBedChairs;
 using Next.Droid.Fragments.Web;
 using AlmeTix.Android.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared;
+using AlmeTix.Shared.Constants;
 using AlmeTix.Shared.DependencyInjection;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Pdp;
@@ -35,7 +36,8 @@ namespace Next.Droid.Fragments.ProductPage
             }
 
             // A gift card or e-voucher (G00, E00) has its choices on the component product page only.
-            if (Regex.IsMatch(message.ItemNumber ?? string.Empty, "^[EeGg]00"))
+            var itemNumber = message.ItemNumber ?? string.Empty;
+            if (itemNumber.StartsWith(ProductPageConstants.GiftCardsBook, StringComparison.OrdinalIgnoreCase) || itemNumber.StartsWith(ProductPageConstants.EvoucherBook, StringComparison.OrdinalIgnoreCase))
             {
                 var services = Ioc.Default;
                 return services.Construct<FormsContainerFragment<PdpComponentHostViewModel>>(
