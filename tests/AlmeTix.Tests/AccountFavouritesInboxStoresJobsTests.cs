@@ -36,7 +36,7 @@ namespace AlmeTix.Tests
         {
             // Signed in, so the list has no signed-out notice row (a blank product cell with its own Remove) above the item.
             const string favourite = "wait\ntap Account\nwait\n" + SignIn + "\nwait\ntap navigation_search\ntype searchEditText dress\nenter searchEditText\nwait\n"
-                + "tap SearchResultsCollViewCellIsFavouriteButton\nwait\ntap Continue as Guest\nwait\ntap navigation_favourites\nwait\n";
+                + "tap SearchResultsCollViewCellIsFavouriteButton\nwait\ntap navigation_favourites\nwait\n";
             var removing = HostRun.Run(favourite + "tap Remove\nwait\nquit");
             Assert.Equal(0, removing.ExitCode);
             var listed = removing.After("tap navigation_favourites");
@@ -48,6 +48,21 @@ namespace AlmeTix.Tests
             var bagging = HostRun.Run(favourite + "tap textLabelDropDown\ntap 8\ntap OK\ntap addToBagButton\nwait\ntap navigation_bag\nwait\nquit");
             Assert.Equal(0, bagging.ExitCode);
             Assert.Matches("desc=\"Linen Midi Dress, £45, Item Number 101-?101, Size 8, Quantity 1", bagging.After("tap navigation_bag"));
+        }
+
+        [Fact]
+        public void SignedInTheHeartSavesTheFavouriteWithNoSignInDialogWhichSigningOutBringsBack()
+        {
+            var run = HostRun.Run("wait\ntap Account\nwait\n" + SignIn + "\nwait\ntap navigation_search\ntype searchEditText jeans\nenter searchEditText\nwait\n"
+                + "tap SearchResultsCollViewCellIsFavouriteButton\nwait\ntap navigation_favourites\nwait\ntap Account\nwait\ntap Sign out\nwait\n"
+                + "tap navigation_search\nwait\ntap SearchResultsCollViewCellIsFavouriteButton\nwait\nquit");
+            Assert.Equal(0, run.ExitCode);
+            var signedIn = run.Output.IndexOf("> tap SearchResultsCollViewCellIsFavouriteButton");
+            Assert.DoesNotContain("Sign in to save your favourites", run.After("tap SearchResultsCollViewCellIsFavouriteButton") + run.After("wait", signedIn));
+            var listed = run.After("tap navigation_favourites");
+            Assert.Contains("\"  (1/50)\"", listed);
+            Assert.Contains("#productDescription \"Slim Fit Jeans\"", listed);
+            Assert.Contains("Sign in to save your favourites", run.After("tap SearchResultsCollViewCellIsFavouriteButton", run.Output.IndexOf("> tap Sign out")));
         }
 
         [Fact]

@@ -350,10 +350,17 @@ namespace TelmeZo.Models
         #region Customer
 
         private bool _isLoggedIn;
+        /// <summary>
+        /// Signing in or out also ends or starts the anonymous session (IsAnonymous).
+        /// </summary>
         public bool IsLoggedIn
         {
             get => _isLoggedIn;
-            set => SetProperty(ref _isLoggedIn, value);
+            set
+            {
+                SetProperty(ref _isLoggedIn, value);
+                IsAnonymous = !value;
+            }
         }
 
         /// <summary>
