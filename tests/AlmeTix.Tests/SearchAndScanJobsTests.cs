@@ -54,6 +54,21 @@ namespace AlmeTix.Tests
         }
 
         [Fact]
+        public void AKeywordWithNoMatchesShowsTheNoResultsTextAndOneWithMatchesDoesNot()
+        {
+            var run = HostRun.Run("wait\ntap Search\nwait\ntype searchEditText zzqx\nenter searchEditText\nwait\n"
+                + "tap Search\nwait\ntype searchEditText dress\nenter searchEditText\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var none = run.After("wait", run.Output.IndexOf("> type searchEditText zzqx"));
+            Assert.Contains("#tool_bar_title \"ZZQX\"", none);
+            Assert.Contains("#noRecordsText \"Sorry, no results were found.\"", none);
+            var found = run.After("wait", run.Output.IndexOf("> type searchEditText dress"));
+            Assert.Contains("\"Linen Midi Dress\"", found);
+            Assert.DoesNotContain("#noRecordsText", found);
+        }
+
+        [Fact]
         public void ResultsNarrowByAFacetReorderByPriceLoadTheirNextPageAndOpenATappedProduct()
         {
             var run = HostRun.Run("wait\ntap Search\nwait\ntype searchEditText dress\nenter searchEditText\nwait\n"

@@ -1009,7 +1009,11 @@ namespace TelmeZo.ViewModels
             if (Search.SearchResults != null)
             {
                 SetupModels(Search, loadedSearchType);
-                Status = SearchStatus.LoadedResults;
+                // A total of 0 read above keeps its no results status.
+                if (Status != SearchStatus.LoadedNoResults)
+                {
+                    Status = SearchStatus.LoadedResults;
+                }
                 Raise(nameof(SearchResults));
             }
 
