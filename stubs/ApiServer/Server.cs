@@ -48,6 +48,7 @@ namespace ApiServer
             app.MapFavourites();
             app.MapStores();
             app.MapHelp();
+            app.MapHelpCentre();
             app.MapCollectInStore();
             app.MapStoreCredit();
             app.MapSignIn();

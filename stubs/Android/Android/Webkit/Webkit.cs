@@ -158,7 +158,9 @@ namespace Android.Webkit
         public WebBackForwardList CopyBackForwardList() => new WebBackForwardList(history.ToArray(), index);
         public bool CanGoBack() => index > 0;
         public bool CanGoForward() => index < history.Count - 1;
-        public void GoBack() { if (CanGoBack()) { index--; Load(history[index], false); } }
+        // The page gone back to shows as it was loaded (the engine's back-forward cache).
+        readonly Dictionary<string, string> shown = new Dictionary<string, string>();
+        public void GoBack() { if (CanGoBack()) { index--; LoadedData = shown.GetValueOrDefault(history[index], LoadedData); Load(history[index], false); } }
         public void LoadUrl(string url) => LoadUrl(url, null);
         public void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders)
         {
@@ -222,6 +224,7 @@ namespace Android.Webkit
         }
         void Load(string url, bool fresh)
         {
+            if (fresh && url != null) shown[url] = LoadedData;
             Post(() =>
             {
                 Progress = 0;
