@@ -110,6 +110,26 @@ namespace AlmeTix.Tests
             Assert.Contains("#textview_help_topic_section_header", open);
         }
 
+        // Issue 26: the help link opens the help centre at the address the settings give, with the
+        // server's topics; a topic opens with its sections, and back returns to the topics.
+        [Fact]
+        public void TheHelpLinkOpensTheHelpCentreWhereATopicOpensAndBackReturns()
+        {
+            var run = HostRun.Run("wait\nopen https://www.store-uk.example/help\nwait\ntap Returns and refunds\nwait\nback\nwait\nquit");
+            Assert.Equal(0, run.ExitCode);
+            string Settled(string command) => run.After("wait", run.Output.IndexOf("> " + command));
+            var centre = Settled("open");
+            Assert.Matches(@"WebView #webview url=http://127\.0\.0\.1:\d+/zendesk cookies=""[^""]*UKAppMode=true", centre);
+            Assert.Contains("link \"Gift cards and e-vouchers\"", centre);
+            var topic = Settled("tap Returns and refunds");
+            Assert.Matches(@"url=http://127\.0\.0\.1:\d+/zendesk/topics/returns ", topic);
+            Assert.Contains("link \"How to return\"", topic);
+            Assert.Contains("link \"Refunds\"", topic);
+            var back = Settled("back");
+            Assert.Matches(@"url=http://127\.0\.0\.1:\d+/zendesk ", back);
+            Assert.Contains("link \"Delivery\"", back);
+        }
+
         [Fact]
         public void TheStoreLocatorListsStoresNearestTheDeviceThenNearestATypedPostcodeAndShowsAStore()
         {
