@@ -15,7 +15,7 @@ namespace AlmeTix.Shared.Extensions
             var rgPattern = @"[\-\.](" + clientSession?.Country?.CountryCodeAlpha2.ToLower() + @")\-?";
             // "www" is replaced case-insensitively. Hosts still lacking "account" get a prefix
             // below.
-            string orderTrackingHost = uri?.Host?.Replace("www", "account", StringComparison.OrdinalIgnoreCase);
+            string orderTrackingHost = uri?.Authority?.Replace("www", "account", StringComparison.OrdinalIgnoreCase);
             if (!orderTrackingHost.Contains("account", StringComparison.OrdinalIgnoreCase))
             {
                 // Preprod hosts containing "lordetro" take the prefix with no dash. All other

@@ -244,11 +244,11 @@ namespace Next.Droid.Activities.Start
                     _redirectData.RedirectUri = uriResult;
                 }
 
-                // For country code "gb" the tracking URL is the redirect scheme and host plus the
+                // For country code "gb" the tracking URL is the redirect scheme and authority plus the
                 // tracking path; every other country, including a null country, uses the
                 // international builder.
                 _orderTrackingTargetUrl = _clientSession.Country?.CountryCode == "gb"
-                ? $"{_redirectData.RedirectUri.Scheme}://{_redirectData.RedirectUri.Host}/{_clientSession.OrderTrackingTargetUrl()}"
+                ? $"{_redirectData.RedirectUri.Scheme}://{_redirectData.RedirectUri.Authority}/{_clientSession.OrderTrackingTargetUrl()}"
                 : _clientSession.GetInternationalOrderTrackingUrl(_redirectData.RedirectUri, _clientSession.OrderTrackingTargetUrl());
             }
         }
