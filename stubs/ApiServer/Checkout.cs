@@ -1,6 +1,7 @@
 // Stands in for the shop's checkout web pages that the app's checkout hand-over opens: the
 // delivery page lists the session's bag with its total and links to place the order or go back to
-// the bag; the complete page places the order (the session's bag is emptied) and gives its number.
+// the bag; the complete page places the order (kept for the signed-in account's order tracking, and the
+// session's bag is emptied) and gives its number.
 using System;
 using System.Linq;
 using System.Net;
@@ -37,8 +38,9 @@ namespace ApiServer
                 lock (s)
                 {
                     if (s.Lines.Count == 0) return Page("Checkout", "<p>Your bag is empty.</p>");
-                    s.Lines.Clear();
                     order = nextOrder++;
+                    OrderTracking.Record(s, order);
+                    s.Lines.Clear();
                 }
                 return Page("Order complete", $"<p>Thank you, your order number is {order}.</p><a href=\"{Server.Root(http)}/\">Continue shopping</a>");
             });

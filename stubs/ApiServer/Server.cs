@@ -54,6 +54,7 @@ namespace ApiServer
             app.MapSaleEvent();
             app.MapConfigurator();
             app.MapCheckout();
+            app.MapOrderTracking();
             return app;
         }
 

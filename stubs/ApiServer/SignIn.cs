@@ -21,8 +21,7 @@ namespace ApiServer
             {
                 if (HandedOver(http) is IResult again) return again;
                 var account = Accounts.Find(SessionOf(http)?.AccountNumber);
-                if (account == null)
-                    return Results.Redirect(Server.Root(http) + (http.Request.Cookies["UKBrariTraAppMode"] == "true" ? "/secure/account/myaccount/braritra/signin" : "/secure/account/login"));
+                if (account == null) return ToSignIn(http);
                 return Page("My Account", $"<p>Hello {WebUtility.HtmlEncode(FirstName(account))}</p><p>{WebUtility.HtmlEncode((string)account["Username"])}</p><a href=\"logout\">Sign out</a>");
             });
 
@@ -48,13 +47,17 @@ namespace ApiServer
             return true;
         }
 
+        /// <summary>Sends a signed-out session to sign in: in the credit account's app mode to the credit account's sign-in.</summary>
+        internal static IResult ToSignIn(HttpContext http) =>
+            Results.Redirect(Server.Root(http) + (http.Request.Cookies["UKBrariTraAppMode"] == "true" ? "/secure/account/myaccount/braritra/signin" : "/secure/account/login"));
+
         public static string FirstName(JsonNode account) => ((string)account["FullName"]).Split(' ')[0];
 
         const string Form = "<form name=\"userlogin\" method=\"get\"><input id=\"EmailOrAccountNumber\" name=\"EmailOrAccountNumber\"/>"
             + "<input id=\"Password\" name=\"Password\" type=\"password\"/><button id=\"SignInBtn\" type=\"submit\">Sign in</button></form>";
 
         /// <summary>A page opened by the hand-over (sessionid) keeps the session in its cookie and is asked again without it.</summary>
-        static IResult HandedOver(HttpContext http)
+        internal static IResult HandedOver(HttpContext http)
         {
             string sessionId = http.Request.Query["sessionid"];
             if (sessionId == null) return null;
@@ -62,10 +65,10 @@ namespace ApiServer
             return Results.Redirect(Server.Root(http) + http.Request.Path);
         }
 
-        static ShopSession SessionOf(HttpContext http) =>
+        internal static ShopSession SessionOf(HttpContext http) =>
             http.Request.Cookies["NextSessionId"] is string sessionId ? Shoppers.Get(null, sessionId) : null;
 
-        static IResult Page(string title, string body) =>
+        internal static IResult Page(string title, string body) =>
             Results.Content($"<html><head><title>{title}</title></head><body>{body}</body></html>", "text/html");
     }
 }
