@@ -156,14 +156,16 @@ namespace AndroidHost
                 for (int i = 0; i < g.ChildCount; i++) Native(g.GetChildAt(i), depth, list);
         }
 
-        // A loaded page's links and buttons: a link's tap goes to its address (resolved against the
-        // page's base), a button's posts the message its onclick gives to window.postMessage.
+        // A loaded page's links, buttons and text (headings, paragraphs, list items of plain text): a link's
+        // tap goes to its address (resolved against the page's base), a button's posts the message its
+        // onclick gives to window.postMessage.
         static void WebNodes(Android.Webkit.WebView w, int depth, List<Node> list)
         {
             if (w.LoadedData == null) return;
             foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(w.LoadedData,
-                @"<a\s[^>]*href=""([^""]*)""[^>]*>(.*?)</a>|<button\s[^>]*onclick='[^']*postMessage\((\{.*?\})\s*,[^']*'[^>]*>(.*?)</button>", System.Text.RegularExpressions.RegexOptions.Singleline))
+                @"<a\s[^>]*href=""([^""]*)""[^>]*>(.*?)</a>|<button\s[^>]*onclick='[^']*postMessage\((\{.*?\})\s*,[^']*'[^>]*>(.*?)</button>|<(h[1-6]|p|li)>([^<]+)</\5>", System.Text.RegularExpressions.RegexOptions.Singleline))
             {
+                if (m.Groups[6].Success) { list.Add(new Node { Depth = depth, Line = "text " + Q(System.Net.WebUtility.HtmlDecode(m.Groups[6].Value).Trim()) }); continue; }
                 var link = m.Groups[1].Success;
                 var text = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Replace(link ? m.Groups[2].Value : m.Groups[4].Value, "<[^>]*>", "")).Trim();
                 var href = System.Net.WebUtility.HtmlDecode(m.Groups[1].Value);

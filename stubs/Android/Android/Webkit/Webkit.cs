@@ -147,7 +147,8 @@ namespace Android.Webkit
         public WebChromeClient WebChromeClient { get; private set; }
         public void SetWebViewClient(WebViewClient client) => WebViewClient = client ?? new WebViewClient();
         public void SetWebChromeClient(WebChromeClient client) => WebChromeClient = client;
-        public string Url => index >= 0 ? history[index] : null;
+        // As the engine shows it: the address a LoadUrl asked for while it loads, else the page shown.
+        public string Url => pending ?? (index >= 0 ? history[index] : null);
         public string OriginalUrl => Url;
         public string Title { get; private set; }
         public int Progress { get; private set; }
@@ -158,30 +159,43 @@ namespace Android.Webkit
         public WebBackForwardList CopyBackForwardList() => new WebBackForwardList(history.ToArray(), index);
         public bool CanGoBack() => index > 0;
         public bool CanGoForward() => index < history.Count - 1;
-        public void GoBack() { if (CanGoBack()) { index--; Load(history[index], false); } }
+        public void GoBack() { if (CanGoBack()) { StopLoading(); index--; Load(history[index], false); } }
         public void LoadUrl(string url) => LoadUrl(url, null);
         public void LoadUrl(string url, IDictionary<string, string> additionalHttpHeaders)
         {
             LastHeaders = additionalHttpHeaders;
             if (url != null && url.StartsWith("javascript:")) { EvaluatedScripts.Add(url.Substring(11)); return; }
-            if (index < history.Count - 1) history.RemoveRange(index + 1, history.Count - index - 1);
-            history.Add(url); index = history.Count - 1;
-            // A page of this machine (the shop's stand-in server) is fetched as the engine would,
-            // with the headers and cookies the app gave it, so its links can be followed.
+            StopLoading();
+            // A page of this machine (the shop's stand-in server) is fetched as the engine would: LoadUrl
+            // returns at once, the page is fetched off the UI thread with the headers and cookies the app
+            // gave it (so its links can be followed), and its redirects, OnPageStarted and OnPageFinished
+            // come later on the UI thread; a later load or StopLoading drops one not yet shown.
             if (System.Uri.TryCreate(url, UriKind.Absolute, out var page) && page.IsLoopback && page.Scheme.StartsWith("http"))
             {
-                var at = index;
-                (LoadedData, url) = Fetch(page, additionalHttpHeaders);
-                if (url == null) return;
-                Fields.Clear();
-                history[at] = url;
+                var at = load;
+                pending = url;
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    var (data, shown) = Fetch(page, additionalHttpHeaders, at);
+                    if (shown != null) Post(() => { if (at != load) return; pending = null; LoadedData = data; Fields.Clear(); Show(shown); });
+                });
+                return;
             }
+            Show(url);
+        }
+        void Show(string url)
+        {
+            if (index < history.Count - 1) history.RemoveRange(index + 1, history.Count - index - 1);
+            history.Add(url); index = history.Count - 1;
             Load(url, true);
         }
+        int load;
+        string pending;
         static readonly System.Net.Http.HttpClient pages = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { UseCookies = false, AllowAutoRedirect = false });
         // As the engine does: the cookies each answer sets are kept, a redirect is offered to the
-        // client (which may take it over) and followed, and the page's address is where it ends.
-        (string, string) Fetch(System.Uri page, IDictionary<string, string> headers)
+        // client on the UI thread (which may take it over) and followed, and the page's address is
+        // where it ends; none where the client took it over or a later load replaced it.
+        (string, string) Fetch(System.Uri page, IDictionary<string, string> headers, int at)
         {
             for (var hops = 0; ; hops++)
             {
@@ -197,7 +211,17 @@ namespace Android.Webkit
                 if ((int)response.StatusCode / 100 != 3 || next?.IsLoopback != true || hops == 10)
                     return (response.IsSuccessStatusCode ? response.Content.ReadAsStringAsync().Result : null, (next ?? page).ToString());
                 page = next;
-                if (WebViewClient.ShouldOverrideUrlLoading(this, new WebResourceRequest(page.ToString()) { IsRedirect = true })) return (LoadedData, null);
+                var go = false;
+                using (var asked = new System.Threading.ManualResetEventSlim())
+                {
+                    Post(() =>
+                    {
+                        try { go = at == load && !WebViewClient.ShouldOverrideUrlLoading(this, new WebResourceRequest(page.ToString()) { IsRedirect = true }) && at == load; }
+                        finally { if (!go && at == load) pending = null; asked.Set(); }
+                    });
+                    asked.Wait();
+                }
+                if (!go) return (null, null);
             }
         }
         public void LoadData(string data, string mimeType, string encoding) => LoadDataWithBaseURL(null, data, mimeType, encoding, null);
@@ -206,6 +230,7 @@ namespace Android.Webkit
             LoadedData = data;
             // The page's title is its <title>, as the engine reads it.
             Title = System.Net.WebUtility.HtmlDecode(System.Text.RegularExpressions.Regex.Match(data ?? "", @"<title\b[^>]*>\s*(.*?)\s*</title>", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline).Groups[1].Value);
+            StopLoading();
             history.Add(baseUrl ?? "about:blank"); index = history.Count - 1;
             Load(Url, true);
         }
@@ -220,20 +245,28 @@ namespace Android.Webkit
             var request = new WebResourceRequest(url, true, userGesture);
             if (!WebViewClient.ShouldOverrideUrlLoading(this, request)) LoadUrl(url);
         }
+        // As the engine tells a page: OnPageStarted once it is shown, OnPageFinished on a later turn once
+        // it has loaded; a load begun in between (LoadUrl, GoBack, StopLoading) ends it untold.
         void Load(string url, bool fresh)
         {
+            var at = load;
             Post(() =>
             {
+                if (at != load) return;
                 Progress = 0;
                 WebViewClient.OnPageStarted(this, url, null);
-                Progress = 100;
-                WebChromeClient?.OnProgressChanged(this, 100);
                 WebViewClient.DoUpdateVisitedHistory(this, url, !fresh);
-                WebViewClient.OnPageFinished(this, url);
+                Post(() =>
+                {
+                    if (at != load) return;
+                    Progress = 100;
+                    WebChromeClient?.OnProgressChanged(this, 100);
+                    WebViewClient.OnPageFinished(this, url);
+                });
             });
         }
         public void Reload() { if (Url != null) Load(Url, false); }
-        public void StopLoading() { }
+        public void StopLoading() { load++; pending = null; }
         public void ClearHistory() { if (index >= 0) { var cur = history[index]; history.Clear(); history.Add(cur); index = 0; } }
         public void ClearCache(bool includeDiskFiles) { }
         public void EvaluateJavascript(string script, IValueCallback resultCallback)
@@ -269,7 +302,7 @@ namespace Android.Webkit
         public void SetInitialScale(int scaleInPercent) { }
         public void OnPause() { }
         public void OnResume() { }
-        public void Destroy() { history.Clear(); index = -1; }
+        public void Destroy() { StopLoading(); history.Clear(); index = -1; }
     }
 
 
