@@ -31,6 +31,28 @@ namespace AlmeTix.Tests
 
         const string SignIn = "tap /api/secure/account/login?EmailOrAccountNumber=jo.shopper@example.com&Password=Autumn2026";
 
+        // Track orders from Home: signed in, the tracking page lists the order placed at checkout in
+        // the same run; signed out, the page sends the session to sign in.
+        [Fact]
+        public void TrackOrdersListsTheSignedInAccountsOrderAndSendsASignedOutSessionToSignIn()
+        {
+            var signedIn = HostRun.Run("wait\ntap Account\nwait\n" + SignIn + "\nwait\nopen https://www.store-uk.example/style/st101/101101\nwait\ntap sizeSelectButton\nwait\n"
+                + "tap 10\nwait\ntap Add To Bag\nwait\ntap Bag\nwait\ntap Checkout\nwait\ntap Place order\nwait\ntap Close\nwait\ntap Home\nwait\ntap imageButton\nwait\nquit");
+            Assert.Equal(0, signedIn.ExitCode);
+            var tracking = signedIn.After("wait", signedIn.Output.IndexOf("> tap imageButton"));
+            Assert.Contains("#tool_bar_title \"ORDER TRACKING\"", tracking);
+            Assert.Matches(@"#webview url=http://127\.0\.0\.1:\d+/secure/account/MyAccount/OrderTracking ", tracking);
+            Assert.Contains("text \"Order 100001\"", tracking);
+            Assert.Matches("text \"Placed \\d+ \\w+ \\d{4}: Processing, total £48\\.99\"", tracking);
+            Assert.Contains("text \"Linen Midi Dress, size 10, quantity 1\"", tracking);
+
+            var signedOut = HostRun.Run("wait\ntap imageButton\nwait\nquit");
+            Assert.Equal(0, signedOut.ExitCode);
+            var signIn = signedOut.After("wait", signedOut.Output.IndexOf("> tap imageButton"));
+            Assert.Contains("#tool_bar_title \"SIGN IN\"", signIn);
+            Assert.Matches(@"#webview url=http://127\.0\.0\.1:\d+/secure/account/login ", signIn);
+        }
+
         [Fact]
         public void AHeartOnATileListsTheItemInFavouritesFromWhereItIsRemovedOrGoesToTheBag()
         {
@@ -186,6 +208,20 @@ namespace AlmeTix.Tests
             Assert.NotNull(favourites.RemoveToShoppingList("123-456", "02", 101));
             Assert.Null(favourites.RemoveToShoppingList("123456", "02", 101));
             Assert.Equal(new[] { "03" }, favourites.ShoppingListItems.Select(i => i.OptionCode));
+        }
+
+        // The international tracking address keeps the port of the hand-over's address (a server of
+        // this machine), as the UK one does, with its host rewrite, country and language.
+        [Fact]
+        public void TheInternationalTrackingAddressKeepsThePortOfTheHandOversAddress()
+        {
+            var settings = System.Reflection.DispatchProxy.Create<AlmeTix.Shared.Providers.Interfaces.IAppSettingsProvider, CollectInStoreViewModelTests.FakeProxy>();
+            ((CollectInStoreViewModelTests.FakeProxy)(object)settings).Handler = (name, args) => false;
+            var country = new AlmeTix.Shared.Models.International.Country { CountryCodeAlpha2 = "IE", Languages = { new AlmeTix.Shared.Models.International.Language { LanguageCode = "en-gb", IsSelected = true } } };
+            var session = System.Reflection.DispatchProxy.Create<IClientSession, CollectInStoreViewModelTests.FakeProxy>();
+            ((CollectInStoreViewModelTests.FakeProxy)(object)session).Handler = (name, args) => name == "get_Country" ? country : settings;
+            Assert.Equal("http://account-127.0.0.1:5080/IE/en/MyAccount/OrderTracking",
+                AlmeTix.Shared.Extensions.IClientSessionExtensions.GetInternationalOrderTrackingUrl(session, new Uri("http://127.0.0.1:5080/api/secure/account/myaccount?sessionid=1"), "MyAccount/OrderTracking"));
         }
     }
 }
