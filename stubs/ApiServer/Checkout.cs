@@ -25,7 +25,7 @@ namespace ApiServer
                 var lines = string.Concat(bag["Items"].AsArray().Select(i =>
                     $"<li>{WebUtility.HtmlEncode((string)i["Description"])} x {(int)i["Quantity"]}</li>"));
                 var query = "?sessionid=" + WebUtility.UrlEncode(sessionId);
-                return Page("Checkout", $"<ul>{lines}</ul><p>Total {bag["CurrencySymbol"]}{(double)bag["FinalOrderValue"]:0.00}</p>"
+                return Server.Page("Checkout", $"<ul>{lines}</ul><p>Total {bag["CurrencySymbol"]}{(double)bag["FinalOrderValue"]:0.00}</p>"
                     + $"<a href=\"complete{query}\">Place order</a> <a href=\"{Server.Root(http)}/shoppingbag\">Back to bag</a>");
             });
 
@@ -37,17 +37,14 @@ namespace ApiServer
                 int order;
                 lock (s)
                 {
-                    if (s.Lines.Count == 0) return Page("Checkout", "<p>Your bag is empty.</p>");
+                    if (s.Lines.Count == 0) return Server.Page("Checkout", "<p>Your bag is empty.</p>");
                     order = nextOrder++;
                     OrderTracking.Record(s, order);
                     s.Lines.Clear();
                 }
-                return Page("Order complete", $"<p>Thank you, your order number is {order}.</p><a href=\"{Server.Root(http)}/\">Continue shopping</a>");
+                return Server.Page("Order complete", $"<p>Thank you, your order number is {order}.</p><a href=\"{Server.Root(http)}/\">Continue shopping</a>");
             });
         }
-
-        static IResult Page(string title, string body) =>
-            Results.Content($"<html><head><title>{title}</title></head><body>{body}</body></html>", "text/html");
 
         /// <summary>The session the page was opened with (sessionid), or the one the hand-over's cookie names.</summary>
         static string SessionOf(HttpContext http) => (string)http.Request.Query["sessionid"] ?? http.Request.Cookies["NextSessionId"];

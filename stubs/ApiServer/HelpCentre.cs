@@ -34,8 +34,7 @@ namespace ApiServer
             var application = Data.Load("config")["application"];
             var tel = (string)application["CustomerServiceTel"];
             var shop = ((string)application["WebRootUrl"]).Replace("{root}", Server.Root(http));
-            return Results.Content($"<html><head><title>{WebUtility.HtmlEncode(title)}</title></head><body>{body}"
-                + $"<footer><a href=\"tel:{tel}\">Call us on {tel}</a> <a href=\"{shop}\">Continue shopping</a></footer></body></html>", "text/html");
+            return Server.Page(title, body + $"<footer><a href=\"tel:{tel}\">Call us on {tel}</a> <a href=\"{shop}\">Continue shopping</a></footer>");
         }
     }
 }

@@ -50,7 +50,7 @@ namespace ApiServer
                         $"<h2>Order {o["Number"]}</h2><p>Placed {o["Date"]}: {o["Status"]}, total {WebUtility.HtmlEncode((string)o["Total"])}</p><ul>"
                         + string.Concat(o["Items"].AsArray().Select(i => $"<li>{WebUtility.HtmlEncode((string)i["Description"])}, size {WebUtility.HtmlEncode((string)i["SizeDescription"])}, quantity {(int)i["Quantity"]}</li>"))
                         + "</ul>"));
-                return SignIn.Page("Order Tracking", body);
+                return Server.Page("Order Tracking", body);
             });
         }
     }

@@ -62,6 +62,10 @@ namespace ApiServer
         /// <summary>The address the request came to, e.g. http://127.0.0.1:5080/api, for the absolute links the answers carry.</summary>
         public static string Root(HttpContext context) => $"{context.Request.Scheme}://{context.Request.Host}{context.Request.PathBase}";
 
+        /// <summary>A web page of the shop's site (sign-in, checkout, order tracking, help centre) with its title and body.</summary>
+        public static IResult Page(string title, string body) =>
+            Results.Content($"<html><head><title>{System.Net.WebUtility.HtmlEncode(title)}</title></head><body>{body}</body></html>", "text/html");
+
         /// <summary>Starts the server on a free port of 127.0.0.1 and gives its base address.</summary>
         public static async Task<(WebApplication App, string Url)> StartLocalAsync()
         {

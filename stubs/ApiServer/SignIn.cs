@@ -22,7 +22,7 @@ namespace ApiServer
                 if (HandedOver(http) is IResult again) return again;
                 var account = Accounts.Find(SessionOf(http)?.AccountNumber);
                 if (account == null) return ToSignIn(http);
-                return Page("My Account", $"<p>Hello {WebUtility.HtmlEncode(FirstName(account))}</p><p>{WebUtility.HtmlEncode((string)account["Username"])}</p><a href=\"logout\">Sign out</a>");
+                return Server.Page("My Account", $"<p>Hello {WebUtility.HtmlEncode(FirstName(account))}</p><p>{WebUtility.HtmlEncode((string)account["Username"])}</p><a href=\"logout\">Sign out</a>");
             });
 
             // The sign-in pages: the form signs the session in and the page is asked again, which sends
@@ -32,7 +32,7 @@ namespace ApiServer
                 {
                     if (emailOrAccountNumber != null && Into(http, emailOrAccountNumber, password)) return Results.Redirect(Server.Root(http) + http.Request.Path);
                     if (emailOrAccountNumber == null && Accounts.Find(SessionOf(http)?.AccountNumber) != null) return Results.Redirect(Server.Root(http) + "/secure/account/myaccount");
-                    return Page("Sign In", (emailOrAccountNumber == null ? "" : "<div class=\"nx-alertbody\">Incorrect details, please try again.</div>") + Form);
+                    return Server.Page("Sign In", (emailOrAccountNumber == null ? "" : "<div class=\"nx-alertbody\">Incorrect details, please try again.</div>") + Form);
                 });
         }
 
@@ -67,8 +67,5 @@ namespace ApiServer
 
         internal static ShopSession SessionOf(HttpContext http) =>
             http.Request.Cookies["NextSessionId"] is string sessionId ? Shoppers.Get(null, sessionId) : null;
-
-        internal static IResult Page(string title, string body) =>
-            Results.Content($"<html><head><title>{title}</title></head><body>{body}</body></html>", "text/html");
     }
 }

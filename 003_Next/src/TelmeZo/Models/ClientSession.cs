@@ -448,7 +448,6 @@ namespace TelmeZo.Models
         public async Task ResetUser(bool isBrariTra = false)
         {
             IsLoggedIn = false;
-            IsAnonymous = true;
             PinAuthenticated = false;
             LoggedInOffline = false;
             NotificationEmailAddress = null;
