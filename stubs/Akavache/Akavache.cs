@@ -2,7 +2,8 @@
 // key/value blob caches kept in memory for the life of the process, with the object helpers the app
 // calls (objects stored as Newtonsoft.Json). Each operation runs at once, whether or not the returned
 // observable is subscribed; a read's value (or KeyNotFoundException, for an absent or expired key)
-// comes on the task pool, as the device's caches deliver it.
+// comes on the task pool once the read has taken its moment (ReadMilliseconds), as the device's caches
+// deliver it, so an await of a read never goes on in the caller's own turn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +28,7 @@ namespace Akavache
 
     public class InMemoryBlobCache : IBlobCache
     {
+        private const int ReadMilliseconds = 1;
         private readonly object _padlock = new object();
         private readonly Dictionary<string, (byte[] Data, DateTimeOffset? Expiration)> _entries = new Dictionary<string, (byte[], DateTimeOffset?)>();
 
@@ -46,12 +48,15 @@ namespace Akavache
                 if (_entries.TryGetValue(key, out var entry))
                 {
                     if (!IsExpired(entry.Expiration))
-                        return Observable.Return(entry.Data, TaskPoolScheduler.Default);
+                        return Read(Observable.Return(entry.Data));
                     _entries.Remove(key);
                 }
             }
-            return Observable.Throw<byte[]>(new KeyNotFoundException($"The given key '{key}' was not present in the cache."), TaskPoolScheduler.Default);
+            return Read(Observable.Throw<byte[]>(new KeyNotFoundException($"The given key '{key}' was not present in the cache.")));
         }
+
+        private static IObservable<byte[]> Read(IObservable<byte[]> result) =>
+            Observable.Timer(TimeSpan.FromMilliseconds(ReadMilliseconds), TaskPoolScheduler.Default).SelectMany(_ => result);
 
         public IObservable<IEnumerable<string>> GetAllKeys()
         {

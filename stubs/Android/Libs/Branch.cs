@@ -1,4 +1,5 @@
 // Stand-in for the Branch Xamarin SDK's Android entry point (BranchAndroid) and the Branch Android binding (IO.Branch.*): the session opens without a referring link, as a plain app launch does; there is no Branch service here to resolve or shorten links.
+// The SDK calls back once its open request to Branch's service has come back; the stand-in answers on the main thread after such a round trip (OpenRequestMilliseconds), not at once.
 using System.Collections.Generic;
 using Android.App;
 using Android.Content;
@@ -19,10 +20,12 @@ namespace BranchXamarinSDK
 
         public string BranchKey { get; private set; }
 
+        const long OpenRequestMilliseconds = 1000;
+
         public void InitSession(IBranchBUOSessionInterface callback)
         {
             lastReferringLinkProperties = new BranchLinkProperties();
-            new Handler(Looper.MainLooper).Post(() => callback?.InitSessionComplete(new BranchUniversalObject(), lastReferringLinkProperties));
+            new Handler(Looper.MainLooper).PostDelayed(() => callback?.InitSessionComplete(new BranchUniversalObject(), lastReferringLinkProperties), OpenRequestMilliseconds);
         }
     }
 }
