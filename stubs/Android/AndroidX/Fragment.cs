@@ -20,6 +20,9 @@ namespace AndroidX.Fragment.App
         internal int MaxState = 5;
         internal int ContainerId;
         internal bool Added;
+        // Removed by a transaction on the back stack: as on Android it stays created (its view
+        // destroyed) until that transaction is popped and adds it again.
+        internal bool InBackStack;
         bool _hidden;
 
         public Fragment() { }
@@ -110,7 +113,7 @@ namespace AndroidX.Fragment.App
         internal void MoveTo(int target)
         {
             target = Math.Min(target, MaxState);
-            if (!Added || IsDetached) target = Math.Min(target, Added && IsDetached ? 2 : 0);
+            if (!Added || IsDetached) target = Math.Min(target, Added || InBackStack ? 2 : 0);
             while (State < target)
             {
                 switch (State)
@@ -420,6 +423,7 @@ namespace AndroidX.Fragment.App
             fragment.ContainerId = containerId;
             if (tag != null) fragment.Tag = tag;
             fragment.Added = true;
+            fragment.InBackStack = false;
             fragment.IsRemoving = false;
             fragment.IsDetached = false;
             _added.Remove(fragment);
@@ -439,7 +443,7 @@ namespace AndroidX.Fragment.App
         // As on Android, a manager's lifecycle step also runs its pending transactions.
         internal void MoveAll(int state)
         {
-            foreach (var fragment in _added.ToList()) fragment.MoveTo(state);
+            foreach (var fragment in _added.Concat(_backStack.SelectMany(r => r.Removed).Where(f => !f.Added)).ToList()) fragment.MoveTo(state);
             if (state > 0) ExecutePendingTransactions();
         }
 
@@ -558,6 +562,7 @@ namespace AndroidX.Fragment.App
                     case 'r':
                         foreach (var old in _manager.Fragments.Where(o => o.ContainerId == container && o != f))
                         {
+                            old.InBackStack = OnBackStack;
                             _manager.RemoveFragment(old);
                             Removed.Add(old);
                             var oldContainer = old.ContainerId;
@@ -571,6 +576,7 @@ namespace AndroidX.Fragment.App
                         {
                             var oldContainer = f.ContainerId;
                             var oldTag = f.Tag;
+                            f.InBackStack = OnBackStack;
                             _manager.RemoveFragment(f);
                             Removed.Add(f);
                             _undo.Add(() => _manager.AddFragment(f, oldContainer, oldTag));
