@@ -246,13 +246,14 @@ namespace AlmeTix.Tests
         }
 
         // The international tracking address keeps the port of the hand-over's address (a server of
-        // this machine), as the UK one does, with its host rewrite, country and language.
+        // this machine), as the UK one does, with its host rewrite, country and language: those of
+        // the country the brand serves for Ireland.
         [Fact]
         public void TheInternationalTrackingAddressKeepsThePortOfTheHandOversAddress()
         {
             var settings = System.Reflection.DispatchProxy.Create<AlmeTix.Shared.Providers.Interfaces.IAppSettingsProvider, CollectInStoreViewModelTests.FakeProxy>();
             ((CollectInStoreViewModelTests.FakeProxy)(object)settings).Handler = (name, args) => false;
-            var country = new AlmeTix.Shared.Models.International.Country { CountryCodeAlpha2 = "IE", Languages = { new AlmeTix.Shared.Models.International.Language { LanguageCode = "en-gb", IsSelected = true } } };
+            var country = new NorvaVio.Shared.Providers.CountryProvider(null).GetDefaultCountry("ie", "en");
             var session = System.Reflection.DispatchProxy.Create<IClientSession, CollectInStoreViewModelTests.FakeProxy>();
             ((CollectInStoreViewModelTests.FakeProxy)(object)session).Handler = (name, args) => name == "get_Country" ? country : settings;
             Assert.Equal("http://account-127.0.0.1:5080/IE/en/MyAccount/OrderTracking",

@@ -324,11 +324,11 @@ namespace NorvaVio.Shared.Providers
         public override List<Country> GetSupportedCountries()
         {
             var countries = base.GetSupportedCountries();
-            countries.Add(new Country { Name = "Ireland", CountryCode = "ie", Languages = [_englishLanguageIreland] });
-            countries.Add(new Country { Name = "Malta", CountryCode = "mt", Languages = [_englishLanguageMalta] });
-            countries.Add(new Country { Name = "Australia", CountryCode = "au", Languages = [_englishLanguageAustralia] });
-            countries.Add(new Country { Name = "United Arab Emirates", CountryCode = "ae", Languages = [_englishLanguageUnitedArabEmirates] });
-            countries.Add(new Country { Name = "USA", CountryCode = "us", Languages = [_englishLanguageUSA] });
+            countries.Add(new Country { Name = "Ireland", CountryCode = "ie", CountryCodeAlpha2 = "IE", Languages = [_englishLanguageIreland] });
+            countries.Add(new Country { Name = "Malta", CountryCode = "mt", CountryCodeAlpha2 = "MT", Languages = [_englishLanguageMalta] });
+            countries.Add(new Country { Name = "Australia", CountryCode = "au", CountryCodeAlpha2 = "AU", Languages = [_englishLanguageAustralia] });
+            countries.Add(new Country { Name = "United Arab Emirates", CountryCode = "ae", CountryCodeAlpha2 = "AE", Languages = [_englishLanguageUnitedArabEmirates] });
+            countries.Add(new Country { Name = "USA", CountryCode = "us", CountryCodeAlpha2 = "US", Languages = [_englishLanguageUSA] });
 
             foreach (var country in countries)
             {

@@ -36,6 +36,7 @@ namespace AlmeTix.Shared.Providers
                 {
                     Name = "United Kingdom",
                     CountryCode = HomeCountryCode,
+                    CountryCodeAlpha2 = "GB",
                     Languages = new List<Language>
                     {
                         new Language
