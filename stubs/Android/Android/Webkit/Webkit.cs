@@ -171,15 +171,18 @@ namespace Android.Webkit
             // A page of this machine (the shop's stand-in server) is fetched as the engine would: LoadUrl
             // returns at once, the page is fetched off the UI thread with the headers and cookies the app
             // gave it (so its links can be followed), and its redirects, OnPageStarted and OnPageFinished
-            // come later on the UI thread; a later load or StopLoading drops one not yet shown.
-            if (System.Uri.TryCreate(url, UriKind.Absolute, out var page) && page.IsLoopback && page.Scheme.StartsWith("http"))
+            // come later on the UI thread; a later load or StopLoading drops one not yet shown. A page off
+            // this machine is not fetched: after a network round trip it shows its address and no text.
+            if (System.Uri.TryCreate(url, UriKind.Absolute, out var page) && page.Scheme.StartsWith("http"))
             {
                 var at = load;
                 pending = url;
-                System.Threading.Tasks.Task.Run(() =>
+                void Shown(string data, string shown) { if (at != load) return; pending = null; LoadedData = data; Fields.Clear(); Show(shown); }
+                if (!page.IsLoopback) PostDelayed(() => Shown(null, url), RoundTripMilliseconds);
+                else System.Threading.Tasks.Task.Run(() =>
                 {
                     var (data, shown) = Fetch(page, additionalHttpHeaders, at);
-                    if (shown != null) Post(() => { if (at != load) return; pending = null; LoadedData = data; Fields.Clear(); Show(shown); });
+                    if (shown != null) Post(() => Shown(data, shown));
                 });
                 return;
             }
@@ -192,6 +195,7 @@ namespace Android.Webkit
             Load(url, true);
         }
         int load;
+        const long RoundTripMilliseconds = 1000;
         string pending;
         static readonly System.Net.Http.HttpClient pages = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { UseCookies = false, AllowAutoRedirect = false });
         // As the engine does: the cookies each answer sets are kept, a redirect is offered to the
