@@ -149,10 +149,13 @@ namespace AlmeTix.Tests
 
         // Issue 26: the help link opens the help centre at the address the settings give, with the
         // server's topics; a topic opens with its sections, and back returns to the topics.
+        // Issue 29: back again leaves the help centre, pushed on the Home tab, for Home with its
+        // toolbar, and the app goes on.
         [Fact]
-        public void TheHelpLinkOpensTheHelpCentreWhereATopicOpensAndBackReturns()
+        public void TheHelpLinkOpensTheHelpCentreWhereATopicOpensAndBackReturnsThenLeavesForHome()
         {
-            var run = HostRun.Run("wait\nopen https://www.store-uk.example/help\nwait\ntap Returns and refunds\nwait\nback\nwait\nquit");
+            var run = HostRun.Run("wait\nopen https://www.store-uk.example/help\nwait\ntap Returns and refunds\nwait\nback\nwait\nback\nwait\n"
+                + "tap navigation_search\ntype searchEditText dress\nenter searchEditText\nwait\nquit");
             Assert.Equal(0, run.ExitCode);
             string Settled(string command) => run.After("wait", run.Output.IndexOf("> " + command));
             var centre = Settled("open");
@@ -165,6 +168,14 @@ namespace AlmeTix.Tests
             var back = Settled("back");
             Assert.Matches(@"url=http://127\.0\.0\.1:\d+/zendesk ", back);
             Assert.Contains("link \"Delivery\"", back);
+            var home = run.After("wait", run.Output.LastIndexOf("> back"));
+            Assert.Contains("ImageButton #cogButton desc=\"Settings\"", home);
+            Assert.Contains("ImageView #logo desc=\"Home\"", home);
+            Assert.Contains("HomepagePage", home);
+            Assert.DoesNotContain("#webview ", home);
+            var search = Settled("enter searchEditText");
+            Assert.Contains("#tool_bar_title \"DRESS\"", search);
+            Assert.Contains("\"Linen Midi Dress\"", search);
         }
 
         [Fact]

@@ -151,22 +151,32 @@ namespace Next.Droid.Fragments
             }
             else
             {
-                ChildFragmentManager.PopBackStackImmediate();
-                if (ChildFragmentManager.Fragments.Count > 0)
+                PopFragment();
+            }
+        }
+
+        /// <summary>
+        /// Pops the top fragment off the tab, as back does for a page that is not a web view
+        /// screen; a web view screen that closes itself calls this, since handing it back to its
+        /// own NavigateBack would close it again.
+        /// </summary>
+        public void PopFragment()
+        {
+            ChildFragmentManager.PopBackStackImmediate();
+            if (ChildFragmentManager.Fragments.Count > 0)
+            {
+                // The visible fragment becomes the last BaseFragment still attached, which can
+                // be null if none is left.
+                _currentVisibleFragment = ChildFragmentManager?.Fragments?.LastOrDefault(frg => frg is BaseFragment);
+                // Do not update if ev 2nd level fragment or fragment that do not implement BaseFragment
+                // Avoid collapsed mega nav (back from category fragment)
+                if(_currentVisibleFragment is BaseFragment bf &&
+                    bf is not NMLCategoriesFragment &&
+                    bf is not NMLCollectionsFragment &&
+                    bf is not Favourites.Phone.FavouritesPhoneFragment)
                 {
-                    // The visible fragment becomes the last BaseFragment still attached, which can
-                    // be null if none is left.
-                    _currentVisibleFragment = ChildFragmentManager?.Fragments?.LastOrDefault(frg => frg is BaseFragment);
-                    // Do not update if ev 2nd level fragment or fragment that do not implement BaseFragment
-                    // Avoid collapsed mega nav (back from category fragment)
-                    if(_currentVisibleFragment is BaseFragment bf &&
-                        bf is not NMLCategoriesFragment &&
-                        bf is not NMLCollectionsFragment &&
-                        bf is not Favourites.Phone.FavouritesPhoneFragment)
-                    {
-                        bf.SynchroniseToolbarAndMegaNav();
-                        bf.OnBackPressed();
-                    }
+                    bf.SynchroniseToolbarAndMegaNav();
+                    bf.OnBackPressed();
                 }
             }
         }

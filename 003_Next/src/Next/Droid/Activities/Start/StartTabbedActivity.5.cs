@@ -104,9 +104,20 @@ namespace Next.Droid.Activities.Start
                     new AlmeTix.Android.WebViewClients.ZendeskWebViewClient()
                 );
 
-                // Closing the help page goes through back navigation, so it pops like any other
-                // pushed fragment.
-                zendeskFragment.CloseCallback += () => OnBackPressed();
+                // Closing a full-screen help page goes through back navigation. One pushed on a tab
+                // is popped off that tab like any other pushed fragment: the tab's back would hand
+                // it to the page again, which closes it again.
+                zendeskFragment.CloseCallback += () =>
+                {
+                    if (message.FullScreen)
+                    {
+                        OnBackPressed();
+                    }
+                    else
+                    {
+                        _activeFragmentNavigationController.PopFragment();
+                    }
+                };
 
                 zendeskFragment.IsFullScreen = message.FullScreen;              
 

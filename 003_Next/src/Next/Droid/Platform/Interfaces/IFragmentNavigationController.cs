@@ -23,6 +23,8 @@ namespace Next.Droid.Platform.Interfaces
 
         void NavigateBack(bool shouldNavigateBackToRoot);
 
+        void PopFragment();
+
         void ViewWillAppear();
 
         void ViewWillDisappear();
