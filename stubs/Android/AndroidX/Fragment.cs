@@ -436,7 +436,8 @@ namespace AndroidX.Fragment.App
             if (!_added.Remove(fragment)) return;
             fragment.IsRemoving = true;
             fragment.Added = false;
-            fragment.MoveTo(0);
+            // As on Android, one the back stack keeps (replaced or removed by a step that can be popped) only loses its view.
+            fragment.MoveTo(fragment.InBackStack ? 2 : 0);
             fragment.IsRemoving = false;
         }
 
