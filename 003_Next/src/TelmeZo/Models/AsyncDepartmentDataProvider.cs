@@ -69,12 +69,13 @@ namespace TelmeZo.Models
             if (_getNavigationAsyncTask != null && !_getNavigationAsyncTask.IsCompleted)
             {
                 // Waiting here avoids returning a null or partly built list while the fetch is
-                // still running.
-                await _getNavigationAsyncTask;
+                // still running. The awaited fetch's own list is returned (here and below): a fetch
+                // started since (a sale event status change refetches) clears the field until it ends.
+                return (await _getNavigationAsyncTask)?.Departments;
             }
             else if (_departments == null)
             {
-                await GetNavigationAsync();
+                return (await GetNavigationAsync())?.Departments;
             }
 
             return _departments;
