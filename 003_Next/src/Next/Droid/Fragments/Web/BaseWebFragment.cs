@@ -187,6 +187,14 @@ namespace Next.Droid.Fragments.Web
                     }
                 }
 
+                // The target opens after the hand-over: OnViewCreated may already have loaded it
+                // directly, and if that page finished first it used up the client's copy, which
+                // left the hand-over's page on screen.
+                if (WebViewClient != null && !string.IsNullOrEmpty(TargetUrl))
+                {
+                    WebViewClient.TargetUrl = TargetUrl;
+                }
+
                 // This can run before the view exists, because it is started from a subclass
                 // constructor; WebView would then still be null. OnViewCreated loads again once
                 // the view is ready.
