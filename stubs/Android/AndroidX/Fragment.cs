@@ -436,8 +436,9 @@ namespace AndroidX.Fragment.App
             if (!_added.Remove(fragment)) return;
             fragment.IsRemoving = true;
             fragment.Added = false;
-            // As on Android, one the back stack keeps (replaced or removed by a step that can be popped) only loses its view.
-            fragment.MoveTo(fragment.InBackStack ? 2 : 0);
+            // As on Android, one the back stack keeps (replaced or removed by a step that can be popped) only
+            // loses its view: MoveTo's rule for a fragment not added takes it there, any other to nothing.
+            Refresh(fragment);
             fragment.IsRemoving = false;
         }
 
