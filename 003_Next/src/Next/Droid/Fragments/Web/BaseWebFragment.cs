@@ -398,7 +398,8 @@ namespace Next.Droid.Fragments.Web
                 WebViewClient = customClient;
             }
 
-            // TargetUrl is copied into the client only if it is set before the view is created.
+            // TargetUrl is copied into the client if it is set before the view is created (and
+            // again once the hand-over answers, in InitWebViewFragmentAsync).
             if (!string.IsNullOrEmpty(TargetUrl))
             {
                 WebViewClient.TargetUrl = TargetUrl;
