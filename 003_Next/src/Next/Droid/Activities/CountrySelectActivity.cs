@@ -275,9 +275,8 @@ namespace Next.Droid.Activities
                 // height.
                 int height = ViewModel.CountriesFlatListWithHeaders?.IndexOf(ViewModel.CountriesFlatListWithHeaders?.FirstOrDefault(c => c.Selected)) ?? 0;
 
-                // Scrolling happens only when the index is below the number of child views
-                // currently laid out.
-                if (height >= -1 && height < countryRecyclerView.ChildCount)
+                // Scrolling happens only when the index is a valid item position in the adapter.
+                if (height >= 0 && height < (countryRecyclerView.GetAdapter()?.ItemCount ?? 0))
                 {
                     countryRecyclerView?.ScrollToPosition(height);
                 }
@@ -417,12 +416,11 @@ namespace Next.Droid.Activities
         }
 
         /// <summary>
-        /// Marks the tapped row as selected without clearing the others; SelectLanguage_Click
-        /// clears them all on OK.
+        /// Leaves the language flags untouched on a tap; SelectLanguage_Click reads the checked
+        /// row from the dialog list and updates the flags on OK.
         /// </summary>
         void HandleEventHandler(object sender, DialogClickEventArgs e)
         {
-            selectedCountry.Languages.ElementAtOrDefault(e.Which).IsSelected = true;
         }
 
         public int GetCurrentLanguageIndex(Country country)
