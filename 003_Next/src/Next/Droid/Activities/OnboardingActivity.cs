@@ -78,16 +78,16 @@ namespace Next.Droid.Activities
             // handling alone.
             if (requestCode == 11111)
             {
-                // Only the first result is read, which assumes a single permission was requested
-                // and the result array is not empty.
-                if(grantResults[0] == Permission.Denied)
+                // Only the first result is read, which assumes a single permission was requested;
+                // an empty result array records no status.
+                if(grantResults.Length > 0 && grantResults[0] == Permission.Denied)
                 {
                     // The returned task is not awaited, so the opt-out runs alongside the
                     // analytics call and the launch of home.
                     _keepMeInTheLoopService.Value.DidHardOptOutKeepMeInTheLoopAsync();
                     _analyticsService.Value.SendEventToFirebase("push_notification", "push_notification_status", "not_allowed");
                 }
-                else
+                else if (grantResults.Length > 0)
                 {
                     _analyticsService.Value.SendEventToFirebase("push_notification", "push_notification_status", "allowed");
                 }
