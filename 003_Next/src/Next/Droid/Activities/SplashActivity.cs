@@ -108,6 +108,7 @@ namespace Next.Droid.Activities
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
+            var baseCreated = false;
             try
             {
                 // Intent extras and the data URI are captured before base.OnCreate. They are read
@@ -144,6 +145,7 @@ namespace Next.Droid.Activities
                 // The view model fields above are set before base.OnCreate runs, so they are
                 // already in place by then.
                 base.OnCreate(savedInstanceState);
+                baseCreated = true;
 
                 var relativeLayoutView = this.FindViewById<Android.Widget.RelativeLayout>(Resource.Id.splash_style);
                 var coordinatorLayout = relativeLayoutView?.RootView;
@@ -163,8 +165,11 @@ namespace Next.Droid.Activities
                     Task.Run(_clientSession.Value.InitLaunchDarklyAsync);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Android.Util.Log.Error(nameof(SplashActivity), ex.ToString());
+                if (!baseCreated)
+                    throw;
             }
 }
 
