@@ -32,14 +32,19 @@ namespace Android.Content.PM
 
     public class ResolveInfo : Java.Lang.Object
     {
-        public string ResolvePackageName { get; set; }
+        public ActivityInfo ActivityInfo { get; set; }
+    }
+
+    public class ActivityInfo : Java.Lang.Object
+    {
+        public string PackageName { get; set; }
     }
 
     public class PackageManager : Java.Lang.Object
     {
         public static readonly List<(string action, string package)> Handlers = new List<(string, string)>();
         public IList<ResolveInfo> QueryIntentActivities(Intent intent, PackageInfoFlags flags) =>
-            Handlers.Where(h => h.action == intent.Action).Select(h => new ResolveInfo { ResolvePackageName = h.package }).ToList();
+            Handlers.Where(h => h.action == intent.Action).Select(h => new ResolveInfo { ActivityInfo = new ActivityInfo { PackageName = h.package } }).ToList();
         public const string FeatureCameraFlash = "android.hardware.camera.flash";
         static string versionName;
         static int? versionCode;

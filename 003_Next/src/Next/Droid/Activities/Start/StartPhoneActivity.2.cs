@@ -100,7 +100,7 @@ namespace Next.Droid.Activities.Start
                             var previousTabFragment = SupportFragmentManager.FindFragmentByTag("BraritraPinFragment");
                             if (previousTabFragment != null)
                             {
-                                SupportFragmentManager.PopBackStackImmediate(previousTabFragment.Id, (int)PopBackStackFlags.Inclusive);
+                                SupportFragmentManager.PopBackStackImmediate("BraritraPinFragment", (int)PopBackStackFlags.Inclusive);
                                 previousTabFragment.Dispose();
                             }
                         }
@@ -353,7 +353,7 @@ namespace Next.Droid.Activities.Start
             var ActionViewIntent = new Intent(Intent.ActionView, Android.Net.Uri.Parse("http://www.retailer.example"));
             var pm = this.BaseContext.PackageManager;
             // Collects the package names of the activities that can resolve a plain web link.
-            var list = this.BaseContext.PackageManager.QueryIntentActivities(ActionViewIntent, 0).Select(x => x.ResolvePackageName).ToList();
+            var list = this.BaseContext.PackageManager.QueryIntentActivities(ActionViewIntent, 0).Select(x => x.ActivityInfo.PackageName).ToList();
 
             // With ignoreDefault set to true, GetPackageName considers every listed package, not
             // only the user's default browser. It returns null when none offers a Custom Tabs
