@@ -395,7 +395,7 @@ namespace Next.Droid.Activities.Start
 
                 if (_searchResultOrientationChanged)
                 {
-                    if (fragment is not SearchResultsPhoneFragment || fragment is not SearchResultsPhoneFragmentV2)
+                    if (fragment is not SearchResultsPhoneFragment && fragment is not SearchResultsPhoneFragmentV2)
                     {
                         SetSearchResultBackStackVisibitly(ViewStates.Visible);
                     }
