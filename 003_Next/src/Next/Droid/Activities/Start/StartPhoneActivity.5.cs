@@ -403,10 +403,10 @@ namespace Next.Droid.Activities.Start
             /// add 'SetSearchResultBackStackVisibitly', hide show is working
             if (!_searchResultOrientationChanged)
             {
-                // When the top fragment is not both search-results types at once, this condition
-                // is true, so any visible search results view is hidden here and shown again on
-                // the next pass through the flag toggle.
-                if (!(fragment is SearchResultsPhoneFragment) || !(fragment is SearchResultsPhoneFragmentV2))
+                // When the top fragment is neither search-results type, any search results view
+                // beneath it is hidden here and shown again on the next pass through the flag
+                // toggle.
+                if (!(fragment is SearchResultsPhoneFragment) && !(fragment is SearchResultsPhoneFragmentV2))
                 {
                     SetSearchResultBackStackVisibitly(ViewStates.Gone);
                 }
@@ -454,7 +454,7 @@ namespace Next.Droid.Activities.Start
             if (drawerOpening)
             {
                 // A drawer that was opening during rotation is closed after the change.
-                Task.Run(() =>
+                RunOnUiThread(() =>
                 {
                     drawerLayout.CloseDrawers();
                 });
@@ -611,7 +611,7 @@ namespace Next.Droid.Activities.Start
                 {
                     // This order matches CanUseEpmPlp, so the URL tracked is the one that passed the
                     // check.
-                    string url = message.Url ?? message.CanonicalUrl ?? message.ApiUrl;
+                    string url = !string.IsNullOrEmpty(message.Url) ? message.Url : !string.IsNullOrEmpty(message.CanonicalUrl) ? message.CanonicalUrl : message.ApiUrl;
                     AnalyticsService.PixelSearchTrack(new PixelTrackData(PixelTrackType.Navigate, url: url, searchTerm: message.SelectedCategory?.Name));
                 }
 
@@ -776,7 +776,7 @@ namespace Next.Droid.Activities.Start
             // RunSafe absorbs the failure, so the task's own state decides the outcome; a faulted
             // or unfinished transfer gives null, which the caller turns into the generic error
             // dialog.
-            if (transferSessionTask.IsCompleted && !transferSessionTask.IsFaulted)
+            if (transferSessionTask.IsCompleted && !transferSessionTask.IsFaulted && !transferSessionTask.IsCanceled)
             {
                 return transferSessionTask.Result;
             }
