@@ -349,10 +349,11 @@ public partial class StartPhoneActivity : StartBaseActivity, AlmeTix.Android.Vie
     protected void DrawerLayout_LockRightOpenDrawer()
     {
         // The lock is applied only while the end drawer, the one the shopping bag opens, is open.
-        // It locks the drawers closed and then closes the start drawer.
+        // It locks the start drawer closed, keeps the end drawer locked open and then closes the start drawer.
         if (drawerLayout.IsDrawerOpen((int)GravityFlags.End))
         {
-            drawerLayout.SetDrawerLockMode(DrawerLayout.LockModeLockedClosed);
+            drawerLayout.SetDrawerLockMode(DrawerLayout.LockModeLockedClosed, (int)GravityFlags.Start);
+            drawerLayout.SetDrawerLockMode(DrawerLayout.LockModeLockedOpen, (int)GravityFlags.End);
             drawerLayout.CloseDrawer((int)GravityFlags.Start);
         }
     }
