@@ -83,22 +83,26 @@ namespace AlmeTix.Tests
 
         // The card button asks to enable the card; yes opens the credit account's web sign-in, whose
         // details (the form's GET) lead to the check's result and a new PIN, given twice, then the
-        // card with the server's available credit. The next start asks for the PIN: a wrong one shows
-        // the mismatch, the right one signs in again and shows the card.
+        // card with the server's available credit. The card takes the PIN entry's place on the back
+        // stack, so Back does not bring the PIN setup back. The next start asks for the PIN: a wrong
+        // one shows the mismatch, the right one signs in again and shows the card.
         [Fact]
         public void TheStoreCreditCardIsEnabledWithAPinAndShowsTheAvailableCredit()
         {
             const string pin = "tap 2\ntap 4\ntap 6\ntap 8\nwait\n";
             var enabling = HostRun.Run("wait\ntap brariTraButton\ntap Yes\nwait\n"
-                + "tap /api/secure/account/myaccount/braritra/signin?EmailOrAccountNumber=jo.shopper@example.com&Password=Autumn2026\nwait\n" + pin + pin + "quit");
+                + "tap /api/secure/account/myaccount/braritra/signin?EmailOrAccountNumber=jo.shopper@example.com&Password=Autumn2026\nwait\n" + pin + pin + "back\nwait\nquit");
 
             Assert.Equal(0, enabling.ExitCode);
             Assert.Contains("== dialog \"Would you like to enable your card?\"", enabling.After("tap brariTraButton"));
             Assert.Matches("#webfragment_webview url=http://127\\.0\\.0\\.1:\\d+/api/secure/account/myaccount/braritra/signin ", enabling.After("tap Yes"));
             Assert.Contains("#title_label \"Create a PIN for fast & secure\\naccess to your braritra card\"", enabling.After("wait", enabling.Output.IndexOf("> tap /api")));
-            var card = enabling.Output.Substring(enabling.Output.LastIndexOf("> wait"));
+            var card = enabling.After("wait", enabling.Output.LastIndexOf("> tap 8"));
             Assert.Contains("#availableCreditValueTextView \"£1,234.50\"", card);
             Assert.Contains("#cardNumberValueTextView \"6334 5800 1234 5678\"", card);
+            var afterBack = enabling.After("wait", enabling.Output.IndexOf("> back"));
+            Assert.DoesNotContain("PIN SETUP", afterBack);
+            Assert.DoesNotContain("#availableCreditValueTextView", afterBack);
 
             var signingIn = HostRun.Run("wait\ntap brariTraButton\nwait\ntap 1\ntap 3\ntap 5\ntap 7\nwait\n" + pin + "quit", enabling.Data);
             Assert.Equal(0, signingIn.ExitCode);

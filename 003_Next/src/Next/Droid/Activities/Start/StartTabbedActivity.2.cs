@@ -337,7 +337,6 @@ namespace Next.Droid.Activities.Start
                     RunOnUiThread(() =>
                     {
                         var cardFragment = new CardFragment();
-                        Navigate(cardFragment, true, false, "BraritraCardFragment", true, ValvaVexTab.None);
                         if (SupportFragmentManager.BackStackEntryCount > 0)
                         {
                             Fragment pinFragment = SupportFragmentManager.FindFragmentByTag("BraritraPinFragment");
@@ -346,10 +345,11 @@ namespace Next.Droid.Activities.Start
                             {
                                 // Inclusive pops the PIN screen and everything above it on the
                                 // back stack, so Back from the card does not return to the PIN
-                                // entry.
-                                SupportFragmentManager.PopBackStack(pinFragment.Id, (int)PopBackStackFlags.Inclusive);
+                                // entry. The card is pushed after this pop, so it stays.
+                                SupportFragmentManager.PopBackStack("BraritraPinFragment", (int)PopBackStackFlags.Inclusive);
                             }
                         }
+                        Navigate(cardFragment, true, false, "BraritraCardFragment", true, ValvaVexTab.None);
                     });
                 }
                 else if (e.PropertyName == nameof(_clientSession.IsLoggedIn) || e.PropertyName == nameof(_clientSession.AppCookies))
