@@ -87,7 +87,7 @@ namespace Next.Droid.Activities.Start
             Intent intent = new Intent(Intent.ActionView, Uri.Parse("http://www.shop.example"));
             var pm = this.BaseContext.PackageManager;
             var otherBrowsers = this.BaseContext.PackageManager.QueryIntentActivities(intent, 0)
-                .Select(x => x.ResolvePackageName).ToList();
+                .Select(x => x.ActivityInfo.PackageName).ToList();
             // A non-null package means at least one browser that handles web links also supports
             // Custom Tabs.
             return CustomTabsClient.GetPackageName(BaseContext, otherBrowsers, true) != null;
