@@ -421,9 +421,19 @@ namespace Next.Droid.Activities.Start
                                                                 menuItem));
 
                     // The account tab also reserves the height of the primary navigation frame.
-                    // The height is read during OnCreate, before layout, so it may still be zero
-                    // at that point.
+                    // The height is still zero during OnCreate, so the margin is updated again
+                    // whenever the frame is laid out.
                     layoutParams.BottomMargin += PrimaryNavFrame.Height;
+                    PrimaryNavFrame.LayoutChange += (sender, args) =>
+                    {
+                        var marginParams = viewPort.LayoutParameters as ViewGroup.MarginLayoutParams;
+                        int bottomMargin = navigationBarHeight + PrimaryNavFrame.Height;
+                        if (marginParams != null && marginParams.BottomMargin != bottomMargin)
+                        {
+                            marginParams.BottomMargin = bottomMargin;
+                            viewPort.Post(() => viewPort.LayoutParameters = marginParams);
+                        }
+                    };
                 }
                 else if (menuItem.ItemId == Next.Droid.Resource.Id.navigation_bag)
                 {
