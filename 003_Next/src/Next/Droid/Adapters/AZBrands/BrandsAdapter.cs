@@ -107,9 +107,9 @@ namespace Next.Droid.Adapters.AZBrands
 
         public override int GroupCount
         {
-            // One group more than the number of active letters is reported; with a null alphabet
+            // One group is reported per active letter; with a null alphabet
             // the count is zero.
-            get { return ActiveAlphabet?.Count() + 1 ?? 0; }
+            get { return ActiveAlphabet?.Count() ?? 0; }
         }
 
         public override bool HasStableIds
