@@ -30,20 +30,20 @@ namespace Next.Droid.Adapters.Favourites.Phone
         public override int ItemCount => _favouritesPageViewModel?.FavouritesCellViewItems?.Count ?? 0;
 
         /// <summary>
-        /// The position doubles as the view type, so OnCreateViewHolder can look up the cell by
-        /// that index and pick the layout. Holders are then only reused for the same position.
+        /// The cell type doubles as the view type, so OnCreateViewHolder can pick the layout from it
+        /// and holders are reused for cells of the same type. Missing cells give -1.
         /// </summary>
         public override int GetItemViewType(int position)
         {
-            return position;
+            var cell = _favouritesPageViewModel?.FavouritesCellViewItems?.ElementAtOrDefault(position);
+            return cell == null ? -1 : (int)cell.CellType;
         }
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            // viewType is the position (see GetItemViewType). An index past the end gives null,
+            // viewType is the cell type (see GetItemViewType). Missing cells give -1,
             // and such cells fall to the default case.
-            var cell = _favouritesPageViewModel.FavouritesCellViewItems?.ElementAtOrDefault(viewType);
-            switch (cell?.CellType)
+            switch ((FavouritesNotificationType)viewType)
             {
                 case FavouritesNotificationType.OutOfStockItem:
                 case FavouritesNotificationType.ConfirmEditsQuestion:
