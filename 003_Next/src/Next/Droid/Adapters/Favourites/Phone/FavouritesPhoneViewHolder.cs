@@ -296,7 +296,10 @@ namespace Next.Droid.Adapters.Favourites.Phone
         {
             // Cancels any Glide load still running for this recycled view, so an image requested
             // for the item it showed before cannot arrive after the new one.
-            Glide.With(Xamarin.Essentials.Platform.CurrentActivity).Clear(_productImageView);
+            if (!Xamarin.Essentials.Platform.CurrentActivity.IsDestroyed)
+            {
+                Glide.With(Xamarin.Essentials.Platform.CurrentActivity).Clear(_productImageView);
+            }
             string imageUrl = UrlHelper.GetShoppingListItemImageUrl(_valueProvider,_favouritesItem, _isAkamaiImageryEnabled);
             // Adds a random number to the URL so two cells with the same image never share a
             // transition name, since a shared element transition looks views up by that name.
@@ -314,8 +317,8 @@ namespace Next.Droid.Adapters.Favourites.Phone
 
         private void SetUpStockStatusText()
         {
-            // Nothing changes until a size has been picked, so the stock line keeps whatever it
-            // showed before.
+            // Until a size has been picked the stock line is cleared, so it shows nothing from
+            // an item bound before.
             if (_favouritesItem.HasSelectedOption())
             {
                 if (_clientSession.IsCheckoutEnabled)
@@ -356,6 +359,10 @@ namespace Next.Droid.Adapters.Favourites.Phone
                 {
                     _stockStatus.Visibility = ViewStates.Invisible;
                 }
+            }
+            else
+            {
+                _stockStatus.Text = string.Empty;
             }
         }
 
@@ -525,14 +532,14 @@ namespace Next.Droid.Adapters.Favourites.Phone
             if (_clientSession.IsCheckoutEnabled)
             {
                 // The button text is compared as shown on screen, so this only matches when it
-                // reads exactly "Choose Size".
-                if (_addToBagButton.Text == "Choose Size")
+                // reads exactly the translated "Choose Size".
+                if (_addToBagButton.Text == _translationProvider.Translate("Choose Size"))
                 {
                     ShowPicker();
                 }
                 // Stops when no option code is set. The picker shown above cannot fill it in time,
                 // because the choice arrives later through its own event.
-                if (_favouritesItem.SelectedOptionCode() == null)
+                if (_favouritesItem.SelectedOptionCode() == null || _favouritesItem.SelectedOptionCode() == "-1")
                 {
                     return; 
                 }
