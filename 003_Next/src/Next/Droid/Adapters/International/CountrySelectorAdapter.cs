@@ -84,6 +84,11 @@ namespace Next.Droid.Adapters.International
             {
                 itemHolder.ItemView.SetOnClickListener(this);
             }
+            else
+            {
+                itemHolder.ItemView.SetOnClickListener(null);
+                itemHolder.ItemView.Clickable = false;
+            }
         }
 
         private bool CalculateShouldShowDivider(int position)
