@@ -188,11 +188,11 @@ public class CountrySelectorViewHolder : RecyclerView.ViewHolder
     private void SetSelectCountryString()
     {
         SpannableStringBuilder countryLanguageSpannableString = new();
-        string countryLanguageString = GetCurrentLanguage(country)?.LanguageTitle;
-        // If no language is selected or default the title is null, and building the span from it
-        // fails.
+        string countryLanguageString = GetCurrentLanguage(country)?.LanguageTitle ?? string.Empty;
+        // If no language is selected or default the title is empty, and no colour span is set on it.
         SpannableString countryLanguageSpannableChars = new(countryLanguageString);
-        countryLanguageSpannableChars.SetSpan(new ForegroundColorSpan(AColor.Black), 0, countryLanguageString.Length, SpanTypes.ExclusiveExclusive);
+        if (countryLanguageString.Length > 0)
+            countryLanguageSpannableChars.SetSpan(new ForegroundColorSpan(AColor.Black), 0, countryLanguageString.Length, SpanTypes.ExclusiveExclusive);
         countryLanguageSpannableString.Append(countryLanguageSpannableChars);
 
         string dotSeparator = " " + _translationProvider.Translate("Change Language");
