@@ -24,8 +24,8 @@ namespace Next.Droid.Adapters.MissionBlocks {
         }
         
         /// <summary>
-        /// Every call adds one more margin decoration to the same RecyclerView, so repeated updates
-        /// of a recycled holder stack the margins.
+        /// The margin decoration is added only once, so repeated updates of a recycled holder
+        /// keep the same margins.
         /// </summary>
         private void SetupBlocks(IReadOnlyList<MissionBlock> missionBlocks, string departmentName) {
             // Disabling nested scrolling lets the outer page scroll the grid as part of itself.
@@ -33,7 +33,9 @@ namespace Next.Droid.Adapters.MissionBlocks {
             _missionBlocksRecyclerView.HasFixedSize = true;
             var missionBlocksAdapter = new MissionBlocksAdapter(missionBlocks, departmentName);
             _missionBlocksRecyclerView.SetAdapter(missionBlocksAdapter);
-            _missionBlocksRecyclerView.AddItemDecoration(new MarginItemDecoration(30, 30, 25, 25));
+            if (_missionBlocksRecyclerView.ItemDecorationCount == 0) {
+                _missionBlocksRecyclerView.AddItemDecoration(new MarginItemDecoration(30, 30, 25, 25));
+            }
 
             // Wider than tall gives three columns, otherwise two. If either metric is null the
             // comparison is false, so two columns are used.
