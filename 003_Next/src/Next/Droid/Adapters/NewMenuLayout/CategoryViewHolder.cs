@@ -77,10 +77,13 @@ namespace Next.Droid.Adapters.NewMenuLayout
                 // New categories get a placeholder shape instead of a loaded icon.
                 if (!category.IsNew)
                 {
+                    _categoryImageView.SetBackgroundResource(0);
                     LoadCategoryIcon(category);
                 }
                 else
                 {
+                    Glide.With(Xamarin.Essentials.Platform.CurrentActivity).Clear(_categoryImageView);
+                    _categoryImageView.SetImageDrawable(null);
                     _categoryImageView.SetBackgroundResource(Resource.Drawable.placeholderRoundShape);
                 }
             }
