@@ -97,6 +97,10 @@ namespace Next.Droid.Adapters.NewMenuLayout
         /// </summary>
         private void NavigationViewHolder_OnClick(int index)
         {
+            if (index < 0)
+            {
+                return;
+            }
             // The message is published without being awaited, and the analytics event is sent
             // straight after.
             _messageHub.PublishAsync(new NMLCategoryMessage(_departments[index]));
