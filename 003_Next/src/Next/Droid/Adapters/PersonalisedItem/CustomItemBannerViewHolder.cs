@@ -47,10 +47,12 @@ namespace Next.Droid.Adapters.PersonalisedItem
         public void SetUpNotificationCell(string notificationMessage, bool hasCloseButton = false, Action CloseAction = null)
         {
             NotificationTextView.Text = notificationMessage.Translate();
-            // This only hides the button. Nothing here makes it visible again when hasCloseButton
-            // is true.
+            // Hides the button when hasCloseButton is false and shows it again when it is
+            // true.
             if(!hasCloseButton)
                 RemoveCloseButton();
+            else
+                CloseButton.Visibility = ViewStates.Visible;
 
             // The listener is attached even without an action. A null action makes a tap do
             // nothing.
