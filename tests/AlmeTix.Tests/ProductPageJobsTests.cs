@@ -30,7 +30,8 @@ namespace AlmeTix.Tests
         }
 
         // A sale item's page: its title, sale and was price, colours and pictures; another colour
-        // shows its own item number; a picture tapped opens the zoom.
+        // shows its own item number and its pictures in place of the first one's; a picture tapped
+        // opens the zoom.
         [Fact]
         public void AProductPageShowsTheItemAndAnotherColourUpdatesIt()
         {
@@ -46,6 +47,8 @@ namespace AlmeTix.Tests
             var red = After(run, "tap Colour");
             Assert.Contains("#colourHeaderTextView \"Colour Red Floral\"", red);
             Assert.Contains("#productSummaryItemNumber \"101-112\"", red);
+            Assert.Equal(System.Text.RegularExpressions.Regex.Matches(page, "desc=\"Image\"").Count,
+                System.Text.RegularExpressions.Regex.Matches(red, "desc=\"Image\"").Count);
             Assert.Contains("#image_zoom_product_title_text_view \"Floral Wrap Dress\"", After(run, "tap plp_img"));
         }
 

@@ -117,11 +117,15 @@ namespace Next.Droid.Adapters.ProductPage
 
         /// <summary>
         /// This clears the drawable so the bitmap is freed. It does so only when the page object is
-        /// an ImageView. InstantiateItem returns the inflated layout, so other views are not
-        /// removed from the container here.
+        /// an ImageView. Every page view is removed from the container.
         /// </summary>
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object objectValue)
         {
+            if (objectValue is View pageView)
+            {
+                container.RemoveView(pageView);
+            }
+
             if (objectValue is ImageView imgHolder)
             {
                 imgHolder.SetImageDrawable(null);
@@ -171,16 +175,18 @@ namespace Next.Droid.Adapters.ProductPage
 
             if (imgButton != null)
             {
-                // The play button shows only on the page whose position equals the index of the
-                // first video item. The check uses the raw position, not the right-to-left
-                // mirrored one.
-                if (_primaryImagery is { } && position == _primaryImagery.FindIndex(x => x.IsVideo))
+                // The play button shows only on the page whose image index equals the index of the
+                // first video item. The check uses the right-to-left mirrored index.
+                var imageIndex = _clientSession.Country?.SelectedLanguage?.IsRightToLeft == true
+                    ? Count - position - 1
+                    : position;
+                if (_primaryImagery is { } && imageIndex == _primaryImagery.FindIndex(x => x.IsVideo))
                 {
                     imgButton.Visibility = ViewStates.Visible;
 
                     imgButton.Click += delegate (object? o, EventArgs e)
                     {
-                        _viewHolderAction_VideoPlayButtonClicked?.Invoke(_primaryImagery[position]);
+                        _viewHolderAction_VideoPlayButtonClicked?.Invoke(_primaryImagery[imageIndex]);
                     };
                 }
                 else
@@ -324,14 +330,14 @@ namespace Next.Droid.Adapters.ProductPage
         }
         
         /// <summary>
-        /// The overlay view is made once and kept in the ref field. Later calls only reset its
+        /// The overlay view is made once per page layout and kept in the ref field. Later calls only reset its
         /// padding and layout rules. Padding is given in dip and turned into pixels. A padding of 0
         /// keeps the earlier padding.
         /// </summary>
         int LayoutOverlay(RelativeLayout imgRelativeLayout, ImageView imgHolder, ref ImageView overlay,
                           int overlayResource, Func<int> getPadding, int overlaySize, Action<RelativeLayout.LayoutParams>? updateParamsAction = null)
         {
-            if (overlay == null)
+            if (overlay == null || !imgRelativeLayout.Equals(overlay.Parent))
             {
                 overlay = new ImageView(_context);
                 overlay.SetImageResource(overlayResource);
