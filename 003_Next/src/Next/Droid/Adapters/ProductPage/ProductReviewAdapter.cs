@@ -47,12 +47,14 @@ namespace Next.Droid.Adapters.ProductPage {
             convertView.FindViewById<TextViewWithCustomFont>(lt.next.productpage.Resource.Id.ProductReviewTitle).Text = (position + 1).ToString() + ". " + reviewResultList[position].Review.Title;
             convertView.FindViewById<TextViewWithCustomFont>(lt.next.productpage.Resource.Id.ProductReviewDate).Text = "Added " + reviewResultList[position].Review.SubmissionTime.ToLongDateString();
             convertView.FindViewById<TextViewWithCustomFont>(lt.next.productpage.Resource.Id.ProductReviewText).Text = reviewResultList[position].Review.Text;
-            // Only the not-recommended branch sets Visibility to Gone and neither branch sets it
-            // back to Visible, so a recycled row that once hid the tick stays hidden for a
+            // The not-recommended branch sets Visibility to Gone and the recommended branch sets it
+            // back to Visible, so a recycled row that once hid the tick shows it again for a
             // recommended review.
             if (reviewResultList[position].Review.IsRecommended) {
                 convertView.FindViewById<TextViewWithCustomFont>(lt.next.productpage.Resource.Id.ProductReviewRecommendstext).Text = "Yes, I recommend this product.";
+                convertView.FindViewById<TextViewWithCustomFont>(lt.next.productpage.Resource.Id.ProductReviewRecommendstext).Visibility = ViewStates.Visible;
                 RecommendedTickView = convertView.FindViewById<ImageView>(lt.next.productpage.Resource.Id.ProductReviewTickView);
+                RecommendedTickView.Visibility = ViewStates.Visible;
                 RecommendedTickView.SetImageResource(lt.next.productpage.Resource.Drawable.ig_check_big);
             }
             else {
