@@ -51,10 +51,10 @@ namespace Next.Droid.Adapters.SearchResults
             QuickFilter quickFilter = QuickFilters.ElementAtOrDefault(position);
 
             quickFilterViewHolder.SetTitle(quickFilter?.Title);
-            // Clears any paint flags, such as strikethrough or underline, left over from an
+            // Clears the strikethrough and underline paint flags left over from an
             // earlier binding of this recycled view.
             holder.ItemView.FindViewById<TextViewWithCustomFont>(Resource.Id.QuickFilterView)
-                .PaintFlags = 0;
+                .PaintFlags &= ~(PaintFlags.StrikeThruText | PaintFlags.UnderlineText);
         }
         public delegate void SelectedQuickFilterChangedHandler(QuickFilter selectedQuickFilter);
 
