@@ -305,7 +305,7 @@ namespace Next.Droid.Adapters.SearchResults
                     // Started without awaiting so binding never waits; the loaded and loading
                     // flags keep a page from being requested twice.
                     if (paginationModel != null && !(paginationModel.loaded || paginationModel.loading))
-                        LoadPaginationData(paginationModel, position / PageSize, resultsHolder)
+                        LoadPaginationData(paginationModel, section, resultsHolder)
                             .ConfigureAwait(false);
                 }
             }
