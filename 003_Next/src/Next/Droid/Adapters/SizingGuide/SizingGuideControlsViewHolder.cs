@@ -109,6 +109,7 @@ namespace Next.Droid.Adapters.SizingGuide
                 {
                     SizingGuideViewModel.sizeGuideElementList.Elements.ElementAtOrDefault(position).Switches.ElementAtOrDefault(itemNumber).Selected = true;
                 }
+                SetButtonBackground(switchButton, itemNumber, switchItem);
                 SetSelectedButton(switchButton);
             }
 
