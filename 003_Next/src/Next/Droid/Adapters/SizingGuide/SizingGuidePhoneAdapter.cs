@@ -108,12 +108,12 @@ namespace Next.Droid.Adapters.SizingGuide
                         });
                 case SizingGuideElementType.Measurements:
                     // Relies on the Controls element having been created first; SwitchDataElement
-                    // defaults to 0 otherwise, and a null switch list throws in the loop.
+                    // defaults to 0 otherwise, and a null switch list skips the loop.
                     var elementSwitches = SizingGuideViewModel?.sizeGuideElementList?.Elements?.ElementAtOrDefault(SwitchDataElement)?.Switches;
 
                     // The last selected switch wins; with none selected, the previous
                     // SelectedSwitch stays.
-                    for (int i = 0; i < elementSwitches.Count; i++)
+                    for (int i = 0; i < (elementSwitches?.Count ?? 0); i++)
                     {
                         if (SizingGuideViewModel.sizeGuideElementList.Elements.ElementAtOrDefault(SwitchDataElement).Switches.ElementAtOrDefault(i).Selected)
                         {
