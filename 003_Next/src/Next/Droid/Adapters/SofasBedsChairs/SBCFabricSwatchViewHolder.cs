@@ -1,4 +1,5 @@
 using Android.Graphics;
+using Android.Graphics.Drawables;
 using Android.Views;
 using Android.Widget;
 using Microsoft.Extensions.DependencyInjection;
@@ -20,6 +21,8 @@ namespace Next.Droid.Adapters.SofasBedsChairs
     public class SBCFabricSwatchViewHolder : SBCBaseOptionViewHolder, View.IOnClickListener
     {
         TextView DeliveryTextView;
+        readonly Drawable _defaultDeliveryBackground;
+        readonly int _defaultPaddingLeft, _defaultPaddingTop, _defaultPaddingRight, _defaultPaddingBottom;
         const int HighlightedLabelPadding = 4;
         readonly IPixelDipConverterProvider _pixelDipConverter = Ioc.Default.GetRequiredService<IPixelDipConverterProvider>();
 
@@ -28,6 +31,11 @@ namespace Next.Droid.Adapters.SofasBedsChairs
             fontProvider, translationProvider)
         {
             DeliveryTextView = itemView.FindViewById<TextView>(Resource.Id.delivery);
+            _defaultDeliveryBackground = DeliveryTextView.Background;
+            _defaultPaddingLeft = DeliveryTextView.PaddingLeft;
+            _defaultPaddingTop = DeliveryTextView.PaddingTop;
+            _defaultPaddingRight = DeliveryTextView.PaddingRight;
+            _defaultPaddingBottom = DeliveryTextView.PaddingBottom;
             SelectedIndicatorImageView.SetOnClickListener(this);
         }
         public override void UpdateUI(ISBCBaseItem item)
@@ -39,8 +47,8 @@ namespace Next.Droid.Adapters.SofasBedsChairs
                 DeliveryTextView.Text = string.Format(_translationProvider.Translate("in {0}"), item.DeliveryDesc);
 
                 // Zero weeks marks quick delivery; the label gets padding, a tinted background and
-                // the title style so it stands out. Nothing here resets these, so a recycled
-                // holder can keep the highlight on a later swatch.
+                // the title style so it stands out. Other swatches get the default look back, so a
+                // recycled holder does not keep the highlight.
                 if (swatch.DeliveryWeeks == 0)
                 {
                     // Padding is given in dips and converted, so the 4 dp inset scales with screen
@@ -49,6 +57,12 @@ namespace Next.Droid.Adapters.SofasBedsChairs
                     DeliveryTextView.SetPadding(padding, 0, padding, 0);
                     DeliveryTextView.SetBackgroundColor(Color.Rgb(243, 234, 203));
                     _labelStyleApplicator.ApplyStyle(DeliveryTextView, "SBCSwatchTitleLabel");
+                }
+                else
+                {
+                    DeliveryTextView.SetPadding(_defaultPaddingLeft, _defaultPaddingTop, _defaultPaddingRight, _defaultPaddingBottom);
+                    DeliveryTextView.Background = _defaultDeliveryBackground;
+                    _labelStyleApplicator.ApplyStyle(DeliveryTextView, "SBCSwatchDeliveryLabel");
                 }
             }
         }
