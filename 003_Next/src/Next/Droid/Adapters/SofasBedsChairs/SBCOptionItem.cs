@@ -68,12 +68,17 @@ namespace Next.Droid.Adapters.SofasBedsChairs
                 Glide.With(Xamarin.Essentials.Platform.CurrentActivity).Load(_imageUrl ?? string.Empty).Into(_optionImageView);
             }
 
-            // Views are hidden for further-option rows but never made visible again, so a reused
-            // view from such a row stays hidden in a normal row.
+            // Views are hidden for further-option rows and made visible again for normal rows, so a
+            // reused view from such a row shows its title and image in a normal row.
             if (_isFurtherOptionCell)
             {
                 titleLabel.Visibility = Android.Views.ViewStates.Gone;
                 _optionImageView.Visibility = Android.Views.ViewStates.Gone;
+            }
+            else
+            {
+                titleLabel.Visibility = Android.Views.ViewStates.Visible;
+                _optionImageView.Visibility = Android.Views.ViewStates.Visible;
             }
 
             return view;
