@@ -191,10 +191,9 @@ namespace Next.Droid.Adapters.TabbedFilters
                 var c = new ConstraintSet();
                 var layoutParams = BottomBorder.LayoutParameters as ConstraintLayout.LayoutParams;
                 var isCurrentFilter = isCollapsedView && AdapterPosition == currentCategoryPosition;
-                // Also counts as active when SelectedMax differs from Max or from Min. With Min 0,
-                // Max 100 and SelectedMax 100, the second check is true, so this is true even with
-                // no option selected.
-                var hasFilterOptions = categoryData.Options?.Any(x => x.Selected) == true || categoryData.SelectedMax != categoryData.Max || categoryData.SelectedMax != categoryData.Min;
+                // Also counts as active when SelectedMax differs from Max or SelectedMin differs
+                // from Min, so a range left at its defaults does not count as active.
+                var hasFilterOptions = categoryData.Options?.Any(x => x.Selected) == true || categoryData.SelectedMax != categoryData.Max || categoryData.SelectedMin != categoryData.Min;
                 // Same precedence as the other overload: a "to" option alone makes this true. The
                 // ?. calls compared to true treat null Options as false.
                 var isIntersectionOrPriceFilter = categoryData.Name?.ToLower() == "price" && categoryData.Options?.Any(x => x.Value?.ToLower() == "from") == true || categoryData.Options?.Any(x => x.Value?.ToLower() == "to") == true;
