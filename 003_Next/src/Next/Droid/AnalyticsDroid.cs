@@ -532,10 +532,9 @@ namespace Next.Droid
 
         private Bundle BundleItem(AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels.SearchItem searchItem, Colourway colourway, int index, string itemListName)
         {
-            // The index and colourway passed in are always replaced, so every item here reports
-            // index 0 and its colourway is looked up again with plain == matching.
-            index = 0;
-            colourway = searchItem.ProductSummary?.Colourways?.FirstOrDefault(c => c.ItemNumber  == searchItem.ItemNumber);
+            // The index passed in is reported as given. When no colourway is passed in, it is
+            // looked up with plain == matching.
+            colourway = colourway ?? searchItem.ProductSummary?.Colourways?.FirstOrDefault(c => c.ItemNumber  == searchItem.ItemNumber);
 
             var bundle = new Bundle();
             bundle.PutString(_firebaseStrings.ItemName, ReduceLongValueIfNeeded((colourway?.Title ?? string.Empty)));
@@ -561,9 +560,9 @@ namespace Next.Droid
             bundle.PutDouble(_firebaseStrings.Price, price);
             bundle.PutDouble(_firebaseStrings.Quantity, 1);
             bundle.PutInt(_firebaseStrings.Index, index);
-            bundle.PutString(_firebaseStrings.ItemVariant, ReduceLongValueIfNeeded((item?.CurrentColor.Name ?? string.Empty)));
+            bundle.PutString(_firebaseStrings.ItemVariant, ReduceLongValueIfNeeded((item?.CurrentColor?.Name ?? string.Empty)));
             bundle.PutString(_firebaseStrings.ItemBrand, ReduceLongValueIfNeeded((item?.Brand ?? string.Empty)));
-            bundle.PutString(_firebaseStrings.ItemCategory, (item?.CurrentColor.Department ?? string.Empty));
+            bundle.PutString(_firebaseStrings.ItemCategory, (item?.CurrentColor?.Department ?? string.Empty));
             bundle.PutString(_firebaseStrings.ItemListName, itemListName);
 
             return bundle;
@@ -1596,8 +1595,8 @@ namespace Next.Droid
                 var bundle = new Bundle();
 
                 bundle.PutString(_firebaseStrings.ScreenViewName, name);
-                // Both lines use the same key, so the class name overwrites the screen name.
-                bundle.PutString(_firebaseStrings.ScreenViewName, className);
+                // The class name is stored under the screen class key.
+                bundle.PutString(_firebaseStrings.ScreenViewClass, className);
                 AddAttributesTo(bundle, new Dictionary<object, object>());
                 if(extraProperties != null)
                 {
@@ -1664,7 +1663,7 @@ namespace Next.Droid
         }
         /// <summary>
         /// Only selection and list-view events pass the search position, and only when it is
-        /// positive; otherwise 0 is passed. BundleItem resets it to 0 anyway.
+        /// positive; otherwise 0 is passed.
         /// </summary>
         public void SendEventToFirebase(string eventCategory, string itemListName, AlmeTix.Shared.Epm.Modellers.Plp.EpmPlpModels.SearchItem searchItem, Colourway colourway, IDictionary<object, object> additionalAttributes = null)
         {
