@@ -44,6 +44,7 @@ namespace AndroidX.Fragment.App
         public bool IsVisible => IsAdded && !_hidden && View != null && View.Parent != null;
         public bool IsResumed => State >= 5;
         public bool IsDetached { get; internal set; }
+        public bool IsStateSaved => Host?.IsStateSaved ?? false;
         public bool IsHidden => _hidden;
         public bool IsRemoving { get; internal set; }
         public bool RetainInstance { get; set; }

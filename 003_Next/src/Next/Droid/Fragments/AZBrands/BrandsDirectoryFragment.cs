@@ -77,10 +77,15 @@ namespace Next.Droid.Fragments.AZBrands
 
         private void LoadFormsView()
         {
+            if (!IsAdded || IsStateSaved)
+            {
+                return;
+            }
+
             FragmentTransaction transaction = ActiveFragmentManager.BeginTransaction();
             // The Forms fragment is created asynchronously, so this may run before it exists; it
             // is added again once creation completes.
-            if (transaction != null && _formsFragment != null)
+            if (transaction != null && _formsFragment != null && !_formsFragment.IsAdded)
             {
                 transaction.Add(Resource.Id.brandsFragmentView, _formsFragment, "AZBrandsFragment");
                 transaction.Commit();
@@ -137,7 +142,7 @@ namespace Next.Droid.Fragments.AZBrands
                 }), Xamarin.Forms.Device.InvokeOnMainThreadAsync(() =>
                     _formsFragment = _fragmentProvider.CreateFragment(_brandsDirectoryViewModel, Activity)
                 ))
-                .ContinueWith(t => Activity.RunOnUiThread(LoadFormsView));
+                .ContinueWith(t => Activity?.RunOnUiThread(LoadFormsView));
         }
         
         /// <summary>
