@@ -136,6 +136,11 @@ namespace Next.Droid.Fragments.AppInbox
         /// </summary>
         private void MessagesOnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (_appInboxAdapter == null)
+            {
+                return;
+            }
+
             _appInboxAdapter.NotifyDataSetChanged();
             UpdateViewsVisibility();
         }
