@@ -26,13 +26,24 @@ namespace Next.Droid.Fragments.AppInbox
     /// </summary>
     public class AppInboxWebFragment : BaseFragment
     {
+        private const string TitleArgumentKey = "app_inbox_web_title";
+        private const string ContentArgumentKey = "app_inbox_web_content_html";
+
         private readonly LaunchExponeaAppInboxWebViewSelectorMessage _appInboxMessage;
 
         private WebView _webView;
 
+        public AppInboxWebFragment()
+        {
+        }
+
         public AppInboxWebFragment(LaunchExponeaAppInboxWebViewSelectorMessage message)
         {
             _appInboxMessage = message;
+            var args = new Bundle();
+            args.PutString(TitleArgumentKey, message.ExponeaAppInboxMessage?.Title ?? string.Empty);
+            args.PutString(ContentArgumentKey, message.ExponeaAppInboxMessage?.ContentHtml ?? string.Empty);
+            Arguments = args;
         }
 
         protected override int LayoutResource => Resource.Layout.fragment_app_inbox_web;
@@ -45,7 +56,7 @@ namespace Next.Droid.Fragments.AppInbox
             _webView.SetWebViewClient(new AppInboxWebClient(urlPath));
             // Title is set here because OnResume pushes it to the toolbar.
             HidePrimaryNavigation = true;
-            Title = _appInboxMessage.ExponeaAppInboxMessage?.Title ?? string.Empty;
+            Title = _appInboxMessage?.ExponeaAppInboxMessage?.Title ?? Arguments?.GetString(TitleArgumentKey) ?? string.Empty;
 
             // UTF-8 is set on both the settings and the load call, so non-ASCII content decodes
             // the same way.
@@ -54,7 +65,7 @@ namespace Next.Droid.Fragments.AppInbox
             // A message without content loads an empty page.
             _webView.LoadDataWithBaseURL(
                 null,
-                _appInboxMessage.ExponeaAppInboxMessage?.ContentHtml ?? string.Empty,
+                _appInboxMessage?.ExponeaAppInboxMessage?.ContentHtml ?? Arguments?.GetString(ContentArgumentKey) ?? string.Empty,
                 "text/html",
                 "utf-8",
                 null);
