@@ -170,6 +170,7 @@ namespace Next.Droid.Fragments.AppInbox
             lock (_lock)
             {
                 _isRemoved = true;
+                _deleteButtonVisible = false;
                 var position = viewHolder.AbsoluteAdapterPosition;
                 _removeMessageAction(_messages[position]);
                 _messages.RemoveAt(position);
