@@ -103,7 +103,7 @@ namespace Next.Droid.Fragments
         {
             // Throws when the host is not a StartTabbedActivity, because DrawerMenuController is
             // null then.
-            DrawerMenuController.DrawerIndicatorEnabled = shouldHide;
+            DrawerMenuController.DrawerIndicatorEnabled = !shouldHide;
         }
 
         private void UpdateToolbarStatus()
