@@ -178,6 +178,7 @@ namespace Next.Droid.Fragments
                     // old; a token stored 25 hours ago fails this check.
                     if (data != null && data?.EventID == SyriLorEventId && data?.AuthTime >= DateTime.Now.Subtract(new TimeSpan(1, 0, 0, 0)))
                     {
+                        this.queuePassed = true;
                         this.inQueue = false;
                         OnQueuePassed().ConfigureAwait(false);
                     }
@@ -190,6 +191,7 @@ namespace Next.Droid.Fragments
                         }
                         catch (Exception ex)
                         {
+                            this.queuePassed = true;
                             this.inQueue = false;
                             OnQueuePassed().ConfigureAwait(false);
                         }
