@@ -120,7 +120,7 @@ namespace Next.Droid.Fragments.BrariTra
                 if(ViewModel.ExperianRes.ExperianResponse.AuthResult == AuthenticationResult.Authenticated)
                     ViewModel.ConfirmationAction();
                 else
-                    (Activity as Activities.Start.StartPhoneActivity)?.PopBraritraFragments();
+                    (Activity as Activities.Start.StartBaseActivity)?.PopBraritraFragments();
             }
         }
 
