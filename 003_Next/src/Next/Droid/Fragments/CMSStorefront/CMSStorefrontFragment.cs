@@ -143,6 +143,7 @@ namespace Next.Droid.Fragments.CMSStorefront
             _errorButton.Click -= ErrorButton_Click;
             ViewModel.CurrentPageId = null;
             _previousScrollPosition = _cmsStorefrontWebView.ScrollY;
+            _addedAddToBagJavaScriptInterface = false;
             ToolbarController?.RemoveToolbarTitleText();
         }
 
