@@ -262,6 +262,10 @@ namespace Next.Droid.Fragments.Common
 		{
 			base.OnConfigurationChanged(newConfig);
 
+			// Nothing to rebuild until departments are loaded and an adapter exists.
+			if (_adapter == null)
+				return;
+
 			// Store the value of the selected department.
 			Department selectedDepartment = _adapter.SelectedDepartment;
 
@@ -306,7 +310,7 @@ namespace Next.Droid.Fragments.Common
 
 				// Total width if every item got minPadding on both sides.
 				float widthIfDefault = menuItemsTotalWidth + itemCount * (minPadding * 2);
-				float displayWidth = Context.Resources.DisplayMetrics.WidthPixels * Context.Resources.DisplayMetrics.Density;
+				float displayWidth = Context.Resources.DisplayMetrics.WidthPixels;
 
 				if (widthIfDefault < displayWidth)
 				{
