@@ -110,6 +110,7 @@ namespace Next.Droid.Fragments.Common
 
             if (adapter != null)
             {
+                adapter.NavigationDetailsColumnsChildClicked -= Adapter_OnChildClick;
                 adapter.NavigationDetailsColumnsChildClicked += Adapter_OnChildClick;
             }
         }
