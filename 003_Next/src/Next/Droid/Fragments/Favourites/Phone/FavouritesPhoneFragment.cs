@@ -193,6 +193,7 @@ namespace Next.Droid.Fragments.Favourites.Phone
         {
             base.OnResume();
 
+            ViewModel.BuildFavouriteTableViewItems();
             SetFavouritesHeaderText();
             // The feature-disabled panel is visible only when the tab bar feature is on and no
             // favourites feature is active.
@@ -421,7 +422,10 @@ namespace Next.Droid.Fragments.Favourites.Phone
 
             // This handler is attached once per add-to-bag tap. It is detached in
             // LaunchConfirmationPopUp and OnPause, so each tap waits for one bag update.
-            _clientSession.CurrentSession.PropertyChanged += CurrentSession_PropertyChanged;
+            if (_clientSession.CurrentSession != null)
+            {
+                _clientSession.CurrentSession.PropertyChanged += CurrentSession_PropertyChanged;
+            }
         }
 
         private void CurrentSession_PropertyChanged(object sender, PropertyChangedEventArgs e)
