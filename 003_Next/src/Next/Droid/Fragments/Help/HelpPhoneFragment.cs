@@ -120,8 +120,10 @@ namespace Next.Droid.Fragments.Help
 
         void LoadData()
         {
-            // Only the list is reset here; rows already added to lstHelpTopics stay, so the
-            // HelpTopics watcher can add a second set of rows.
+            // The rows and the list are both reset here, so the HelpTopics watcher rebuilds
+            // a single set of rows.
+            lstHelpTopics.RemoveAllViews();
+            selectedGroupIndex = null;
             topicViews = new List<View>();
             if (ViewModel.HelpTopics != null)
             {
@@ -136,9 +138,9 @@ namespace Next.Droid.Fragments.Help
                     labelName.Text = topic.Name;
                     arrowImageView.SetImageResource(Resource.Drawable.right_arrow);
                     topicViews.Add(topicView);
-                    // Attached right away, and again in OnResume; if both run for the same view,
-                    // one tap raises the handler twice.
-                    topicView.Click += topicView_Click;
+                    // Attached right away only while resumed; otherwise OnResume attaches it.
+                    if (IsResumed)
+                        topicView.Click += topicView_Click;
                     lstHelpTopics.AddView(topicView);
                 } 
                 loaderLayout.Visibility = ViewStates.Gone;
