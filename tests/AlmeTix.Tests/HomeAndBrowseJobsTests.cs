@@ -43,6 +43,17 @@ namespace AlmeTix.Tests
             Assert.DoesNotContain("\"Men's Shirts\"", results);
         }
 
+        // Home shown again after another tab keeps one cookie notice, not a second one over the first.
+        [Fact]
+        public void HomeShownAgainKeepsASingleCookieNotice()
+        {
+            var run = HostRun.Run("wait\ntap Search\nwait\ntap Home\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            var home = run.After("wait", run.Output.IndexOf("> tap Home"));
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(home, "TextView \"We use cookies"));
+        }
+
         [Fact]
         public void TheMenuListsDepartmentsThenCategoriesThenCollectionsAndACollectionOpensItsResults()
         {

@@ -682,7 +682,8 @@ namespace Next.Droid.Fragments.Home
         async void ShowCookieMessageScreen()
         {
             var shouldDisplay = await _cookieMessageService.ShouldDisplayCookieMessageAsync();
-            if (shouldDisplay)
+            var existingOverlay = (Activity?.FindViewById(Resource.Id.fragment_container) as FrameLayout)?.FindViewById(this._cookieMessageViewTag);
+            if (shouldDisplay && existingOverlay == null)
             {
                 // This is a full-screen transparent overlay: any touch anywhere dismisses the
                 // cookie notice.
@@ -1003,7 +1004,7 @@ namespace Next.Droid.Fragments.Home
             cmsWebView.Settings.SetAppCacheEnabled(true);
             cmsWebView.Settings.LoadsImagesAutomatically = true;
             cmsWebView.Settings.AllowContentAccess = true;
-            cmsWebView.Settings.MixedContentMode = MixedContentHandling.AlwaysAllow;
+            cmsWebView.Settings.MixedContentMode = MixedContentHandling.CompatibilityMode;
             cmsWebView.SaveEnabled = true;
             cmsWebView.SetWebViewClient(_customWebViewClient);
             cmsWebView.SetWebChromeClient(customChromeClient);
