@@ -34,15 +34,14 @@ namespace Next.Droid.Fragments.International
             FindViewsById(result);
 
             // The session and its country are both null-checked here so the sentence still renders
-            // with an empty country name, but the next line dereferences ClientSession.Current
-            // without a check.
+            // with an empty country name.
             instructionTextView.Text = $"You’re currently shopping in {ClientSession.Current?.Country?.Name ?? string.Empty}, to change your country or region you will need to delete and reinstall the app.";
             instructionTextView.SetTypeface(_typefaceProvider.LightTypeface(), TypefaceStyle.Normal);
-            countryTextView.Text = ClientSession.Current.Country?.Name ?? string.Empty;
+            countryTextView.Text = ClientSession.Current?.Country?.Name ?? string.Empty;
             countryTextView.SetTypeface(_typefaceProvider.RegularTypeface(), TypefaceStyle.Normal);
             // Glide is bound to the current activity rather than this fragment, so the load
             // follows that activity's lifecycle; a null flag URL is passed straight to Glide.
-            Glide.With(Xamarin.Essentials.Platform.CurrentActivity).Load(ClientSession.Current.Country?.FlagImgUrl).Into(countryFlagImageView);
+            Glide.With(Xamarin.Essentials.Platform.CurrentActivity).Load(ClientSession.Current?.Country?.FlagImgUrl).Into(countryFlagImageView);
 
             return result;
         }
