@@ -47,6 +47,7 @@ namespace Next.Droid.Fragments.KeywordSearch
         protected View separator;
         protected LinearLayout resultsLayout;
         private int _searchIconName;
+        private bool _keepKeywordOnResume;
 
         private string closeSearchButtonAccessibilityLabel = "Cancel search".Translate();
         private string microphoneSearchButtonAccessibilityLabel = "Microphone search".Translate();
@@ -175,6 +176,8 @@ namespace Next.Droid.Fragments.KeywordSearch
             _messageHub.PublishMessage(new AnalyticsMessage("Search"));
             // Not awaited, so resuming is not delayed by this call.
             _realtimePersonalisationService.RetrieveMasIdAsync().FireAndForget();
+            bool keepKeyword = _keepKeywordOnResume;
+            _keepKeywordOnResume = false;
 
             if (!_featureService.IsFeatureActive("AndroidTabBar"))
             {
@@ -186,9 +189,12 @@ namespace Next.Droid.Fragments.KeywordSearch
                     {
                         ShowKeyboard();
                     }
-                    // The keyword is cleared on each resume, so returning to the screen starts
-                    // with an empty search.
-                    KeywordEditText?.EditableText?.Clear();
+                    // The keyword is cleared on resume, except after a voice search result, so
+                    // returning to the screen starts with an empty search.
+                    if (!keepKeyword)
+                    {
+                        KeywordEditText?.EditableText?.Clear();
+                    }
 
                 }));
             }
@@ -247,9 +253,9 @@ namespace Next.Droid.Fragments.KeywordSearch
                 try
                 {
                     Intent intent = new Intent(RecognizerIntent.ActionRecognizeSpeech);
-                    // The current culture name, such as "en-GB", is passed as the language model
-                    // extra.
-                    intent.PutExtra(RecognizerIntent.ExtraLanguageModel, CultureInfo.CurrentCulture.Name);
+                    // The current culture name, such as "en-GB", is passed as the language extra.
+                    intent.PutExtra(RecognizerIntent.ExtraLanguageModel, RecognizerIntent.LanguageModelFreeForm);
+                    intent.PutExtra(RecognizerIntent.ExtraLanguage, CultureInfo.CurrentCulture.Name);
                     StartActivityForResult(intent, SpeechToTextRequestCode);
                 }
                 catch
@@ -271,10 +277,10 @@ namespace Next.Droid.Fragments.KeywordSearch
         {
             if (requestCode == SpeechToTextRequestCode && resultCode == (int)Result.Ok)
             {
-                // Only the first recognised phrase is used. A null results list gives an empty
-                // string, but an empty list throws, because indexing happens before the
-                // null-coalescing check.
-                string resultString = data.GetStringArrayListExtra(RecognizerIntent.ExtraResults)?.ToList()[0] ?? string.Empty;
+                // Only the first recognised phrase is used. A null or empty results list gives an
+                // empty string.
+                string resultString = data.GetStringArrayListExtra(RecognizerIntent.ExtraResults)?.FirstOrDefault() ?? string.Empty;
+                _keepKeywordOnResume = true;
                 KeywordEditText.Text = resultString;
 
                 // Puts the cursor after the recognised text so further typing appends to it.
