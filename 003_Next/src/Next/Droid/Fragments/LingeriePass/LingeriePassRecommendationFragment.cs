@@ -80,11 +80,18 @@ namespace Next.Droid.Fragments.LingeriePass
 
         private void EmbedFormsView()
         {
-            _formsFragment = _fragmentProvider?.CreateFragment(_viewModel, Activity);
+            var activity = Activity;
+
+            if (activity is null)
+            {
+                return;
+            }
+
+            _formsFragment = _fragmentProvider?.CreateFragment(_viewModel, activity);
 
             if (_formsFragment is not null)
             {
-                Activity.RunOnUiThread(LoadFormsView);
+                activity.RunOnUiThread(LoadFormsView);
             }
         }
 
@@ -102,9 +109,10 @@ namespace Next.Droid.Fragments.LingeriePass
                 transaction.Remove(fragment);
             }
 
-            // Nothing is added before the Forms fragment exists or while the activity is
-            // finishing.
-            if (transaction is not null && _formsFragment is not null && !Activity.IsFinishing)
+            // Nothing is added before the Forms fragment exists, while the activity is
+            // finishing, or after state is saved (OnStart adds it again).
+            if (transaction is not null && _formsFragment is not null && !Activity.IsFinishing
+                && !ActiveFragmentManager.IsStateSaved)
             {
                 transaction.Add(Resource.Id.fullscreen_view_container, _formsFragment, Title);
                 transaction.Commit();
