@@ -410,9 +410,10 @@ namespace Next.Droid.Fragments.NewMenuLayout
                 try
                 {
                     Intent speechRecognizerIntent = new Intent(Android.Speech.RecognizerIntent.ActionRecognizeSpeech);
-                    // The current culture name, e.g. "en-GB", is passed as the language model
+                    // The current culture name, e.g. "en-GB", is passed as the language
                     // extra.
-                    speechRecognizerIntent.PutExtra(RecognizerIntent.ExtraLanguageModel, CultureInfo.CurrentCulture.Name);
+                    speechRecognizerIntent.PutExtra(RecognizerIntent.ExtraLanguageModel, RecognizerIntent.LanguageModelFreeForm);
+                    speechRecognizerIntent.PutExtra(RecognizerIntent.ExtraLanguage, CultureInfo.CurrentCulture.Name);
                     StartActivityForResult(speechRecognizerIntent, SpeechToTextRequestCode);
                 }
                 catch
