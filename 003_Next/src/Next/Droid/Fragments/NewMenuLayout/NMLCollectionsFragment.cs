@@ -139,26 +139,25 @@ namespace Next.Droid.Fragments.NewMenuLayout
         private void SetUpKeywordSearchAdapter()
         {
             ShowRecentSearchesHeader(false);
-            // The null check means an existing CollectionsAdapter is refreshed, not swapped for
-            // search. Search results show only if no adapter has been built yet.
-            if (_collectionsAdapter != null)
+            // An attached search adapter is refreshed; otherwise the collections list is swapped
+            // for search, and the collections adapter stays kept for later.
+            if (_collectionsRecyclerView.GetAdapter() is KeywordSearchAdapter keywordSearchAdapter)
             {
-                _collectionsAdapter.NotifyDataSetChanged();
+                keywordSearchAdapter.NotifyDataSetChanged();
                 return;
             }
 
-            _collectionsAdapter = new KeywordSearchAdapter(KeywordSearchViewModel, ShowRecentSearchesHeader, SearchEditText);
-            _collectionsRecyclerView.SetAdapter(_collectionsAdapter);
+            _collectionsRecyclerView.SetAdapter(new KeywordSearchAdapter(KeywordSearchViewModel, ShowRecentSearchesHeader, SearchEditText));
         }
 
         private void SetUpRecyclerViewAdapter()
         {
             ShowRecentSearchesHeader(false);
             // One adapter is reused for the fragment's lifetime. If the view is recreated, the new
-            // RecyclerView has no adapter, so the kept one is attached again.
+            // RecyclerView has no adapter (or search replaced it), so the kept one is attached again.
             if (_collectionsAdapter != null)
             {
-                if (_collectionsRecyclerView.GetAdapter() == null)
+                if (_collectionsRecyclerView.GetAdapter() != _collectionsAdapter)
                 {
                     _collectionsRecyclerView.SetAdapter(_collectionsAdapter);
                 }
