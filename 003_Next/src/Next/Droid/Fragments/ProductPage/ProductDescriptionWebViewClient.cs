@@ -49,11 +49,12 @@ namespace Next.Droid.Fragments.ProductPage
             {
                 // The match is on the path ending in "pdf", with no dot and case-sensitive. A
                 // query string does not stop the match, but "PDF" does not match.
-                if (uri.Path.EndsWith("pdf"))
+                if (uri.Path?.EndsWith("pdf") == true)
                 {
-                    // LoadUrl starts the viewer load, yet the method still returns false further
-                    // down, so the WebView also loads the original PDF URL itself.
+                    // LoadUrl starts the viewer load, and returning true keeps the WebView from
+                    // also loading the original PDF URL itself.
                     view.LoadUrl(googleViewer + uri);
+                    return true;
                 }
 
                 // Storefront navigation needs both the parsed URL type and the "CMSStorefronts"
