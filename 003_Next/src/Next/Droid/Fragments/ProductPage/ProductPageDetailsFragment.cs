@@ -681,7 +681,7 @@ namespace Next.Droid.Fragments.ProductPage
                     ViewModel.ItemSizes.TryGetValue(ViewModel.SearchTarget, out ViewModel.ActiveOptions);
                 }
             }
-            if (ViewModel.ItemSizes.Count > 0)
+            if (ViewModel.ItemSizes.Count > 0 && ViewModel.ActiveOptions != null)
             {
                 sizeHeaderTextView.Visibility = ViewStates.Visible;
                 ShowSizingGuide();
@@ -881,7 +881,8 @@ namespace Next.Droid.Fragments.ProductPage
             ViewModel.ActiveOption = selectedSizeOption;
             // Prefers the selector's own index and falls back to the option's position in
             // ActiveOptions. -1 makes SelectSize skip the selection logic.
-            SelectSize(_sizeSelectorViewModel?.SelectedSizeOptionIndex ?? ViewModel.ActiveOptions?.IndexOf(selectedSizeOption) ?? -1);
+            sizeCheckedIndex = _sizeSelectorViewModel?.SelectedSizeOptionIndex ?? ViewModel.ActiveOptions?.IndexOf(selectedSizeOption) ?? -1;
+            SelectSize(sizeCheckedIndex);
             _selectSizeButton.Text = ViewModel.ActiveOption?.AvailabilityFormattedString(true);
 
 
@@ -895,7 +896,7 @@ namespace Next.Droid.Fragments.ProductPage
                 SetAddToBagVisibility(true);
 
                 UpdatePrimaryPriceForSaleClearance();
-                if (sizeChipsContainer.Visibility == ViewStates.Visible)
+                if (sizeChipsContainer.Visibility == ViewStates.Visible && sizeCheckedIndex > -1 && sizeCheckedIndex < sizeChipsContainer.ChildCount)
                 {
                     UpdateSizeChipsToSelectedSize(selectedSizeIndex: sizeCheckedIndex, sender: null);
                 }
@@ -1137,9 +1138,8 @@ namespace Next.Droid.Fragments.ProductPage
                 if (ViewModel.ActiveOption?.Name == nextSizeRange.Name)
                 {
                     sizeChipButton.SetSelectedAppearance(true);
-                    // From here on, _selectSizeButton refers to the selected chip, so later checks
-                    // on its text read the chip label.
-                    _selectSizeButton = sizeChipButton;
+                    // The selected chip is remembered so a later selection can restore its
+                    // appearance.
                     previousSelectedSizeChipButton = sizeChipButton;
                 }
             }
