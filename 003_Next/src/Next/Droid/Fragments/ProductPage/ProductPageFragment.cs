@@ -198,8 +198,11 @@ namespace Next.Droid.Fragments.ProductPage
 
             Subscribe();
 
-            StyleWithContainer.Visibility = ViewStates.Gone;
-            StyleWithRecycler.Visibility = ViewStates.Gone;
+            if (!ViewModel.ContentProcessed)
+            {
+                StyleWithContainer.Visibility = ViewStates.Gone;
+                StyleWithRecycler.Visibility = ViewStates.Gone;
+            }
 
             _messageHub.PublishMessage(new AnalyticsMessage("PDP"));
 
@@ -682,12 +685,11 @@ namespace Next.Droid.Fragments.ProductPage
 
         public void OnAnimationEnd(Animation animation)
         {
-            // The scroll view fades in only on a first load. After a pause it is left as it was.
+            // The scroll view is shown on every load, but fades in only on a first load.
+            LoadingSpinner.Visibility = ViewStates.Gone;
+            ProductPageScrollView.Visibility = ViewStates.Visible;
             if (FromPause == false)
             {
-                LoadingSpinner.Visibility = ViewStates.Gone;
-                ProductPageScrollView.Visibility = ViewStates.Visible;
-
                 Animation animation1 = new AlphaAnimation(0f, 1f);
                 animation1.Interpolator = new AccelerateInterpolator();
                 animation1.Duration = 400;
