@@ -98,6 +98,7 @@ namespace Next.Droid.Fragments.SaleClearance
             else
             {
                 bannerImageView = new ResizableImageView(Context, AlmeTix.Shared.Enumerations.Orientation.Landscape);
+                bannerImageView.LayoutParameters = new LinearLayout.LayoutParams(OuterContainer.Width, OuterContainer.Height);
                 // Outer container size is read before layout, so these values may still be zero
                 // here.
                 bannerImageView.LayoutParameters.Height = OuterContainer.Height;
