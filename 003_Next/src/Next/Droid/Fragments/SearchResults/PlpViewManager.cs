@@ -78,7 +78,7 @@ namespace Next.Droid.Fragments.SearchResults
                 // its lifecycle follows the parent fragment.
                 parentFragment.ChildFragmentManager
                     .BeginTransaction()
-                    .Add(Resource.Id.searchResultsFrameLayout, _searchResultsFragment)
+                    .Replace(Resource.Id.searchResultsFrameLayout, _searchResultsFragment)
                     .Commit();
             }
         }
