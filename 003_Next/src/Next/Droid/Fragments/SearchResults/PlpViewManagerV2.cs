@@ -41,6 +41,13 @@ namespace Next.Droid.Fragments.SearchResults
         {
             _frameLayout = view.FindViewById<FrameLayout>(Resource.Id.frameLyt_search_results_fragment);
 
+            var existingFragment = parentFragment.ChildFragmentManager.FindFragmentById(Resource.Id.frameLyt_search_results_fragment);
+            if (existingFragment != null)
+            {
+                _searchResultsFragment = existingFragment;
+                return;
+            }
+
             // The fragment is built from the parent's product list view model, so the parent's
             // ViewModel must be set before OnCreateView runs.
             _searchResultsFragment = _fragmentProvider.CreateFragment<IPlpViewModel>(parentFragment.ViewModel.ProductListViewModel, parentFragment.Context);
