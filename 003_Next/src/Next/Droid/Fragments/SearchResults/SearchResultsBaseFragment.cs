@@ -455,6 +455,10 @@ namespace Next.Droid.Fragments.SearchResults
 
             // A fresh subscription is made on every resume. OnPause and OnStop both release the
             // current token.
+            if (_didScrollFromXamarinFormsSubscriptionToken != null)
+            {
+                _messengerHub.Unsubscribe<ProductListScrolledMessage>(_didScrollFromXamarinFormsSubscriptionToken);
+            }
             _didScrollFromXamarinFormsSubscriptionToken = _messengerHub.Subscribe<ProductListScrolledMessage>(DidScrollFromXamarinFormsCollectionView);
             // Resets the static image counter shared by every instance of this fragment.
             imageLoadCount = 0;
@@ -928,6 +932,11 @@ namespace Next.Droid.Fragments.SearchResults
                         .Override(Context.Resources.DisplayMetrics.WidthPixels, pixelDipConverter.GetPixelFromDips(heightInDp))
                         .Downsample(Bumptech.Glide.Load.Resource.Bitmap.DownsampleStrategy.AtMost)
                         .Into(brandHeaderLogo);
+                }
+                else
+                {
+                    brandHeaderLogo.Visibility = ViewStates.Gone;
+                    _titleContainer.Visibility = PlpViewManager.UseClassicPlp ? ViewStates.Visible : ViewStates.Gone;
                 }
             }
             else
