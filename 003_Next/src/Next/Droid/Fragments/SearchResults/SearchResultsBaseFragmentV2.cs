@@ -415,6 +415,11 @@ namespace Next.Droid.Fragments.SearchResults
             base.OnResume();
             Title = ViewModel?.SearchTitle;
 
+            if (_didScrollFromXamarinFormsSubscriptionToken != null)
+            {
+                _messengerHub.Unsubscribe<ProductListScrolledMessage>(_didScrollFromXamarinFormsSubscriptionToken);
+            }
+
             _didScrollFromXamarinFormsSubscriptionToken = _messengerHub.Subscribe<ProductListScrolledMessage>(DidScrollFromXamarinFormsCollectionView);
 
             // The shared image counter is reset each time the screen resumes.
