@@ -136,8 +136,8 @@ namespace Next.Droid.Fragments.SearchResults
             // case-insensitively. A missing department or code leaves it shown.
             HidePrimaryNavigation = ViewModel.InitialDepartment?.DepartmentCode?.Equals("ss", System.StringComparison.OrdinalIgnoreCase) == true;
             _isSaleMode = ViewModel.SearchType.IsClearance();
-            // Watched here and unwatched in OnStop. After a stop and restart without a new
-            // OnCreate, the watch is not restored.
+            // Watched here and unwatched in OnDestroy, so it stays in place across a stop and
+            // restart without a new OnCreate.
             ViewModel.WatchProperty(nameof(ViewModel.SearchFilters), LoadHorizontalFilters);
         }
 
@@ -344,7 +344,12 @@ namespace Next.Droid.Fragments.SearchResults
             {
                 _messageHub.Unsubscribe<ShoppingListUpdatedMessage>(_updateShoppingListMessageToken);
             }
+        }
+
+        public override void OnDestroy()
+        {
             ViewModel.UnwatchProperty(nameof(ViewModel.SearchFilters), LoadHorizontalFilters);
+            base.OnDestroy();
         }
 
         /// <summary>
@@ -557,11 +562,15 @@ namespace Next.Droid.Fragments.SearchResults
                         UpdateFilterOptionButton();
                     }, SearchResultsView));
                 }
+                else
+                {
+                    toolbar.Visibility = ViewStates.Visible;
+                }
             }
             else
             {
                 // When horizontal filters do not apply, the sort/filter toolbar takes their place.
-                // When they do apply, the toolbar stays hidden.
+                // When they apply with at least three non-stock filters, the toolbar stays hidden.
                 toolbar.Visibility = ViewStates.Visible;
             }
         }
