@@ -52,6 +52,8 @@ namespace Next.Droid.Fragments.SearchResults
 
 		private bool _isSaleMode;
 
+		private bool _isSearchFiltersUnwatched;
+
 		private readonly IAndroidLabelStyleApplicator _labelStyleApplicator = Ioc.Default.GetRequiredService<IAndroidLabelStyleApplicator>();
 		private readonly IAppValueProvider _valueProvider = Ioc.Default.GetRequiredService<IAppValueProvider>();
 		private readonly ILoggingProvider _loggingProvider = Ioc.Default.GetRequiredService<ILoggingProvider>();
@@ -341,6 +343,18 @@ namespace Next.Droid.Fragments.SearchResults
 			base.OnPause();
 		}
 
+		public override void OnStart()
+		{
+			base.OnStart();
+
+			if (_isSearchFiltersUnwatched)
+			{
+				ViewModel.WatchProperty("SearchFilters", LoadHorizontalFilters);
+
+				_isSearchFiltersUnwatched = false;
+			}
+		}
+
 		public override void OnStop()
 		{
 			base.OnStop();
@@ -350,9 +364,11 @@ namespace Next.Droid.Fragments.SearchResults
 				_messageHub.Unsubscribe<ShoppingListUpdatedMessage>(_updateShoppingListMessageToken);
 			}
 
-			// This unwatches what OnCreate registered, while OnCreate itself is not rerun on a
-			// later restart.
+			// This unwatches what OnCreate registered. OnStart registers it again on a later
+			// restart.
 			ViewModel.UnwatchProperty("SearchFilters", LoadHorizontalFilters);
+
+			_isSearchFiltersUnwatched = true;
 		}
 
 		#region Custom Interactions
@@ -550,7 +566,7 @@ namespace Next.Droid.Fragments.SearchResults
 					.Where(filter => !_tabbedFiltersFragment.ViewModel.StockSearchFilters.Contains(filter) && !filter.Name.Equals("isort"))
 					.ToList() ?? new List<EpmFilter>();
 
-				// Fewer than three candidates leaves the existing cells and toolbar untouched.
+				// Fewer than three candidates shows the sort/filter toolbar instead.
 				if (nonStockFilters.Count >= 3)
 				{
 					// This is posted to the view's queue so it runs after the current layout pass,
@@ -562,6 +578,10 @@ namespace Next.Droid.Fragments.SearchResults
 
 						UpdateFilterOptionButton();
 					}, SearchResultsView));
+				}
+				else
+				{
+					toolbar.Visibility = ViewStates.Visible;
 				}
 			}
 			else
