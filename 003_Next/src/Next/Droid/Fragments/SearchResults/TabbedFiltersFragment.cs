@@ -554,6 +554,7 @@ namespace Next.Droid.Fragments.SearchResults
             ViewModel.UpdateFilteredBrands(searchTerm, true);
 
             filterOptionsAdapter.SetBrandsData(ViewModel.FilteredBrandOptions);
+            filterOptionsRecyclerView.RemoveItemDecoration(recyclerSectionItemDecoration);
             filterOptionsRecyclerView.AddItemDecoration(recyclerSectionItemDecoration);
         }
 
@@ -1054,10 +1055,9 @@ namespace Next.Droid.Fragments.SearchResults
                 var maxPriceFilter = priceFilter.FilterOptions.Find(fo => fo.Value == "max-price");
 
                 // A "from" option takes precedence over "min-price", and "to" over "max-price". If
-                // the preferred option is missing, its Find returns null and .Name throws before
-                // the fallback is reached.
-                _fromFilterPrice = _priceFormatter.ParsePriceShedPence(minFilter.Name ?? minPriceFilter.Name);
-                _toFilterPrice = _priceFormatter.ParsePriceShedPence(maxFilter.Name ?? maxPriceFilter.Name);
+                // the preferred option is missing, the fallback option's name is used.
+                _fromFilterPrice = _priceFormatter.ParsePriceShedPence(minFilter?.Name ?? minPriceFilter?.Name);
+                _toFilterPrice = _priceFormatter.ParsePriceShedPence(maxFilter?.Name ?? maxPriceFilter?.Name);
             }
 
             SetPriceDropDownText(_minPriceDropDown, _translationProvider.Translate("Min."), _fromFilterPrice);
