@@ -206,13 +206,12 @@ namespace Next.Droid.Fragments.SearchResults
             ConstraintSet set = new ConstraintSet();
             set.Clone(tabbedFiltersRootConstraintLayout);
 
-            // A price filter must be present when this runs. The result is dereferenced without a
-            // null check, and Min/Max fall back to 0 when unset. These bounds are what the picker
-            // reset restores.
-            Filter priceFilter = ViewModel?.SearchFilters?.FirstOrDefault(f => f.Type == FilterType.Price)!;
+            // Min/Max fall back to 0 when unset or when no price filter is present. These bounds
+            // are what the picker reset restores.
+            Filter? priceFilter = ViewModel?.SearchFilters?.FirstOrDefault(f => f.Type == FilterType.Price);
 
-            _minFilterPrice = priceFilter.Min.HasValue ? (int)priceFilter.Min.Value : 0;
-            _maxFilterPrice = priceFilter.Max.HasValue ? (int)priceFilter.Max.Value : 0;
+            _minFilterPrice = priceFilter?.Min ?? 0;
+            _maxFilterPrice = priceFilter?.Max ?? 0;
 
             if (_isFromHorizontalFilter)
             {
@@ -609,7 +608,8 @@ namespace Next.Droid.Fragments.SearchResults
             ViewModel.UpdateFilteredBrands(searchTerm, true);
 
             filterOptionsAdapter!.SetBrandsData(ViewModel.FilteredBrandOptions);
-            filterOptionsRecyclerView!.AddItemDecoration(recyclerSectionItemDecoration);
+            filterOptionsRecyclerView!.RemoveItemDecoration(recyclerSectionItemDecoration);
+            filterOptionsRecyclerView.AddItemDecoration(recyclerSectionItemDecoration);
         }
 
         /// <summary>
@@ -720,7 +720,7 @@ namespace Next.Droid.Fragments.SearchResults
             var max = priceFilter!.Max.HasValue ? priceFilter.Max.Value : 0;
             var currentMax = priceFilter.SelectedMax.HasValue ? priceFilter.SelectedMax.Value : max;
 
-            UpdatePriceRangeValues((int)priceFilter.Min!.Value, (int)currentMax, 0);
+            UpdatePriceRangeValues(priceFilter.Min ?? 0, (int)currentMax, 0);
 
             var choiceItems = _priceRangeValues.Select(price => _priceFormatter.FormatPrice(price, false)).ToArray();
 
