@@ -235,9 +235,8 @@ namespace Next.Droid.Fragments.SofaBedChairs
         private void UpdateHeaderUI()
         {
             selectOptionButton.Text = $"Select {(SBCDataContext.Current.SelectedOptionData?.DisplayTitle ?? string.Empty)}".Translate();
-            // First() throws if PrimaryImagery is an empty list; only a null list is covered by
-            // the null-conditional.
-            var imageUrl = SBCDataContext.Current.Content.PrimaryImagery?.First()?.Image;
+            // A null or empty PrimaryImagery list gives a null URL.
+            var imageUrl = SBCDataContext.Current.Content.PrimaryImagery?.FirstOrDefault()?.Image;
             if (imageUrl is null)
             {
                 imageUrl = string.Empty;
