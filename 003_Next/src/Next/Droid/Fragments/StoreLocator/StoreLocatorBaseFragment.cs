@@ -260,7 +260,7 @@ namespace Next.Droid.Fragments.StoreLocator
         public override void OnStart()
         {
             base.OnStart();
-            if (ViewModel.SearchModeActive)
+            if (ViewModel.SearchModeActive && Map != null)
             {
                //Update the results
                 ZoomToStores(ViewModel.SearchStores?.Take(20));
@@ -280,6 +280,12 @@ namespace Next.Droid.Fragments.StoreLocator
             ViewModel.UnwatchProperty(nameof(ViewModel.Stores), HandleStoresChanged);
             SearchEditText.EditorAction -= SearchEditText_EditorAction;
             SearchEditText.TextChanged -= SearchEditText_TextChanged;
+            StoreLocatorResultsAdapter.ItemClick -= StoreLocatorListItemClick;
+            StoreSortButton.Click -= StoreSortButton_Click;
+            StoreTypesButton.Click -= StoreTypesButton_Click;
+            RemoveImageButton.Click -= RemoveImageButton_Click;
+            LocateMeContainer.Click -= LocateMeImageButton_Click;
+            LocateMeImageButton.Click -= LocateMeImageButton_Click;
 
             base.OnPause();
             MapView.OnPause();
@@ -521,7 +527,7 @@ namespace Next.Droid.Fragments.StoreLocator
             }
             // The cluster manager and both local lists are cleared together, so the list of all
             // items and the items drawn on the map always come from the same set of stores.
-            ClusterManager.ClearItems();
+            ClusterManager?.ClearItems();
             _clusterItemsToDisplay.Clear();
             _allCusterItems.Clear();
             List<StoreSummary> storesToAdd = null;
@@ -529,7 +535,7 @@ namespace Next.Droid.Fragments.StoreLocator
             // into a new list, so changes to the view model's list don't touch the loop.
             if (ViewModel.SearchModeActive || ViewModel.SearchStores != null)
             {
-                storesToAdd = new List<StoreSummary>(ViewModel.SearchStores);
+                storesToAdd = new List<StoreSummary>(ViewModel.SearchStores ?? new List<StoreSummary>());
                 searchModeActivated = true;
             }
             else
@@ -555,7 +561,7 @@ namespace Next.Droid.Fragments.StoreLocator
                 // matching the Take(20) used when zooming to results.
                 if (!searchModeActivated || i < 20)
                 {
-                    ClusterManager.AddItem(item);
+                    ClusterManager?.AddItem(item);
                     _clusterItemsToDisplay.Add(item);
                 }
             }
@@ -563,7 +569,7 @@ namespace Next.Droid.Fragments.StoreLocator
             // kept in the full list. This lets a list tap on a result past the first 20 still find
             // its item. Clustering runs on the UI thread because the map may only be changed from
             // there.
-            Activity.RunOnUiThread(() => { ClusterManager.Cluster(); });            
+            Activity.RunOnUiThread(() => { ClusterManager?.Cluster(); });            
         }
 
         /// <summary>
