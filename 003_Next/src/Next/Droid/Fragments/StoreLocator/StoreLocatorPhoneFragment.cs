@@ -47,7 +47,7 @@ namespace Next.Droid.Fragments.StoreLocator
         public override Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             var view = base.OnCreateView(inflater, container, savedInstanceState);
-            _rootContainer = View.FindViewById<FrameLayout>(Resource.Id.storelocator_root);
+            _rootContainer = view.FindViewById<FrameLayout>(Resource.Id.storelocator_root);
             return view;
         }
 
@@ -81,7 +81,7 @@ namespace Next.Droid.Fragments.StoreLocator
 
             // Restores the mode shown before the pause: the list if it was last visible, otherwise
             // a reopened store view, otherwise the map.
-            if (_listViewLastVisibility == ViewStates.Visible)
+            if (_listModeImageButton.Selected)
             {
                 HideMapAndShowListView();
                 SortByStoreType(null, LastFilterChoice);
