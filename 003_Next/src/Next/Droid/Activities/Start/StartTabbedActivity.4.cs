@@ -318,11 +318,11 @@ namespace Next.Droid.Activities.Start
 
             var transferSessionTask = _orderService.TransferSessionToAccount();
 
-            // RunSafe absorbs a failure, so the task's own state decides the result. A faulted or
-            // unfinished transfer returns null.
+            // RunSafe absorbs a failure, so the task's own state decides the result. A faulted,
+            // cancelled or unfinished transfer returns null.
             await TaskRunner.RunSafe(transferSessionTask);
 
-            if (transferSessionTask.IsCompleted && !transferSessionTask.IsFaulted)
+            if (transferSessionTask.IsCompleted && !transferSessionTask.IsFaulted && !transferSessionTask.IsCanceled)
             {
                 return transferSessionTask.Result;
             }

@@ -127,7 +127,7 @@ namespace Next.Droid.Fragments.Web
         {
             var transferSessionTask = GetSessionTransferTask();
             await AlmeTix.Shared.Infrastructure.TaskRunner.RunSafe(transferSessionTask);
-            if (transferSessionTask.IsCompleted && !transferSessionTask.IsFaulted)
+            if (transferSessionTask.IsCompleted && !transferSessionTask.IsFaulted && !transferSessionTask.IsCanceled)
             {
                 return transferSessionTask.Result;
             }
@@ -350,6 +350,11 @@ namespace Next.Droid.Fragments.Web
         public override void OnResume()
         {
             base.OnResume();
+            if (DeviceDetail.Current.Client.AppMode != AppMode.Tablet)
+            {
+                ContainerView.ViewTreeObserver.GlobalLayout -= TreeObserver_GlobalLayout;
+                ContainerView.ViewTreeObserver.GlobalLayout += TreeObserver_GlobalLayout;
+            }
             ViewModel.AddPropertyChangedEvents();
             // Resets the reader flag on the client on every resume.
             WebViewClient.ReaderCalled = false;
