@@ -167,8 +167,7 @@ namespace Next.Droid.Fragments.Web
         public override void OnPause()
         {
             paused = true;
-            // The handler is removed here, but OnResume does not add it back, so keyboard padding
-            // stops after the first pause.
+            // The handler is removed here, and OnResume adds it back under the same condition.
             if (CloseImageButton != null && RightToolBarTextView != null)
             {
                  if (DeviceDetail.Current.Client.AppMode != AppMode.Phone)
@@ -198,6 +197,11 @@ namespace Next.Droid.Fragments.Web
             brariTraWebViewClient.ReaderCalled = false;
             RightToolBarTextView.SetOnClickListener(this);
             CloseImageButton.SetOnClickListener(this);
+            if (DeviceDetail.Current.Client.AppMode != AppMode.Phone)
+            {
+                ContainerView!.ViewTreeObserver.GlobalLayout -= TreeObserver_GlobalLayout;
+                ContainerView!.ViewTreeObserver.GlobalLayout += TreeObserver_GlobalLayout;
+            }
 
             if (TitleText == "My Account")
             {
@@ -227,7 +231,7 @@ namespace Next.Droid.Fragments.Web
         {
             // clear the history as we don't want to return to braritra 
             WebView.ClearHistory();
-            CloseCallback();
+            CloseCallback?.Invoke();
             ParentAc?.PopBraritraFragments();
         }
 
