@@ -54,7 +54,7 @@ namespace Next.Droid.Fragments.Web
             ToolbarController?.AddToolbarTitleText(Title);
             ToolbarController?.CenterToolbarTitleText(visible: false);
             ToolbarController?.UpdateOrderTrackingVisibility(isVisible: false);
-            ToolbarController.UpdateBrariTraButtonVisibility(visible: false);
+            ToolbarController?.UpdateBrariTraButtonVisibility(visible: false);
             ToolbarController?.UpdateBellButtonVisibility(visible: false, enabled: false);
 
             // Turns off the drawer icon so the toolbar shows only the title while help is open.
