@@ -14,7 +14,7 @@ namespace Next.Droid.Helpers
         {
             // The sensor cookie is always set on a fixed host; the url parameter is not used.
             cookieManager.SetCookie("https://app.retailer.example", @"X-acf-sensor-data=" + GetAkamaiSensorDataCookieValue()); 
-            cookieManager.SetCookie("X-NXAPIConsumer", DeviceDetail.Current.Client.ApiConsumer);
+            cookieManager.SetCookie("https://app.retailer.example", @"X-NXAPIConsumer=" + DeviceDetail.Current.Client.ApiConsumer);
         }
 
         /// <summary>
