@@ -20,9 +20,9 @@ namespace Next.Droid.Helpers
 
         public override void Draw(Canvas canvas, Java.Lang.ICharSequence text, int start, int end, float x, int top, int y, int bottom, Paint paint)
         {
-            // The baseline is (top + fontSize) * 0.75 and ignores the y baseline Android passes
+            // The baseline is top + fontSize * 0.75 and ignores the y baseline Android passes
             // in; with top 0 and fontSize 20 the text is drawn at 15.
-            canvas.DrawText(text, start, end, x, (top + fontSize) * 0.75f, paint);
+            canvas.DrawText(text, start, end, x, top + fontSize * 0.75f, paint);
         }
 
         public override int GetSize(Paint paint, Java.Lang.ICharSequence text, int start, int end, Paint.FontMetricsInt fm)
