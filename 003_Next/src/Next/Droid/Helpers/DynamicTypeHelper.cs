@@ -59,7 +59,7 @@ namespace Next.Droid.Helpers
                 // At a font scale of 1.3, a size of 20 becomes 26. It falls back to the unscaled
                 // size when the configuration is unavailable.
                 return Xamarin.Essentials.Platform.CurrentActivity
-                    .Resources
+                    ?.Resources
                     ?.Configuration
                     ?.FontScale is float fontScale
                         ? fontScale * size
