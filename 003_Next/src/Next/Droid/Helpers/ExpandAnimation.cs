@@ -31,7 +31,7 @@ namespace Next.Droid.Helpers
 
 		public static void Expand(View v)
 		{
-			v.Measure(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+			v.Measure(View.MeasureSpec.MakeMeasureSpec(((View)v.Parent).Width, MeasureSpecMode.Exactly), View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
 			var targetHeight = v.MeasuredHeight;
 			// A height of 0 can be treated as not visible, so the animation starts at 1 px.
 			v.LayoutParameters.Height = 1;
