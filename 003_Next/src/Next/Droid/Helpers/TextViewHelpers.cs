@@ -153,17 +153,20 @@ namespace Next.Droid.Helpers
 
             fontPropertiesObject.Text = spanString?.ToString() ?? string.Empty;
 
-            // Only the first pair of delimiters is taken out of the builder text. Later pairs stay
-            // in the builder while token offsets skip them, so styling shifts when there is more
-            // than one marked part.
+            // Every pair of delimiters is taken out of the builder text, so token offsets match it
+            // when there is more than one marked part.
             if (fontPropertiesObject.Text.Length > 0 && delimiter?.Length <= fontPropertiesObject.Text.Length)
             {
                 startIndex = fontPropertiesObject.Text?.IndexOf(delimiter) ?? 0;
                 stopIndex = fontPropertiesObject.Text?.IndexOf(delimiter, startIndex + 1) ?? 0;
-                if (startIndex != -1 && stopIndex != -1)
+                var removed = 0;
+                while (startIndex != -1 && stopIndex != -1)
                 {
-                    stringBuilder.Replace(stopIndex, stopIndex + delimiter?.Length ?? default(int), "");
-                    stringBuilder.Replace(startIndex, startIndex + delimiter?.Length ?? default(int), "");
+                    stringBuilder.Replace(stopIndex - removed, stopIndex - removed + delimiter?.Length ?? default(int), "");
+                    stringBuilder.Replace(startIndex - removed, startIndex - removed + delimiter?.Length ?? default(int), "");
+                    removed += 2 * delimiter.Length;
+                    startIndex = delimiter.Length > 0 ? fontPropertiesObject.Text.IndexOf(delimiter, stopIndex + delimiter.Length) : -1;
+                    stopIndex = startIndex != -1 ? fontPropertiesObject.Text.IndexOf(delimiter, startIndex + 1) : -1;
                 }
             }
 
