@@ -218,7 +218,7 @@ namespace Next.Droid.Helpers
         /// </summary>
         public static void RemoveViewWithFade(this ViewGroup viewGroup, View view)
         {
-            ((Android.App.Activity)view?.Context)?.RunOnUiThread(() =>
+            (view?.Context as Android.App.Activity)?.RunOnUiThread(() =>
             {
                 view?.Animate().Alpha(0).SetDuration(FadeInDuration).WithEndAction(new RunnableAction(() =>
                 {
