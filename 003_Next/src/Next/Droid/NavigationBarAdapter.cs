@@ -40,10 +40,10 @@ namespace Next.Droid
       get => _selectedDepartment;
       set
       {
-        // Both indexes are read before the fields change, so they refer to the old
-        // PreviousDepartment. Example: with [A,B,C], B selected and A previous, selecting C gives
-        // previousIndex 0 and newIndex 2, and B becomes PreviousDepartment.
-        var previousIndex = PreviousDepartment == null ? -1 : Departments.IndexOf(PreviousDepartment);
+        // Both indexes are read before the fields change, so previousIndex refers to the row
+        // selected until now. Example: with [A,B,C], B selected and A previous, selecting C gives
+        // previousIndex 1 and newIndex 2, and B becomes PreviousDepartment.
+        var previousIndex = _selectedDepartment == null ? -1 : Departments.IndexOf(_selectedDepartment);
         // Clearing the selection refreshes the PreviousDepartment row rather than the one being
         // cleared.
         var newIndex = value == null
