@@ -389,28 +389,27 @@ namespace Next.Droid
 
         View GetCollectionTextLinkView(SecondaryNavigationCollectionTextLink link, ViewGroup parent, View convertView)
         {
-            // The icon is set only when a new view is inflated. A recycled view tagged
-            // "collection-text-link" keeps the icon from the link it was last bound to.
+            // The icon is set on every bind, so a recycled view tagged
+            // "collection-text-link" shows the icon of the link it is now bound to.
             if (convertView == null || convertView.Tag.ToString() != "collection-text-link")
             {
                 convertView = inflator.Inflate(Resource.Layout.NavigationDetailsCollection, parent, false);
-                if (convertView != null)
+            }
+            if (convertView != null)
+            {
+                var imageView = convertView.FindViewById<ImageView>(Resource.Id.icon);
+                if (link.IsNewIn)
                 {
-                    var imageView = convertView.FindViewById<ImageView>(Resource.Id.icon);
-                    if (link.IsNewIn)
-                    {
-                        imageView?.SetImageResource(Resource.Drawable.new_in);
-                    }
-                    else if (link.IsStorefront)
-                    {
-                        imageView?.SetImageResource(Resource.Drawable.ic_store);
-                    }
-                    else
-                    {
-                        imageView?.SetImageResource(Resource.Drawable.Activity);
-                    }
+                    imageView?.SetImageResource(Resource.Drawable.new_in);
                 }
-
+                else if (link.IsStorefront)
+                {
+                    imageView?.SetImageResource(Resource.Drawable.ic_store);
+                }
+                else
+                {
+                    imageView?.SetImageResource(Resource.Drawable.Activity);
+                }
             }
 
             var textView = convertView.FindViewById<TextView>(Resource.Id.lblListHeader);
@@ -425,9 +424,8 @@ namespace Next.Droid
 
         View GetCollectionImageLinkView(string linkText, string imageUrl, ViewGroup parent, View convertView)
         {
-            // The image is loaded only when the view is inflated. A recycled view keeps its
-            // earlier image, and _missionLinksImageView always points to the most recently
-            // inflated image.
+            // The image is loaded on every bind, and _missionLinksImageView always points to
+            // the most recently bound image.
             if (convertView == null || convertView.Tag?.ToString() != "collection-image-link" || convertView.Tag == null)
             {
                 convertView = inflator.Inflate(Resource.Layout.NavigationDetailsCollectionImageLink, parent, false);
@@ -449,14 +447,15 @@ namespace Next.Droid
                         image.Clickable = false;
                     }
                 }
-
-                // This adapter is registered as the request listener, so OnResourceReady can
-                // attach the accessibility map once the image has loaded.
-                Glide.With(Xamarin.Essentials.Platform.CurrentActivity)
-                    .Load(imageUrl)
-                    .AddListener(this)
-                    .Into(_missionLinksImageView);
             }
+
+            _missionLinksImageView = convertView.FindViewById<ResizableImageView>(Resource.Id.collectionImage);
+            // This adapter is registered as the request listener, so OnResourceReady can
+            // attach the accessibility map once the image has loaded.
+            Glide.With(Xamarin.Essentials.Platform.CurrentActivity)
+                .Load(imageUrl)
+                .AddListener(this)
+                .Into(_missionLinksImageView);
 
             return convertView;
         }
