@@ -66,7 +66,7 @@ namespace Next.Droid
                     {
                         // _menuItem stays null until Update runs, so the null-conditional skips
                         // clicks that arrive before binding.
-                        _menuItem?.OnClick(_menuItem);
+                        _menuItem?.OnClick?.Invoke(_menuItem);
                     };
                 }
             }
