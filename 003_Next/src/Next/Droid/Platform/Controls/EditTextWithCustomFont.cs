@@ -65,8 +65,9 @@ namespace Next.Droid.Platform.Controls
 			{
 				// The custom connection is made once and reused, even if later calls bring
 				// different EditorInfo values.
+				var baseConnection = base.OnCreateInputConnection (outAttrs);
 				if (inputConnection == null)
-					inputConnection = new CustomInputConnection (base.OnCreateInputConnection (outAttrs), true, this);
+					inputConnection = new CustomInputConnection (baseConnection, true, this);
 			   return inputConnection;
 			}
 			else
