@@ -62,9 +62,9 @@ namespace Next.Droid.Platform.Controls
                     var portraitHeight = defaultOrientation == Orientation.Portrait ? 6 : 4;
                     var portraitWidth = defaultOrientation == Orientation.Portrait ? 4 : 6;
 
-                    // Integer maths. With a width of 1080, Portrait gives 1080 * 4 / 6 = 720, and
-                    // any other non-square orientation gives 1080 * 6 / 4 = 1620.
-                    height = width * portraitWidth / portraitHeight;
+                    // Integer maths. With a width of 1080, Portrait gives 1080 * 6 / 4 = 1620, and
+                    // any other non-square orientation gives 1080 * 4 / 6 = 720.
+                    height = width * portraitHeight / portraitWidth;
                 }
 
                 SetMeasuredDimension(width, height);
