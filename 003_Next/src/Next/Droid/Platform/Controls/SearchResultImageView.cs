@@ -344,7 +344,7 @@ namespace Next.Droid.Platform.Controls
                     : searchViewModel?.SearchResults?.ElementAtOrDefault((int)Math.Floor(searchPos / (double)this.Resources.GetInteger(Resource.Integer.regular_search_results_group_type)));
                 var groupIndex = IsSBC ? this.Resources.GetInteger(Resource.Integer.promoted_search_results_group_type) : (int)Math.Floor(searchPos / (double)this.Resources.GetInteger(Resource.Integer.regular_search_results_group_type));
                 var indexInGroup = searchPos - (groupIndex * this.Resources.GetInteger(Resource.Integer.regular_search_results_group_type));
-                var currentSearchItem = currentSearchPaginationModel.items.ElementAtOrDefault(indexInGroup);
+                var currentSearchItem = currentSearchPaginationModel?.items?.ElementAtOrDefault(indexInGroup);
                 SearchResultImagePagerAdapter searchResultImagePagerAdapter;
 
                 if (this._imagePager?.Adapter != null)
@@ -400,18 +400,18 @@ namespace Next.Droid.Platform.Controls
                 }
 
                 this.DoImageOverlays(
-                    !string.IsNullOrWhiteSpace(currentSearchItem.NewIn) && string.Equals(currentSearchItem.NewIn, "true", StringComparison.OrdinalIgnoreCase),
-                    !string.IsNullOrWhiteSpace(currentSearchItem.PetiteItemNumber),
-                    !string.IsNullOrWhiteSpace(currentSearchItem.TallItemNumber),
-                    !string.IsNullOrWhiteSpace(currentSearchItem.PlusItemNumber),
-                    !string.IsNullOrWhiteSpace(currentSearchItem.FurtherReductions) && string.Equals(currentSearchItem.FurtherReductions, "true", StringComparison.OrdinalIgnoreCase),
-                    searchType: currentSearchItem.SearchType);
+                    !string.IsNullOrWhiteSpace(currentSearchItem?.NewIn) && string.Equals(currentSearchItem.NewIn, "true", StringComparison.OrdinalIgnoreCase),
+                    !string.IsNullOrWhiteSpace(currentSearchItem?.PetiteItemNumber),
+                    !string.IsNullOrWhiteSpace(currentSearchItem?.TallItemNumber),
+                    !string.IsNullOrWhiteSpace(currentSearchItem?.PlusItemNumber),
+                    !string.IsNullOrWhiteSpace(currentSearchItem?.FurtherReductions) && string.Equals(currentSearchItem.FurtherReductions, "true", StringComparison.OrdinalIgnoreCase),
+                    searchType: currentSearchItem?.SearchType ?? default);
                 if (ClientSession.Current?.Country?.SelectedLanguage?.IsRightToLeft == true)
                 {
                     this._imagePager.SetCurrentItem(searchResultImagePagerAdapter.Count, false);
                 }
 
-                if (currentSearchItem.IsDiscount)
+                if (currentSearchItem?.IsDiscount == true)
                 {
                     if (ClientSession.Current.AppConfig.IsInternational)
                     {
