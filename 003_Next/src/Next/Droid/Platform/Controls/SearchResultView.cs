@@ -311,6 +311,8 @@ namespace Next.Droid.Platform.Controls
         public void LoadItem(SearchViewModel searchViewModel, int searchPos)
         {
             this.searchViewModel = searchViewModel;
+            this.selectedSearchItem = null;
+            this.selectedItemPosition = 0;
 
             FrameLayout.LayoutParams frameLayoutParams = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
             frameLayoutParams.SetMargins(0, 0, 0, 0);
