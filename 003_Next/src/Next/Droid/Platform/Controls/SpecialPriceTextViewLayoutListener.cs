@@ -23,13 +23,10 @@ namespace Next.Droid.Platform.Controls
 
         public void OnGlobalLayout()
         {
-			//rotate to portrait to get 'default' screen width
-			Activity.RequestedOrientation = ScreenOrientation.Portrait;
+			//use the shorter side of the display as the 'default' (portrait) screen width
 			Point displaySize = new Point();
 			Activity.WindowManager.DefaultDisplay.GetSize(displaySize);
-
-			//let the sensor decide the orientation again
-			Activity.RequestedOrientation = ScreenOrientation.Sensor;
+			displaySize.X = Math.Min(displaySize.X, displaySize.Y);
 
             int[] stPos = new int[2];
             int[] itPos = new int[2];
