@@ -37,8 +37,8 @@ namespace Next.Droid.Platform.Controls
 
             if (thresholdY > 0)
             {
-                // Starts in the out state so that the first scroll past the threshold raises
-                // ThresholdInEvent.
+                // Starts in the out state, so no ThresholdOutEvent fires before a scroll past the
+                // threshold.
                 this.thresholdOut = true;
             }
         }
@@ -57,17 +57,19 @@ namespace Next.Droid.Platform.Controls
 
                     if (thresholdY > 0)
                     {
-                        // thresholdOut is never changed after construction, so the in event fires
-                        // on every scroll past the threshold, and the out branch can only run when
-                        // the threshold started at zero or below.
-                        if (pos >= thresholdY && thresholdOut)
+                        // The in event fires on every scroll past the threshold, so the idle timer
+                        // restarts and a button it hid shows again; thresholdOut is cleared there and
+                        // set on the way back, so the out event fires once per return above it.
+                        if (pos >= thresholdY)
                         {
+                            thresholdOut = false;
                             // Invoke with no subscriber throws NullReferenceException, which the
                             // catch below absorbs, so interact stays true.
                             ThresholdInEvent.Invoke(this, null);
                         }
                         else if (pos < thresholdY && !thresholdOut)
                         {
+                            thresholdOut = true;
                             ThresholdOutEvent.Invoke(this, null);
                             interact = false;
                         }
@@ -110,8 +112,8 @@ namespace Next.Droid.Platform.Controls
                 }
                 else
                 {
-                    // Drops the reference without stopping or disposing the timer, so a timer that
-                    // is already running can still fire.
+                    // Disposes the timer before dropping the reference, so a running timer cannot fire.
+                    timer?.Dispose();
                     timer = null;
                 }
             }
