@@ -70,9 +70,14 @@ namespace Next.Droid.Platform.Infrastructure
         {
             onAdLeftApplicationAction?.Invoke();
         }
+
+        public override void OnAdClosed()
+        {
+            onAdClosedAction?.Invoke();
+        }
         /// <summary>
-        /// This is a new public method, not an override, so the SDK's close event does not reach
-        /// it; onAdClosedAction runs only when this is called directly.
+        /// This is a public method, not an override; the SDK's close event reaches OnAdClosed,
+        /// and this runs the same onAdClosedAction when called directly.
         /// </summary>
         public void onAdClosed()
         {
