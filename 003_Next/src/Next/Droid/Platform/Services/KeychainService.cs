@@ -131,8 +131,10 @@ public class KeychainService : IKeychainService
     {
         LoadEmptyKeyStore(Pin);
     }
-    catch (Java.IO.IOException)
+    catch (Java.IO.IOException ex)
     {
+        _appCenterLoggingProvider.TrackError(GetType().Name, ex.Message, ex);
+        LoadEmptyKeyStore(Pin);
     }
     catch (Exception ex)
     {
@@ -405,7 +407,7 @@ private void LoadEmptyKeyStore(char[] pin)
             {
                 var alias = enumeration.NextElement()?.ToString();
 
-                if (alias?.EndsWith(end_withProdct, StringComparison.Ordinal) == true)
+                if (alias?.EndsWith(end_withProdct, StringComparison.Ordinal) == true && !alias.EndsWith("--" + servID, StringComparison.Ordinal))
                 {
                     var entry = ks?.GetEntry(alias, prot) as KeyStore.SecretKeyEntry;
                     if (entry is not null)
