@@ -91,6 +91,7 @@ namespace Next.Droid.Providers
                 {
                     Intent intent = new Intent(Android.App.Application.Context, typeof(SplashActivity));
                     startPhoneActivity.StartActivity(intent);
+                    return;
                 }
                 var fragment = CreateFragment(activity);
                 var transaction = activity.SupportFragmentManager.BeginTransaction();
