@@ -169,11 +169,6 @@ namespace Next.Droid
             {
                 await BlobCache.LocalMachine.InvalidateAll();
                 await BlobCache.LocalMachine.Flush();
-
-                await this._orderService.GetSessionAsync();
-                // Cleared only after the session call completes; if that call throws, the flag
-                // stays set and this async void handler fails with the handler already removed.
-                this._hasApiRouteChanged = false;
             }
 
             // Settings are reset before every service, so services re-created afterwards read the
@@ -195,6 +190,14 @@ namespace Next.Droid
             this._epmNavigationService.ResetService();
             this._epmSearchService.ResetService();
             this._epmProductSummaryService.ResetService();
+
+            if (this._hasApiRouteChanged)
+            {
+                await this._orderService.GetSessionAsync();
+                // Cleared only after the session call completes; if that call throws, the flag
+                // stays set and this async void handler fails with the handler already removed.
+                this._hasApiRouteChanged = false;
+            }
 
             // A divider entry marks where requests made under the new settings begin in the
             // request log.
