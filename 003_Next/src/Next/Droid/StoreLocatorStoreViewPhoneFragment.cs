@@ -142,11 +142,11 @@ namespace Next.Droid
             _buttonStyleApplicator.ApplyStyle(_storeGetDirectionsButton, "StoreLocatorDirectionsButton");
 
             _openTimesTitleTextView = view.FindViewById<TextViewWithCustomFont>(Resource.Id.storeOpenTimes);
-            _ = _translationProvider.Translate(_openTimesTitleTextView.Text);
+            _openTimesTitleTextView.Text = _translationProvider.Translate(_openTimesTitleTextView.Text);
             _labelStyleApplicator.ApplyStyle(_openTimesTitleTextView, "StoreLocatorInfoTitleLabel");
 
             _openTimesBodyTextView = view.FindViewById<TextViewWithCustomFont>(Resource.Id.storeOpenTimesText);
-            _ = _translationProvider.Translate(_openTimesBodyTextView.Text);
+            _openTimesBodyTextView.Text = _translationProvider.Translate(_openTimesBodyTextView.Text);
         }
 
         protected override void UpdateAdapterAndInfo()
