@@ -56,6 +56,9 @@ namespace Next.Droid.WebViewClients
 
         //Last order reference
         private string lastOrderReference;
+
+        // Transfer API page that has already been reloaded once
+        private string reloadedTransferUrl;
         public UpdateCallback UpdateCB { get; set; }
         public UpdateParent UpdateBtnState { get; set; }
         public PageLoading PageLoad { get; set; }
@@ -78,11 +81,18 @@ namespace Next.Droid.WebViewClients
         {
             base.OnPageFinished(view, url);
 
-            // Pages under this path are reloaded through the WebView and nothing else in this
+            // Pages under this path are reloaded once through the WebView and nothing else in this
             // handler runs for them. The reload starts a new page cycle, so this method is entered
-            // again for the same URL.
+            // again for the same URL, and that finish is not reloaded.
             if (url.ToLower().Contains("secure/accounts/transfer/api"))
             {
+                if (url == reloadedTransferUrl)
+                {
+                    reloadedTransferUrl = null;
+                    return;
+                }
+
+                reloadedTransferUrl = url;
                 view.LoadUrl(url);
                 return;
             }
@@ -375,11 +385,12 @@ namespace Next.Droid.WebViewClients
         public override bool ShouldOverrideUrlLoading(WebView view, string url)
         {
             // A pending "/credit" target replaces any link the user taps. It is loaded once and
-            // then cleared, and the tapped URL is still handled below.
+            // then cleared, and the tapped URL is not loaded.
             if (TargetUrl?.ToLower().EndsWith("/credit") ?? false)
             {
                 view.LoadUrl(TargetUrl);
                 TargetUrl = null;
+                return true;
             }
 
             // Credentials are read from the form before the navigation leaves the page. The
