@@ -1196,14 +1196,21 @@ namespace Next.Droid.WebViewClients
                         //Check if Auth2.0 is active to login after verifying the username field.
                         if (_featureService.IsFeatureActive("Auth0"))
                         {
-                            GetFieldValue(view, "username", new ValueCallback(val =>
-                           {
-                               if (!string.IsNullOrEmpty(val))
-                               {
-                                   userFieldID = "username";
-                                   passFieldID = "password";
-                               }
-                           }));
+                            var usernameFieldResult = new TaskCompletionSource<string>();
+                            ParentAc.RunOnUiThread(() =>
+                            {
+                                GetFieldValue(view, "username", new ValueCallback(val =>
+                                {
+                                    usernameFieldResult.TrySetResult(val);
+                                }));
+                            });
+
+                            var usernameValue = usernameFieldResult.Task.Result;
+                            if (!string.IsNullOrEmpty(usernameValue))
+                            {
+                                userFieldID = "username";
+                                passFieldID = "password";
+                            }
                         }
 
                         var formBody = new FormBody.Builder()
