@@ -57,9 +57,9 @@ namespace TelmeZo.Infrastructure
             }
 
             long? rate = null;
-            // The client is built on the injected handler, so disposing the client here may also
-            // dispose that handler depending on how HttpClient is constructed.
-            using (HttpClient client = new HttpClient(httpMessageHandler))
+            // The client is built on the injected handler and leaves it undisposed, so later calls
+            // can use it again.
+            using (HttpClient client = new HttpClient(httpMessageHandler, false))
             {
                 using (var requestMesssage = new HttpRequestMessage(HttpMethod.Get, url))
                 {
