@@ -214,8 +214,7 @@ namespace TelmeZo.Models
 
         /// <summary>
         /// Rebuilds each department's categories as a two-level list: each "Header" owns the "Link"
-        /// entries after it until the next header. A "Link" before any header throws on the null
-        /// header.
+        /// entries after it until the next header. A "Link" before any header is skipped.
         /// </summary>
         private static Navigation RollUpNavigationCategories(Navigation navigation)
         {
@@ -224,7 +223,7 @@ namespace TelmeZo.Models
 
             if (departments != null)
             {
-                foreach (var department in departments)
+                foreach (var department in departments.Where(d => d != null))
                 {
                     Category currentHeader = null;
                     foreach (var category in department.Categories)
@@ -238,7 +237,7 @@ namespace TelmeZo.Models
 
                             result.Add(currentHeader);
                         }
-                        if (category.NavType == "Link")
+                        if (category.NavType == "Link" && currentHeader != null)
                         {
                             currentHeader.Categories.Add(category);
                         }
@@ -298,7 +297,7 @@ namespace TelmeZo.Models
             
             if (department.DepartmentCode != null)
             {
-                if (department.PersonalisedContent.MasSegmentPersonailsedContenLinks.Keys?.Count > 0)
+                if (department.PersonalisedContent?.MasSegmentPersonailsedContenLinks?.Keys?.Count > 0)
                 {
                     foreach (var masId in department.PersonalisedContent.MasSegmentPersonailsedContenLinks.Keys)
                     {
@@ -323,8 +322,8 @@ namespace TelmeZo.Models
         /// </summary>
         private void SendTrackContentIssue()
         {
-            var departments = _navigation.Departments;
-            foreach (var department in departments ?? Enumerable.Empty<Department>())
+            var departments = _navigation?.Departments;
+            foreach (var department in (departments ?? Enumerable.Empty<Department>()).Where(d => d != null))
             {
                 var noMasIdCount = 0;
                 var noTitleCount = 0;
