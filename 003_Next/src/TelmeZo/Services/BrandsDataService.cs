@@ -28,9 +28,9 @@ namespace TelmeZo.Services
                 // read.
                 await TaskRunner.RunSafe(primaryNavTask);
 
-                // Reading Result on a faulted task would rethrow, so only a completed, unfaulted
-                // one is used.
-                if (primaryNavTask.IsCompleted && !primaryNavTask.IsFaulted)
+                // Reading Result on a faulted or canceled task would rethrow, so only a task that
+                // ran to completion is used.
+                if (primaryNavTask.Status == TaskStatus.RanToCompletion)
                 {
                     navigationInfo.Departments = primaryNavTask?.Result?.Departments;
                 }
