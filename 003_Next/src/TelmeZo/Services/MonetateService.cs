@@ -363,6 +363,7 @@ namespace TelmeZo.Services
                         // RunSafe is awaited for its side effect of swallowing the failure. The
                         // task's own state is checked below before Result is read.
                         await(TaskRunner.RunSafe(monetateResponse));
+                        monetateFeatures = contentConfiguration.FeatureInclusions.Distinct();
 
                         if (monetateResponse.IsCompleted && !monetateResponse.IsFaulted && monetateResponse.Result != null)
                         {
@@ -381,8 +382,10 @@ namespace TelmeZo.Services
                             // SelectMany does not skip null inner sequences.
                             var features= monetateResponse.Result.data
                                 ?.responses
-                                ?.SelectMany(r => r.actions?.Where(a => a.json?.controlGroupType == ControlGroupTypes.Enabled))
-                                ?.SelectMany(a => a.json?.features)
+                                ?.Where(r => r.actions != null)
+                                .SelectMany(r => r.actions.Where(a => a.json?.controlGroupType == ControlGroupTypes.Enabled))
+                                .Where(a => a.json?.features != null)
+                                .SelectMany(a => a.json.features)
                                 ?.Distinct();
 
                             if (features != null)
@@ -728,7 +731,7 @@ namespace TelmeZo.Services
                         decisionLists.Add(new MonetateRecommendationList
                         {
                             Items = new List<MonetateProductFeed>(recommendationAction.Items),
-                            Title = matchingJSONAction.json.titles.FirstOrDefault()
+                            Title = matchingJSONAction.json.titles.FirstOrDefault(b => b.component == recommendationAction.component)
                         });
                     }
                 }
