@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Next.Droid;
@@ -14,7 +15,7 @@ namespace TelmeZo.Services
     {
         /// <summary>
         /// Placeholder {0} takes the street or house name and {1} the postcode. Both are inserted
-        /// as given, with no URL encoding.
+        /// URL encoded.
         /// </summary>
         const string AddressSearchApiEndpoint = "https://www.shop.example/v2/addresssearch?Street={0}&Postcode={1}";
 
@@ -36,7 +37,7 @@ namespace TelmeZo.Services
         public Task<IReadOnlyList<PostcodeResponse>> GetAddress(string houseName, string postCode)
         {
             // get the API Url
-            var apiUrl = string.Format(AddressSearchApiEndpoint, houseName, postCode);
+            var apiUrl = string.Format(AddressSearchApiEndpoint, Uri.EscapeDataString(houseName ?? string.Empty), Uri.EscapeDataString(postCode ?? string.Empty));
 
             // create and send the API request
             return apiRequestHandler.GetAsync<IReadOnlyList<PostcodeResponse>>(apiUrl);
