@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Reactive.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Akavache;
 using TelmeZo.Enumerations;
@@ -32,6 +33,7 @@ namespace TelmeZo.ViewModels
         public FavouriteSelectedCB FavouriteSelectedCallback { get; set; }
         private BackgroundWorker bgWorker;
         private readonly ICatalogueService _catalogueService;
+        private readonly SynchronizationContext uiContext;
 
         /// <summary>
         /// Positions match SortByIndex: 0 recent, 1 highest price, 2 lowest price.
@@ -41,6 +43,7 @@ namespace TelmeZo.ViewModels
         public FavoritesTabletViewModel(ICatalogueService catalogueService)
         {
             _catalogueService = catalogueService;
+            uiContext = SynchronizationContext.Current;
             ScreenName = "Favourites Tablet";
             MessageHub.Current.Subscribe<FavouriteSelectedMessage>(FavouriteSelectedMessageReceived);
             Favourites = new ObservableCollection<Favourite>();
@@ -72,18 +75,21 @@ namespace TelmeZo.ViewModels
         {
             // Distinct lead codes mean one catalogue lookup per product, shared by all its saved
             // item codes.
-            var leadItemCodes = Favourites.Select(f => f.LeadItemCode).Distinct().ToArray();
+            Favourite[] saved = null;
+            RunOnUiThread(() => saved = Favourites.ToArray());
+            var leadItemCodes = saved.Select(f => f.LeadItemCode).Distinct().ToArray();
             for (int x = 0; x < leadItemCodes.Length; x++)
             {
                 var product = _catalogueService.GetContentFromItemCodeAsync(leadItemCodes[x]);
                 Content content;
-                // Blocks this worker thread per lookup; any failure counts the same as a missing
-                // product.
-                try { product.Wait(); content = product.Result; } catch (Exception) { content = null; }
+                // Blocks this worker thread per lookup; a failed lookup leaves that product's
+                // favourites untouched.
+                try { product.Wait(); content = product.Result; } catch (Exception) { continue; }
 
                 if (content != null)
                 {
-                    var favs = Favourites.Where(f => f.LeadItemCode == leadItemCodes[x]).ToArray();
+                    Favourite[] favs = null;
+                    RunOnUiThread(() => favs = Favourites.Where(f => f.LeadItemCode == leadItemCodes[x]).ToArray());
                     // Only the first department, collection, story, spread and shot are searched
                     // for styles.
                     var styles = content.Departments?.FirstOrDefault()
@@ -103,8 +109,11 @@ namespace TelmeZo.ViewModels
 
                             if (style != null)
                             {
-                                fav.Name = style.Name;
-                                fav.Cost = style.Price;
+                                RunOnUiThread(() =>
+                                {
+                                    fav.Name = style.Name;
+                                    fav.Cost = style.Price;
+                                });
                             }
                         }
                     }
@@ -112,18 +121,32 @@ namespace TelmeZo.ViewModels
                     {
                         // ToArray copies the matches first so removal doesn't alter the sequence
                         // being enumerated.
-                        foreach (var fav in Favourites.Where(f => f.LeadItemCode == leadItemCodes[x]).ToArray())
-                            Favourites.Remove(fav);
+                        RunOnUiThread(() =>
+                        {
+                            foreach (var fav in Favourites.Where(f => f.LeadItemCode == leadItemCodes[x]).ToArray())
+                                Favourites.Remove(fav);
+                        });
                     }
                 }
                 else
                 {
-                    foreach (var fav in Favourites.Where(f => f.LeadItemCode == leadItemCodes[x]).ToArray())
-                        Favourites.Remove(fav);
+                    RunOnUiThread(() =>
+                    {
+                        foreach (var fav in Favourites.Where(f => f.LeadItemCode == leadItemCodes[x]).ToArray())
+                            Favourites.Remove(fav);
+                    });
                 }
             }
             // Invoked without a null check, so a callback must be set before the refresh finishes.
             FavouriteSelectedCallback(AdapterItemFunctions.Initialize);
+        }
+
+        private void RunOnUiThread(Action action)
+        {
+            if (uiContext != null)
+                uiContext.Send(_ => action(), null);
+            else
+                action();
         }
 
         public void SaveInBackground()
@@ -269,9 +292,9 @@ namespace TelmeZo.ViewModels
         {
             var fav = Favourites.Where(f => f.ItemCode == itemCode);
             // Only one of fit or colour ever narrows the match, never both.
-            if (fit == null)
+            if (fit != null)
                 fav = fav.Where(f => f.Fit == fit);
-            else if (colorName == null)
+            else if (colorName != null)
                 fav = fav.Where(f => f.CustomColorName == colorName);
  
             return fav.FirstOrDefault() != null;
