@@ -118,7 +118,7 @@ namespace AlmeTix.Shared.ViewModels
                 ReviewResponseTask = _catalogueService.GetReview(ProductId, SortBy, PageNumber);
                 await TaskRunner.RunSafe<ReviewResponse>(ReviewResponseTask);
                 // A faulted fetch leaves the previous RevResponse and list in place.
-                if(ReviewResponseTask.IsCompleted && !ReviewResponseTask.IsFaulted)
+                if(ReviewResponseTask.IsCompleted && !ReviewResponseTask.IsFaulted && !ReviewResponseTask.IsCanceled)
                 {
                     RevResponse = ReviewResponseTask.Result;
                 }

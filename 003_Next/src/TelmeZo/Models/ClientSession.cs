@@ -292,7 +292,7 @@ namespace TelmeZo.Models
 
             var cookiesTask = _trackingService.Value.GetApplicationsCookies();
             await cookiesTask.RunSafe();
-            return cookiesTask.IsCompleted && !cookiesTask.IsFaulted ? cookiesTask.Result : null;
+            return cookiesTask.IsCompleted && !cookiesTask.IsFaulted && !cookiesTask.IsCanceled ? cookiesTask.Result : null;
         }
 
         /// <summary>
@@ -324,7 +324,7 @@ namespace TelmeZo.Models
             {
                 var emailTask = _trackingService.Value.GetNotificationDetails();
                 await emailTask.RunSafe();
-                if (emailTask.IsCompleted && !emailTask.IsFaulted)
+                if (emailTask.IsCompleted && !emailTask.IsFaulted && !emailTask.IsCanceled)
                 {
                     NotificationEmailAddress = emailTask.Result;
                 }

@@ -365,7 +365,7 @@ namespace TelmeZo.Services
                         await(TaskRunner.RunSafe(monetateResponse));
                         monetateFeatures = contentConfiguration.FeatureInclusions.Distinct();
 
-                        if (monetateResponse.IsCompleted && !monetateResponse.IsFaulted && monetateResponse.Result != null)
+                        if (monetateResponse.IsCompleted && !monetateResponse.IsFaulted && !monetateResponse.IsCanceled && monetateResponse.Result != null)
                         {
                             var monetateId = monetateResponse.Result.meta?.monetateId;
 

@@ -80,7 +80,7 @@ namespace TelmeZo.ViewModels
                 Task<List<Shot>> shotsTask = _catalogueService.GetShotsFromItemCodeAsync(itemCode);
                 await shotsTask.RunSafe();
 
-                if (shotsTask.IsCompleted && !shotsTask.IsFaulted)
+                if (shotsTask.IsCompleted && !shotsTask.IsFaulted && !shotsTask.IsCanceled)
                 {
                     // Takes only the first shot's match; a null there drops the item even if a
                     // later shot has a matching style.

@@ -76,7 +76,7 @@ namespace TelmeZo.ViewModels
             // reaching the caller.
             await itemContentTask.RunSafe();
 
-            if (itemContentTask.IsCompleted && !itemContentTask.IsFaulted && itemContentTask.Result != null)
+            if (itemContentTask.IsCompleted && !itemContentTask.IsFaulted && !itemContentTask.IsCanceled && itemContentTask.Result != null)
             {
                 // Stored only after a successful lookup, so failed scans never enter the recent
                 // list.

@@ -43,7 +43,7 @@ namespace TelmeZo.ViewModels
             // RunSafe is awaited instead of the task itself, so a failed request shows up as
             // IsFaulted here and doesn't throw out of InitAsync.
             await TaskRunner.RunSafe(helpTopicsTask);
-            if (helpTopicsTask.IsCompleted && !helpTopicsTask.IsFaulted)
+            if (helpTopicsTask.IsCompleted && !helpTopicsTask.IsFaulted && !helpTopicsTask.IsCanceled)
             {
                 var htResults = helpTopicsTask.Result;
                 if (htResults != null)
@@ -57,6 +57,7 @@ namespace TelmeZo.ViewModels
                         // sections; one bad topic doesn't block the rest.
                         if (!helpTopicsSectionTask.IsCompleted ||
                             helpTopicsSectionTask.IsFaulted ||
+                            helpTopicsSectionTask.IsCanceled ||
                             helpTopicsSectionTask.Result == null)
                         {
                             continue;

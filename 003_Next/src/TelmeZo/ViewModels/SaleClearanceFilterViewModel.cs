@@ -651,7 +651,7 @@ namespace TelmeZo.ViewModels
                     await TaskRunner.RunSafe(storeFrontTask);
 
                     // Once done, extract Data
-                    if (storeFrontTask.IsCompleted && storeFrontTask.IsFaulted == false)
+                    if (storeFrontTask.IsCompleted && storeFrontTask.IsFaulted == false && storeFrontTask.IsCanceled == false)
                     {
                         // Only the categories of the first department group in the response are
                         // used as the department list.
@@ -667,7 +667,7 @@ namespace TelmeZo.ViewModels
                     await TaskRunner.RunSafe(storeFrontTask);
 
                     // Once done, extract Data
-                    if (storeFrontTask.IsCompleted && storeFrontTask.IsFaulted == false)
+                    if (storeFrontTask.IsCompleted && storeFrontTask.IsFaulted == false && storeFrontTask.IsCanceled == false)
                     {
                         Departments = storeFrontTask?.Result?.Departments?.FirstOrDefault()?.Categories;
 
@@ -687,7 +687,7 @@ namespace TelmeZo.ViewModels
 
                 await TaskRunner.RunSafe(departmentsTask);
 
-                if (departmentsTask.IsCompleted && departmentsTask.IsFaulted == false)
+                if (departmentsTask.IsCompleted && departmentsTask.IsFaulted == false && departmentsTask.IsCanceled == false)
                 {
                     this.Departments = departmentsTask?.Result?.Departments?.FirstOrDefault()?.Categories;
                 }
@@ -707,7 +707,7 @@ namespace TelmeZo.ViewModels
 
                 await TaskRunner.RunSafe(navigationTask);
 
-                if (navigationTask.IsCompleted && navigationTask.IsFaulted == false)
+                if (navigationTask.IsCompleted && navigationTask.IsFaulted == false && navigationTask.IsCanceled == false)
                 {
                     Category category = navigationTask?.Result?.Departments
                                        ?.FirstOrDefault()?.Categories

@@ -369,9 +369,9 @@ namespace TelmeZo.ViewModels
                         searchTask = _catalogueService.GetSearchResultsByCategory(apiUrl);
                         break;
                 }
-                // RunSafe is awaited, and the task is then checked for IsCompleted and IsFaulted,
-                // so a failed request falls through with no results instead of throwing here. The
-                // analytics event below is sent whether or not the request succeeded.
+                // RunSafe is awaited, and the task is then checked for IsCompleted, IsFaulted and
+                // IsCanceled, so a failed request falls through with no results instead of throwing
+                // here. The analytics event below is sent whether or not the request succeeded.
                 await TaskRunner.RunSafe(searchTask);
                 var requestedAppName = requestedApi?.Split("/");
                 // The value combines the last two path segments of the requested URL, with
@@ -382,7 +382,7 @@ namespace TelmeZo.ViewModels
                 var appendString = $"{requestedAppName?.ElementAtOrDefault(requestedAppName.Length - 2)} {requestedAppName?.LastOrDefault()}".Replace("_", " ").Replace("-", ":");
                 _analyticsService.SendEventToFirebase("filter", "filter_used", ReduceLongValueIfNeeded(appendString));
 
-                if (searchTask.IsCompleted && !searchTask.IsFaulted)
+                if (searchTask.IsCompleted && !searchTask.IsFaulted && !searchTask.IsCanceled)
                 {
                     var searchResponse = searchTask?.Result?.Search;
 
@@ -413,7 +413,7 @@ namespace TelmeZo.ViewModels
                             
                             await TaskRunner.RunSafe(srcTask);
 
-                            if (srcTask.IsCompleted && !srcTask.IsFaulted)
+                            if (srcTask.IsCompleted && !srcTask.IsFaulted && !srcTask.IsCanceled)
                             {
                                 searchResponse = srcTask?.Result?.Search;
                             }

@@ -327,7 +327,7 @@ namespace TelmeZo.ViewModels
 
                     var searchTask = GetTaskFromSearchType(SearchType, updatedApi);
                     await searchTask.RunSafe();
-                    if (searchTask.IsCompleted && !searchTask.IsFaulted)
+                    if (searchTask.IsCompleted && !searchTask.IsFaulted && !searchTask.IsCanceled)
                     {
                         var newSearch = searchTask.Result?.Search;
                         if (newSearch != null)

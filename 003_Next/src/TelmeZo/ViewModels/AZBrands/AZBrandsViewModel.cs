@@ -40,7 +40,7 @@ namespace TelmeZo.ViewModels.AZBrands
 
             // RunSafe absorbs failures, so the task is checked before reading Result; a faulted or
             // cancelled load leaves AZBrandsContent unchanged.
-            if (azBrandsTask.IsCompleted && !azBrandsTask.IsFaulted)
+            if (azBrandsTask.IsCompleted && !azBrandsTask.IsFaulted && !azBrandsTask.IsCanceled)
             {
                 var res = azBrandsTask?.Result;
                 if (res != null)

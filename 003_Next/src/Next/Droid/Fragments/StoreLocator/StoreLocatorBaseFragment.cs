@@ -968,7 +968,7 @@ namespace Next.Droid.Fragments.StoreLocator
             Geocoder coder = new Geocoder(Context);
             var findAddressTask = coder.GetFromLocationNameAsync(address, 1);
             await TaskRunner.RunSafe(findAddressTask);
-            if(findAddressTask.IsCompleted && !findAddressTask.IsFaulted)
+            if(findAddressTask.IsCompleted && !findAddressTask.IsFaulted && !findAddressTask.IsCanceled)
             {
                 var result = findAddressTask.Result.FirstOrDefault();
                 if (result == null)
