@@ -271,7 +271,7 @@ namespace TelmeZo.ViewModels
                     var monetateService = Ioc.Default.GetRequiredService<IMonetateService>();
                     var bannerTask = monetateService.GetDecisionResponse(MonetatePageType.Home);
                     await TaskRunner.RunSafe(bannerTask);
-                    var bannerReg = bannerTask.IsCompleted && !bannerTask.IsFaulted
+                    var bannerReg = bannerTask.Status == TaskStatus.RanToCompletion
                         ? monetateService.FilterBannerContent(bannerTask.Result)
                         : null;
                     if (!string.IsNullOrEmpty(bannerReg?.ImageURL))
@@ -313,7 +313,7 @@ namespace TelmeZo.ViewModels
 
                 await TaskRunner.RunSafe(homePageTask);
 
-                if (homePageTask.IsCompleted && !homePageTask.IsFaulted)
+                if (homePageTask.Status == TaskStatus.RanToCompletion)
                 {
                     Homepage = homePageTask.Result;
                 }
