@@ -88,7 +88,9 @@ namespace TelmeZo.ViewModels.International
             }
             else
             {
-                return GetCurrentLanguageTitle(country);
+                var lang = country?.Languages?.FirstOrDefault(l => l.IsSelected) ??
+                    country?.Languages?.FirstOrDefault(l => l.IsDefault);
+                return lang?.LanguageCode?.ToLower();
             }
         }
 
