@@ -162,10 +162,10 @@ namespace TelmeZo.ViewModels
 
                             if (_featureService.IsFeatureActive("EnrichedSearchAutoComplete", null))
                             {
-                                // Products that do not implement IRecommendedItem become null
-                                // entries, and a null Products list makes RecommendedItems empty
+                                // Products that do not implement IRecommendedItem are skipped,
+                                // and a null Products list makes RecommendedItems empty
                                 // through the getter.
-                                RecommendedItems = response.Products?.Select(product => product as IRecommendedItem).ToList();
+                                RecommendedItems = response.Products?.OfType<IRecommendedItem>().ToList();
                                 // This edits the items through the getter's copy, which holds the
                                 // same objects, so the stored items are updated.
                                 RecommendedItems?.ForEach(x => x.ProductTitle = WebUtility.HtmlDecode(x.ProductTitle).ToTitleCase());
