@@ -472,7 +472,7 @@ public class ProductPageViewModel : BaseViewModel
         var contentTask = _catalogueService.GetContentFromItemCodeAsync(itemCode);
         await TaskRunner.RunSafe(contentTask);
 
-        if (contentTask.IsCompleted && !contentTask.IsFaulted && contentTask.Result != null && !contentTask.Result.RequestFailed)
+        if (contentTask.IsCompleted && !contentTask.IsFaulted && !contentTask.IsCanceled && contentTask.Result != null && !contentTask.Result.RequestFailed)
         {
             var c = contentTask?.Result;
             var sc = c?.Departments?.FirstOrDefault()?.Collections?.FirstOrDefault()?.Stories?.FirstOrDefault()?.Spreads?.FirstOrDefault()?.Shots?.FirstOrDefault()?.Styles?.SelectMany(s => s.SubStyle).SelectMany(ss => ss.Colours).FirstOrDefault(colour => colour.ItemNumber?.RemoveDashesInItemCode() == itemCode.RemoveDashesInItemCode());
@@ -487,7 +487,7 @@ public class ProductPageViewModel : BaseViewModel
                 // The image type is taken from the colour's first valid type containing "view" and
                 // used to fill the {0} placeholder in each media file name.
                 var imageType = sc.Media?.ValidImageTypes?.FirstOrDefault(i => i.ToLower().Contains("view"));
-                var altImages = sc.AltImageImageURLs?.ToList();
+                var altImages = sc.AltImageImageURLs?.ToList() ?? new List<string>();
                 var mediaImages = sc.Media?.MediaItems?.Select(mi => string.Format(mi.FileName, imageType)).ToList();
                 var images = MergeMediaAndAltImages(mediaImages, altImages);
                 // Only the image count is compared, so a new set of the same length does not
@@ -499,7 +499,7 @@ public class ProductPageViewModel : BaseViewModel
                 }
             }
         }
-        else if (contentTask?.Result?.RequestFailed != false)
+        else if (contentTask.IsFaulted || contentTask.IsCanceled || contentTask.Result?.RequestFailed != false)
         {
             NoContentFound = true;
             _loggingProvider.TrackEvent("Product Page", ItemNumber, null, "Content Issue", "", "");
@@ -617,7 +617,7 @@ public class ProductPageViewModel : BaseViewModel
         await TaskRunner.RunSafe(contentTask);
         // A null PageReference becomes empty so DetermineInitialLeadProduct can call Contains on
         // it.
-        if (contentTask.IsCompleted && !contentTask.IsFaulted && contentTask.Result != null && !contentTask.Result.RequestFailed)
+        if (contentTask.IsCompleted && !contentTask.IsFaulted && !contentTask.IsCanceled && contentTask.Result != null && !contentTask.Result.RequestFailed)
         {
             var c = contentTask?.Result;
             var sc = c?.Departments?.FirstOrDefault()?.Collections?.FirstOrDefault()?.Stories?.FirstOrDefault()?.Spreads?.FirstOrDefault()?.Shots?.FirstOrDefault();
@@ -625,14 +625,14 @@ public class ProductPageViewModel : BaseViewModel
             {
                 if (sc?.Styles != null)
                 {
-                    isCustomisedItem = sc.Styles.Where(s => s.Personalisation == "Y" && s.Personalisation != null).ToString();
+                    IsCustomisedItem = sc.Styles.FirstOrDefault(s => s.Personalisation == "Y")?.Personalisation;
                 }
             }
 
             Content = contentTask?.Result;
             await ProcessContentAsync();
         }
-        else if (contentTask?.Result?.RequestFailed != false)
+        else if (contentTask.IsFaulted || contentTask.IsCanceled || contentTask.Result?.RequestFailed != false)
         {
             NoContentFound = true;
             _loggingProvider.TrackEvent("Product Page", ItemNumber, null, "Content Issue", "", "");
