@@ -122,16 +122,15 @@ namespace TelmeZo.ViewModels
                     var catalogueService = Ioc.Default.GetRequiredService<ICatalogueService>();
                     Task<SearchResponse> searchResponse = null;
                     // Only the two keyword search types start a request. For any other type
-                    // searchResponse stays null and is handed to TaskRunner.RunSafe and then read
-                    // as is.
+                    // searchResponse stays null and no results are read.
                     switch (SearchType)
                     {
                         case SearchType.ClearanceKeyword: searchResponse = catalogueService.GetClearanceSearchResultsByKeyword(apiUrl); break;
                         case SearchType.SaleKeyword: searchResponse = catalogueService.GetSaleSearchResultsByKeyword(apiUrl); break;
                     }
 
-                    await TaskRunner.RunSafe(searchResponse);
-			        if (searchResponse.IsCompleted && !searchResponse.IsFaulted)
+                    if (searchResponse != null) await TaskRunner.RunSafe(searchResponse);
+			        if (searchResponse != null && searchResponse.IsCompleted && !searchResponse.IsFaulted && !searchResponse.IsCanceled)
 			        {
                         if (searchResponse?.Result != null)
                         {
@@ -200,7 +199,7 @@ namespace TelmeZo.ViewModels
                                     {
                                         // Each item is stamped with the resolved search type so
                                         // that later use of the item can tell sale from clearance.
-                                        item.SearchType = SearchConfig.SearchType;
+                                        item.SearchType = SearchType;
 
                                         ClearanceItemInfoItems.Add(CreateClearanceItemInfoItemFromSearchItem(item));
                                     }
