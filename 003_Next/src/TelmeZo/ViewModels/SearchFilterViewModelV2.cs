@@ -1252,9 +1252,10 @@ namespace TelmeZo.ViewModels
         {
             if (_searchViewModel?.SearchType.IsSaleEvent() == true)
             {
-                // The sale event set is cleared here, because a null option makes
+                // The sale event set is cleared and the URL rebuilt here, because a null option makes
                 // GetCriteriaUrlForFilterOption return the current URL without rebuilding it.
                 _appliedSaleEventFilters.Clear();
+                CriteriaUrl = BuildSaleEventSearchUrl(null, null);
                 await FilterSelectedAsync(null, null);
             }
             else
