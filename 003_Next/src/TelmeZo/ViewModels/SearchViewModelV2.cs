@@ -419,9 +419,11 @@ namespace TelmeZo.ViewModels
                     case SearchType.Redirect when !string.IsNullOrEmpty(searchResponse.RedirectUrl):
                         _messengerHub.PublishAsync(new DeepLinkMessage(searchResponse.RedirectUrl ?? string.Empty) { ReplaceInNavigationStack = true });
                         Status = SearchStatus.LoadStoreFront;
+                        _isLoading = false;
                         return;
                     case SearchType.ProductDetail:
                         Status = SearchStatus.LoadPid;
+                        _isLoading = false;
                         return;
                 }
 
@@ -434,6 +436,7 @@ namespace TelmeZo.ViewModels
                             new("Description", "No results found for URL"),
                             new("CriteriaUrl", CriteriaUrl ?? string.Empty),
                         ]);
+                    _isLoading = false;
                     return;
                 }
 
@@ -723,6 +726,8 @@ namespace TelmeZo.ViewModels
             // loads as a fresh query.
             CriteriaUrl = UpdateCriteriaUrl(CriteriaUrl, SearchFilters, SearchSorting);
             SearchResults?.Clear();
+            _searchItemsLoadedCount = 0;
+            _productSummariesLoadedCount = 0;
             Status = SearchStatus.Loading;
             await LoadMoreItems();
         }
@@ -1125,9 +1130,8 @@ namespace TelmeZo.ViewModels
                         })
                 };
 
-                // GetNumberOfStockFilters counts the category filters in SearchFilters, which is
-                // the list stored from the previous response rather than the one being normalised.
-                filters?.Insert(GetNumberOfStockFilters(), sortFilter);
+                // GetNumberOfStockFilters counts the category filters in the list being normalised.
+                filters?.Insert(GetNumberOfStockFilters(filters), sortFilter);
             }
 
             return (filters, sorting);
