@@ -688,9 +688,11 @@ namespace TelmeZo.ViewModels
 			}
 			BagUpdateInProgress = true;
 			List<AppSavedItem> savedItemsResult = await _trackingService.GetSavedItems();
-			// The merge uses the previous bag id from the cookies. The rebuild flag is reset
-			// before the results are applied to the view model.
-			SessionBag mergedSessionBagResult = await _orderService.MergeBagAsync(_clientSession.AppCookies.PreviousShoppingBagId);
+			// The merge uses the previous bag id from the cookies when one is known; otherwise the
+			// bag is reloaded. The rebuild flag is reset before the results are applied to the
+			// view model.
+			string previousBagId = _clientSession.AppCookies?.PreviousShoppingBagId;
+			SessionBag mergedSessionBagResult = string.IsNullOrEmpty(previousBagId) ? await _orderService.GetBagAsync() : await _orderService.MergeBagAsync(previousBagId);
 			await _trackingService?.ResetRebuildFlag();
 			SavedItems = savedItemsResult;
 			SessionBag = mergedSessionBagResult;
@@ -705,7 +707,7 @@ namespace TelmeZo.ViewModels
 				{
 					Task<Navigation> task = _catalogueService.GetPrimaryNavigationAsync();
 					await TaskRunner.RunSafe(task);
-					if (task.IsCompleted && !task.IsFaulted)
+					if (task.IsCompleted && !task.IsFaulted && !task.IsCanceled)
 					{
 						Navigation = task.Result;
 					}
@@ -1502,7 +1504,7 @@ namespace TelmeZo.ViewModels
 		{
 			Task<ApplicationCookies> checkValidityTask = _trackingService.GetApplicationsCookies();
 			await TaskRunner.RunSafe(checkValidityTask);
-			if (checkValidityTask.IsCompleted && !checkValidityTask.IsFaulted)
+			if (checkValidityTask.IsCompleted && !checkValidityTask.IsFaulted && !checkValidityTask.IsCanceled)
 			{
 				InvalidBag = checkValidityTask.Result?.RebuildShoppingBag ?? false;
 			}
