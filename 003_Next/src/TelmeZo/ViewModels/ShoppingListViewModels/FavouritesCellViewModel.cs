@@ -161,10 +161,16 @@ namespace TelmeZo.ViewModels.ShoppingListViewModels
 
 		private void RequestNotifyMe(string emailEntryText)
 		{
+            ItemInfoOption selectedOption = Item.OptionsLoader?.ItemOptionInfo?.SelectedOption;
+            if (selectedOption == null)
+            {
+                Delegate.ShowPicker();
+                return;
+            }
             Delegate.ShowThankYouMessage(true);
             // A stored notification address takes precedence over the address typed in.
             string emailAddress = string.IsNullOrEmpty(clientSession.NotificationEmailAddress) ? emailEntryText : clientSession.NotificationEmailAddress;
-            FavouritesDataContext.SendNotifyMeNotification(emailAddress, Item.ItemNumber, Item.OptionsLoader.ItemOptionInfo.SelectedOption.OptionNumber);
+            FavouritesDataContext.SendNotifyMeNotification(emailAddress, Item.ItemNumber, selectedOption.OptionNumber);
 		}
 
 		private void DidTapNotifyMe(string emailEntryText)
@@ -206,8 +212,11 @@ namespace TelmeZo.ViewModels.ShoppingListViewModels
                     if (Item.SelectedOptionCode() != "-1")
                     {
                         ItemInfoOption option = Item.OptionsLoader.DetailsForOptionCode(Item.SelectedOptionCode());
-                        Item.OptionsLoader.ItemOptionInfo.SelectedOption = option;
-                        Delegate.UpdateSelectedOptionSize(option.Name);
+                        if (option != null)
+                        {
+                            Item.OptionsLoader.ItemOptionInfo.SelectedOption = option;
+                            Delegate.UpdateSelectedOptionSize(option.Name);
+                        }
                     }
                 }
 				else
