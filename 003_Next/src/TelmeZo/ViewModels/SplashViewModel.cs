@@ -92,11 +92,18 @@ namespace TelmeZo.ViewModels
 
                    // The application and content configs load in parallel. Both are awaited before
                    // either result is used.
-                   await Task.WhenAll(applicationConfigTask, contentConfigTask);
+                   try
+                   {
+                       await Task.WhenAll(applicationConfigTask, contentConfigTask);
+                   }
+                   catch (Exception)
+                   {
+                       // A fault in either request is read from each task below.
+                   }
 
                    // A null result is handled as a failure, the same as a fault. It shows
                    // contingency and marks the request as failed.
-                   if (applicationConfigTask.IsCompleted && !applicationConfigTask.IsFaulted && applicationConfigTask.Result != null)
+                   if (applicationConfigTask.IsCompleted && !applicationConfigTask.IsFaulted && !applicationConfigTask.IsCanceled && applicationConfigTask.Result != null)
                    {
                        _clientSession.AppConfig = applicationConfigTask.Result;
                        _clientSession.AppConfig.UIType = "Phone";
@@ -109,7 +116,7 @@ namespace TelmeZo.ViewModels
                        _hasApplicationConfigRequestFailed = true;
                        ShowContingency = true;
                    }
-                   if (contentConfigTask.IsCompleted && !contentConfigTask.IsFaulted && contentConfigTask.Result != null)
+                   if (contentConfigTask.IsCompleted && !contentConfigTask.IsFaulted && !contentConfigTask.IsCanceled && contentConfigTask.Result != null)
                    {
                        _clientSession.ContentConfig = contentConfigTask.Result;
                        _hasContentConfigRequestFailed = false;
