@@ -198,6 +198,18 @@ namespace AlmeTix.Tests
             Assert.Contains("#tvDayName \"Monday\"", store);
         }
 
+        [Fact]
+        public void AStoreTypeChosenAfterAPostcodeSearchListsItsStoresByTheirDistanceFromThePostcode()
+        {
+            var run = HostRun.Run("wait\nlocate 51.5072 -0.1276\ntap cogButton\ntap Store Locator\nwait\ntap button_list_mode\n"
+                + "type searchEntry LS1 4AP\nenter searchEntry\nwait\ntap storeLocatorStoreTypesButton\ntap Home\ntap OK\nwait\nquit");
+            Assert.Equal(0, run.ExitCode);
+            var homeStores = run.After("tap OK");
+            // Fosse Park and Bristol Cabot Circus, the Home stores, are 84.2 and 167.5 miles from Leeds.
+            Assert.Contains("#item_storelocator_distance \"84.2 mi\"", homeStores);
+            Assert.Contains("#item_storelocator_distance \"167.5 mi\"", homeStores);
+        }
+
         static StoreSummary Store(string id, decimal lat, decimal lon) =>
             new StoreSummary { BranchId = id, Details = new StoreDetails { Latitude = lat, Longitude = lon } };
 
@@ -214,7 +226,7 @@ namespace AlmeTix.Tests
             Assert.Equal(new[] { "london", "reading", "leeds" }, viewModel.SearchStores.Select(s => s.BranchId));
             Assert.InRange(viewModel.SearchStores[1].Distance, 35m, 37m);
             Assert.Equal(new[] { "leeds", "london", "reading" }, viewModel.Stores.Select(s => s.BranchId));
-            Assert.False(viewModel.SearchModeActive);
+            Assert.True(viewModel.SearchModeActive);
         }
 
         [Fact]

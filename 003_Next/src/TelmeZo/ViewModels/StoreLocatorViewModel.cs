@@ -125,7 +125,6 @@ namespace TelmeZo.ViewModels
             // checks it both before and after its await to decide where the results go.
             SearchModeActive = true;
             await GenerateDistanceValuesForAllStoreSummaries(position);
-            SearchModeActive = false;
         }
 
         public void RemoveSearchState()
@@ -256,15 +255,15 @@ namespace TelmeZo.ViewModels
 
             if (SearchModeActive)
             {
-                // Every store here needs non-null Details and a non-null StoreTypes collection.
+                // Every store with Details here needs a non-null StoreTypes collection.
                 FilteredStores = SearchStores
-                    .Where(s => s.Details.StoreTypes.Any() &&
+                    .Where(s => s.Details != null && s.Details.StoreTypes.Any() &&
                                 s.Details.StoreTypes.Contains(selectedType.Id))
                     .ToList();
                 return;
             }
             FilteredStores = Stores
-                .Where(s => s.Details.StoreTypes.Any() && 
+                .Where(s => s.Details != null && s.Details.StoreTypes.Any() && 
                             s.Details.StoreTypes.Contains(selectedType.Id))
                 .ToList();
         }
