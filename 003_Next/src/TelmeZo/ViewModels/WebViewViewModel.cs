@@ -355,9 +355,11 @@ public class WebViewViewModel : BaseViewModel
   {
     foreach (var loginPage in WorkflowEndPages)
     {
-      // EndsWith means a query string or fragment after these paths stops the match, except for
-      // the entry that itself ends with '?'.
-      if (url != null && url.EndsWith(loginPage, StringComparison.InvariantCultureIgnoreCase))
+      // EndsWith means a query string or fragment after these paths stops the match; an entry that
+      // itself ends with '?' matches anywhere in the url, so its query parameters may follow.
+      if (url != null && (loginPage.EndsWith('?')
+        ? url.Contains(loginPage, StringComparison.InvariantCultureIgnoreCase)
+        : url.EndsWith(loginPage, StringComparison.InvariantCultureIgnoreCase)))
       {
         return true;
       }
