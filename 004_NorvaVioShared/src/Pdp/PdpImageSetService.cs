@@ -167,9 +167,11 @@ public class PdpImageSetService : BasePdpImageSetService, IPdpImageSetService
 
     private string GenerateFallbackImageUrl(CustomColor activeColor)
     {
-        // Throws if the color has no Media or MediaItems, or if MediaItems is empty, because
-        // FirstOrDefault then yields null.
-        return ValueProvider.ProductBaseImageUrl + activeColor.Media.MediaItems.FirstOrDefault().Name + ".jpg";
+        // Returns null if the color has no Media or MediaItems, or if MediaItems is empty.
+        var firstMediaItem = activeColor.Media?.MediaItems?.FirstOrDefault();
+        return firstMediaItem == null
+            ? null
+            : ValueProvider.ProductBaseImageUrl + firstMediaItem.Name + ".jpg";
     }
 
     /// <summary>
@@ -206,14 +208,16 @@ public class PdpImageSetService : BasePdpImageSetService, IPdpImageSetService
             }
         }
 
-        foreach (MediaItem thumbnailMediaItem in activeColor.Media.MediaItems)
+        foreach (MediaItem thumbnailMediaItem in activeColor.Media?.MediaItems ?? Enumerable.Empty<MediaItem>())
         {
             string formattedFileName = FormatItemFileName(thumbnailMediaItem);
-            // Overwrites the media item's Name on the shared model. A second call adds no further
-            // "s" only if the file name already matches the "s" pattern.
+            // Sets the media item's Name on the shared model only while the image URL is built,
+            // then restores the original Name.
+            var originalName = thumbnailMediaItem.Name;
             thumbnailMediaItem.Name = formattedFileName;
 
             var imageUrl = FormatImageUrl(thumbnailMediaItem);
+            thumbnailMediaItem.Name = originalName;
             yield return IsAkamaiEnabled
                 ? GetResizedThumbnailImageUrl(imageUrl)
                 : imageUrl;
