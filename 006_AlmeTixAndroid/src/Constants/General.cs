@@ -43,7 +43,7 @@ namespace AlmeTix.Android.Constants
             "alert('cmsComplete'); " +
             "}" +
             "function imageFailed(){ alert('cmsError'); }" +
-            "if (lastImg.complete){alert('cmsComplete');}" +
+            "if (!lastImg || lastImg.complete){alert('cmsComplete');}" +
             "else{lastImg.addEventListener('load', imageLoaded);lastImg.addEventListener('error', imageFailed);}" +
             "})();" +
             "</script></body>";

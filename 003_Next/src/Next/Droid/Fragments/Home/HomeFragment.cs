@@ -542,9 +542,8 @@ namespace Next.Droid.Fragments.Home
                         // 'cmsComplete' at once, otherwise it waits for its load or error event
                         // ('cmsComplete' or 'cmsError'). The chrome client set on this WebView
                         // receives these alerts, so the page is reported loaded when its last
-                        // image arrives. A page with no img elements has lastImg undefined, so the
-                        // script throws and no alert is raised.
-                        ViewModel.cmsHomepage.HomePageHtml = ViewModel.cmsHomepage.HomePageHtml.Replace("</body>", "<script>(function(){ let allImages = document.getElementsByTagName('img'); let lastImg = allImages[allImages.length - 1]; function imageLoaded(){ alert('cmsComplete'); }function imageFailed(){ alert('cmsError'); }if (lastImg.complete){alert('cmsComplete');}else{lastImg.addEventListener('load', imageLoaded);lastImg.addEventListener('error', imageFailed);}})();</script></body>");
+                        // image arrives. A page with no img elements raises 'cmsComplete' at once.
+                        ViewModel.cmsHomepage.HomePageHtml = ViewModel.cmsHomepage.HomePageHtml.Replace("</body>", "<script>(function(){ let allImages = document.getElementsByTagName('img'); let lastImg = allImages[allImages.length - 1]; function imageLoaded(){ alert('cmsComplete'); }function imageFailed(){ alert('cmsError'); }if (!lastImg || lastImg.complete){alert('cmsComplete');}else{lastImg.addEventListener('load', imageLoaded);lastImg.addEventListener('error', imageFailed);}})();</script></body>");
                         cmsWebView.LoadDataWithBaseURL(clientSession.CMSWebViewBaseResourceURL, ViewModel.cmsHomepage.HomePageHtml, "text/html", "UTF-8", null);
                         // JavaScript is switched off and straight back on after the load.
                         // InitialiseCMSWebView has already enabled it, so the net result is that
