@@ -67,7 +67,7 @@ namespace AlmeTix.Android.Controls
             foreach (var child in Children)
             {
                 // Every child is laid out across the full width and height given to this group.
-                child.Layout(l, 0, r, b - t);
+                child.Layout(0, 0, r - l, b - t);
             }
         }
 
