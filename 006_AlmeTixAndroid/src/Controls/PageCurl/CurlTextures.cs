@@ -78,7 +78,7 @@ namespace AlmeTix.Android.Controls.PageCurl
 				if (_textureImageUrls != null) {
 					// Only slots 0-2 can hold page images. Slot 3 is the placeholder.
 					for (int i = 0; i < 3; i++) {
-						if (_textureImageUrls[i] == imageUrl) {
+						if (!string.IsNullOrEmpty(imageUrl) && _textureImageUrls[i] == imageUrl) {
 							_prevPageTextureId = _textureIds[i];
 							found = true;
 							break;
@@ -97,7 +97,7 @@ namespace AlmeTix.Android.Controls.PageCurl
 				bool found = false;
 				if (_textureImageUrls != null) {
 					for (int i = 0; i < 3; i++) {
-						if (_textureImageUrls[i] == imageUrl) {
+						if (!string.IsNullOrEmpty(imageUrl) && _textureImageUrls[i] == imageUrl) {
 							_currentPageTextureId = _textureIds[i];
 							found = true;
 							break;
@@ -116,7 +116,7 @@ namespace AlmeTix.Android.Controls.PageCurl
 				bool found = false;
 				if (_textureImageUrls != null) {
 					for (int i = 0; i < 3; i++) {
-						if (_textureImageUrls[i] == imageUrl) {
+						if (!string.IsNullOrEmpty(imageUrl) && _textureImageUrls[i] == imageUrl) {
 							_nextPageTextureId = _textureIds[i];
 							found = true;
 							break;
