@@ -45,6 +45,9 @@ namespace AlmeTix.Android.Controls
             this._resourceId = resourceId;
 
             this._translationProvider = Ioc.Default.GetRequiredService<ITranslationProvider>();
+
+            // Keeps this instance, its items and its event handlers across configuration changes.
+            RetainInstance = true;
         }
 
         /// <summary>
@@ -59,7 +62,8 @@ namespace AlmeTix.Android.Controls
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
             // A resource id of 0 lets the builder use the context's default alert dialog theme.
-            AlertDialog.Builder dialog = new AlertDialog.Builder(context, _resourceId);
+            // After a configuration change the original context may be gone, so the current activity is used.
+            AlertDialog.Builder dialog = new AlertDialog.Builder(savedInstanceState == null ? context : RequireActivity(), _resourceId);
 
             if (title != null)
             {
