@@ -123,16 +123,19 @@ namespace AlmeTix.Android.LingeriePass
             // LingeriePassConfigResponse.
             ViewModel?.InitializeWithLaunchDarklyConfig();
             ApplyStyles();
-            // Blocks the UI thread until selections and details are loaded; PopulateViews then
-            // runs on a worker thread while the caller is still waiting.
-            Task.Run(async () => {
-                await ViewModel?.LoadBraPassportSelectionsAsync()!;
-                await ViewModel?.InitializeLingeriePassDetailsAsync()!;
-                PopulateViews();
-            }).Wait();
+            // Loads selections and details without blocking; PopulateViews then runs on the UI
+            // thread once both have finished.
+            LoadAndPopulateViewsAsync().FireAndForget();
 
             
             return view;
+        }
+
+        private async Task LoadAndPopulateViewsAsync()
+        {
+            await ViewModel?.LoadBraPassportSelectionsAsync()!;
+            await ViewModel?.InitializeLingeriePassDetailsAsync()!;
+            PopulateViews();
         }
 
         private void EpinCodeEditText_TextChanged(object? sender, TextChangedEventArgs e)
