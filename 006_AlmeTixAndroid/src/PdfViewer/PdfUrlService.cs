@@ -10,7 +10,7 @@ namespace AlmeTix.Android.PdfViewer
         public Uri GetUrlForDisplay(Uri url)
         {
             var builder = new UriBuilder(GoogleViewer);
-            builder.Query = builder.Query + url;
+            builder.Query = builder.Query + Uri.EscapeDataString(url.OriginalString);
 
             return builder.Uri;
         }
