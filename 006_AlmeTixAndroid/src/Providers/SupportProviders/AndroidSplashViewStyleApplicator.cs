@@ -117,7 +117,8 @@ namespace AlmeTix.Android.Providers.SupportProviders
             int imageResourceId = imageView.Context.Resources.GetIdentifier(imageName, @"drawable", imageView.Context.PackageName);
             // Only bitmap drawables are scaled. Vector drawables, other drawable types and names
             // that don't resolve leave the ImageView unchanged.
-            if (AndroidX.Core.Content.ContextCompat.GetDrawable(imageView.Context, imageResourceId) is BitmapDrawable bitmapDrawable)
+            if (imageResourceId != 0 &&
+                AndroidX.Core.Content.ContextCompat.GetDrawable(imageView.Context, imageResourceId) is BitmapDrawable bitmapDrawable)
             {
                 var originalBitmap = bitmapDrawable.Bitmap;
                 Bitmap scaledBitmap = Bitmap.CreateScaledBitmap(originalBitmap, pixelImageWidth, pixelImageHeight, true);
