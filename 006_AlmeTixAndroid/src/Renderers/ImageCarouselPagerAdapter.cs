@@ -121,7 +121,6 @@ namespace AlmeTix.Android.Renderers
             // to fix the talkback issue in image carousel where content is isn't read out when swiped through images
             v.ContentDescription = _translationProvider.Translate("Image");
             v.ImportantForAccessibility = ImportantForAccessibility.Yes;
-            v.ImportantForAccessibility = ImportantForAccessibility.No;
             // Each page takes the carousel's cell background colour set by the renderer.
             v.SetBackgroundColor(BackgroundColor);
 

@@ -220,8 +220,6 @@ namespace Next.Droid.Adapters.ProductPage
 
             view.ContentDescription = _translationProvider.Translate("Image");
             view.ImportantForAccessibility = ImportantForAccessibility.Yes;
-            // The second assignment wins, so the page is finally not important for accessibility.
-            view.ImportantForAccessibility = ImportantForAccessibility.No;
             return view;
         }
 
