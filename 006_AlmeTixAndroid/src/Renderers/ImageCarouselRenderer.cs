@@ -80,8 +80,8 @@ namespace AlmeTix.Android.Renderers
 
             if (e.NewElement != null)
             {
-                // The native pager and adapter are only created once; a later element reuses them
-                // and is just rebound.
+                // The native pager is only created once; a later element reuses it, gets a new
+                // adapter and is rebound.
                 if (Control == null)
                 {
                     // Child Renderer Instantiation
@@ -93,9 +93,9 @@ namespace AlmeTix.Android.Renderers
 
                     SetNativeControl(viewPager);
                     SetupCellLayout();
-                    SetUpImagePagerAdapter(Element.ItemsSource);
                 }
 
+                SetUpImagePagerAdapter(Element.ItemsSource);
                 Bind(e.NewElement);
             }
 
@@ -318,6 +318,11 @@ namespace AlmeTix.Android.Renderers
             // Any collection change rebuilds the whole adapter rather than updating single items.
             MainThread.BeginInvokeOnMainThread(() =>
             {
+                if (Element != null)
+                {
+                    Element.Position = 0;
+                }
+
                 SetUpImagePagerAdapter(Element?.ItemsSource);
             });
         }
