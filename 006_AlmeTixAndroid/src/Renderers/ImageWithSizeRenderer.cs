@@ -23,7 +23,7 @@ namespace AlmeTix.Android.Renderers
             // the shared element.
             if (drawable is { IntrinsicWidth: > 0, IntrinsicHeight: > 0 } &&  Element is ImageWithSize element)
             {
-                if (element.ImageWidth != drawable.IntrinsicWidth && element.ImageHeight != drawable.IntrinsicHeight)
+                if (element.ImageWidth != drawable.IntrinsicWidth || element.ImageHeight != drawable.IntrinsicHeight)
                 {
                     element.UpdateImageSize(drawable.IntrinsicWidth, drawable.IntrinsicHeight);
                 }
