@@ -105,10 +105,6 @@ namespace AlmeTix.Android.Renderers
                 drawMethod(rect, canvas, element, backgroundPaint);
             }
             
-            backgroundPaint.SetStyle(Paint.Style.Fill);
-            backgroundPaint.Color = element.BackgroundColor.ToAndroid();
-            drawMethod(rect, canvas, element, backgroundPaint);
-
             // A zero width draws no border.
             if (element.BorderWidth == 0)
             {
@@ -120,7 +116,7 @@ namespace AlmeTix.Android.Renderers
             borderPaint.SetStyle(Paint.Style.Stroke);
             borderPaint.Color = element.BorderColor.ToAndroid();
             borderPaint.StrokeWidth = borderWidth;
-            drawMethod(rect, canvas, element, borderPaint);
+            drawMethod(new RectF(0, 0, Width, Height), canvas, element, borderPaint);
         }
 
         private void DrawRectangle(RectF rect, Canvas canvas, RoundedCornerView element, Paint paint)
