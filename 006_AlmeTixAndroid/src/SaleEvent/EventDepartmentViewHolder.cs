@@ -51,14 +51,16 @@ namespace AlmeTix.Android.SaleEvent
 
             _currentImageUrl = newImagePath;
 
-            // A null URL hides the banner. A later non-null URL loads into the view but never sets
-            // it visible again.
+            // A null URL hides the banner. A later non-null URL shows the view again and loads
+            // into it.
             if (newImagePath is null)
             {
                 _bannerImageView.Visibility = ViewStates.Gone;
 
                 return;
             }
+
+            _bannerImageView.Visibility = ViewStates.Visible;
 
             Glide.With(Platform.CurrentActivity)
                 .Load(_currentImageUrl)
