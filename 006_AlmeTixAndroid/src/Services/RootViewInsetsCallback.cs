@@ -45,7 +45,7 @@ public class RootViewInsetsCallback : WindowInsetsAnimationCompat.Callback, IOnA
 
         // The navigation bar height is subtracted so only the keyboard's own height above it is
         // reported.
-        float bottomWOInsets = imeInsets.Bottom - navBars.Bottom;
+        float bottomWOInsets = System.Math.Max(0, imeInsets.Bottom - navBars.Bottom);
         float? density = global::Android.Content.Res.Resources.System?.DisplayMetrics?.Density;
 
         // Pixels are turned into dp, e.g. 840 px at density 2.625 gives 320; when density is
