@@ -230,6 +230,10 @@ namespace AlmeTix.Android.ShoppingBag
         {
             ViewModel = viewModel;
 
+            selectSizeButton.Enabled = true;
+            selectQuantityButton.Enabled = true;
+            removeItemTextView.Enabled = true;
+
             itemCodeTextView.Text = ItemCodeFormatProvider.AddDashesInItemCode(ViewModel?.BagItem?.ItemNumber);
             itemCodeTextView.ContentDescription = string.Format(TranslationProvider.Translate("Item Number {0}"), ViewModel?.BagItem?.ItemNumber);
             itemDescriptionTextView.Text = !string.IsNullOrEmpty(ViewModel?.BagItem?.AlternativeDescription) ?
