@@ -154,6 +154,20 @@ namespace AlmeTix.Shared.CmsStorefront.BrandsAnimator
             _cancellationTokenSource?.Cancel();
         }
 
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            if (Parent == null)
+            {
+                CancelRotateTask();
+            }
+            else if (_items.Count > 0 && _strip1 != null && _strip2 != null
+                && (_cancellationTokenSource == null || _cancellationTokenSource.IsCancellationRequested))
+            {
+                StartRotateTask();
+            }
+        }
+
         private async Task RotateAsync(CancellationToken cancellationToken)
         {
             while (!cancellationToken.IsCancellationRequested)
