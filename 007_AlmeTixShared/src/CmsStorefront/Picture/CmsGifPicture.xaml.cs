@@ -78,7 +78,7 @@ namespace AlmeTix.Shared.CmsStorefront.Picture
         private void StartAnimation()
         {
             // A second call while animating is ignored, so only one timer drives the canvas.
-            if (_isAnimating)
+            if (_isAnimating || _stopwatch == null)
             {
                 return;
             }
@@ -108,7 +108,7 @@ namespace AlmeTix.Shared.CmsStorefront.Picture
         private void OnCanvasViewPaintSurface(object sender, SKPaintSurfaceEventArgs args)
         {
             // Nothing is drawn until the GIF is decoded and the stopwatch is running.
-            if (_skiaSharpGif != null && _skiaSharpGif.IsReady && _stopwatch.IsRunning)
+            if (_skiaSharpGif != null && _skiaSharpGif.IsReady && _stopwatch != null && _stopwatch.IsRunning)
             {
                 try
                 {
