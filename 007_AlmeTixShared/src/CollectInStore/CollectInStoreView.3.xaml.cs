@@ -47,7 +47,7 @@ namespace AlmeTix.Shared.CollectInStore
             summaryLabel.SetBinding(Label.TextProperty, nameof(CollectInStoreViewModel.SummaryText));
             summaryLabel.SetBinding(IsVisibleProperty, nameof(CollectInStoreViewModel.SummaryTextVisibility));
 
-            var freeItemsLabel = new Label();
+            var freeItemsLabel = new Label { Text = "We offer a FREE collect in store today service. We will prepare your item in under an hour, and we'll text you when it's ready. That's it! You can then pop down anytime." };
             freeItemsLabel.SetBinding(IsVisibleProperty, nameof(CollectInStoreViewModel.FreeItemsTextVisibility));
 
             var rowsView = new CollectionView();
