@@ -1,5 +1,6 @@
 using CommunityToolkit.Mvvm.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection;
+using System.ComponentModel;
 using AlmeTix.Shared.Enumerations;
 using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
 using AlmeTix.Shared.ViewModels;
@@ -12,6 +13,7 @@ namespace AlmeTix.Shared.Contingency
     public partial class ContingencyPage : ContentPage
     {
         private ContentView _currentContent;
+        private INotifyPropertyChanged _observedContext;
         /// <summary>
         /// Resolved during construction, so IContingencyModeProvider must already be registered in
         /// Ioc.Default or GetRequiredService throws.
@@ -27,8 +29,25 @@ namespace AlmeTix.Shared.Contingency
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
+            if (_observedContext != null)
+            {
+                _observedContext.PropertyChanged -= OnContextPropertyChanged;
+            }
+            _observedContext = BindingContext as INotifyPropertyChanged;
+            if (_observedContext != null)
+            {
+                _observedContext.PropertyChanged += OnContextPropertyChanged;
+            }
             // A new binding context rebuilds the content from its State.
             SetContent();
+        }
+
+        private void OnContextPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(ContingencyViewModel.State))
+            {
+                SetContent();
+            }
         }
 
         protected override void OnPropertyChanged(string propertyName = null)
