@@ -168,6 +168,7 @@ public class AutoWebView : WebView
         // loop stops early on the fourth pass with a positive HeightRequest.
         while (_updateHeightRetryCount <= 10)
         {
+            var pMargin = 0;
             try
             {
                 // The ::after rule on #main makes the wrapper contain floated content, so its
@@ -175,9 +176,11 @@ public class AutoWebView : WebView
                 var webViewHeight =
                     await this.EvaluateJavaScriptAsync("document.getElementById('main').scrollHeight");
 
+                pMargin = await IncludePMargin();
+
                 if (double.TryParse(webViewHeight, out var newHeight))
                 {
-                    MaxHeight = newHeight + await IncludePMargin();
+                    MaxHeight = newHeight + pMargin;
                 }
             }
             catch
@@ -200,7 +203,7 @@ public class AutoWebView : WebView
                 {
                     // Otherwise the view collapses to the default height plus paragraph gaps,
                     // never taller than the content.
-                    CollapsedHeight = Math.Min(DefaultCollapsedHeight + await IncludePMargin(), MaxHeight);
+                    CollapsedHeight = Math.Min(DefaultCollapsedHeight + pMargin, MaxHeight);
                 }
             }
 
