@@ -121,6 +121,11 @@ namespace AlmeTix.Shared.Controls
             var i = 0;
             BrandLabelModel currentBrand;
 
+            if (brands == null || brands.Count == 0)
+            {
+                return null;
+            }
+
             do
             {
                 currentBrand = brands[i]?.FirstOrDefault();
