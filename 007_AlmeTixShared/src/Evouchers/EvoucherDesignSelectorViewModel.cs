@@ -136,6 +136,9 @@ namespace AlmeTix.Shared.Evouchers
                 // selection.
                 option.IsSelected = option == selectedDesignOption;
             }
+
+            OnPropertyChanged(nameof(ConfirmButtonEnabled));
+            OnPropertyChanged(nameof(ConfirmCommand));
         }
 
         private bool CanConfirm()
