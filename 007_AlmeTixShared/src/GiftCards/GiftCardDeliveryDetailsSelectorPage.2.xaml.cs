@@ -342,6 +342,8 @@ namespace AlmeTix.Shared.GiftCards
             // one command.
             toggleTap.SetBinding(TapGestureRecognizer.CommandProperty, "ToggleDeliveryOptionCommand");
             rowGrid.GestureRecognizers.Add(toggleTap);
+            // The selected row ignores taps, so the toggle only runs from the other row.
+            rowGrid.SetBinding(VisualElement.InputTransparentProperty, selectedPath);
 
             var optionLabel = new Label { Style = GetResource<Style>("CustomSizeSelectorSizeLabelStyle") };
             // The help text comes from the selected flag through a converter, so screen readers
