@@ -675,6 +675,8 @@ namespace AlmeTix.Shared.GiftCards
                 // The flag blocks a second lookup from starting while this one is awaiting the
                 // service, because the command itself has no can-execute check.
                 FindPostcodeEnabled = false;
+                try
+                {
 
                 if (!string.IsNullOrEmpty(Postcode) && !string.IsNullOrEmpty(HouseName))
                 {
@@ -732,8 +734,15 @@ namespace AlmeTix.Shared.GiftCards
                     PostcodeValid = !string.IsNullOrEmpty(Postcode);
 
                 }
-
-                FindPostcodeEnabled = true;
+                }
+                catch (System.Exception)
+                {
+                    // A failed lookup leaves the form as it was so the user can try again.
+                }
+                finally
+                {
+                    FindPostcodeEnabled = true;
+                }
             }
         }
 
