@@ -72,9 +72,9 @@ namespace AlmeTix.Shared.IntelligentRecommendations
                 presentState.Image = page.HorizontalCellTemplateSelector.EmptyStateDataTemplate.EmptyStateImage;
 
                 // In the small layout, the horizontal selector takes the presentation image and
-                // the presentation selector is left with none.
+                // the presentation selector takes the horizontal image.
                 page.HorizontalCellTemplateSelector.EmptyStateDataTemplate.EmptyStateImage = page.PresentationCellTemplateSelector.EmptyStateDataTemplate.EmptyStateImage;
-                page.PresentationCellTemplateSelector.EmptyStateDataTemplate.EmptyStateImage = null;
+                page.PresentationCellTemplateSelector.EmptyStateDataTemplate.EmptyStateImage = presentState.Image;
             }
         }
 
