@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace AlmeTix.Shared.Models.PersonalisedItems
@@ -38,8 +39,8 @@ namespace AlmeTix.Shared.Models.PersonalisedItems
 
             var splitJavaScripArray = new List<string>(javaScriptDataString.Split('\n'));
 
-            // Keeps the whole matching line, not only the value after "=".
-            PrintJobRef = splitJavaScripArray.FirstOrDefault(s => s.Contains("ref ="));
+            // Keeps only the value after "=", not the whole matching line.
+            PrintJobRef = ResolveValue(splitJavaScripArray.FirstOrDefault(s => s.Contains("ref =")));
             ItemId = ResolveValue(splitJavaScripArray.FirstOrDefault(s => s.Contains("sku")));
 
             Qty = 1;
@@ -48,7 +49,7 @@ namespace AlmeTix.Shared.Models.PersonalisedItems
             if (!int.TryParse(ResolveValue(splitJavaScripArray.FirstOrDefault(s => s.Contains("quantity"))), out Qty))
                 Qty = 1;
             // A missing or unparsable unit price leaves Price at zero.
-            decimal.TryParse(ResolveValue(splitJavaScripArray.FirstOrDefault(s => s.Contains("unit"))), out decimal parsedPrice);
+            decimal.TryParse(ResolveValue(splitJavaScripArray.FirstOrDefault(s => s.Contains("unit"))), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal parsedPrice);
             Price = parsedPrice;
 
             ItemType = ResolveValue(splitJavaScripArray.FirstOrDefault(s => s.Contains("product_type")));
@@ -93,6 +94,7 @@ namespace AlmeTix.Shared.Models.PersonalisedItems
                                 if(!string.IsNullOrEmpty(field?.Field)) 
                                 {
                                     Summary.Add(field); 
+                                    field = null;
                                 }
                             }
                         }
@@ -103,9 +105,9 @@ namespace AlmeTix.Shared.Models.PersonalisedItems
 
         private string ResolveValue(string rawValueString)
         {
-            // Takes the text between the first and second "="; a value containing "=" is cut
-            // short. Returns null for a null line or one without "=".
-            var value = rawValueString?.Split('=').ElementAtOrDefault(1);
+            // Takes the text after the first "=", so a value may itself contain "=".
+            // Returns null for a null line or one without "=".
+            var value = rawValueString?.Split(new[] { '=' }, 2).ElementAtOrDefault(1);
 
             if (value != null)
                 value = value.Replace(";", string.Empty).Replace("\"", string.Empty).Trim();
