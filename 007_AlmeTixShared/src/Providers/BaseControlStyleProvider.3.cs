@@ -82,7 +82,7 @@ namespace AlmeTix.Shared.Providers
                 FontSize = fontSize,
                 TextColor = ColorResources.TextPrimaryColor,
                 TextAlignment = TextAlignment.Center,
-                LineBreakOption = padding,
+                Padding = new Thickness(padding),
             };
         }
 
