@@ -12,7 +12,6 @@ using AlmeTix.Shared.DependencyInjection;
 
 namespace AlmeTix.Shared.SaleEvent.WishList;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class WishListPage : ContentPage
     {
     public List<TrackableProperty> TrackableProperties { get; set; }
