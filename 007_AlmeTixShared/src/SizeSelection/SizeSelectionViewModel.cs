@@ -129,7 +129,7 @@ public class SizeSelectionViewModel : ObservableObject
         }
 
         // CurrentItem stays unset until the guide lookup finishes. If the lookup throws, the
-        // exception is swallowed and the size selector is not shown.
+        // size selector is shown without the sizing guide link.
         UpdateSizingGuide(itemNumber).FireAndForget();
     }
         
@@ -149,6 +149,8 @@ public class SizeSelectionViewModel : ObservableObject
         }
         catch (Exception)
         {
+            _isSizeGuideAvailable = false;
+            ShowSizeSelector();
         }
     }
 
