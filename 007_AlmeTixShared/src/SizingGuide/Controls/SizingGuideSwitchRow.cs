@@ -106,7 +106,9 @@ namespace AlmeTix.Shared.SizingGuide.Controls
             // request 210x40.
             foreach (var button in _buttons.Values)
             {
-                var framesize = button.View.Measure(widthConstraint, heightConstraint);
+                var viewsize = button.View.Measure(widthConstraint, heightConstraint);
+                var textsize = button.Button.Measure(widthConstraint, heightConstraint);
+                var framesize = new SizeRequest(new Size(System.Math.Max(viewsize.Request.Width, textsize.Request.Width), System.Math.Max(viewsize.Request.Height, textsize.Request.Height)));
                 button.Size = framesize.Request;
                 size.Width += framesize.Request.Width;
                 size.Height = System.Math.Max(size.Height, framesize.Request.Height);
