@@ -69,6 +69,7 @@ namespace AlmeTix.Shared.ViewModels.ProductList
         string _colorSelectorImageBaseUrl;
 
         int _totalItems;
+        int _resetVersion;
 
         public ProductListViewModel(
             IProductListMessengerService productListMessengerService,
@@ -241,8 +242,9 @@ namespace AlmeTix.Shared.ViewModels.ProductList
             _productListPageListener?.ResetScroll();
 
             _totalItems = 0;
+            Interlocked.Increment(ref _resetVersion);
 
-            Products.Clear();
+            Products = new List<ProductListItem>();
             _searchItems.Clear();
 
             OnPropertyChanged(() => Products);
@@ -278,9 +280,16 @@ namespace AlmeTix.Shared.ViewModels.ProductList
 
             try
             {
+                var version = Volatile.Read(ref _resetVersion);
+
                 _searchItems.AddRange(newSearchItems);
 
                 (List<ProductListItem> products, bool anyNewWasSet) = await MapItemsAsync(newSearchItems);
+
+                if (version != Volatile.Read(ref _resetVersion))
+                {
+                    return;
+                }
 
                 // Products is replaced by a new list, not changed in place, so bindings see it
                 // through the property change raised below.
