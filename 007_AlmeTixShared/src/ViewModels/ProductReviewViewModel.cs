@@ -70,6 +70,7 @@ namespace AlmeTix.Shared.ViewModels
         {
             // Throws KeyNotFoundException if the review key is absent. Assigning through
             // RevResponse also rebuilds the display list.
+            ProductId = navData.TryGetValue(ProductIdNavKey, out var productId) ? productId : null;
             RevResponse = JsonConvert.DeserializeObject<ReviewResponse>(navData[ReviewResponseNavKey]);
         }
 
@@ -84,7 +85,7 @@ namespace AlmeTix.Shared.ViewModels
                 }
 
                 // More than one result gives "Reviews for"; zero or one gives "Review for".
-                var reviewsForLabel = RevResponse.Results.Count > 1 ? "Reviews for" : "Review for";
+                var reviewsForLabel = RevResponse.Results?.Count > 1 ? "Reviews for" : "Review for";
                 reviewsForLabel = _translationProvider.Translate(reviewsForLabel);
                 // The name may hold HTML entities such as &amp;, so it is decoded to plain text
                 // before display.
