@@ -109,8 +109,11 @@ namespace AlmeTix.Shared.ViewModels
                         // their first linked item.
                         if (BagItem.ItemCategory == "sofas")
                         {
-                            var linkedItemNumber = BagItem.LinkedItems.FirstOrDefault().ItemNumber;
-                            await LoadStockOptionsWithLinkedItem(itemNumber, linkedItemNumber);
+                            var linkedItemNumber = BagItem.LinkedItems.FirstOrDefault()?.ItemNumber;
+                            if (linkedItemNumber != null)
+                                await LoadStockOptionsWithLinkedItem(itemNumber, linkedItemNumber);
+                            else
+                                await LoadStockOptions(itemNumber);
                         }
                         else
                         {
