@@ -1725,16 +1725,16 @@ namespace AlmeTix.Shared.VisualSearch
                     "Ladder", new VisualSearchCategoryMapping
                     {
                         SyteCategoryName = "Ladder",
-                        NextCategoryName = "x",
-                        ExcludeFromVisualSearch = false
+                        NextCategoryName = "Ladder",
+                        ExcludeFromVisualSearch = true
                     }
                 },
                 {
                     "Ladders", new VisualSearchCategoryMapping
                     {
                         SyteCategoryName = "Ladders",
-                        NextCategoryName = "x",
-                        ExcludeFromVisualSearch = false
+                        NextCategoryName = "Ladders",
+                        ExcludeFromVisualSearch = true
                     }
                 },
                 {
