@@ -90,9 +90,9 @@ public static class VisualSearchImageUtility
         var resize = false;
 
         // Bail with the original image if it's already under the maximum size
-        // If it's a square or smaller than the max size we don't need to resize
+        // If it's smaller than the max size we don't need to resize
         // The min size will be caught by the API (or at least returned by the API)
-        if (skImage.Width < skImage.Height && skImage.Height > ImageResizeConstraint)
+        if (skImage.Width <= skImage.Height && skImage.Height > ImageResizeConstraint)
         {
             // Scales by the longer side, e.g. 3000x4000 becomes 900x1200.
             width = (int)(skImage.Width * (ImageResizeConstraint / skImage.Height));
