@@ -16,7 +16,7 @@ using Xunit;
 
 namespace AlmeTix.Tests
 {
-    // Issue 19: my account and order tracking, favourites and notify me, inbox and keep me in the
+    // My account and order tracking, favourites and notify me, inbox and keep me in the
     // loop, help, store locator, sale-event wish list.
     public class AccountFavouritesInboxStoresJobsTests
     {
@@ -147,9 +147,9 @@ namespace AlmeTix.Tests
             Assert.Contains("#textview_help_topic_section_header", open);
         }
 
-        // Issue 26: the help link opens the help centre at the address the settings give, with the
+        // The help link opens the help centre at the address the settings give, with the
         // server's topics; a topic opens with its sections, and back returns to the topics.
-        // Issue 29: back again leaves the help centre, pushed on the Home tab, for Home with its
+        // Back again leaves the help centre, pushed on the Home tab, for Home with its
         // toolbar, and the app goes on.
         [Fact]
         public void TheHelpLinkOpensTheHelpCentreWhereATopicOpensAndBackReturnsThenLeavesForHome()

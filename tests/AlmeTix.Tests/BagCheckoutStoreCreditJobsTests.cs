@@ -21,7 +21,7 @@ using Xunit;
 namespace AlmeTix.Tests
 {
     /// <summary>
-    /// The shopping bag, the checkout hand-over and the store credit account (issue 18): the jobs
+    /// The shopping bag, the checkout hand-over and the store credit account: the jobs
     /// run in the host, then the rules they rest on.
     /// </summary>
     public class BagCheckoutStoreCreditJobsTests

@@ -14,7 +14,7 @@ using Xunit;
 namespace AlmeTix.Tests
 {
     /// <summary>
-    /// The product page, its sizes, the personalised item and the sofa configurator (issue 17):
+    /// The product page, its sizes, the personalised item and the sofa configurator:
     /// the rules the jobs rest on.
     /// </summary>
     public class ProductPageJobsTests
