@@ -1608,9 +1608,8 @@ namespace TelmeZo.ViewModels
 			// The Monetate event flag is set before the bag is assigned, because assigning the bag
 			// starts LoadMonetateContent, which reads the flag.
 			ShouldSendMonetateAnalyticsEvent = shouldSendMonetateAnalyticsEvents;
-			int? num = SessionBag?.Items?.Count;
-			int num2 = num ?? 0;
-			bool flag2;
+			int cachedLineCount = SessionBag?.Items?.Count ?? 0;
+			bool refreshed;
 			if (!BagUpdateInProgress && _clientSession.CurrentSession != null)
 			{
 				BagUpdateInProgress = true;
@@ -1621,10 +1620,10 @@ namespace TelmeZo.ViewModels
 				// reload that also compares line counts.
 				if (cookies?.RebuildShoppingBag == true && !string.IsNullOrEmpty(_clientSession.AppCookies?.PreviousShoppingBagId))
 				{
-					SessionBag obj = await _orderService.MergeBagAsync(_clientSession.AppCookies.PreviousShoppingBagId);
+					SessionBag mergedBag = await _orderService.MergeBagAsync(_clientSession.AppCookies.PreviousShoppingBagId);
 					// A null result is replaced with an empty SessionBag so that the setter, which
 					// ignores null, still clears the screen.
-					SessionBag = obj ?? new SessionBag();
+					SessionBag = mergedBag ?? new SessionBag();
 				}
 				else if (cookies?.RebuildShoppingBag == true)
 				{
@@ -1634,28 +1633,27 @@ namespace TelmeZo.ViewModels
 				}
 				else
 				{
-					SessionBag bag2 = await _orderService.GetBagAsync();
-					int? num3 = bag2?.Items?.Count;
-					int num4 = num3 ?? 0;
+					SessionBag serverBag = await _orderService.GetBagAsync();
+					int serverLineCount = serverBag?.Items?.Count ?? 0;
 					// A change in line count between the cached bag and the server bag marks the
 					// bag invalid, so the following assignment raises "RebuildBag". For example, 3
 					// lines cached and 2 on the server trigger a rebuild. Sale event mode is
 					// exempt.
-					if (num2 != num4 && !IsSaleEventMode)
+					if (cachedLineCount != serverLineCount && !IsSaleEventMode)
 					{
 						InvalidBag = true;
 					}
 					SavedItems = sessionSavedItems ?? new List<AppSavedItem>();
-					SessionBag = bag2 ?? new SessionBag();
+					SessionBag = serverBag ?? new SessionBag();
 				}
-				flag2 = true;
+				refreshed = true;
 			}
 			else
 			{
-				flag2 = false;
+				refreshed = false;
 			}
 			BagUpdateInProgress = false;
-			return flag2;
+			return refreshed;
 		}
 
 		private void SendAdditionalBagItemsToFirebase(AddToBagMessage message)
