@@ -1755,33 +1755,33 @@ namespace TelmeZo.ViewModels
 				}
 				if (_featureService.IsFeatureActive("SyteEventTracking"))
 				{
-					string text2 = string.Empty;
+					string syteSource = string.Empty;
 					switch (message.Source)
 					{
 					case SourceContextType.ProductDetails:
-						text2 = "pdp";
+						syteSource = "pdp";
 						break;
 					case SourceContextType.HoldAndAdd:
-						text2 = "plp_press_and_hold";
+						syteSource = "plp_press_and_hold";
 						break;
 					case SourceContextType.ShoppingBag:
-						text2 = "bag";
+						syteSource = "bag";
 						break;
 					case SourceContextType.SaveForLater:
-						text2 = "save_for_later";
+						syteSource = "save_for_later";
 						break;
 					case SourceContextType.Favourites:
-						text2 = "favourites";
+						syteSource = "favourites";
 						break;
 					case SourceContextType.SaleEvent:
 					case SourceContextType.Clearance:
-						text2 = "sale_or_clearance";
+						syteSource = "sale_or_clearance";
 						break;
 					default:
-						text2 = "other";
+						syteSource = "other";
 						break;
 					}
-					_syteEventTracking.TrackSyteAddedToCartAsync(text2, message.BagItems.ToList());
+					_syteEventTracking.TrackSyteAddedToCartAsync(syteSource, message.BagItems.ToList());
 				}
 			}
 		}
