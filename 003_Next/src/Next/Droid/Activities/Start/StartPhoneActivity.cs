@@ -189,7 +189,7 @@ namespace Next.Droid.Activities.Start
             splashViewStyleApplicator = Ioc.Default.GetRequiredService<IAndroidSplashViewStyleApplicator>();
         }
 
-        protected override int LayoutResource => 2131493255;
+        protected override int LayoutResource => Resource.Layout.StartPhoneActivity;
 
         private void CheckCountry()
         {

@@ -65,7 +65,7 @@ namespace Next.Droid.Fragments.SearchResults
 
 		public override string FragmentNameIdentifier => "SearchResultsPhoneFragmentV2";
 
-		protected override int LayoutResource => 2131493217;
+		protected override int LayoutResource => Resource.Layout.SearchResultsPhoneFragmentV2;
 
 		public override bool Queueable => _isSaleMode && _valueProvider.QueueOnSalePage;
 
@@ -138,19 +138,19 @@ namespace Next.Droid.Fragments.SearchResults
 			{
 				SearchResultsView = base.OnCreateView(inflater, container, savedInstanceState);
 
-				toolbar = SearchResultsView.FindViewById<ConstraintLayout>(2131296476);
+				toolbar = SearchResultsView.FindViewById<ConstraintLayout>(Resource.Id.sortFilterToolbar);
 
-				sortBackground = SearchResultsView.FindViewById<ImageView>(2131296914);
+				sortBackground = SearchResultsView.FindViewById<ImageView>(Resource.Id.sortBackground);
 
-				sortTextView = SearchResultsView.FindViewById<TextView>(2131296920);
+				sortTextView = SearchResultsView.FindViewById<TextView>(Resource.Id.sortTextView);
 
-				sortIndicator = SearchResultsView.FindViewById<ImageView>(2131296919);
+				sortIndicator = SearchResultsView.FindViewById<ImageView>(Resource.Id.sortIndicator);
 
-				filterBackground = SearchResultsView.FindViewById<ImageView>(2131296464);
+				filterBackground = SearchResultsView.FindViewById<ImageView>(Resource.Id.filterBackground);
 
-				filterTextView = SearchResultsView.FindViewById<TextView>(2131296477);
+				filterTextView = SearchResultsView.FindViewById<TextView>(Resource.Id.filterTextView);
 
-				filterIndicator = SearchResultsView.FindViewById<ImageView>(2131296469);
+				filterIndicator = SearchResultsView.FindViewById<ImageView>(Resource.Id.filterIndicator);
 
 				if (_valueProvider.ShouldHidePLPFilterImage)
 				{
@@ -173,7 +173,7 @@ namespace Next.Droid.Fragments.SearchResults
 
 				_labelStyleApplicator.ApplyStyle(sortTextView, "PLPSortFilterLabel");
 
-				toolbar.SetBackgroundResource(2131099819);
+				toolbar.SetBackgroundResource(Resource.Color.plp_sort_filter_toolbar_background);
 
 				toolbar.Visibility = ViewStates.Gone;
 
@@ -190,17 +190,17 @@ namespace Next.Droid.Fragments.SearchResults
 				_updateShoppingListMessageToken = _messageHub.Subscribe<ShoppingListUpdatedMessage>(ShoppingListUpdatedFromFLP);
 			}
 
-			_searchKeywordView = SearchResultsView.FindViewById<RelativeLayout>(2131296848);
+			_searchKeywordView = SearchResultsView.FindViewById<RelativeLayout>(Resource.Id.searchKeywordView);
 
-			_searchKeywordSearchIcon = SearchResultsView.FindViewById<ImageView>(2131296845);
+			_searchKeywordSearchIcon = SearchResultsView.FindViewById<ImageView>(Resource.Id.searchKeywordSearchIcon);
 
-			_searchKeywordClearTextIcon = SearchResultsView.FindViewById<ImageView>(2131296355);
+			_searchKeywordClearTextIcon = SearchResultsView.FindViewById<ImageView>(Resource.Id.searchKeywordClearTextIcon);
 
-			_searchKeywordEditText = SearchResultsView.FindViewById<EditText>(2131296595);
+			_searchKeywordEditText = SearchResultsView.FindViewById<EditText>(Resource.Id.searchKeywordEditText);
 
-			_searchKeywordSearchIcon.SetImageResource(2131231316);
+			_searchKeywordSearchIcon.SetImageResource(Resource.Drawable.plp_keyword_search_icon);
 
-			_searchKeywordClearTextIcon.SetImageResource(2131230914);
+			_searchKeywordClearTextIcon.SetImageResource(Resource.Drawable.plp_keyword_clear_icon);
 
 			_searchKeywordEditText.TextChanged += KeywordEditText_Changed;
 
@@ -496,7 +496,7 @@ namespace Next.Droid.Fragments.SearchResults
 
 		private void ShowHorizontalFilters(List<EpmFilter> nonStockFilters)
 		{
-			var filtersLayout = SearchResultsView.FindViewById<LinearLayout>(2131296553);
+			var filtersLayout = SearchResultsView.FindViewById<LinearLayout>(Resource.Id.horizontalFiltersLayout);
 
 			filtersLayout.RemoveAllViews();
 
@@ -539,11 +539,11 @@ namespace Next.Droid.Fragments.SearchResults
 
 				var verticalPadding = filterCell.IsAllFilters ? 10 : 15;
 
-				filterCell.FindViewById<LinearLayout>(2131296554).SetPadding(horizontalPadding, verticalPadding, horizontalPadding, verticalPadding);
+				filterCell.FindViewById<LinearLayout>(Resource.Id.horizontal_filter_container).SetPadding(horizontalPadding, verticalPadding, horizontalPadding, verticalPadding);
 
-				filterCell.FindViewById<ImageView>(2131297379).SetPadding(0, 0, horizontalPadding, 0);
+				filterCell.FindViewById<ImageView>(Resource.Id.horizontal_filter_icon).SetPadding(0, 0, horizontalPadding, 0);
 
-				Xamarin.Forms.Platform.Android.ViewExtensions.SetBackground(filterCell, ContextCompat.GetDrawable(Context, 2131231053));
+				Xamarin.Forms.Platform.Android.ViewExtensions.SetBackground(filterCell, ContextCompat.GetDrawable(Context, Resource.Drawable.plp_horizontal_filter_background));
 
 				// The first cell is sized with wrap-content height. Every later cell gets a fresh
 				// match-parent height params object, so cells after the first do not share one

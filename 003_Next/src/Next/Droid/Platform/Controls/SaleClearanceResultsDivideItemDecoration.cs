@@ -36,7 +36,7 @@ namespace Next.Droid.Platform.Controls
 			numberOfColumns = (int)columnLayout;			
 			this.pageBreakHeight = pageBreakHeight;
 
-			itemDivider = ResourcesCompat.GetDrawable(context.Resources, 2131231318, null);
+			itemDivider = ResourcesCompat.GetDrawable(context.Resources, Resource.Drawable.sale_clearance_results_divider, null);
 			pageSize = context.Resources.GetInteger(2131361796);
             // Falls back to 24 items per page when the resource value is below 1.
             if (pageSize < 1)

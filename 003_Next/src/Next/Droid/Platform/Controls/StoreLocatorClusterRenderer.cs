@@ -22,9 +22,9 @@ namespace Next.Droid.Platform.Controls
 
         public StoreLocatorClusterRenderer(Context context, GoogleMap map, ClusterManager clusterManager) : base(context, map, clusterManager)
         {
-            NextStorePin = PlatformResourceHelper.GenerateBitmapDescriptorFromRes(context, 2131231469);
-            ClearancePin = PlatformResourceHelper.GenerateBitmapDescriptorFromRes(context, 2131231469);
-            NextHomePin = PlatformResourceHelper.GenerateBitmapDescriptorFromRes(context, 2131231469);
+            NextStorePin = PlatformResourceHelper.GenerateBitmapDescriptorFromRes(context, Resource.Drawable.store_locator_pin);
+            ClearancePin = PlatformResourceHelper.GenerateBitmapDescriptorFromRes(context, Resource.Drawable.store_locator_pin);
+            NextHomePin = PlatformResourceHelper.GenerateBitmapDescriptorFromRes(context, Resource.Drawable.store_locator_pin);
         }
 
         protected override void OnBeforeClusterItemRendered(Java.Lang.Object cluster, MarkerOptions markerOptions)
