@@ -297,7 +297,7 @@ namespace TelmeZo.Services
                     // A timeout is returned as a 424 reply instead of being thrown, so SendAsync
                     // can tell it apart from other failures and retry. Every other exception is
                     // logged, and the method returns null.
-                    return new HttpResponseMessage() { StatusCode = (HttpStatusCode)HttpStatusCode.FailedDependency };
+                    return new HttpResponseMessage() { StatusCode = HttpStatusCode.FailedDependency };
                 }
                 
                 _loggingProvider.TrackError(e);
