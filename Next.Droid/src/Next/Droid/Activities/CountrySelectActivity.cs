@@ -271,14 +271,13 @@ namespace Next.Droid.Activities
             // harmless.
             try
             {
-                // Holds the list index of the selected row (-1 if no row is selected), not a pixel
-                // height.
-                int height = ViewModel.CountriesFlatListWithHeaders?.IndexOf(ViewModel.CountriesFlatListWithHeaders?.FirstOrDefault(c => c.Selected)) ?? 0;
+                // -1 if no row is selected.
+                int selectedIndex = ViewModel.CountriesFlatListWithHeaders?.IndexOf(ViewModel.CountriesFlatListWithHeaders?.FirstOrDefault(c => c.Selected)) ?? 0;
 
                 // Scrolling happens only when the index is a valid item position in the adapter.
-                if (height >= 0 && height < (countryRecyclerView.GetAdapter()?.ItemCount ?? 0))
+                if (selectedIndex >= 0 && selectedIndex < (countryRecyclerView.GetAdapter()?.ItemCount ?? 0))
                 {
-                    countryRecyclerView?.ScrollToPosition(height);
+                    countryRecyclerView?.ScrollToPosition(selectedIndex);
                 }
             }
             catch { }
