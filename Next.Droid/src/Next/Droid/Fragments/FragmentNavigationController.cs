@@ -89,8 +89,8 @@ namespace Next.Droid.Fragments
             View transitioningView = null)
         {
             var transaction = ChildFragmentManager.BeginTransaction();
-            transaction.Replace(Resource.Id.frame_navController, fragmentToNavigateTo, tag);
 
+            // Custom animations apply only to the operations added after them.
             if (fragmentToNavigateTo is BaseFragment baseFragment)
             {
                 transaction.SetCustomAnimations(
@@ -99,6 +99,8 @@ namespace Next.Droid.Fragments
                     0,
                     baseFragment.ExitAnimationResource);
             }
+
+            transaction.Replace(Resource.Id.frame_navController, fragmentToNavigateTo, tag);
 
             // Shared element transitions need reordering allowed and a transition name on the
             // view; they are used only when the feature flag is on and a view was passed.

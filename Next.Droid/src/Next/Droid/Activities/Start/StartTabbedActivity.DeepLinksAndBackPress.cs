@@ -723,14 +723,16 @@ namespace Next.Droid.Activities.Start
                 var transaction = SupportFragmentManager.BeginTransaction();
 
                 const int placeholderResourceId = Resource.Id.fullscreen_fragment_placeholder;
-                transaction.Replace(placeholderResourceId, fragment, tag);
 
                 if (fragment is BaseFragment pageFragment)
                 {
                     // The enter and exit animations come from the fragment itself. The pop
-                    // animations are 0, so going back does not animate.
+                    // animations are 0, so going back does not animate. They are set before the
+                    // replace, since they apply only to the operations added after them.
                     transaction.SetCustomAnimations(pageFragment.AnimationResource, 0, 0, pageFragment.ExitAnimationResource);
                 }
+
+                transaction.Replace(placeholderResourceId, fragment, tag);
 
                 if (addToBackStack)
                 {
