@@ -55,9 +55,10 @@ namespace Next.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            // The root is rebuilt each time the view is created; OnStart adds it only when it is
-            // not already added and the back stack is empty, so a restored stack is left in place.
-            _rootFragment = Ioc.Default.Construct<T>();
+            // A root already in the frame is kept when the view is created again; otherwise one is
+            // built, and OnStart adds it only when the back stack is empty, so a restored stack is
+            // left in place.
+            _rootFragment = ChildFragmentManager.FindFragmentById(Resource.Id.frame_navController) as T ?? Ioc.Default.Construct<T>();
             return inflater.Inflate(Resource.Layout.fragment_navigation_controller, container, false);
         }
 
