@@ -147,8 +147,9 @@ namespace Next.Droid.Fragments
             }
 
             // A web view screen handles back itself, so nothing is popped from the stack in that
-            // case.
-            if (_currentVisibleFragment is IWebView webFragment)
+            // case; going back to the root pops the last entry all the same.
+            if (_currentVisibleFragment is IWebView webFragment &&
+                !(shouldNavigateBackToRoot && ChildFragmentManager.BackStackEntryCount > 0))
             {
                 webFragment.NavigateBack();
             }
