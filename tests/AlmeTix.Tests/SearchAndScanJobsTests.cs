@@ -115,6 +115,16 @@ namespace AlmeTix.Tests
             Assert.Contains("#BarcodeNotFoundMessage \"Sorry, we could not find this item\"", ScreenAfter(typed, "tap Find Item"));
         }
 
+        // Another tab pauses the scanner without stopping it; back on its tab it scans again.
+        [Fact]
+        public void TheScannerScansAgainAfterAnotherTabWasShown()
+        {
+            var run = HostRun.Run("wait\ntap Search\nwait\ntap barcodeImageButton\nwait\ntap Home\nwait\ntap Search\nwait\nscan 1011020000030\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("#productSummaryItemNumber \"101-102\"", ScreenAfter(run, "scan 1011020000030"));
+        }
+
         [Fact]
         public void TheSaleStorefrontListsADepartmentsSaleItemsWithTheirSalePrices()
         {

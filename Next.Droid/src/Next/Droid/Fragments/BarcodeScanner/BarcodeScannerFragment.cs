@@ -257,9 +257,9 @@ public class BarcodeScannerFragment : BaseViewModelFragment<BarcodeScannerViewMo
         EnableButtons();
 
 
-        // This flag is set in OnStop and cleared when a camera permission result arrives, so the
-        // check is repeated only after returning from another screen, such as system settings, and
-        // not after the permission dialog itself.
+        // This flag is set in OnPause and OnStop and cleared when a camera permission result
+        // arrives, so the check is repeated, and scanning started again, after a pause or a return
+        // from another screen, such as system settings, and not after the permission dialog itself.
         if (this._shouldAskForCameraPermission)
         {
             if (ContextCompat.CheckSelfPermission(Context, Manifest.Permission.Camera) == (int)Permission.Granted)
@@ -363,6 +363,7 @@ public class BarcodeScannerFragment : BaseViewModelFragment<BarcodeScannerViewMo
     {
         HideLoadingScreen();
         StopScanning();
+        _shouldAskForCameraPermission = true;
         Torch(on: false);
         ToolbarController?.SetToolbarTitle(Title, ignoreImageReset: true);
         ToolbarController?.UpdateCogVisibility(false);
