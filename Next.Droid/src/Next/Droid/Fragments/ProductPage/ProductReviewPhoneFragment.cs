@@ -5,8 +5,10 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
+using Microsoft.Extensions.DependencyInjection;
 using Next.Droid.Adapters.ProductPage;
 using Next.Droid.Platform.Controls;
+using AlmeTix.Shared;
 using AlmeTix.Shared.Providers;
 
 namespace Next.Droid.Fragments.ProductPage
@@ -36,6 +38,14 @@ namespace Next.Droid.Fragments.ProductPage
         /// Translated on every read, so it depends on the provider passed to the constructor.
         /// </summary>
         public override string Title => _translationProvider.Translate("Reviews");
+
+        /// <summary>
+        /// The parameterless constructor lets the system create the fragment again on restore.
+        /// </summary>
+        public ProductReviewPhoneFragment()
+            : this(Ioc.Default.GetRequiredService<ITranslationProvider>())
+        {
+        }
 
         public ProductReviewPhoneFragment(ITranslationProvider translationProvider)
         {
