@@ -141,6 +141,26 @@ namespace AlmeTix.Tests
         }
 
         [Fact]
+        public void ASaleFilterSearchSendsEachKeywordWithItsDepartmentAndTheChosenCategory()
+        {
+            var catalogue = CollectInStoreViewModelTests.Fake<TelmeZo.Services.Interfaces.ICatalogueService>((name, args) => name == "get_BaseAddress" ? new Uri("http://shop.test/api/") : null);
+            var sent = new List<string>();
+            var filter = new SaleClearanceFilterViewModel(catalogue) { SearchType = SearchType.SaleCategory, NewSale = true, GetResults = (url, persist, type) => sent.Add(url) };
+            filter.SelectedDepartment = new Category { Name = "women", DisplayName = "Women", ApiUrl = "http://shop.test/api/sale/category/women?keyword=*" };
+
+            filter.KeywordTerm = "dress";
+            filter.ApplySelection();
+            filter.KeywordTerm = "jeans";
+            filter.ApplySelection();
+            filter.NewSale = false;
+            filter.SelectedCategory = new SubCategory { Name = "dresses", DisplayName = "Dresses" };
+            filter.ApplySelection();
+
+            Assert.Equal(new[] { "http://shop.test/api/sale/category/women?keyword=dress", "http://shop.test/api/sale/category/women?keyword=jeans",
+                "http://shop.test/api/sale/search?Keyword=jeans&Filters=cat-women_sub-dresses_isort-bst" }, sent);
+        }
+
+        [Fact]
         public void ASaleItemsPriceHistoryListsItsFullPriceThenItsSalePrice()
         {
             var run = HostRun.Run("wait\ntap Search\nwait\ntype searchEditText dress\nenter searchEditText\nwait\ntap Floral Wrap Dress\nwait\ntap Price History\nwait\nquit");

@@ -989,9 +989,12 @@ namespace TelmeZo.ViewModels
                 return;
             }
 
+            var resultsApiUrl = selectedDepartment?.ApiUrl;
+
             if (!NewSale)
             {
                 GenerateAPIURL();
+                resultsApiUrl = CurrentApiUrl;
             }
             // Just taken out selected criteria but setup api correctly
             else if (!string.IsNullOrEmpty(keywordTerm))
@@ -999,8 +1002,8 @@ namespace TelmeZo.ViewModels
                 if (selectedDepartment != null)
                 {
                     // For a new sale search, the "*" placeholder in the department's ApiUrl is
-                    // replaced with the keyword. This changes the shared Category object in place.
-                    selectedDepartment.ApiUrl = selectedDepartment.ApiUrl.Replace("*", keywordTerm);
+                    // replaced with the keyword. The shared Category object keeps its placeholder.
+                    resultsApiUrl = selectedDepartment.ApiUrl.Replace("*", keywordTerm);
                 }
             }
 
@@ -1023,7 +1026,7 @@ namespace TelmeZo.ViewModels
                     return;
                 }
 
-                GetResults(selectedDepartment.ApiUrl, true, SearchType);
+                GetResults(resultsApiUrl, true, SearchType);
             }
         }
 
