@@ -552,7 +552,7 @@ namespace TelmeZo.ViewModels
 
                     // A free text search can redirect to a CMS storefront, which switches the
                     // screen to the Sofa type instead of showing results.
-                    var searchFreeTextStoreFrontUrl = searchTask?.Result?.FreeTypeSearchStoreFrontUrl;
+                    var searchFreeTextStoreFrontUrl = searchTask?.IsCompletedSuccessfully == true ? searchTask.Result?.FreeTypeSearchStoreFrontUrl : null;
 
                     if (searchFreeTextStoreFrontUrl != null && _featureService.IsFeatureActive("FreeTypeSearchStoreFront"))
                     {
@@ -1298,8 +1298,8 @@ namespace TelmeZo.ViewModels
         }
 
         /// <summary>
-        /// Needs _totalPages of at least 1 (Sofa forces 1), because First() throws on an empty
-        /// list.
+        /// Creates at least one page entry (Sofa forces 1), even when _totalPages is 0, because
+        /// First() throws on an empty list.
         /// </summary>
         private void SetupModels(Search data, SearchType searchType)
         {
@@ -1317,7 +1317,7 @@ namespace TelmeZo.ViewModels
                 _totalPages = 1;
             }
 
-            for (var i = 0; i < _totalPages; i++)
+            for (var i = 0; i < Math.Max(_totalPages, 1); i++)
             {
                 searchResults.Add(new SearchPaginationModel());
             }
