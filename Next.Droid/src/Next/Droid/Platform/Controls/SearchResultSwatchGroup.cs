@@ -16,6 +16,7 @@ using TelmeZo.Models;
 using TelmeZo.ViewModels;
 using AlmeTix.Android.Providers.SupportProviders;
 using AlmeTix.Shared;
+using AlmeTix.Shared.Helpers;
 using static AlmeTix.Shared.Helpers.Numerics;
 using Xamarin.Essentials;
 using Math = System.Math;
@@ -180,6 +181,10 @@ namespace Next.Droid.Platform.Controls
                 ViewGroup.LayoutParams layoutParams = new RelativeLayout.LayoutParams(swatchWidthPx, swatchHeightPx);
 
                 var searchItem = searchViewModel?.SearchResults?.ElementAtOrDefault(productIndex);
+                // Swatch 0 is the product's own colourway. SetIndicator speaks the colours from the
+                // field, so it gets the own colour and the colourways in swatch order.
+                var ownColourway = searchItem?.ProductSummary?.Colourways?.FirstOrDefault(c => ItemCodeComparer.Default.Equals(c.ItemNumber, searchItem.ItemNumber));
+                this.searchItem = searchItem == null ? null : new AlmeTix.Shared.Models.SearchItem { Colour = ownColourway?.Colour, Colours = searchItem.ProductSummary?.Colourways?.Select(c => new AlmeTix.Shared.Models.SearchItem { Colour = c.Colour }).ToList() };
 
                 // Unlike the other overload, searchItem is used as the product itself, and
                 // ProductSummary is not null-checked.
@@ -195,7 +200,7 @@ namespace Next.Droid.Platform.Controls
 
                         string baseUrl = searchViewModel?.SwatchImageBaseUrl;
                         string postFix = i >= 1 ? searchItem.ProductSummary.Colourways
-                            ?.ElementAtOrDefault(i - 1)?.Url : searchItem.ProductSummary.Colourways[i].Url;
+                            ?.ElementAtOrDefault(i - 1)?.Url : ownColourway?.Url;
                         string swatchUrl = baseUrl + postFix;
 
                         LoadSwatch(swatchUrl, swatchImage);
