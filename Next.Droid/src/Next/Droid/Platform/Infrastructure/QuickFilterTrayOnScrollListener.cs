@@ -52,9 +52,8 @@ namespace Next.Droid.Platform.Infrastructure
 
 
         /// <summary>
-        /// Same idea as the overload above, but it uses the values from the Forms message. It
-        /// compares the offset with the content height, so the tray follows the offset until the
-        /// offset passes the content height.
+        /// Same idea as the overload above, but it uses the values from the Forms message, with
+        /// the scroll delta in place of the visible extent.
         /// </summary>
         public void TrayUpdate(AndroidX.RecyclerView.Widget.RecyclerView searchResultsContainer, ProductListScrolledMessage scrolledMessageFromForms)
         {
@@ -65,19 +64,19 @@ namespace Next.Droid.Platform.Infrastructure
             int ContentHeight =(int)scrolledMessageFromForms.ContentHeight;
             int offset = (int) scrolledMessageFromForms.VerticalOffset;
 
-            if (offset < scrolledMessageFromForms.ContentHeight)
+            if (offset < QuickLinksContainer.Height)
             {
                 LinearContainer.TranslationY = offset;
                 return;
             }
 
-            if (ContentHeight - (offset + scrolledMessageFromForms.VerticalDelta) < scrolledMessageFromForms.ContentHeight)
+            if (ContentHeight - (offset + scrolledMessageFromForms.VerticalDelta) < QuickLinksContainer.Height)
             {
                 LinearContainer.TranslationY = (float)(ContentHeight - (offset + scrolledMessageFromForms.VerticalDelta));
                 return;
             }
 
-            LinearContainer.TranslationY = (float)scrolledMessageFromForms.ContentHeight;
+            LinearContainer.TranslationY = QuickLinksContainer.Height;
         }
     }
 }
