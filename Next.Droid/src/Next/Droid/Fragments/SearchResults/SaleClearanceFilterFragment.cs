@@ -221,6 +221,7 @@ namespace Next.Droid.Fragments.SearchResults
                 clearAllButtonTablet.Click += ClearBtn_Click;
 
                 storeFrontImageLayout = view.FindViewById<RelativeLayout>(Resource.Id.saleClearanceFilterImageLayout);
+                storeFrontImageView = view.FindViewById<ResizableImageView>(Resource.Id.saleClearanceFilterImageView);
                 storeFrontImageView.Touch += StoreFrontImageView_Touch;
                 saleClearanceFilterLoadingView = view.FindViewById<NextLoadingSpinnerView>(Resource.Id.SaleClearanceFilteringStillLoadingView);
             }
