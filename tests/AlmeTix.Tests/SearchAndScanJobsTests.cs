@@ -99,6 +99,16 @@ namespace AlmeTix.Tests
         }
 
         [Fact]
+        public void EachTileOfTheClassicGridShowsItsOwnSwatches()
+        {
+            // A sofa collection address keeps the classic grid; its third tile is the Jersey Maxi Dress.
+            var run = HostRun.Run("wait\nopen https://www.store-uk.example/shop/all?ref=sofa-collection\nwait\nquit");
+
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("SearchResultSwatchGroup desc=\"2 colours available, Black selected\"", ScreenAfter(run, "open https://www.store-uk.example/shop/all?ref=sofa-collection"));
+        }
+
+        [Fact]
         public void AScannedBarcodeOpensItsProductAndIsListedAsRecentAndAnUnknownTypedItemIsNotFound()
         {
             var run = HostRun.Run("wait\ntap Search\nwait\ntap barcodeImageButton\nwait\nscan 1011020000030\nwait\n"
