@@ -30,8 +30,8 @@ namespace Next.Droid.Adapters.DebuggingTools
 
         public void UpdateUI(DebugSettingsMenuItem menuItem)
         {
-            // Header rows leave _menuItem unchanged, so a recycled holder that last showed an
-            // action row keeps firing that row's action when the header title is tapped.
+            // Kept for every row, headers too, so the click handlers run the row now shown.
+            _menuItem = menuItem;
             if (menuItem.Type == DebugItemType.Divider)
             {
                 _settingsTitleLabel.Text = menuItem.Title;
@@ -45,9 +45,6 @@ namespace Next.Droid.Adapters.DebuggingTools
             }
             else
             {
-                // Kept only for non-header rows so the click handlers have an action to invoke;
-                // header taps find nothing new to run.
-                _menuItem = menuItem;
                 _settingsTitleLabel.Text = menuItem.Title;
                 _settingsTitleLabel.SetBackgroundColor(Color.White);
                 _settingsTitleLabel.SetTextSize(ComplexUnitType.Dip, 15);
