@@ -43,9 +43,9 @@ public class BarcodeRecentScanItemViewHolder : RecyclerView.ViewHolder
     {
         this.itemPosition = position;
 
-        // Index 1 is read without a bounds check. A ValidImageTypes list with fewer than two
-        // entries throws here, not falling back to empty.
-        var imageType = style?.Media?.ValidImageTypes[1] ?? string.Empty;
+        // The second valid image type; a ValidImageTypes list with fewer than two entries falls
+        // back to empty.
+        var imageType = style?.Media?.ValidImageTypes.ElementAtOrDefault(1) ?? string.Empty;
         var fileName = style?.Media?.MediaItems?.FirstOrDefault((m) => m.Type == "image")?.FileName ?? string.Empty;
                 
         // With no Media the base URL is null and this gives "/"; the trim below then empties it,
