@@ -663,16 +663,13 @@ namespace Next.Droid.Fragments.Common
 
                 var recsFragment = _fragmentProvider.CreateFragment<IRecommendationViewModel>(recsViewModel, Context);
 
-                // Once any ribbon exists, new containers are never created. A list whose title
-                // component has no matching tagged container gets no fragment.
-                if (_intelRecsLinearLayout.ChildCount > 0)
+                // Containers are tagged with the list's title component. AddFragment reuses
+                // that tag as the fragment tag so RemoveIntellRecsViewsAndFragments can find
+                // it again. A list whose container is not there yet gets a new one.
+                var exisitingView = _intelRecsLinearLayout.FindViewWithTag(item.Title.component);
+                if (exisitingView is LinearLayout exisitingContainer)
                 {
-                    // Containers are tagged with the list's title component. AddFragment reuses
-                    // that tag as the fragment tag so RemoveIntellRecsViewsAndFragments can find
-                    // it again.
-                    var exisitingView = _intelRecsLinearLayout.FindViewWithTag(item.Title.component);
-                    if (exisitingView != null && exisitingView is LinearLayout ribbonContainer)
-                        AddFragment(ribbonContainer, recsFragment);
+                    AddFragment(exisitingContainer, recsFragment);
                 }
                 else
                 {
