@@ -558,7 +558,7 @@ namespace Next.Droid.Activities.Start
             intent.AddFlags(ActivityFlags.ClearTop);
             intent.PutExtras(extras);
 
-            const int PENDING_INTENT_FLAGS = (int)PendingIntentFlags.CancelCurrent;
+            const int PENDING_INTENT_FLAGS = (int)(PendingIntentFlags.CancelCurrent | PendingIntentFlags.Immutable);
             // CancelCurrent drops any restart intent that is still pending before creating this
             // one, so repeated restarts leave only one scheduled launch.
             PendingIntent pendingIntent = PendingIntent.GetActivity(this, 0, intent, (PendingIntentFlags)PENDING_INTENT_FLAGS);
