@@ -1,10 +1,19 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
 using TelmeZo.Services;
 using TelmeZo.ViewModels;
 using TinyMessenger;
+using AlmeTix.Shared.Infrastructure.BotManager;
+using AlmeTix.Shared.Infrastructure.Network;
 using AlmeTix.Shared.Messages;
 using AlmeTix.Shared.Models;
+using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
+using AlmeTix.Shared.Providers.SupportProviders.Interfaces;
+using AlmeTix.Shared.Services.Interfaces;
 using NorvaVio.Shared.Providers;
 using AlmeTix.Shared.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
@@ -20,6 +29,9 @@ namespace AlmeTix.Tests
     public class ProductPageJobsTests
     {
         const string Open = "open https://www.store-uk.example/style/";
+
+        private static T Fake<T>() => (T)DispatchProxy.Create(typeof(T), typeof(ShoppingBagViewModelTests.Fake));
+        private static Dictionary<string, object> Returns(object fake) => ((ShoppingBagViewModelTests.Fake)fake).Returns;
 
         // What the host printed once the app settled after the step'th command that starts with command.
         static string After(HostRun run, string command, int step = 1)
@@ -82,6 +94,25 @@ namespace AlmeTix.Tests
             Assert.Contains("[popup] Added to Bag", run.Output);
             Assert.Contains("#notificationsBadgeTextView \"1\"", After(run, "tap 8"));
             Assert.Contains("#BagItemContainer desc=\"Linen Midi Dress, £45, Item Number 101101, Size 8, Quantity 1", After(run, "tap Bag"));
+        }
+
+        // An item the service does not find is asked of the alternate service, also while no
+        // language is selected.
+        [Fact]
+        public void AnItemNotFoundIsAskedOfTheAlternateServiceWithNoLanguageSelected()
+        {
+            var session = Fake<IClientSession>();
+            var client = Fake<IHttpClientWrapper>();
+            var factory = Fake<IHttpClientFactory>();
+            Returns(session)["get_ApplicationSettingsProvider"] = Fake<IAppSettingsProvider>();
+            Returns(factory)["CreateHttpClient"] = client;
+            Returns(client)["SendAsync"] = new HttpResponseMessage(HttpStatusCode.NotFound);
+            var handler = new ApiRequestHandler(session, factory, Fake<ICyfMonitorWrapper>(), Fake<IAppValueProvider>(), Fake<ILoggingProvider>(), Fake<IFeatureService>());
+            handler.Initialize("http://api.example/", null, "http://alt.example/");
+
+            handler.GetAsync<Content>("item/101101").Wait();
+
+            Assert.Equal(2, ((ShoppingBagViewModelTests.Fake)(object)client).Calls.Count(c => c.Name == "SendAsync"));
         }
 
         // The sizing guide of the item's sizes, from the server, in centimetres.

@@ -349,8 +349,9 @@ namespace TelmeZo.Services
                     // The alternate service is always asked in "en-gb": the selected language code
                     // in the URI is swapped, so "/fr-fr/basket" becomes "/en-gb/basket". The
                     // original, not lower-cased, URI is used here, and casing is not preserved on
-                    // this call.
-                    var requestUriEnGb = requestUri.Replace($"{_clientSession?.Country?.SelectedLanguage?.LanguageCode}", "en-gb");
+                    // this call. With no language selected the URI is sent unchanged.
+                    var languageCode = _clientSession?.Country?.SelectedLanguage?.LanguageCode;
+                    var requestUriEnGb = string.IsNullOrEmpty(languageCode) ? requestUri : requestUri.Replace(languageCode, "en-gb");
 
                     responseAltMessage = await SendRequestAsync(requestType, requestUriEnGb, jsonRequest, followRedirect, byteArray, akamaiInclude, useAltClient: true);
                 }
