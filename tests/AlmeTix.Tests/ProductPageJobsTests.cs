@@ -3,6 +3,8 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using TelmeZo.Services;
 using TelmeZo.ViewModels;
 using TinyMessenger;
@@ -113,6 +115,23 @@ namespace AlmeTix.Tests
             handler.GetAsync<Content>("item/101101").Wait();
 
             Assert.Equal(2, ((ShoppingBagViewModelTests.Fake)(object)client).Calls.Count(c => c.Name == "SendAsync"));
+        }
+
+        // An item's request waits for the cookie update that goes before it.
+        [Fact]
+        public void AnItemRequestWaitsForTheCookieUpdateBeforeIt()
+        {
+            var session = Fake<IClientSession>();
+            var cookies = new TaskCompletionSource<object>();
+            Returns(session)["UpdateApplicationCookies"] = cookies.Task;
+            var handler = new ApiRequestHandler(session, Fake<IHttpClientFactory>(), Fake<ICyfMonitorWrapper>(), Fake<IAppValueProvider>(), Fake<ILoggingProvider>(), Fake<IFeatureService>());
+
+            var tasks = handler.BuildPreProcessTasks();
+            SpinWait.SpinUntil(() => tasks.Count > 0, 1000);
+
+            Assert.False(Task.WaitAll(tasks.ToArray(), 200));
+            cookies.SetResult(null);
+            Assert.True(Task.WaitAll(tasks.ToArray(), 1000));
         }
 
         // The sizing guide of the item's sizes, from the server, in centimetres.

@@ -30,7 +30,7 @@ namespace AlmeTix.Tests
                 var type = method.ReturnType;
                 Returns.TryGetValue(method.Name, out var value);
                 if (type == typeof(Task))
-                    return Task.CompletedTask;
+                    return value ?? Task.CompletedTask;
                 if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
                 {
                     var result = type.GetGenericArguments()[0];

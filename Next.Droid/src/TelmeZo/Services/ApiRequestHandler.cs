@@ -526,7 +526,7 @@ namespace TelmeZo.Services
                 preProcessTasks.Add(Task.Factory.StartNew(async () =>
                 {
                     await _clientSession.UpdateApplicationCookies();
-                }));
+                }).Unwrap());
                 if (tasks != null)
                 {
                     preProcessTasks.AddRange(tasks);
