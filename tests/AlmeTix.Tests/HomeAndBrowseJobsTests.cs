@@ -7,6 +7,7 @@ using TelmeZo.ViewModels.Interfaces;
 using TinyIoC;
 using TinyMessenger;
 using AlmeTix.Shared;
+using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.AZBrands;
 using AlmeTix.Shared.Providers;
 using AlmeTix.Shared.Providers.Interfaces;
@@ -131,6 +132,34 @@ namespace AlmeTix.Tests
             var call = ((ShoppingBagViewModelTests.Fake)(object)listener).Calls.Single();
             Assert.Equal(handler, call.Name);
             Assert.Equal(target, call.Args[0]);
+        }
+
+        // Add-to-bag links, one without its item and one tapped twice, confirm the bag update once.
+        [Fact]
+        public void AStorefrontAddToBagLinkConfirmsTheBagUpdateOnce()
+        {
+            var container = TinyIoCContainer.Current;
+            var parser = new NavigationUrlParserService(new ItemCodeFormatProvider());
+            var session = Fake<IClientSession>();
+            var bag = new Session();
+            ((ShoppingBagViewModelTests.Fake)(object)session).Returns["get_CurrentSession"] = bag;
+            container.Register<INavigationUrlParserService>(parser);
+            container.Register<ICmsUrlProvider>(new CmsUrlProvider(parser, session));
+            container.Register(session);
+            container.Register<ITinyMessengerHub>(new TinyMessengerHub());
+            container.Register(Fake<IAnalyticsService>());
+            container.Register(Fake<ICmsService>());
+            container.Register(Fake<IEssentials>());
+            var listener = Fake<ICMSStorefrontViewModelListener>();
+            var storefront = new CMSStorefrontViewModel { StorefrontListener = listener };
+            storefront.SetupStorefront("women", false).Wait();
+
+            storefront.CMSLinkSelected("/addtobag");
+            storefront.CMSLinkSelected("/addtobag?item=101102&option=01");
+            storefront.CMSLinkSelected("/addtobag?item=101102&option=01");
+            bag.BagUpdateInProgress = false;
+
+            Assert.Single(((ShoppingBagViewModelTests.Fake)(object)listener).Calls, c => c.Name == "LaunchConfirmationPopUp");
         }
 
         [Fact]

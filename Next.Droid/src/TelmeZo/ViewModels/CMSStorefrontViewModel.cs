@@ -286,11 +286,21 @@ namespace TelmeZo.ViewModels
             {
                 //Check if add to bag url
                 _messengerHub.PublishAsync(new AddToBagMessage(_itemNumber, _optionNumber, false, 1, null, null, SourceContextType.ProductDetailsPage));
-            }
 
-            // The handler is attached even when no add-to-bag message was sent. It detaches itself
-            // only after it has fired once with no bag update in progress.
-            _clientSession.CurrentSession.PropertyChanged += CurrentSession_PropertyChanged;
+                // The handler is attached once, only when an add-to-bag message was sent. It
+                // detaches itself after it has fired once with no bag update in progress, or when
+                // the view closes (StopAwaitingBagUpdate).
+                _clientSession.CurrentSession.PropertyChanged -= CurrentSession_PropertyChanged;
+                _clientSession.CurrentSession.PropertyChanged += CurrentSession_PropertyChanged;
+            }
+        }
+
+        public void StopAwaitingBagUpdate()
+        {
+            if (_clientSession.CurrentSession != null)
+            {
+                _clientSession.CurrentSession.PropertyChanged -= CurrentSession_PropertyChanged;
+            }
         }
 
         private void CurrentSession_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

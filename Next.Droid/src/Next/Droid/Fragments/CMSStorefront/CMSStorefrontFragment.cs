@@ -142,6 +142,7 @@ namespace Next.Droid.Fragments.CMSStorefront
             ViewModel.PropertyChanged -= ViewModel_PropertyChanged;
             _errorButton.Click -= ErrorButton_Click;
             ViewModel.CurrentPageId = null;
+            ViewModel.StopAwaitingBagUpdate();
             _previousScrollPosition = _cmsStorefrontWebView.ScrollY;
             _addedAddToBagJavaScriptInterface = false;
             ToolbarController?.RemoveToolbarTitleText();
