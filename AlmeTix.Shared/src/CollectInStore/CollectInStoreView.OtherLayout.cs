@@ -52,6 +52,7 @@ namespace AlmeTix.Shared.CollectInStore
 
             var rowsView = new CollectionView();
             rowsView.SetBinding(ItemsView.ItemsSourceProperty, nameof(CollectInStoreViewModel.Rows));
+            rowsView.ItemTemplate = CreateStoreRowTemplate();
 
             LoadingSpinnerGrid = new Grid
             {
@@ -61,6 +62,10 @@ namespace AlmeTix.Shared.CollectInStore
 
             Resources = new ResourceDictionary
             {
+                // The store row template looks these up.
+                { "DistanceValueConverter", new DistanceValueConverter() },
+                { "ErrorTextStyle", new Style(typeof(Label)) { Setters = { new Setter { Property = Label.TextColorProperty, Value = Application.Current.Resources["ErrorMainColor"] } } } },
+                { "StoreDetailLineDataTemplate", new DataTemplate(LoadStoreDetailLineTemplate) },
                 {
                     "TextItemTemplate",
                     new DataTemplate(() =>
