@@ -106,16 +106,11 @@ namespace AlmeTix.Tests
             Assert.Contains("\"Floral Wrap Dress\"", results);
         }
 
-        [Theory]
-        [InlineData("/shop/women-dresses", "HandleCategoryLink", "category/women-dresses")]
-        [InlineData("/men", "HandleStorefrontLink", "men")]
-        [InlineData("/style/101102", "HandleProductDetailsPageLink", "/style/101102")]
-        [InlineData("/brands", "HandleBrandsAZLink", "/brands")]
-        public void AStorefrontLinkGoesWhereItsTypeSays(string link, string handler, string target)
+        // The women's storefront's view model over the session, telling the listener where its links go.
+        static CMSStorefrontViewModel WomenStorefront(IClientSession session, ICMSStorefrontViewModelListener listener)
         {
             var container = TinyIoCContainer.Current;
             var parser = new NavigationUrlParserService(new ItemCodeFormatProvider());
-            var session = Fake<IClientSession>();
             container.Register<INavigationUrlParserService>(parser);
             container.Register<ICmsUrlProvider>(new CmsUrlProvider(parser, session));
             container.Register(session);
@@ -123,9 +118,20 @@ namespace AlmeTix.Tests
             container.Register(Fake<IAnalyticsService>());
             container.Register(Fake<ICmsService>());
             container.Register(Fake<IEssentials>());
-            var listener = Fake<ICMSStorefrontViewModelListener>();
             var storefront = new CMSStorefrontViewModel { StorefrontListener = listener };
             storefront.SetupStorefront("women", false).Wait();
+            return storefront;
+        }
+
+        [Theory]
+        [InlineData("/shop/women-dresses", "HandleCategoryLink", "category/women-dresses")]
+        [InlineData("/men", "HandleStorefrontLink", "men")]
+        [InlineData("/style/101102", "HandleProductDetailsPageLink", "/style/101102")]
+        [InlineData("/brands", "HandleBrandsAZLink", "/brands")]
+        public void AStorefrontLinkGoesWhereItsTypeSays(string link, string handler, string target)
+        {
+            var listener = Fake<ICMSStorefrontViewModelListener>();
+            var storefront = WomenStorefront(Fake<IClientSession>(), listener);
 
             storefront.CMSLinkSelected(link);
 
@@ -138,21 +144,11 @@ namespace AlmeTix.Tests
         [Fact]
         public void AStorefrontAddToBagLinkConfirmsTheBagUpdateOnce()
         {
-            var container = TinyIoCContainer.Current;
-            var parser = new NavigationUrlParserService(new ItemCodeFormatProvider());
             var session = Fake<IClientSession>();
             var bag = new Session();
             ((ShoppingBagViewModelTests.Fake)(object)session).Returns["get_CurrentSession"] = bag;
-            container.Register<INavigationUrlParserService>(parser);
-            container.Register<ICmsUrlProvider>(new CmsUrlProvider(parser, session));
-            container.Register(session);
-            container.Register<ITinyMessengerHub>(new TinyMessengerHub());
-            container.Register(Fake<IAnalyticsService>());
-            container.Register(Fake<ICmsService>());
-            container.Register(Fake<IEssentials>());
             var listener = Fake<ICMSStorefrontViewModelListener>();
-            var storefront = new CMSStorefrontViewModel { StorefrontListener = listener };
-            storefront.SetupStorefront("women", false).Wait();
+            var storefront = WomenStorefront(session, listener);
 
             storefront.CMSLinkSelected("/addtobag");
             storefront.CMSLinkSelected("/addtobag?item=101102&option=01");
