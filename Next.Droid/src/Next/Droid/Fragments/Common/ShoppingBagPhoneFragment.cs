@@ -667,9 +667,9 @@ namespace Next.Droid.Fragments.Common
                 // that tag as the fragment tag so RemoveIntellRecsViewsAndFragments can find
                 // it again. A list whose container is not there yet gets a new one.
                 var exisitingView = _intelRecsLinearLayout.FindViewWithTag(item.Title.component);
-                if (exisitingView is LinearLayout exisitingContainer)
+                if (exisitingView is LinearLayout taggedContainer)
                 {
-                    AddFragment(exisitingContainer, recsFragment);
+                    AddFragment(taggedContainer, recsFragment);
                 }
                 else
                 {
