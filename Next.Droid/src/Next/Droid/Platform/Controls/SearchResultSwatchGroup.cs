@@ -184,7 +184,11 @@ namespace Next.Droid.Platform.Controls
                 // Swatch 0 is the product's own colourway. SetIndicator speaks the colours from the
                 // field, so it gets the own colour and the colourways in swatch order.
                 var ownColourway = searchItem?.ProductSummary?.Colourways?.FirstOrDefault(c => ItemCodeComparer.Default.Equals(c.ItemNumber, searchItem.ItemNumber));
-                this.searchItem = searchItem == null ? null : new AlmeTix.Shared.Models.SearchItem { Colour = ownColourway?.Colour, Colours = searchItem.ProductSummary?.Colourways?.Select(c => new AlmeTix.Shared.Models.SearchItem { Colour = c.Colour }).ToList() };
+                this.searchItem = searchItem == null ? null : new AlmeTix.Shared.Models.SearchItem
+                {
+                    Colour = ownColourway?.Colour,
+                    Colours = searchItem.ProductSummary?.Colourways?.Select(c => new AlmeTix.Shared.Models.SearchItem { Colour = c.Colour }).ToList()
+                };
 
                 // Unlike the other overload, searchItem is used as the product itself, and
                 // ProductSummary is not null-checked.
