@@ -40,6 +40,11 @@ namespace AlmeTix.Shared.CmsStorefront.MultiTeaser
             callToActionLabel.SetBinding(IsVisibleProperty, nameof(CmsModuleItem.CallToActionVisible));
 
             var tapGesture = new TapGestureRecognizer();
+            // The item has no command of its own; it comes from the nearest ancestor whose
+            // binding context is a MultiTeaserViewModel.
+            tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(
+                nameof(MultiTeaserViewModel.ItemTappedCommand),
+                source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(MultiTeaserViewModel))));
             // The "." path passes the whole bound item, not one property, as the tap's parameter.
             tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
 
