@@ -99,6 +99,17 @@ namespace AlmeTix.Tests
         }
 
         [Fact]
+        public void APriceFilterWithOnlyItsToBoundStillGivesItsSummary()
+        {
+            if (!TinyIoCContainer.Current.CanResolve<IClientSession>())
+                TinyIoCContainer.Current.Register(DispatchProxy.Create<IClientSession, PlpViewModelTests.Recorder>());
+
+            var summary = SearchFilterViewModel.SelectedFiltersList(new List<FilterOption> { new FilterOption { Name = "5000", Value = "to", Selected = "true" } });
+
+            Assert.Equal(1, summary.Item2);
+        }
+
+        [Fact]
         public void EachTileOfTheClassicGridShowsItsOwnSwatches()
         {
             // A sofa collection address keeps the classic grid; its third tile is the Jersey Maxi Dress.

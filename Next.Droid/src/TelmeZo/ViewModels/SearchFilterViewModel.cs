@@ -824,10 +824,9 @@ namespace TelmeZo.ViewModels
 
             if (options.Any(x => x.Value?.ToLower() == "from") || options.Any(x => x.Value?.ToLower() == "to"))
             {
-                // Only one of from or to needs to exist to reach this line, but both are
-                // dereferenced, so a list with only one of them throws.
-                int.TryParse(options.FirstOrDefault(x => x.Value?.ToLower() == "from").Name, out var PriceFilterFromValue);
-                int.TryParse(options.FirstOrDefault(x => x.Value?.ToLower() == "to").Name, out var PriceFilterToValue);
+                // Only one of from or to needs to exist to reach this line; a missing one reads as 0.
+                int.TryParse(options.FirstOrDefault(x => x.Value?.ToLower() == "from")?.Name, out var PriceFilterFromValue);
+                int.TryParse(options.FirstOrDefault(x => x.Value?.ToLower() == "to")?.Name, out var PriceFilterToValue);
                 concatOptions = $"{TelmeZo.Models.ClientSession.Current?.ContentConfig?.Currency?.FormattedPrice(PriceFilterShedPenceRoundDown(PriceFilterFromValue))} - {TelmeZo.Models.ClientSession.Current?.ContentConfig?.Currency?.FormattedPrice(PriceFilterShedPenceRoundDown(PriceFilterToValue))}";
             }
 
