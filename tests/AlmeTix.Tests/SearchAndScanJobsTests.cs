@@ -110,6 +110,17 @@ namespace AlmeTix.Tests
         }
 
         [Fact]
+        public void AFilterSummaryNamesOnlyTheChosenOptions()
+        {
+            if (!TinyIoCContainer.Current.CanResolve<IClientSession>())
+                TinyIoCContainer.Current.Register(DispatchProxy.Create<IClientSession, PlpViewModelTests.Recorder>());
+
+            var summary = SearchFilterViewModel.SelectedFiltersList(new List<FilterOption> { new FilterOption { Name = "Black", Selected = "false" }, new FilterOption { Name = "Navy", Selected = "true" } });
+
+            Assert.Equal("Navy", summary.Item1);
+        }
+
+        [Fact]
         public void EachTileOfTheClassicGridShowsItsOwnSwatches()
         {
             // A sofa collection address keeps the classic grid; its third tile is the Jersey Maxi Dress.

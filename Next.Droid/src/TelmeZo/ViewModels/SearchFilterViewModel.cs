@@ -814,7 +814,7 @@ namespace TelmeZo.ViewModels
             var country = Ioc.Default.GetRequiredService<IClientSession>().Country;
             foreach (var filterOption in options)
             {
-                if (filterOption.Selected != null)
+                if (filterOption.Selected?.ToLower() == "true")
                 {
                     var delimiter = (country?.SelectedLanguage?.IsRightToLeft == true) ? $"{filterOption.Name} ," : $"{filterOption.Name}, ";
                     concatOptions += delimiter;
