@@ -2,11 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
+using TelmeZo.Services.Storefront;
 using TelmeZo.ViewModels;
 using TelmeZo.ViewModels.Interfaces;
+using TelmeZo.ViewModels.NewMenuLayout;
 using TinyIoC;
 using TinyMessenger;
 using AlmeTix.Shared;
+using AlmeTix.Shared.Infrastructure;
 using AlmeTix.Shared.Models;
 using AlmeTix.Shared.Models.AZBrands;
 using AlmeTix.Shared.Providers;
@@ -104,6 +108,26 @@ namespace AlmeTix.Tests
             var results = run.After("wait", run.Output.IndexOf("> tap Fernwell"));
             Assert.Contains("#tool_bar_title \"FERNWELL\"", results);
             Assert.Contains("\"Floral Wrap Dress\"", results);
+        }
+
+        // A storefront image tapped in a department's categories is read against that department's landing page.
+        [Fact]
+        public async Task AStorefrontTappedInTheCategoriesGetsTheDepartmentsLandingPage()
+        {
+            var portrait = new StorefrontContent();
+            var departments = Fake<IAsyncDepartmentDataProvider>();
+            ((ShoppingBagViewModelTests.Fake)(object)departments).Returns["GetDepartmentLandingPageAsync"] = new Homepage { Content = new HomepageContent { Storefront = new HomePageContentStorefront { StorefrontContent = new List<StorefrontContent> { portrait } } } };
+            var session = Fake<IClientSession>();
+            ((ShoppingBagViewModelTests.Fake)(object)session).Returns["get_DepartmentDataProvider"] = departments;
+            var storefront = Fake<IStorefrontService>();
+            var categories = new CategoriesViewModel(Fake<ITinyMessengerHub>(), Fake<INavigationUrlParserService>(), Fake<ICmsUrlProvider>(), Fake<IAnalyticsService>(),
+                Fake<IExponeaTrackingService>(), Fake<IFeatureService>(), storefront, session, Fake<AlmeTix.Shared.SaleEvent.Banners.IBannerService>());
+
+            categories.PopulateProperties(new Department { Url = "/women" });
+            await categories.Init();
+            categories.StorefrontTapped(new System.Drawing.Point(10, 10), new System.Drawing.Rectangle(0, 0, 100, 100));
+
+            Assert.Same(portrait, ((ShoppingBagViewModelTests.Fake)(object)storefront).Calls.Single().Args[2]);
         }
 
         // The women's storefront's view model over the session, telling the listener where its links go.

@@ -36,7 +36,7 @@ public class CategoriesViewModel : BaseViewModel
     private readonly IStorefrontService _storefrontService;
     private readonly IClientSession _clientSession;
     private readonly IBannerService _bannerService;
-    private readonly Homepage? _homePageContent;
+    private Homepage? _homePageContent;
     #endregion
     #region Properties
     public string SaleEventBannerImageName => "MenuPromotionalImagePath";
@@ -115,6 +115,10 @@ public class CategoriesViewModel : BaseViewModel
         SetupPersonalisedCategories();
         SetupSaleEventBanner();
         SendHeaderAnalyticEvent();
+        // Not awaited, so the categories show without waiting for the landing page that a
+        // storefront tap reads.
+        _clientSession.DepartmentDataProvider.GetDepartmentLandingPageAsync(DepartmentUrl!)
+            .ContinueWith(page => _homePageContent = page.Result, TaskContinuationOptions.ExecuteSynchronously).FireAndForget();
     }
     #endregion
     #region Methods
