@@ -165,9 +165,13 @@ namespace AlmeTix.Tests
             filter.NewSale = false;
             filter.SelectedCategory = new SubCategory { Name = "dresses", DisplayName = "Dresses" };
             filter.ApplySelection();
+            // The tablet's inserted "All" entries filter nothing.
+            filter.SelectedCategory = new SubCategory { Name = "All Categories", DisplayName = "All Categories" };
+            filter.SelectedSize = new FilterOption { Name = "All Sizes", Description = "All Sizes" };
+            filter.ApplySelection();
 
             Assert.Equal(new[] { "http://shop.test/api/sale/category/women?keyword=dress", "http://shop.test/api/sale/category/women?keyword=jeans",
-                "http://shop.test/api/sale/search?Keyword=jeans&Filters=cat-women_sub-dresses_isort-bst" }, sent);
+                "http://shop.test/api/sale/search?Keyword=jeans&Filters=cat-women_sub-dresses_isort-bst", "http://shop.test/api/sale/search?Keyword=jeans&Filters=cat-women_isort-bst" }, sent);
         }
 
         [Fact]

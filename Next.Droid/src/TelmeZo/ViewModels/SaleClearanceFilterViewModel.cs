@@ -948,17 +948,17 @@ namespace TelmeZo.ViewModels
                 }
             }
 
-            if (SelectedCategory != null)
+            if (SelectedCategory != null && SelectedCategory.Name != allCategoriesString)
             {
                 apiUrl.Append("_sub-" + SelectedCategory.Name);
             }
 
-            if (SelectedSize != null)
+            if (SelectedSize != null && SelectedSize.Name != allSizesString)
             {
                 apiUrl.Append("_si-" + SelectedSize.Name);
             }
 
-            if (SelectedPrice != null)
+            if (SelectedPrice != null && SelectedPrice.Name != allPricesString)
             {
                 apiUrl.Append("_pb-" + SelectedPrice.Name);
             }
