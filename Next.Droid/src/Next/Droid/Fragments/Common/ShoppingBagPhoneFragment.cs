@@ -833,10 +833,8 @@ namespace Next.Droid.Fragments.Common
             {
                 Activity.RunOnUiThread(() => { _loadingSpinnerView.Visibility = ViewStates.Visible; });
 
-                // Removes from saved items before adding to the bag, with a quantity of 1. Null
-                // URL and chain become empty strings.
-                await ViewModel.RemoveFromSavedForLater(savedItem, NotificationMessageAction.AddedToBag);
-
+                // Adds to the bag with a quantity of 1 before removing from saved items, so an
+                // add that throws leaves the item saved. Null URL and chain become empty strings.
                 var bagItems = new List<BagItem>
                 {
                     new BagItem
@@ -852,6 +850,7 @@ namespace Next.Droid.Fragments.Common
                 };
 
                 await ViewModel.AddItemsToBagAsync(bagItems, source: SourceContextType.SaveForLater);
+                await ViewModel.RemoveFromSavedForLater(savedItem, NotificationMessageAction.AddedToBag);
 
                 Activity.RunOnUiThread(() =>
                 {
@@ -873,6 +872,7 @@ namespace Next.Droid.Fragments.Common
             catch (Exception e)
             {
                 _loggingProvider.TrackEvent(nameof(ShoppingBagPhoneFragment), e.Message, methodName: nameof(ViewHolderAction_MoveToBagClicked));
+                Activity.RunOnUiThread(() => { _loadingSpinnerView.Visibility = ViewStates.Gone; });
             }
         }
 
