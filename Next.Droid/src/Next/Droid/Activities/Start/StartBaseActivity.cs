@@ -460,7 +460,7 @@ namespace Next.Droid.Activities.Start
             // is used as it stands.
             _ = !double.TryParse(_clientSession.ContentConfig?.RepeatContentVersionCallIn, out var repeatContentVersionCallIn) ? repeatContentVersionCallIn = 60000 : repeatContentVersionCallIn;
 
-            // The timers are resolved once and then reused across later start and pause cycles of
+            // The timers are resolved once and then reused across later start and stop cycles of
             // the same activity.
             _contentVersionTimers ??= ServiceProvider.GetRequiredService<CatalogueContentVersionTimers>();
 
@@ -468,25 +468,12 @@ namespace Next.Droid.Activities.Start
             {
                 // The NullReferenceException from the timers is swallowed, so a failure to start
                 // them never stops the activity from starting. The same applies when they are
-                // stopped in OnPause.
+                // stopped in OnStop.
                 _contentVersionTimers.StartContentVersionUpdateTimers(repeatContentVersionCallIn);
             }
             catch (NullReferenceException)
             {
             }
-        }
-
-        protected override void OnPause()
-        {
-
-            try
-            {
-                _contentVersionTimers?.StopContentVersionUpdateTimers();
-            }
-            catch (NullReferenceException)
-            {
-            }
-            base.OnPause();
         }
 
         protected void ContentChurnDetectedMessageReceived(ContentChurnDetectedMessage message)
@@ -501,6 +488,13 @@ namespace Next.Droid.Activities.Start
             _contentChurnDetectedMessageToken?.Dispose();
             _contentChurnDetectedMessageToken = null;
 
+            try
+            {
+                _contentVersionTimers?.StopContentVersionUpdateTimers();
+            }
+            catch (NullReferenceException)
+            {
+            }
             base.OnStop();
         }
 
