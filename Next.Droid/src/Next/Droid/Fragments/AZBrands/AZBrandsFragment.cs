@@ -45,7 +45,6 @@ namespace Next.Droid.Fragments.AZBrands
 			base.OnCreate(savedInstanceState);            
 			
 			parentActivity = Activity as Next.Droid.Activities.Start.StartPhoneActivity;
-            parentActivity?.AddToolbarTitleText(Title);
 
 			HidePrimaryNavigation = true;
 		}
@@ -65,6 +64,9 @@ namespace Next.Droid.Fragments.AZBrands
 
 		public override void OnResume()
 		{
+            // OnPause removes the title, so it is added on each resume.
+            parentActivity?.AddToolbarTitleText(Title);
+
 			// With no content yet a spinner is shown and LoadViews waits for the property to
 			// change; OnPause removes the watch so it cannot fire while paused.
 			if (ViewModel.AZBrandsContent == null)
