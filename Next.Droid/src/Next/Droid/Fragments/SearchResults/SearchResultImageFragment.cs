@@ -18,7 +18,7 @@ namespace Next.Droid.Fragments.SearchResults
         private readonly int position;
         private readonly string imageUrl;
         private readonly Orientation imageOrientation;
-        private readonly SearchResultView parentSearchResultView;
+        private SearchResultView parentSearchResultView;
         private ResizableImageView image;
 
         public SearchResultImageFragment(int position, string imageUrl, Orientation imageOrientation, SearchResultView parentSearchResultView)
@@ -50,10 +50,19 @@ namespace Next.Droid.Fragments.SearchResults
             return image;
         }
 
+        public override void OnDetach()
+        {
+            // The instance is retained, so the parent view, and with it the old activity, is
+            // released when the fragment leaves that activity.
+            parentSearchResultView = null;
+            base.OnDetach();
+        }
+
         private void OnClick(object sender, EventArgs e)
         {
-            // Tapping the image selects the whole result item in its parent view.
-            parentSearchResultView.SelectItem();
+            // Tapping the image selects the whole result item in its parent view, which is gone
+            // once the fragment has left the activity that parent belonged to.
+            parentSearchResultView?.SelectItem();
         }
     }
 }
