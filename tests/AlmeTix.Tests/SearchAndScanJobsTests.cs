@@ -99,25 +99,16 @@ namespace AlmeTix.Tests
         }
 
         [Fact]
-        public void APriceFilterWithOnlyItsToBoundStillGivesItsSummary()
+        public void AFilterSummaryNamesOnlyTheChosenOptionsAndAPriceWithOneBoundStillGivesOne()
         {
             if (!TinyIoCContainer.Current.CanResolve<IClientSession>())
                 TinyIoCContainer.Current.Register(DispatchProxy.Create<IClientSession, PlpViewModelTests.Recorder>());
 
-            var summary = SearchFilterViewModel.SelectedFiltersList(new List<FilterOption> { new FilterOption { Name = "5000", Value = "to", Selected = "true" } });
+            var colours = SearchFilterViewModel.SelectedFiltersList(new List<FilterOption> { new FilterOption { Name = "Black", Selected = "false" }, new FilterOption { Name = "Navy", Selected = "true" } });
+            var price = SearchFilterViewModel.SelectedFiltersList(new List<FilterOption> { new FilterOption { Name = "5000", Value = "to", Selected = "true" } });
 
-            Assert.Equal(1, summary.Item2);
-        }
-
-        [Fact]
-        public void AFilterSummaryNamesOnlyTheChosenOptions()
-        {
-            if (!TinyIoCContainer.Current.CanResolve<IClientSession>())
-                TinyIoCContainer.Current.Register(DispatchProxy.Create<IClientSession, PlpViewModelTests.Recorder>());
-
-            var summary = SearchFilterViewModel.SelectedFiltersList(new List<FilterOption> { new FilterOption { Name = "Black", Selected = "false" }, new FilterOption { Name = "Navy", Selected = "true" } });
-
-            Assert.Equal("Navy", summary.Item1);
+            Assert.Equal("Navy", colours.Item1);
+            Assert.Equal(1, price.Item2);
         }
 
         [Fact]
