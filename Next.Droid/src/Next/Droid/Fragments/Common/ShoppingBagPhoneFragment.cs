@@ -834,7 +834,8 @@ namespace Next.Droid.Fragments.Common
                 Activity.RunOnUiThread(() => { _loadingSpinnerView.Visibility = ViewStates.Visible; });
 
                 // Adds to the bag with a quantity of 1 before removing from saved items, so an
-                // add that throws leaves the item saved. Null URL and chain become empty strings.
+                // add that throws or is refused leaves the item saved. Null URL and chain become
+                // empty strings.
                 var bagItems = new List<BagItem>
                 {
                     new BagItem
@@ -849,7 +850,13 @@ namespace Next.Droid.Fragments.Common
                     }
                 };
 
-                await ViewModel.AddItemsToBagAsync(bagItems, source: SourceContextType.SaveForLater);
+                var added = false;
+                await ViewModel.AddItemsToBagAsync(bagItems, source: SourceContextType.SaveForLater, onComplete: () => added = true);
+                if (!added)
+                {
+                    Activity.RunOnUiThread(() => { _loadingSpinnerView.Visibility = ViewStates.Gone; });
+                    return;
+                }
                 await ViewModel.RemoveFromSavedForLater(savedItem, NotificationMessageAction.AddedToBag);
 
                 Activity.RunOnUiThread(() =>
