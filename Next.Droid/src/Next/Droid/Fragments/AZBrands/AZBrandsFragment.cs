@@ -64,8 +64,8 @@ namespace Next.Droid.Fragments.AZBrands
 
 		public override void OnResume()
 		{
-            // OnPause removes the title, so it is added on each resume.
-            parentActivity?.AddToolbarTitleText(Title);
+			// OnPause removes the title, so it is added on each resume.
+			parentActivity?.AddToolbarTitleText(Title);
 
 			// With no content yet a spinner is shown and LoadViews waits for the property to
 			// change; OnPause removes the watch so it cannot fire while paused.
